@@ -1,0 +1,25 @@
+using CYMENEX.DataVisualization.Model;
+using CYMENEX.SyvoRia.Import.Xlsx.DataModels.Visualization;
+
+namespace CYMENEX.SyvoRia.Commands.Internal {
+	/// <summary>
+	/// Chart families offered as presets; None means no category is selected.
+	/// </summary>
+	public enum ChartPresetCategory {
+		None,
+		Column,
+		ColumnStacked,
+		Bar,
+		BarStacked,
+		Line,
+		LineStacked,
+		Pie,
+		Doughnut,
+		Area,
+		AreaStacked,
+		Scatter,
+		Bubble,
+		Radar,
+		Stock
+	}
+}

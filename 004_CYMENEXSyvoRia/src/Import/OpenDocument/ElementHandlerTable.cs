@@ -1,0 +1,7 @@
+using System.Collections.Generic;
+namespace CYMENEX.SyvoRia.Import.OpenDocument {
+	#region ElementHandlerTable
+	public class ElementHandlerTable : Dictionary<string, ElementHandler>  {
+	}
+	#endregion
+}

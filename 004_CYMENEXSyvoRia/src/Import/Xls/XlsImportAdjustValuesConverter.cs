@@ -1,0 +1,8 @@
+using CYMENEX.XtraExport.Xls;
+namespace CYMENEX.SyvoRia.Import.Xls {
+	/// <summary>
+	/// Declares no members.
+	/// </summary>
+	internal class XlsImportAdjustValuesConverter {
+	}
+}

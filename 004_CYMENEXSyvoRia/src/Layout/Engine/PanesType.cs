@@ -1,0 +1,8 @@
+namespace CYMENEX.SyvoRia.Layout.Engine {
+    public enum PanesType {
+        MainPane,
+        TopRightPane,
+        BottomLeftPane,
+        FrozenPane
+    }
+}

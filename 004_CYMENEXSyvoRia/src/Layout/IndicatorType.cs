@@ -1,0 +1,6 @@
+namespace CYMENEX.SyvoRia.Layout {
+    public enum IndicatorType {
+        Comment,
+        NumberFormatting
+    }
+}

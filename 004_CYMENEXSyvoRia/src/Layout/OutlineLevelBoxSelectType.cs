@@ -1,0 +1,7 @@
+namespace CYMENEX.SyvoRia.Layout {
+    public enum OutlineLevelBoxSelectType {
+        None,
+        Hovered,
+        Pressed
+    }
+}

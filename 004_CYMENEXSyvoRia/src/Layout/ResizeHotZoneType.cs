@@ -1,0 +1,6 @@
+namespace CYMENEX.SyvoRia.Layout {
+    public enum ResizeHotZoneType {
+        Rectangle,
+        Ellipse
+    }
+}

@@ -1,0 +1,8 @@
+namespace CYMENEX.SyvoRia.Model.CopyOperation {
+	/// <summary>
+	/// Also inherited by ICopyEverythingArguments.
+	/// </summary>
+	public interface ISourceWorkbookFilePathOwner {
+		string SourceWorkbookFilePath { get; }
+	}
+}

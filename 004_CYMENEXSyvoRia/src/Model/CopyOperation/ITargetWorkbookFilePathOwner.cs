@@ -1,0 +1,8 @@
+namespace CYMENEX.SyvoRia.Model.CopyOperation {
+	/// <summary>
+	/// Counterpart to SourceWorkbookFilePath, but named ExternalDocumentFilePath.
+	/// </summary>
+	public interface ITargetWorkbookFilePathOwner {
+		string ExternalDocumentFilePath { get; }
+	}
+}

@@ -1,0 +1,13 @@
+using CYMENEX.Office.Utils;
+
+namespace CYMENEX.SyvoRia.Model.CopyOperation {
+	/// <summary>
+	/// Holds no state or behaviour; the constructor does nothing.
+	/// </summary>
+	public class RangeAutoFillOperation {
+		#region Constructors
+		public RangeAutoFillOperation() {
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,7 @@
+namespace CYMENEX.SyvoRia.Model {
+	#region IPictureNonVisualProperties
+	public interface IPictureNonVisualProperties {
+		bool PreferRelativeResize { get; set; }
+	}
+	#endregion
+}

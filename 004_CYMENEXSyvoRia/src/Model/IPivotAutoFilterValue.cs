@@ -1,0 +1,5 @@
+namespace CYMENEX.SyvoRia.Model {
+	public interface IPivotAutoFilterValue : IAutoFilterValue {
+		bool Visible { get; set; }
+	}
+}

@@ -1,0 +1,6 @@
+namespace CYMENEX.SyvoRia.Model {
+	public interface IPivotRelativeColumnRowCache {
+		ITableRelativeColumnRowCache GeneralCache { get; set; }
+		PivotPageFieldsCacheCollection PageFieldsCaches { get; set; }
+	}
+}

@@ -1,0 +1,8 @@
+namespace CYMENEX.SyvoRia.Utils {
+	using System.Collections.Generic;
+
+	/// <summary>
+	/// Factory for an enumerator.
+	/// </summary>
+	public delegate IEnumerator<T> GetEnumeratorDelegate<T>();
+}

@@ -1,0 +1,8 @@
+namespace CYMENEX.SyvoRia.Utils {
+	/// <summary>
+	/// Object that exposes its owner.
+	/// </summary>
+	public interface ISpreadsheetChildObject {
+		object Parent { get; }
+	}
+}

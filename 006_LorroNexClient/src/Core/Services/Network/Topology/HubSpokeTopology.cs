@@ -1,0 +1,1 @@
+namespace LorroNex.Client.Core.Services.Network.Topology;

@@ -1,0 +1,10 @@
+using LorroNex.Client.Models.Config;
+
+namespace LorroNex.Client.Models;
+
+/// <summary>
+/// Adds no members to the same-named Models.Config type; same shape here.
+/// </summary>
+public class TurnServerConfig : LorroNex.Client.Models.Config.TurnServerConfig
+{
+}

@@ -1,0 +1,14 @@
+using System.Diagnostics.CodeAnalysis;
+using CYMENEX.Office.Utils;
+using CYMENEX.IxriVik.Layout;
+using CYMENEX.IxriVik.Model;
+
+namespace CYMENEX.IxriVik.API.Layout {
+	#region PageFormattedEventHandler
+	/// <summary>
+	/// Raised each time a page has been formatted.
+	/// </summary>
+	public delegate void PageFormattedEventHandler(object sender, PageFormattedEventArgs e);
+	#endregion
+
+}

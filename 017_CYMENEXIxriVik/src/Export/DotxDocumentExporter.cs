@@ -1,0 +1,39 @@
+using System.Text;
+using System.IO;
+
+using CYMENEX.Office;
+using CYMENEX.Office.Export.OpenXml;
+using CYMENEX.Office.Internal;
+using CYMENEX.Office.Localization;
+using CYMENEX.IxriVik.Export.OpenXml;
+using CYMENEX.IxriVik.Internal;
+using CYMENEX.IxriVik.Localization;
+using CYMENEX.IxriVik.Model;
+
+namespace CYMENEX.IxriVik.Export {
+	#region DotxDocumentExporter
+	/// <summary>
+	/// Saves a DocumentModel as an open XML template. SaveDocument casts both arguments, so it
+	/// expects a DocumentModel and DotxDocumentExporterOptions; other types throw
+	/// InvalidCastException.
+	/// </summary>
+	public class DotxDocumentExporter : IExporter<DocumentFormat, bool> {
+		/// <summary>
+		/// The filter text is localized once, when the type is first used.
+		/// </summary>
+		internal static readonly FileDialogFilter filter = new FileDialogFilter(IxriVikLocalizer.GetString(IxriVikStringId.FileFilterDescription_DotxFiles), "dotx");
+		#region IExporter Members
+		public FileDialogFilter Filter { get { return filter; } }
+		public DocumentFormat Format { get { return DocumentFormat.Dotx; } }
+		public IExporterOptions SetupSaving() {
+			return new DotxDocumentExporterOptions();
+		}
+		public bool SaveDocument(IDocumentModel documentModel, Stream stream, IExporterOptions options) {
+			DocumentModel docModel = (DocumentModel)documentModel;
+			docModel.InternalAPI.SaveDocumentDotxContent(stream, (DotxDocumentExporterOptions)options);
+			return true;
+		}
+		#endregion
+	}
+	#endregion
+}

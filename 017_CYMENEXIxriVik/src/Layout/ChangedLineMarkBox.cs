@@ -1,0 +1,13 @@
+using CYMENEX.IxriVik.Layout.CharacterMarkRendering;
+using CYMENEX.IxriVik.Model;
+using CYMENEX.Office.Drawing;
+
+namespace CYMENEX.IxriVik.Layout {
+	#region ChangedLineMarkBox
+	/// <summary>
+	/// Declares no members of its own; everything comes from LayoutItem.
+	/// </summary>
+	public class ChangedLineMarkBox : LayoutItem {
+	}
+	#endregion
+}

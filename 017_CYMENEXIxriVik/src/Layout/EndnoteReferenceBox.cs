@@ -1,0 +1,18 @@
+namespace CYMENEX.IxriVik.Layout {
+	using CYMENEX.IxriVik.Export;
+	using CYMENEX.IxriVik.Internal;
+	using CYMENEX.IxriVik.Model;
+	using CYMENEX.IxriVik.Layout.Export;
+
+	/// <summary>
+	/// A box for an endnote reference mark whose text depends on layout. It is exported separately.
+	/// </summary>
+	public class EndnoteReferenceBox : LayoutDependentTextBox, IBoundingBox {
+		public override Box CreateBox() {
+			return new EndnoteReferenceBox();
+		}
+		public override void ExportTo(IDocumentLayoutExporter exporter) {
+			exporter.ExportEndnoteReferenceBox(this);
+		}
+	}
+}

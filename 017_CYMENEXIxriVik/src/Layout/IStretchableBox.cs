@@ -1,0 +1,5 @@
+namespace CYMENEX.IxriVik.Layout {
+	public interface IStretchableBox {
+		int MinWidth { get; }
+	}
+}

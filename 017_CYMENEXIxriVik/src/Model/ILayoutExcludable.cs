@@ -1,0 +1,10 @@
+namespace CYMENEX.IxriVik.Model
+{
+    /// <summary>
+    /// Flag that marks an object for exclusion from layout.
+    /// </summary>
+    public interface ILayoutExcludable
+    {
+        bool ExcludeFromLayout { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace CYMENEX.IxriVik.Model {
+	#region ParagraphFrameVerticalPositionType
+	/// <summary>
+	/// Page is 0, so an unset vertical position type reads as Page.
+	/// </summary>
+	public enum ParagraphFrameVerticalPositionType {
+		Page,
+		Paragraph,
+		Margin,
+	}
+	#endregion
+}

@@ -1,0 +1,29 @@
+namespace CYMENEX.IxriVik.Model { 
+	public class TableRevisions {
+		public TablePropertiesChangeRevision PropertiesChangeRevision { get; set; }
+		public bool HasVisibleRevisions() {
+			return PropertiesChangeRevision?.IsVisible ?? false;
+		}
+	}
+	public class TableRowRevisions {
+		public TableRowInsertRevision InsertRevision { get; set; }
+		public TableRowDeleteRevision DeleteRevision { get; set; }
+		public TableRowPropertiesChangeRevision PropertiesChangeRevision { get; set; }
+		public bool HasRevisions() {
+			return InsertRevision != null || DeleteRevision != null || PropertiesChangeRevision != null;
+		}
+		public bool HasVisibleRevisions() {
+			// The first revision that exists decides, in the order Insert, Delete,
+			// PropertiesChange; false when none is set.
+			return InsertRevision?.IsVisible ?? DeleteRevision?.IsVisible ?? PropertiesChangeRevision?.IsVisible ?? false;
+		}
+		/// <summary>
+		/// Copies references, so both rows share the same revision instances.
+		/// </summary>
+		public void CopyFrom(TableRowRevisions revisions) {
+			DeleteRevision = revisions.DeleteRevision;
+			InsertRevision = revisions.InsertRevision;
+			PropertiesChangeRevision = revisions.PropertiesChangeRevision;
+		}
+	}
+}

@@ -1,0 +1,7 @@
+namespace CYMENEX.Pdf.Interop
+{
+    internal enum BackgroundMode
+    {
+        TRANSPARENT = 1
+    }
+}

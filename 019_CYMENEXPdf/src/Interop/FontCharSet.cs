@@ -1,0 +1,7 @@
+namespace CYMENEX.Pdf.Interop
+{
+    internal enum FontCharSet
+    {
+        DEFAULT_CHARSET = 1,
+    }
+}

@@ -1,0 +1,7 @@
+namespace CYMENEX.Pdf.Interop
+{
+    internal enum FontClipPrecision
+    {
+        CLIP_DEFAULT_PRECIS = 0,
+    }
+}

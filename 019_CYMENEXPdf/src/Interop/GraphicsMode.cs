@@ -1,0 +1,7 @@
+namespace CYMENEX.Pdf.Interop
+{
+    internal enum GraphicsMode
+    {
+        GM_ADVANCED = 2,
+    }
+}

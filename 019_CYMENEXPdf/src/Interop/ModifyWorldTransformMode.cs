@@ -1,0 +1,7 @@
+namespace CYMENEX.Pdf.Interop
+{
+    internal enum ModifyWorldTransformMode
+    {
+        MWT_IDENTITY = 1,
+    }
+}

@@ -1,0 +1,8 @@
+namespace CYMENEX.Pdf.Interop
+{
+    internal enum RasterOperationCode
+    {
+        // Dest = Source
+        SRCCOPY = 0x00CC0020,
+    }
+}

@@ -1,0 +1,7 @@
+namespace CYMENEX.Pdf.Interop
+{
+    internal enum ShellFileAttributes
+    {
+        FILE_ATTRIBUTE_NORMAL = 0x00000080,
+    }
+}

@@ -1,0 +1,7 @@
+namespace CYMENEX.Pdf.Interop
+{
+    internal enum TextAlign
+    {
+        TA_BASELINE = 0x0018,
+    }
+}

@@ -1,0 +1,11 @@
+namespace CYMENEX.Pdf.Native
+{
+    public enum PdfEditorBorderStyle
+    {
+        Solid,
+        Dashed,
+        Beveled,
+        Inset,
+        Underline
+    }
+}

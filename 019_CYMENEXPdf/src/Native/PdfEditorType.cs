@@ -1,0 +1,9 @@
+namespace CYMENEX.Pdf.Native
+{
+    public enum PdfEditorType
+    {
+        TextEdit,
+        ComboBox,
+        ListBox
+    }
+}

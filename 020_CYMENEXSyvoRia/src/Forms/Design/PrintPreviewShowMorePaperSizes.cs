@@ -1,0 +1,29 @@
+#region Using Directives
+
+
+using CYMENEX.SyvoRia;
+using CYMENEX.SyvoRia.Commands;
+using CYMENEX.SyvoRia.Commands.Internal;
+
+#endregion
+namespace CYMENEX.SyvoRia.Forms.Design {
+	#region PrintPreviewShowMorePaperSizes
+	[System.ComponentModel.DXToolboxItem(false)]
+	public class PrintPreviewShowMorePaperSizes : PrintPreviewShowPageSetupBase {
+		public PrintPreviewShowMorePaperSizes(SpreadsheetControl control, string sheetName, IPageSetupFormProvider pageSetupFormProvider)
+			: base(control, sheetName, pageSetupFormProvider) {
+		}
+		/// <summary>
+		/// The control is asked for this id first. It is also read during base construction, so it
+		/// must stay a constant.
+		/// </summary>
+		protected internal override SpreadsheetCommandId CommandId { get { return SpreadsheetCommandId.PrintPreviewPageSetupMorePaperSizes; } }
+		/// <summary>
+		/// Used only when the control returns no command for CommandId.
+		/// </summary>
+		protected internal override SpreadsheetCommand CreateCommandExplicitly() {
+			return new PrintPreviewShowPageSetupMorePaperSizesCommands((ISpreadsheetControl)Spreadsheet);
+		}
+	}
+	#endregion
+}

@@ -1,0 +1,256 @@
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using CYMENEX.XtraLayout;
+using CYMENEX.XtraLayout.Utils;
+
+namespace CYMENEX.SyvoRia.Forms {
+	partial class NameForDefinedNameRequestForm {
+		private IContainer components = null;
+		private CYMENEX.XtraEditors.LabelControl lblOldName;
+		private CYMENEX.XtraEditors.TextEdit edtName;
+		private CYMENEX.XtraEditors.LabelControl lblNewName;
+		private CYMENEX.XtraEditors.SimpleButton btnOk;
+		private CYMENEX.XtraEditors.SimpleButton btnCancel;
+		private CYMENEX.XtraEditors.LabelControl labelControl1;
+		private CYMENEX.XtraEditors.LabelControl lblDescription;
+		private LayoutControl nameForDefinedNameRequestFormLayoutControl;
+		private LayoutControlGroup Root;
+		private LayoutControlItem lblDescriptionLayoutControlItem;
+		private EmptySpaceItem emptySpaceItem1;
+		private LayoutControlGroup layoutGroupTable;
+		private LayoutControlItem labelControl1LayoutControlItem;
+		private LayoutControlItem lblOldNameLayoutControlItem;
+		private LayoutControlItem lblNewNameLayoutControlItem;
+		private LayoutControlItem edtNameLayoutControlItem;
+		private LayoutControlItem btnOkLayoutControlItem;
+		private LayoutControlItem btnCancelLayoutControlItem;
+
+		protected override void Dispose(bool disposing) {
+			if(disposing && (components != null))
+				components.Dispose();
+			base.Dispose(disposing);
+		}
+		private void InitializeComponent() {
+			System.ComponentModel.ComponentResourceManager resources = CYMENEX.Utils.Localization.XtraLocalizer.CreateComponentResourceManager(typeof(NameForDefinedNameRequestForm));
+			CYMENEX.XtraLayout.ColumnDefinition columnDefinition1 = new CYMENEX.XtraLayout.ColumnDefinition();
+			CYMENEX.XtraLayout.ColumnDefinition columnDefinition2 = new CYMENEX.XtraLayout.ColumnDefinition();
+			CYMENEX.XtraLayout.RowDefinition rowDefinition1 = new CYMENEX.XtraLayout.RowDefinition();
+			CYMENEX.XtraLayout.RowDefinition rowDefinition2 = new CYMENEX.XtraLayout.RowDefinition();
+			lblOldName = new CYMENEX.XtraEditors.LabelControl();
+			nameForDefinedNameRequestFormLayoutControl = new CYMENEX.XtraLayout.LayoutControl();
+			btnCancel = new CYMENEX.XtraEditors.SimpleButton();
+			btnOk = new CYMENEX.XtraEditors.SimpleButton();
+			edtName = new CYMENEX.XtraEditors.TextEdit();
+			lblNewName = new CYMENEX.XtraEditors.LabelControl();
+			labelControl1 = new CYMENEX.XtraEditors.LabelControl();
+			lblDescription = new CYMENEX.XtraEditors.LabelControl();
+			Root = new CYMENEX.XtraLayout.LayoutControlGroup();
+			lblDescriptionLayoutControlItem = new CYMENEX.XtraLayout.LayoutControlItem();
+			layoutGroupTable = new CYMENEX.XtraLayout.LayoutControlGroup();
+			labelControl1LayoutControlItem = new CYMENEX.XtraLayout.LayoutControlItem();
+			lblOldNameLayoutControlItem = new CYMENEX.XtraLayout.LayoutControlItem();
+			lblNewNameLayoutControlItem = new CYMENEX.XtraLayout.LayoutControlItem();
+			edtNameLayoutControlItem = new CYMENEX.XtraLayout.LayoutControlItem();
+			btnOkLayoutControlItem = new CYMENEX.XtraLayout.LayoutControlItem();
+			btnCancelLayoutControlItem = new CYMENEX.XtraLayout.LayoutControlItem();
+			emptySpaceItem1 = new CYMENEX.XtraLayout.EmptySpaceItem();
+			((ISupportInitialize)(nameForDefinedNameRequestFormLayoutControl)).BeginInit();
+			nameForDefinedNameRequestFormLayoutControl.SuspendLayout();
+			((ISupportInitialize)(edtName.Properties)).BeginInit();
+			((ISupportInitialize)(Root)).BeginInit();
+			((ISupportInitialize)(lblDescriptionLayoutControlItem)).BeginInit();
+			((ISupportInitialize)(layoutGroupTable)).BeginInit();
+			((ISupportInitialize)(labelControl1LayoutControlItem)).BeginInit();
+			((ISupportInitialize)(lblOldNameLayoutControlItem)).BeginInit();
+			((ISupportInitialize)(lblNewNameLayoutControlItem)).BeginInit();
+			((ISupportInitialize)(edtNameLayoutControlItem)).BeginInit();
+			((ISupportInitialize)(btnOkLayoutControlItem)).BeginInit();
+			((ISupportInitialize)(btnCancelLayoutControlItem)).BeginInit();
+			((ISupportInitialize)(emptySpaceItem1)).BeginInit();
+			this.SuspendLayout();
+			resources.ApplyResources(lblOldName, "lblOldName");
+			lblOldName.AccessibleRole = AccessibleRole.StaticText;
+			lblOldName.Name = "lblOldName";
+			lblOldName.StyleController = nameForDefinedNameRequestFormLayoutControl;
+			nameForDefinedNameRequestFormLayoutControl.AllowCustomization = false;
+			resources.ApplyResources(nameForDefinedNameRequestFormLayoutControl, "nameForDefinedNameRequestFormLayoutControl");
+			nameForDefinedNameRequestFormLayoutControl.Controls.Add(btnCancel);
+			nameForDefinedNameRequestFormLayoutControl.Controls.Add(btnOk);
+			nameForDefinedNameRequestFormLayoutControl.Controls.Add(edtName);
+			nameForDefinedNameRequestFormLayoutControl.Controls.Add(lblOldName);
+			nameForDefinedNameRequestFormLayoutControl.Controls.Add(lblNewName);
+			nameForDefinedNameRequestFormLayoutControl.Controls.Add(labelControl1);
+			nameForDefinedNameRequestFormLayoutControl.Controls.Add(lblDescription);
+			nameForDefinedNameRequestFormLayoutControl.Name = "nameForDefinedNameRequestFormLayoutControl";
+			nameForDefinedNameRequestFormLayoutControl.OptionsCustomizationForm.DesignTimeCustomizationFormPositionAndSize = new Rectangle(2457, 160, 650, 400);
+			nameForDefinedNameRequestFormLayoutControl.Root = Root;
+			resources.ApplyResources(btnCancel, "btnCancel");
+			btnCancel.AutoWidthInLayoutControl = true;
+			btnCancel.CausesValidation = false;
+			btnCancel.DialogResult = DialogResult.Cancel;
+			btnCancel.Name = "btnCancel";
+			btnCancel.StyleController = nameForDefinedNameRequestFormLayoutControl;
+			btnCancel.Click += new System.EventHandler(btnCancel_Click);
+			resources.ApplyResources(btnOk, "btnOk");
+			btnOk.AutoWidthInLayoutControl = true;
+			btnOk.Name = "btnOk";
+			btnOk.StyleController = nameForDefinedNameRequestFormLayoutControl;
+			btnOk.Click += new System.EventHandler(btnOk_Click);
+			resources.ApplyResources(edtName, "edtName");
+			edtName.Name = "edtName";
+			edtName.Properties.AccessibleName = resources.GetString("edtName.Properties.AccessibleName");
+			edtName.Properties.AccessibleRole = AccessibleRole.Text;
+			edtName.Properties.MaxLength = 255;
+			edtName.StyleController = nameForDefinedNameRequestFormLayoutControl;
+			resources.ApplyResources(lblNewName, "lblNewName");
+			lblNewName.AccessibleRole = AccessibleRole.StaticText;
+			lblNewName.Appearance.Font = ((System.Drawing.Font)(resources.GetObject("lblNewName.Appearance.Font")));
+			lblNewName.Appearance.Options.UseFont = true;
+			lblNewName.Name = "lblNewName";
+			lblNewName.StyleController = nameForDefinedNameRequestFormLayoutControl;
+			resources.ApplyResources(labelControl1, "labelControl1");
+			labelControl1.AccessibleRole = AccessibleRole.StaticText;
+			labelControl1.Appearance.Font = ((System.Drawing.Font)(resources.GetObject("labelControl1.Appearance.Font")));
+			labelControl1.Appearance.Options.UseFont = true;
+			labelControl1.Name = "labelControl1";
+			labelControl1.StyleController = nameForDefinedNameRequestFormLayoutControl;
+			resources.ApplyResources(lblDescription, "lblDescription");
+			lblDescription.AccessibleRole = AccessibleRole.StaticText;
+			lblDescription.Appearance.Font = ((System.Drawing.Font)(resources.GetObject("lblDescription.Appearance.Font")));
+			lblDescription.Appearance.Options.UseFont = true;
+			lblDescription.Name = "lblDescription";
+			lblDescription.StyleController = nameForDefinedNameRequestFormLayoutControl;
+			Root.EnableIndentsWithoutBorders = CYMENEX.Utils.DefaultBoolean.True;
+			Root.GroupBordersVisible = false;
+			Root.Items.AddRange(new CYMENEX.XtraLayout.BaseLayoutItem[] { 
+            lblDescriptionLayoutControlItem, 
+            layoutGroupTable, 
+            btnOkLayoutControlItem, 
+            btnCancelLayoutControlItem, 
+            emptySpaceItem1});
+			Root.Name = "Root";
+			Root.Size = new System.Drawing.Size(330, 114);
+			Root.TextVisible = false;
+			lblDescriptionLayoutControlItem.ContentHorzAlignment = CYMENEX.Utils.HorzAlignment.Near;
+			lblDescriptionLayoutControlItem.ContentVertAlignment = CYMENEX.Utils.VertAlignment.Center;
+			lblDescriptionLayoutControlItem.Control = lblDescription;
+			lblDescriptionLayoutControlItem.Location = new System.Drawing.Point(0, 0);
+			lblDescriptionLayoutControlItem.Name = "lblDescriptionLayoutControlItem";
+			lblDescriptionLayoutControlItem.Size = new System.Drawing.Size(310, 17);
+			lblDescriptionLayoutControlItem.TextSize = new System.Drawing.Size(0, 0);
+			lblDescriptionLayoutControlItem.TextVisible = false;
+			layoutGroupTable.GroupBordersVisible = false;
+			layoutGroupTable.Items.AddRange(new CYMENEX.XtraLayout.BaseLayoutItem[] { 
+            labelControl1LayoutControlItem, 
+            lblOldNameLayoutControlItem, 
+            lblNewNameLayoutControlItem, 
+            edtNameLayoutControlItem});
+			layoutGroupTable.LayoutMode = CYMENEX.XtraLayout.Utils.LayoutMode.Table;
+			layoutGroupTable.Location = new System.Drawing.Point(0, 17);
+			layoutGroupTable.Name = "layoutGroupTable";
+			columnDefinition1.SizeType = System.Windows.Forms.SizeType.AutoSize;
+			columnDefinition1.Width = 58;
+			columnDefinition2.SizeType = System.Windows.Forms.SizeType.Percent;
+			columnDefinition2.Width = 100;
+			layoutGroupTable.OptionsTableLayoutGroup.ColumnDefinitions.AddRange(new CYMENEX.XtraLayout.ColumnDefinition[] {
+            columnDefinition1,
+            columnDefinition2});
+			rowDefinition1.Height = 100;
+			rowDefinition1.SizeType = System.Windows.Forms.SizeType.Percent;
+			rowDefinition2.Height = 100;
+			rowDefinition2.SizeType = System.Windows.Forms.SizeType.Percent;
+			layoutGroupTable.OptionsTableLayoutGroup.RowDefinitions.AddRange(new CYMENEX.XtraLayout.RowDefinition[] {
+            rowDefinition1,
+            rowDefinition2});
+			layoutGroupTable.Padding = new CYMENEX.XtraLayout.Utils.Padding(0, 0, 0, 0);
+			layoutGroupTable.Size = new System.Drawing.Size(310, 50);
+			layoutGroupTable.Spacing = new CYMENEX.XtraLayout.Utils.Padding(0, 0, 0, 0);
+			layoutGroupTable.TextVisible = false;
+			labelControl1LayoutControlItem.ContentHorzAlignment = CYMENEX.Utils.HorzAlignment.Near;
+			labelControl1LayoutControlItem.ContentVertAlignment = CYMENEX.Utils.VertAlignment.Center;
+			labelControl1LayoutControlItem.Control = labelControl1;
+			labelControl1LayoutControlItem.Location = new System.Drawing.Point(0, 0);
+			labelControl1LayoutControlItem.Name = "labelControl1LayoutControlItem";
+			labelControl1LayoutControlItem.Size = new System.Drawing.Size(58, 25);
+			labelControl1LayoutControlItem.TextSize = new System.Drawing.Size(0, 0);
+			labelControl1LayoutControlItem.TextVisible = false;
+			lblOldNameLayoutControlItem.ContentHorzAlignment = CYMENEX.Utils.HorzAlignment.Near;
+			lblOldNameLayoutControlItem.ContentVertAlignment = CYMENEX.Utils.VertAlignment.Center;
+			lblOldNameLayoutControlItem.Control = lblOldName;
+			lblOldNameLayoutControlItem.Location = new System.Drawing.Point(58, 0);
+			lblOldNameLayoutControlItem.Name = "lblOldNameLayoutControlItem";
+			lblOldNameLayoutControlItem.OptionsTableLayoutItem.ColumnIndex = 1;
+			lblOldNameLayoutControlItem.Size = new System.Drawing.Size(252, 25);
+			lblOldNameLayoutControlItem.TextSize = new System.Drawing.Size(0, 0);
+			lblOldNameLayoutControlItem.TextVisible = false;
+			lblNewNameLayoutControlItem.ContentHorzAlignment = CYMENEX.Utils.HorzAlignment.Near;
+			lblNewNameLayoutControlItem.ContentVertAlignment = CYMENEX.Utils.VertAlignment.Center;
+			lblNewNameLayoutControlItem.Control = lblNewName;
+			lblNewNameLayoutControlItem.Location = new System.Drawing.Point(0, 25);
+			lblNewNameLayoutControlItem.Name = "lblNewNameLayoutControlItem";
+			lblNewNameLayoutControlItem.OptionsTableLayoutItem.RowIndex = 1;
+			lblNewNameLayoutControlItem.Size = new System.Drawing.Size(58, 25);
+			lblNewNameLayoutControlItem.TextSize = new System.Drawing.Size(0, 0);
+			lblNewNameLayoutControlItem.TextVisible = false;
+			edtNameLayoutControlItem.ContentHorzAlignment = CYMENEX.Utils.HorzAlignment.Near;
+			edtNameLayoutControlItem.ContentVertAlignment = CYMENEX.Utils.VertAlignment.Center;
+			edtNameLayoutControlItem.Control = edtName;
+			edtNameLayoutControlItem.Location = new System.Drawing.Point(58, 25);
+			edtNameLayoutControlItem.Name = "edtNameLayoutControlItem";
+			edtNameLayoutControlItem.OptionsTableLayoutItem.ColumnIndex = 1;
+			edtNameLayoutControlItem.OptionsTableLayoutItem.RowIndex = 1;
+			edtNameLayoutControlItem.Size = new System.Drawing.Size(252, 25);
+			edtNameLayoutControlItem.TextSize = new System.Drawing.Size(0, 0);
+			edtNameLayoutControlItem.TextVisible = false;
+			btnOkLayoutControlItem.ContentHorzAlignment = CYMENEX.Utils.HorzAlignment.Far;
+			btnOkLayoutControlItem.ContentVertAlignment = CYMENEX.Utils.VertAlignment.Center;
+			btnOkLayoutControlItem.Control = btnOk;
+			btnOkLayoutControlItem.Location = new System.Drawing.Point(152, 67);
+			btnOkLayoutControlItem.Name = "btnOkLayoutControlItem";
+			btnOkLayoutControlItem.Size = new System.Drawing.Size(79, 27);
+			btnOkLayoutControlItem.TextSize = new System.Drawing.Size(0, 0);
+			btnOkLayoutControlItem.TextVisible = false;
+			btnCancelLayoutControlItem.ContentHorzAlignment = CYMENEX.Utils.HorzAlignment.Far;
+			btnCancelLayoutControlItem.ContentVertAlignment = CYMENEX.Utils.VertAlignment.Center;
+			btnCancelLayoutControlItem.Control = btnCancel;
+			btnCancelLayoutControlItem.Location = new System.Drawing.Point(231, 67);
+			btnCancelLayoutControlItem.Name = "btnCancelLayoutControlItem";
+			btnCancelLayoutControlItem.Size = new System.Drawing.Size(79, 27);
+			btnCancelLayoutControlItem.TextSize = new System.Drawing.Size(0, 0);
+			btnCancelLayoutControlItem.TextVisible = false;
+			emptySpaceItem1.AllowHotTrack = false;
+			emptySpaceItem1.Location = new System.Drawing.Point(0, 67);
+			emptySpaceItem1.Name = "emptySpaceItem1";
+			emptySpaceItem1.Size = new System.Drawing.Size(152, 27);
+			emptySpaceItem1.TextSize = new System.Drawing.Size(0, 0);
+			this.AcceptButton = this.btnOk;
+			resources.ApplyResources(this, "$this");
+			this.AutoScaleMode = AutoScaleMode.Font;
+			this.CancelButton = btnCancel;
+			this.Controls.Add(nameForDefinedNameRequestFormLayoutControl);
+			this.FormBorderStyle = FormBorderStyle.FixedDialog;
+			this.IconOptions.ShowIcon = false;
+			this.MaximizeBox = false;
+			this.MinimizeBox = false;
+			this.Name = "NameForDefinedNameRequestForm";
+			this.ShowInTaskbar = false;
+			this.SizeGripStyle = SizeGripStyle.Hide;
+			((ISupportInitialize)(nameForDefinedNameRequestFormLayoutControl)).EndInit();
+			nameForDefinedNameRequestFormLayoutControl.ResumeLayout(false);
+			((ISupportInitialize)(edtName.Properties)).EndInit();
+			((ISupportInitialize)(Root)).EndInit();
+			((ISupportInitialize)(lblDescriptionLayoutControlItem)).EndInit();
+			((ISupportInitialize)(layoutGroupTable)).EndInit();
+			((ISupportInitialize)(labelControl1LayoutControlItem)).EndInit();
+			((ISupportInitialize)(lblOldNameLayoutControlItem)).EndInit();
+			((ISupportInitialize)(lblNewNameLayoutControlItem)).EndInit();
+			((ISupportInitialize)(edtNameLayoutControlItem)).EndInit();
+			((ISupportInitialize)(btnOkLayoutControlItem)).EndInit();
+			((ISupportInitialize)(btnCancelLayoutControlItem)).EndInit();
+			((ISupportInitialize)(emptySpaceItem1)).EndInit();
+			this.ResumeLayout(false);
+			this.PerformLayout();
+		}
+	}
+}

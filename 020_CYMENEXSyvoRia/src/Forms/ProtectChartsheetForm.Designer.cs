@@ -1,0 +1,241 @@
+using CYMENEX.SyvoRia.Localization;
+namespace CYMENEX.SyvoRia.Forms {
+	partial class ProtectChartsheetForm {
+		System.ComponentModel.IContainer components = null;
+		protected override void Dispose(bool disposing) {
+			if(disposing && (components != null)) {
+				components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+		#region Component Designer generated code
+		private void InitializeComponent() {
+			System.ComponentModel.ComponentResourceManager resources = CYMENEX.Utils.Localization.XtraLocalizer.CreateComponentResourceManager(typeof(CYMENEX.SyvoRia.Forms.ProtectChartsheetForm));
+			this.lbDescription = new CYMENEX.XtraEditors.LabelControl();
+			this.ceContents = new CYMENEX.XtraEditors.CheckEdit();
+			this.ceObjects = new CYMENEX.XtraEditors.CheckEdit();
+			this.lbPassword = new CYMENEX.XtraEditors.LabelControl();
+			this.tePassword = new CYMENEX.XtraEditors.TextEdit();
+			this.btnCancel = new CYMENEX.XtraEditors.SimpleButton();
+			this.btnOk = new CYMENEX.XtraEditors.SimpleButton();
+			this.protectChartsheetFormLayoutControl = new CYMENEX.XtraLayout.LayoutControl();
+			this.Root = new CYMENEX.XtraLayout.LayoutControlGroup();
+			this.lbDescriptionLayoutControlItem = new CYMENEX.XtraLayout.LayoutControlItem();
+			this.emptySpaceItem1 = new CYMENEX.XtraLayout.EmptySpaceItem();
+			this.ceContentsLayoutControlItem = new CYMENEX.XtraLayout.LayoutControlItem();
+			this.ceObjectsLayoutControlItem = new CYMENEX.XtraLayout.LayoutControlItem();
+			this.lbPasswordLayoutControlItem = new CYMENEX.XtraLayout.LayoutControlItem();
+			this.tePasswordLayoutControlItem = new CYMENEX.XtraLayout.LayoutControlItem();
+			this.btnOkLayoutControlItem = new CYMENEX.XtraLayout.LayoutControlItem();
+			this.btnCancelLayoutControlItem = new CYMENEX.XtraLayout.LayoutControlItem();
+			this.emptySpaceItem2 = new CYMENEX.XtraLayout.EmptySpaceItem();
+			this.emptySpaceItem3 = new CYMENEX.XtraLayout.EmptySpaceItem();
+			((System.ComponentModel.ISupportInitialize)(this.ceContents.Properties)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.ceObjects.Properties)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.tePassword.Properties)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.protectChartsheetFormLayoutControl)).BeginInit();
+			this.protectChartsheetFormLayoutControl.SuspendLayout();
+			((System.ComponentModel.ISupportInitialize)(this.Root)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.lbDescriptionLayoutControlItem)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.emptySpaceItem1)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.ceContentsLayoutControlItem)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.ceObjectsLayoutControlItem)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.lbPasswordLayoutControlItem)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.tePasswordLayoutControlItem)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.btnOkLayoutControlItem)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.btnCancelLayoutControlItem)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.emptySpaceItem2)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.emptySpaceItem3)).BeginInit();
+			this.SuspendLayout();
+			resources.ApplyResources(this.lbDescription, "lbDescription");
+			this.lbDescription.LineVisible = true;
+			this.lbDescription.Name = "lbDescription";
+			this.lbDescription.StyleController = this.protectChartsheetFormLayoutControl;
+			this.ceContents.AutoSizeInLayoutControl = true;
+			resources.ApplyResources(this.ceContents, "ceContents");
+			this.ceContents.Name = "ceContents";
+			this.ceContents.Properties.AccessibleName = resources.GetString("ceContents.Properties.AccessibleName");
+			this.ceContents.Properties.Caption = resources.GetString("ceContents.Properties.Caption");
+			this.ceContents.StyleController = this.protectChartsheetFormLayoutControl;
+			this.ceObjects.AutoSizeInLayoutControl = true;
+			resources.ApplyResources(this.ceObjects, "ceObjects");
+			this.ceObjects.Name = "ceObjects";
+			this.ceObjects.Properties.AccessibleName = resources.GetString("ceObjects.Properties.AccessibleName");
+			this.ceObjects.Properties.Caption = resources.GetString("ceObjects.Properties.Caption");
+			this.ceObjects.StyleController = this.protectChartsheetFormLayoutControl;
+			resources.ApplyResources(this.lbPassword, "lbPassword");
+			this.lbPassword.Name = "lbPassword";
+			this.lbPassword.StyleController = this.protectChartsheetFormLayoutControl;
+			resources.ApplyResources(this.tePassword, "tePassword");
+			this.tePassword.Name = "tePassword";
+			this.tePassword.Properties.AccessibleName = resources.GetString("tePassword.Properties.AccessibleName");
+			this.tePassword.Properties.UseSystemPasswordChar = true;
+			this.tePassword.StyleController = this.protectChartsheetFormLayoutControl;
+			resources.ApplyResources(this.btnCancel, "btnCancel");
+			this.btnCancel.AutoWidthInLayoutControl = true;
+			this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+			this.btnCancel.Name = "btnCancel";
+			this.btnCancel.StyleController = this.protectChartsheetFormLayoutControl;
+			resources.ApplyResources(this.btnOk, "btnOk");
+			this.btnOk.AutoWidthInLayoutControl = true;
+			this.btnOk.Name = "btnOk";
+			this.btnOk.StyleController = this.protectChartsheetFormLayoutControl;
+			this.btnOk.Click += new System.EventHandler(this.btnOk_Click);
+			this.protectChartsheetFormLayoutControl.AllowCustomization = false;
+			resources.ApplyResources(this.protectChartsheetFormLayoutControl, "protectChartsheetFormLayoutControl");
+			this.protectChartsheetFormLayoutControl.Controls.Add(this.btnCancel);
+			this.protectChartsheetFormLayoutControl.Controls.Add(this.btnOk);
+			this.protectChartsheetFormLayoutControl.Controls.Add(this.tePassword);
+			this.protectChartsheetFormLayoutControl.Controls.Add(this.lbPassword);
+			this.protectChartsheetFormLayoutControl.Controls.Add(this.lbDescription);
+			this.protectChartsheetFormLayoutControl.Controls.Add(this.ceObjects);
+			this.protectChartsheetFormLayoutControl.Controls.Add(this.ceContents);
+			this.protectChartsheetFormLayoutControl.Name = "protectChartsheetFormLayoutControl";
+			this.protectChartsheetFormLayoutControl.OptionsCustomizationForm.DesignTimeCustomizationFormPositionAndSize = new System.Drawing.Rectangle(2230, 0, 650, 400);
+			this.protectChartsheetFormLayoutControl.Root = this.Root;
+			this.Root.EnableIndentsWithoutBorders = CYMENEX.Utils.DefaultBoolean.True;
+			this.Root.GroupBordersVisible = false;
+			this.Root.Items.AddRange(new CYMENEX.XtraLayout.BaseLayoutItem[] {
+            this.lbDescriptionLayoutControlItem,
+            this.ceContentsLayoutControlItem,
+            this.ceObjectsLayoutControlItem,
+            this.lbPasswordLayoutControlItem,
+            this.tePasswordLayoutControlItem,
+            this.btnOkLayoutControlItem,
+            this.btnCancelLayoutControlItem,
+            this.emptySpaceItem1,
+            this.emptySpaceItem2,
+            this.emptySpaceItem3});
+			this.Root.Name = "Root";
+			this.Root.Size = new System.Drawing.Size(262, 153);
+			this.Root.TextVisible = false;
+			this.lbDescriptionLayoutControlItem.ContentHorzAlignment = CYMENEX.Utils.HorzAlignment.Near;
+			this.lbDescriptionLayoutControlItem.ContentVertAlignment = CYMENEX.Utils.VertAlignment.Center;
+			this.lbDescriptionLayoutControlItem.Control = this.lbDescription;
+			this.lbDescriptionLayoutControlItem.Location = new System.Drawing.Point(0, 0);
+			this.lbDescriptionLayoutControlItem.Name = "lbDescriptionLayoutControlItem";
+			this.lbDescriptionLayoutControlItem.Size = new System.Drawing.Size(242, 17);
+			this.lbDescriptionLayoutControlItem.TextSize = new System.Drawing.Size(0, 0);
+			this.lbDescriptionLayoutControlItem.TextVisible = false;
+			this.emptySpaceItem1.AllowHotTrack = false;
+			this.emptySpaceItem1.Location = new System.Drawing.Point(0, 106);
+			this.emptySpaceItem1.Name = "emptySpaceItem1";
+			this.emptySpaceItem1.Size = new System.Drawing.Size(84, 27);
+			this.emptySpaceItem1.TextSize = new System.Drawing.Size(0, 0);
+			this.ceContentsLayoutControlItem.ContentHorzAlignment = CYMENEX.Utils.HorzAlignment.Near;
+			this.ceContentsLayoutControlItem.ContentVertAlignment = CYMENEX.Utils.VertAlignment.Center;
+			this.ceContentsLayoutControlItem.Control = this.ceContents;
+			this.ceContentsLayoutControlItem.Location = new System.Drawing.Point(10, 17);
+			this.ceContentsLayoutControlItem.Name = "ceContentsLayoutControlItem";
+			this.ceContentsLayoutControlItem.Size = new System.Drawing.Size(232, 24);
+			this.ceContentsLayoutControlItem.TextSize = new System.Drawing.Size(0, 0);
+			this.ceContentsLayoutControlItem.TextVisible = false;
+			this.ceObjectsLayoutControlItem.ContentHorzAlignment = CYMENEX.Utils.HorzAlignment.Near;
+			this.ceObjectsLayoutControlItem.ContentVertAlignment = CYMENEX.Utils.VertAlignment.Center;
+			this.ceObjectsLayoutControlItem.Control = this.ceObjects;
+			this.ceObjectsLayoutControlItem.Location = new System.Drawing.Point(10, 41);
+			this.ceObjectsLayoutControlItem.Name = "ceObjectsLayoutControlItem";
+			this.ceObjectsLayoutControlItem.Size = new System.Drawing.Size(232, 24);
+			this.ceObjectsLayoutControlItem.TextSize = new System.Drawing.Size(0, 0);
+			this.ceObjectsLayoutControlItem.TextVisible = false;
+			this.lbPasswordLayoutControlItem.ContentHorzAlignment = CYMENEX.Utils.HorzAlignment.Near;
+			this.lbPasswordLayoutControlItem.ContentVertAlignment = CYMENEX.Utils.VertAlignment.Center;
+			this.lbPasswordLayoutControlItem.Control = this.lbPassword;
+			this.lbPasswordLayoutControlItem.Location = new System.Drawing.Point(0, 65);
+			this.lbPasswordLayoutControlItem.Name = "lbPasswordLayoutControlItem";
+			this.lbPasswordLayoutControlItem.Size = new System.Drawing.Size(242, 17);
+			this.lbPasswordLayoutControlItem.TextSize = new System.Drawing.Size(0, 0);
+			this.lbPasswordLayoutControlItem.TextVisible = false;
+			this.tePasswordLayoutControlItem.ContentHorzAlignment = CYMENEX.Utils.HorzAlignment.Near;
+			this.tePasswordLayoutControlItem.ContentVertAlignment = CYMENEX.Utils.VertAlignment.Center;
+			this.tePasswordLayoutControlItem.Control = this.tePassword;
+			this.tePasswordLayoutControlItem.Location = new System.Drawing.Point(0, 82);
+			this.tePasswordLayoutControlItem.Name = "tePasswordLayoutControlItem";
+			this.tePasswordLayoutControlItem.Size = new System.Drawing.Size(242, 24);
+			this.tePasswordLayoutControlItem.TextSize = new System.Drawing.Size(0, 0);
+			this.tePasswordLayoutControlItem.TextVisible = false;
+			this.btnOkLayoutControlItem.ContentHorzAlignment = CYMENEX.Utils.HorzAlignment.Far;
+			this.btnOkLayoutControlItem.ContentVertAlignment = CYMENEX.Utils.VertAlignment.Center;
+			this.btnOkLayoutControlItem.Control = this.btnOk;
+			this.btnOkLayoutControlItem.Location = new System.Drawing.Point(84, 106);
+			this.btnOkLayoutControlItem.Name = "btnOkLayoutControlItem";
+			this.btnOkLayoutControlItem.Size = new System.Drawing.Size(79, 27);
+			this.btnOkLayoutControlItem.TextSize = new System.Drawing.Size(0, 0);
+			this.btnOkLayoutControlItem.TextVisible = false;
+			this.btnCancelLayoutControlItem.ContentHorzAlignment = CYMENEX.Utils.HorzAlignment.Far;
+			this.btnCancelLayoutControlItem.ContentVertAlignment = CYMENEX.Utils.VertAlignment.Center;
+			this.btnCancelLayoutControlItem.Control = this.btnCancel;
+			this.btnCancelLayoutControlItem.Location = new System.Drawing.Point(163, 106);
+			this.btnCancelLayoutControlItem.Name = "btnCancelLayoutControlItem";
+			this.btnCancelLayoutControlItem.Size = new System.Drawing.Size(79, 27);
+			this.btnCancelLayoutControlItem.TextSize = new System.Drawing.Size(0, 0);
+			this.btnCancelLayoutControlItem.TextVisible = false;
+			this.emptySpaceItem2.AllowHotTrack = false;
+			this.emptySpaceItem2.Location = new System.Drawing.Point(0, 41);
+			this.emptySpaceItem2.MaxSize = new System.Drawing.Size(10, 10);
+			this.emptySpaceItem2.MinSize = new System.Drawing.Size(10, 10);
+			this.emptySpaceItem2.Name = "emptySpaceItem2";
+			this.emptySpaceItem2.Size = new System.Drawing.Size(10, 24);
+			this.emptySpaceItem2.SizeConstraintsType = CYMENEX.XtraLayout.SizeConstraintsType.Custom;
+			this.emptySpaceItem2.TextSize = new System.Drawing.Size(0, 0);
+			this.emptySpaceItem3.AllowHotTrack = false;
+			this.emptySpaceItem3.Location = new System.Drawing.Point(0, 17);
+			this.emptySpaceItem3.MaxSize = new System.Drawing.Size(10, 10);
+			this.emptySpaceItem3.MinSize = new System.Drawing.Size(10, 10);
+			this.emptySpaceItem3.Name = "emptySpaceItem3";
+			this.emptySpaceItem3.Size = new System.Drawing.Size(10, 24);
+			this.emptySpaceItem3.SizeConstraintsType = CYMENEX.XtraLayout.SizeConstraintsType.Custom;
+			this.emptySpaceItem3.TextSize = new System.Drawing.Size(0, 0);
+			resources.ApplyResources(this, "$this");
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			this.CancelButton = this.btnCancel;
+			this.Controls.Add(this.protectChartsheetFormLayoutControl);
+			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
+			this.IconOptions.ShowIcon = false;
+			this.MaximizeBox = false;
+			this.MinimizeBox = false;
+			this.Name = "ProtectChartsheetForm";
+			this.ShowInTaskbar = false;
+			((System.ComponentModel.ISupportInitialize)(this.ceContents.Properties)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.ceObjects.Properties)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.tePassword.Properties)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.protectChartsheetFormLayoutControl)).EndInit();
+			this.protectChartsheetFormLayoutControl.ResumeLayout(false);
+			this.protectChartsheetFormLayoutControl.PerformLayout();
+			((System.ComponentModel.ISupportInitialize)(this.Root)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.lbDescriptionLayoutControlItem)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.emptySpaceItem1)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.ceContentsLayoutControlItem)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.ceObjectsLayoutControlItem)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.lbPasswordLayoutControlItem)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.tePasswordLayoutControlItem)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.btnOkLayoutControlItem)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.btnCancelLayoutControlItem)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.emptySpaceItem2)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.emptySpaceItem3)).EndInit();
+			this.ResumeLayout(false);
+			this.PerformLayout();
+
+		}
+		#endregion
+		private CYMENEX.XtraEditors.LabelControl lbDescription;
+		private CYMENEX.XtraEditors.CheckEdit ceContents;
+		private CYMENEX.XtraEditors.CheckEdit ceObjects;
+		private CYMENEX.XtraEditors.LabelControl lbPassword;
+		private CYMENEX.XtraEditors.TextEdit tePassword;
+		private CYMENEX.XtraEditors.SimpleButton btnCancel;
+		private CYMENEX.XtraEditors.SimpleButton btnOk;
+		private CYMENEX.XtraLayout.LayoutControl protectChartsheetFormLayoutControl;
+		private CYMENEX.XtraLayout.LayoutControlGroup Root;
+		private CYMENEX.XtraLayout.LayoutControlItem lbDescriptionLayoutControlItem;
+		private CYMENEX.XtraLayout.LayoutControlItem ceContentsLayoutControlItem;
+		private CYMENEX.XtraLayout.LayoutControlItem ceObjectsLayoutControlItem;
+		private CYMENEX.XtraLayout.LayoutControlItem lbPasswordLayoutControlItem;
+		private CYMENEX.XtraLayout.LayoutControlItem tePasswordLayoutControlItem;
+		private CYMENEX.XtraLayout.LayoutControlItem btnOkLayoutControlItem;
+		private CYMENEX.XtraLayout.LayoutControlItem btnCancelLayoutControlItem;
+		private CYMENEX.XtraLayout.EmptySpaceItem emptySpaceItem1;
+		private CYMENEX.XtraLayout.EmptySpaceItem emptySpaceItem2;
+		private CYMENEX.XtraLayout.EmptySpaceItem emptySpaceItem3;
+	}
+}

@@ -1,0 +1,7 @@
+namespace CYMENEX.SyvoRia {
+	/// <summary>
+	/// Declares no members; all settings come from SpreadsheetScrollbarOptions.
+	/// </summary>
+	public class SpreadsheetVerticalScrollbarOptions : SpreadsheetScrollbarOptions {
+	}
+}

@@ -1,0 +1,6 @@
+namespace CYMENEX.XtraPdfViewer {
+    /// <summary>
+    /// Declares no members, state or behaviour; only the type itself exists.
+    /// </summary>
+    class ResFinder {}
+}

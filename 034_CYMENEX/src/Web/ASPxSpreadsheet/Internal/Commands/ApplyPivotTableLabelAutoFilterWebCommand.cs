@@ -1,0 +1,18 @@
+using CYMENEX.Utils.Commands;
+using CYMENEX.SyvoRia.Internal;
+using CYMENEX.SyvoRia.Model;
+using CYMENEX.SyvoRia.Web.Internal;
+using CYMENEX.SyvoRia.Commands.Internal;
+using CYMENEX.SyvoRia.Model.PivotTableFilters;
+using CYMENEX.SyvoRia.Commands;
+
+namespace CYMENEX.Web.ASPxSpreadsheet.Internal.Commands {
+    /// <summary>
+    /// All behaviour comes from the base class; this type only gives the label filter its own
+    /// command identity.
+    /// </summary>
+    public class ApplyPivotTableLabelAutoFilterWebCommand : ApplyPivotTableAutoFilterWebCommandBase {
+        public ApplyPivotTableLabelAutoFilterWebCommand(WebSpreadsheetCommandContext context) : base(context) {
+        }
+    }
+}

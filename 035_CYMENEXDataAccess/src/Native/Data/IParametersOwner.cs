@@ -1,0 +1,7 @@
+using CYMENEX.DataAccess;
+using CYMENEX.Data;
+namespace CYMENEX.DataAccess.Native.Data {
+	public interface IParametersOwner : IParameterSupplierBase {
+		object DataSchema { get; }
+	}
+}

@@ -1,0 +1,6 @@
+using System.ComponentModel;
+namespace CYMENEX.DataAccess.Native.Data {
+	public interface IPropertyDescriptorCollectionOwner {
+		PropertyDescriptorCollection Properties { get; }
+	}
+}

@@ -1,0 +1,5 @@
+namespace CYMENEX.DataAccess.Native.DataFederation {
+	public interface ISourceColumnsProvider {
+		IValidationColumn[] GetColumns(CYMENEX.DataAccess.DataFederation.Source source);
+	}
+}

@@ -1,0 +1,5 @@
+namespace CYMENEX.DataAccess.Native {
+	public interface INamedItem {
+		string Name { get; set; }
+	}
+}

@@ -1,0 +1,5 @@
+namespace CYMENEX.DataAccess.Native {
+	public interface IRemoteTypedListProvider {
+		IRemoteTypedList GetResult(string options);
+	}
+}

@@ -1,0 +1,5 @@
+namespace CYMENEX.DataAccess.Native {
+	public interface ISensitiveInfoContainer {
+		bool HasSensitiveInfo { get; }
+	}
+}

@@ -1,0 +1,12 @@
+namespace CYMENEX.Diagram.Core.Native {
+	/// <summary>
+	/// How a container arranges its children.
+	/// </summary>
+	public enum ContainerLayout {
+		Container,
+		VerticalList,
+		HorizontalList,
+		Stack,
+		DiagramList
+	}
+}

@@ -1,0 +1,8 @@
+namespace CYMENEX.Diagram.Core.Native {
+	/// <summary>
+	/// Drag result with a single member, Handled.
+	/// </summary>
+	public enum DragEventResult {
+		Handled
+	}
+}

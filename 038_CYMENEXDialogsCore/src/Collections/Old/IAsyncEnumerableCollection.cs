@@ -1,0 +1,11 @@
+namespace CYMENEX.Dialogs.Core.Collections.Old
+
+{
+    /// <summary>
+    /// Calculated is true once the enumeration has finished.
+    /// </summary>
+    internal interface IAsyncEnumerableCollection
+    {
+        bool Calculated { get; }
+    }
+}

@@ -1,0 +1,12 @@
+namespace CYMENEX.Dialogs.Core.ContextMenu
+{
+    public enum ItemType
+    {
+        /// <summary>
+        /// A Separator entry has no command.
+        /// </summary>
+        Button,
+        Check,
+        Separator
+    }
+}

@@ -1,0 +1,9 @@
+namespace CYMENEX.Dialogs.Core.ContextMenu.Old
+{
+    internal enum ItemType
+    {
+        Button,
+        Check,
+        Separator
+    }
+}

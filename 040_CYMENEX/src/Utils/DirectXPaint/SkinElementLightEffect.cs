@@ -1,0 +1,64 @@
+using System;
+using System.Drawing;
+using System.Runtime.InteropServices;
+using System.Security;
+
+namespace CYMENEX.Utils.DirectXPaint
+{
+	[CLSCompliant(false)]
+	[Guid("00000000-0000-0000-0000-000000000000")]
+	public class SkinElementLightEffect : CustomEffectBase
+	{
+		//Unique guid
+		static readonly Guid GUID_SkinElementLightEffect = Guid.NewGuid();
+		SkinElementLightEffectConsts consts;
+
+		public SkinElementLightEffect(ID2D1DeviceContext context, ID2D1Factory1 factory)
+			:base(context, factory)
+		{
+			consts = new SkinElementLightEffectConsts();
+		}
+
+		protected override Guid ShaderGuid
+		{
+			get { return GUID_SkinElementLightEffect; }
+		}
+		protected override object Consts
+		{
+			get { return consts; }
+			set { consts = (SkinElementLightEffectConsts)value; }
+		}
+
+		public static ICustomEffectOptions CreateOptions(SizeF size, PointF lightPoint, float radius)
+		{
+			SkinElementLightEffectConsts effect = new SkinElementLightEffectConsts();
+			effect.size = new D2D1_VECTOR_2F(size);
+			effect.lightPosition = new D2D1_VECTOR_2F(lightPoint);
+			effect.radius = radius;
+			return effect;
+		}
+
+		public ID2D1Image Process(ID2D1Image image, ICustomEffectOptions options)
+		{
+			SkinElementLightEffectConsts realOptions = (SkinElementLightEffectConsts)options;
+			this.EffectInstance.SetInput(0, image, true);
+			// A value is sent only when it differs from consts, which the property set binding
+			// keeps current, so unchanged values skip the native call.
+			if (D2D1_VECTOR_2F.AreEqual(consts.size, realOptions.size) == false)
+			{
+				this.SetEffectValue(0, realOptions.size, D2D1_PROPERTY_TYPE.VECTOR2);
+			}
+			if(D2D1_VECTOR_2F.AreEqual(consts.lightPosition, realOptions.lightPosition) == false)
+			{
+				this.SetEffectValue(1, realOptions.lightPosition, D2D1_PROPERTY_TYPE.VECTOR2);
+			}
+			if(consts.radius != realOptions.radius)
+			{
+				this.SetEffectValue(2, realOptions.radius, D2D1_PROPERTY_TYPE.FLOAT);
+			}
+			ID2D1Image output;
+			this.EffectInstance.GetOutput(out output);
+			return output;
+		}
+	}
+}

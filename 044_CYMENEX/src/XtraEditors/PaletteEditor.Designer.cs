@@ -1,0 +1,266 @@
+using CYMENEX.Utils;
+using CYMENEX.Utils.Localization;
+using CYMENEX.Utils.Svg;
+using CYMENEX.XtraBars;
+using CYMENEX.XtraEditors.Controls;
+using CYMENEX.XtraEditors.OtherDialogs.PaletteEditor;
+using CYMENEX.XtraEditors.Repository;
+using CYMENEX.XtraGrid;
+using CYMENEX.XtraGrid.Columns;
+using CYMENEX.XtraGrid.Views.Grid;
+namespace CYMENEX.XtraEditors {
+    partial class PaletteEditor {
+        private System.ComponentModel.IContainer components;
+        protected override void Dispose(bool disposing) {
+            if(disposing && (components != null)) {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+        private void InitializeComponent() {
+            this.components = new System.ComponentModel.Container();
+            CYMENEX.XtraEditors.Controls.EditorButtonImageOptions editorButtonImageOptions2 = new CYMENEX.XtraEditors.Controls.EditorButtonImageOptions();
+            CYMENEX.Utils.SerializableAppearanceObject serializableAppearanceObject6 = new CYMENEX.Utils.SerializableAppearanceObject();
+            CYMENEX.Utils.SerializableAppearanceObject serializableAppearanceObject7 = new CYMENEX.Utils.SerializableAppearanceObject();
+            CYMENEX.Utils.SerializableAppearanceObject serializableAppearanceObject8 = new CYMENEX.Utils.SerializableAppearanceObject();
+            CYMENEX.Utils.SerializableAppearanceObject serializableAppearanceObject9 = new CYMENEX.Utils.SerializableAppearanceObject();
+            System.ComponentModel.ComponentResourceManager resources = XtraLocalizer.CreateComponentResourceManager(typeof(CYMENEX.XtraEditors.PaletteEditor));
+            this.layoutControl1 = new CYMENEX.XtraLayout.LayoutControl();
+            this.gridControl1 = new CYMENEX.XtraGrid.GridControl();
+            this.svgColorEntryBindingSource = new System.Windows.Forms.BindingSource(this.components);
+            this.gvPaletteColors = new CYMENEX.XtraGrid.Views.Grid.GridView();
+            this.colCategoryID = new CYMENEX.XtraGrid.Columns.GridColumn();
+            this.colName = new CYMENEX.XtraGrid.Columns.GridColumn();
+            this.colValue = new CYMENEX.XtraGrid.Columns.GridColumn();
+            this.repositoryItemColorPickEdit1 = new CYMENEX.XtraEditors.Repository.RepositoryItemColorPickEdit();
+            this.toolTipController1 = new CYMENEX.Utils.ToolTipController(this.components);
+            this.palettePreview = new CYMENEX.XtraEditors.OtherDialogs.PaletteEditor.PalettePreview();
+            this.Root = new CYMENEX.XtraLayout.LayoutControlGroup();
+            this.lciPalettePreview1 = new CYMENEX.XtraLayout.LayoutControlItem();
+            this.lciGridControl1 = new CYMENEX.XtraLayout.LayoutControlItem();
+            this.splitterItem1 = new CYMENEX.XtraLayout.SplitterItem();
+            this.popupMenu1 = new CYMENEX.XtraBars.PopupMenu(this.components);
+            this.bbiResetColor = new CYMENEX.XtraBars.BarButtonItem();
+            this.bbiHighlightColor = new CYMENEX.XtraBars.BarButtonItem();
+            this.barManager1 = new CYMENEX.XtraBars.BarManager(this.components);
+            this.barDockControlTop = new CYMENEX.XtraBars.BarDockControl();
+            this.barDockControlBottom = new CYMENEX.XtraBars.BarDockControl();
+            this.barDockControlLeft = new CYMENEX.XtraBars.BarDockControl();
+            this.barDockControlRight = new CYMENEX.XtraBars.BarDockControl();
+            ((System.ComponentModel.ISupportInitialize)(this.layoutControl1)).BeginInit();
+            this.layoutControl1.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.gridControl1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.svgColorEntryBindingSource)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.gvPaletteColors)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.repositoryItemColorPickEdit1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.Root)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.lciPalettePreview1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.lciGridControl1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.splitterItem1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.popupMenu1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.barManager1)).BeginInit();
+            this.SuspendLayout();
+            this.layoutControl1.AllowCustomization = false;
+            this.layoutControl1.AutoScroll = false;
+            this.layoutControl1.Controls.Add(this.gridControl1);
+            this.layoutControl1.Controls.Add(this.palettePreview);
+            this.layoutControl1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.layoutControl1.Location = new System.Drawing.Point(0, 0);
+            this.layoutControl1.Name = "layoutControl1";
+            this.layoutControl1.OptionsCustomizationForm.DesignTimeCustomizationFormPositionAndSize = new System.Drawing.Rectangle(712, 221, 650, 400);
+            this.layoutControl1.Root = this.Root;
+            this.layoutControl1.Size = new System.Drawing.Size(1005, 645);
+            this.layoutControl1.TabIndex = 4;
+            this.layoutControl1.Text = "layoutControl1";
+            this.gridControl1.DataSource = this.svgColorEntryBindingSource;
+            this.gridControl1.Location = new System.Drawing.Point(12, 12);
+            this.gridControl1.MainView = this.gvPaletteColors;
+            this.gridControl1.MinimumSize = new System.Drawing.Size(290, 0);
+            this.gridControl1.Name = "gridControl1";
+            this.gridControl1.RepositoryItems.AddRange(new CYMENEX.XtraEditors.Repository.RepositoryItem[] {
+            this.repositoryItemColorPickEdit1});
+            this.gridControl1.Size = new System.Drawing.Size(290, 621);
+            this.gridControl1.TabIndex = 5;
+            this.gridControl1.ToolTipController = this.toolTipController1;
+            this.gridControl1.ViewCollection.AddRange(new CYMENEX.XtraGrid.Views.Base.BaseView[] {
+            this.gvPaletteColors});
+            this.svgColorEntryBindingSource.DataSource = typeof(CYMENEX.XtraEditors.OtherDialogs.PaletteEditor.SvgColorEntry);
+            this.gvPaletteColors.Columns.AddRange(new CYMENEX.XtraGrid.Columns.GridColumn[] {
+            this.colCategoryID,
+            this.colName,
+            this.colValue});
+            this.gvPaletteColors.FocusRectStyle = CYMENEX.XtraGrid.Views.Grid.DrawFocusRectStyle.None;
+            this.gvPaletteColors.GridControl = this.gridControl1;
+            this.gvPaletteColors.GroupCount = 1;
+            this.gvPaletteColors.GroupFormat = "{1} {2}";
+            this.gvPaletteColors.Name = "gvPaletteColors";
+            this.gvPaletteColors.OptionsBehavior.AutoExpandAllGroups = true;
+            this.gvPaletteColors.OptionsFind.AllowFindPanel = false;
+            this.gvPaletteColors.OptionsSelection.EnableAppearanceFocusedCell = false;
+            this.gvPaletteColors.OptionsView.ShowColumnHeaders = false;
+            this.gvPaletteColors.OptionsView.ShowGroupExpandCollapseButtons = false;
+            this.gvPaletteColors.OptionsView.ShowGroupPanel = false;
+            this.gvPaletteColors.OptionsView.ShowIndicator = false;
+            this.gvPaletteColors.SortInfo.AddRange(new CYMENEX.XtraGrid.Columns.GridColumnSortInfo[] {
+            new CYMENEX.XtraGrid.Columns.GridColumnSortInfo(this.colCategoryID, CYMENEX.Data.ColumnSortOrder.Ascending)});
+            this.colCategoryID.FieldName = "CategoryID";
+            this.colCategoryID.Name = "colCategoryID";
+            this.colCategoryID.OptionsColumn.ReadOnly = true;
+            this.colCategoryID.Visible = true;
+            this.colCategoryID.VisibleIndex = 0;
+            this.colName.FieldName = "Name";
+            this.colName.Name = "colName";
+            this.colName.OptionsColumn.AllowEdit = false;
+            this.colName.OptionsColumn.ReadOnly = true;
+            this.colName.Visible = true;
+            this.colName.VisibleIndex = 0;
+            this.colValue.ColumnEdit = this.repositoryItemColorPickEdit1;
+            this.colValue.FieldName = "Value";
+            this.colValue.Name = "colValue";
+            this.colValue.Visible = true;
+            this.colValue.VisibleIndex = 1;
+            this.repositoryItemColorPickEdit1.ActionButtonIndex = 1;
+            this.repositoryItemColorPickEdit1.AutoHeight = false;
+            this.repositoryItemColorPickEdit1.AutomaticColor = System.Drawing.Color.Black;
+            this.repositoryItemColorPickEdit1.Buttons.AddRange(new CYMENEX.XtraEditors.Controls.EditorButton[] {
+            new CYMENEX.XtraEditors.Controls.EditorButton(CYMENEX.XtraEditors.Controls.ButtonPredefines.Plus, "", -1, true, true, false, editorButtonImageOptions2, new CYMENEX.Utils.KeyShortcut(System.Windows.Forms.Keys.None), serializableAppearanceObject6, serializableAppearanceObject7, serializableAppearanceObject8, serializableAppearanceObject9, "Show magnifier", null, null, CYMENEX.Utils.ToolTipAnchor.Default),
+            new CYMENEX.XtraEditors.Controls.EditorButton(CYMENEX.XtraEditors.Controls.ButtonPredefines.Combo)});
+            this.repositoryItemColorPickEdit1.EditValueChangedFiringMode = CYMENEX.XtraEditors.Controls.EditValueChangedFiringMode.Buffered;
+            this.repositoryItemColorPickEdit1.Name = "repositoryItemColorPickEdit1";
+            this.repositoryItemColorPickEdit1.TextEditStyle = CYMENEX.XtraEditors.Controls.TextEditStyles.Standard;
+            this.toolTipController1.GetActiveObjectInfo += ToolTipControllerGetActiveObjectInfo;
+            this.palettePreview.AllowDragIcon = false;
+            this.palettePreview.AllowDrawTransparentBackground = false;
+            this.palettePreview.AllowFitSvgImage = false;
+            this.palettePreview.AllowMultiselectionByControlKey = false;
+            this.palettePreview.AllowZoomChange = false;
+            this.palettePreview.GlyphStatePalette = null;
+            this.palettePreview.ImageStatePalette = null;
+            this.palettePreview.Location = new System.Drawing.Point(311, 12);
+            this.palettePreview.MinimumSize = new System.Drawing.Size(680, 620);
+            this.palettePreview.Name = "palettePreview";
+            this.palettePreview.SelectedElement = null;
+            this.palettePreview.SelectedStyleName = "";
+            this.palettePreview.Selection = ((System.Collections.Hashtable)(resources.GetObject("palettePreview.Selection")));
+            this.palettePreview.SelectionUpdate = false;
+            this.palettePreview.Size = new System.Drawing.Size(682, 621);
+            this.palettePreview.SkinPalette = null;
+            this.palettePreview.TabIndex = 4;
+            this.Root.EnableIndentsWithoutBorders = CYMENEX.Utils.DefaultBoolean.True;
+            this.Root.GroupBordersVisible = false;
+            this.Root.Items.AddRange(new CYMENEX.XtraLayout.BaseLayoutItem[] {
+            this.lciPalettePreview1,
+            this.lciGridControl1,
+            this.splitterItem1});
+            this.Root.Name = "Root";
+            this.Root.Size = new System.Drawing.Size(1005, 645);
+            this.Root.TextVisible = false;
+            this.lciPalettePreview1.Control = this.palettePreview;
+            this.lciPalettePreview1.Location = new System.Drawing.Point(299, 0);
+            this.lciPalettePreview1.Name = "lciPalettePreview1";
+            this.lciPalettePreview1.Size = new System.Drawing.Size(686, 625);
+            this.lciPalettePreview1.TextSize = new System.Drawing.Size(0, 0);
+            this.lciPalettePreview1.TextVisible = false;
+            this.lciGridControl1.Control = this.gridControl1;
+            this.lciGridControl1.Location = new System.Drawing.Point(0, 0);
+            this.lciGridControl1.Name = "lciGridControl1";
+            this.lciGridControl1.Size = new System.Drawing.Size(294, 625);
+            this.lciGridControl1.TextSize = new System.Drawing.Size(0, 0);
+            this.lciGridControl1.TextVisible = false;
+            this.splitterItem1.AllowHotTrack = true;
+            this.splitterItem1.Location = new System.Drawing.Point(294, 0);
+            this.splitterItem1.Name = "splitterItem1";
+            this.splitterItem1.Size = new System.Drawing.Size(5, 625);
+            this.popupMenu1.LinksPersistInfo.AddRange(new CYMENEX.XtraBars.LinkPersistInfo[] {
+            new CYMENEX.XtraBars.LinkPersistInfo(this.bbiResetColor),
+            new CYMENEX.XtraBars.LinkPersistInfo(this.bbiHighlightColor)});
+            this.popupMenu1.Manager = this.barManager1;
+            this.popupMenu1.Name = "popupMenu1";
+            this.bbiResetColor.Caption = "Reset";
+            this.bbiResetColor.Id = 0;
+            this.bbiResetColor.ImageOptions.SvgImage = ((CYMENEX.Utils.Svg.SvgImage)(resources.GetObject("bbiResetColor.ImageOptions.SvgImage")));
+            this.bbiResetColor.Name = "bbiResetColor";
+            this.bbiResetColor.ItemClick += new CYMENEX.XtraBars.ItemClickEventHandler(this.OnResetColorItemClick);
+            this.bbiHighlightColor.Caption = "Highlight";
+            this.bbiHighlightColor.Id = 1;
+            this.bbiHighlightColor.ImageOptions.SvgImage = ((CYMENEX.Utils.Svg.SvgImage)(resources.GetObject("bbiHighlightColor.ImageOptions.SvgImage")));
+            this.bbiHighlightColor.Name = "bbiHighlightColor";
+            this.bbiHighlightColor.ItemClick += new CYMENEX.XtraBars.ItemClickEventHandler(this.OnHighlightColorItemClick);
+            this.barManager1.DockControls.Add(this.barDockControlTop);
+            this.barManager1.DockControls.Add(this.barDockControlBottom);
+            this.barManager1.DockControls.Add(this.barDockControlLeft);
+            this.barManager1.DockControls.Add(this.barDockControlRight);
+            this.barManager1.Form = this;
+            this.barManager1.Items.AddRange(new CYMENEX.XtraBars.BarItem[] {
+            this.bbiResetColor,
+            this.bbiHighlightColor});
+            this.barManager1.MaxItemId = 2;
+            this.barDockControlTop.CausesValidation = false;
+            this.barDockControlTop.Dock = System.Windows.Forms.DockStyle.Top;
+            this.barDockControlTop.Location = new System.Drawing.Point(0, 0);
+            this.barDockControlTop.Manager = this.barManager1;
+            this.barDockControlTop.Size = new System.Drawing.Size(1005, 0);
+            this.barDockControlBottom.CausesValidation = false;
+            this.barDockControlBottom.Dock = System.Windows.Forms.DockStyle.Bottom;
+            this.barDockControlBottom.Location = new System.Drawing.Point(0, 645);
+            this.barDockControlBottom.Manager = this.barManager1;
+            this.barDockControlBottom.Size = new System.Drawing.Size(1005, 0);
+            this.barDockControlLeft.CausesValidation = false;
+            this.barDockControlLeft.Dock = System.Windows.Forms.DockStyle.Left;
+            this.barDockControlLeft.Location = new System.Drawing.Point(0, 0);
+            this.barDockControlLeft.Manager = this.barManager1;
+            this.barDockControlLeft.Size = new System.Drawing.Size(0, 645);
+            this.barDockControlRight.CausesValidation = false;
+            this.barDockControlRight.Dock = System.Windows.Forms.DockStyle.Right;
+            this.barDockControlRight.Location = new System.Drawing.Point(1005, 0);
+            this.barDockControlRight.Manager = this.barManager1;
+            this.barDockControlRight.Size = new System.Drawing.Size(0, 645);
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.Controls.Add(this.layoutControl1);
+            this.Controls.Add(this.barDockControlLeft);
+            this.Controls.Add(this.barDockControlRight);
+            this.Controls.Add(this.barDockControlBottom);
+            this.Controls.Add(this.barDockControlTop);
+            this.MinimumSize = new System.Drawing.Size(1005, 645);
+            this.Name = "PaletteEditor";
+            this.Size = new System.Drawing.Size(1005, 645);
+            ((System.ComponentModel.ISupportInitialize)(this.layoutControl1)).EndInit();
+            this.layoutControl1.ResumeLayout(false);
+            ((System.ComponentModel.ISupportInitialize)(this.gridControl1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.svgColorEntryBindingSource)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.gvPaletteColors)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.repositoryItemColorPickEdit1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.Root)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.lciPalettePreview1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.lciGridControl1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.splitterItem1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.popupMenu1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.barManager1)).EndInit();
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+        private XtraLayout.LayoutControl layoutControl1;
+        private GridControl gridControl1;
+        private GridView gvPaletteColors;
+        private OtherDialogs.PaletteEditor.PalettePreview palettePreview;
+        private XtraLayout.LayoutControlGroup Root;
+        private XtraLayout.LayoutControlItem lciPalettePreview1;
+        private XtraLayout.LayoutControlItem lciGridControl1;
+        private CYMENEX.Utils.ToolTipController toolTipController1;
+        private System.Windows.Forms.BindingSource svgColorEntryBindingSource;
+        private GridColumn colCategoryID;
+        private GridColumn colName;
+        private GridColumn colValue;
+        private XtraEditors.Repository.RepositoryItemColorPickEdit repositoryItemColorPickEdit1;
+        private XtraLayout.SplitterItem splitterItem1;
+        private CYMENEX.XtraBars.PopupMenu popupMenu1;
+        private CYMENEX.XtraBars.BarManager barManager1;
+        private CYMENEX.XtraBars.BarDockControl barDockControlTop;
+        private CYMENEX.XtraBars.BarDockControl barDockControlBottom;
+        private CYMENEX.XtraBars.BarDockControl barDockControlLeft;
+        private CYMENEX.XtraBars.BarDockControl barDockControlRight;
+        private CYMENEX.XtraBars.BarButtonItem bbiResetColor;
+        private CYMENEX.XtraBars.BarButtonItem bbiHighlightColor;
+    }
+}

@@ -1,0 +1,23 @@
+using System.Windows.Forms;
+using CYMENEX.XtraEditors.ViewInfo;
+using CYMENEX.XtraEditors.Calendar;
+using CYMENEX.Utils.Drawing;
+using CYMENEX.XtraEditors.Controls;
+using CYMENEX.XtraEditors.Popup;
+using CYMENEX.Utils.Drawing.Animation;
+using CYMENEX.XtraEditors.Drawing;
+using CYMENEX.Utils.DirectXPaint;
+using CYMENEX.Skins;
+
+namespace CYMENEX.XtraEditors.Drawing
+{
+    #region ClassicNewCalendarObjectPainter
+    /// <summary>
+    /// Adds nothing to CalendarObjectPainter; it exists as its own type so
+    /// ClassicNewCalendarPainter has its own painter to return.
+    /// </summary>
+    public class ClassicNewCalendarObjectPainter : CalendarObjectPainter
+    {
+    }
+    #endregion
+}

@@ -1,0 +1,11 @@
+namespace CYMENEX.XtraEditors
+{
+    public enum InnerColorListControlHitTest
+    {
+        /// <summary>
+        /// None is 0, so a result that was never assigned reads as None.
+        /// </summary>
+        None,
+        Item,
+    }
+}

@@ -1,0 +1,7 @@
+namespace CYMENEX.XtraEditors
+{
+    /// <summary>
+    /// Standard sender plus args shape, usable as an event type for hot-object changes.
+    /// </summary>
+    public delegate void InnerColorListControlHotObjectChangedHandler(object sender, InnerColorListControlHotObjectChangedEventArgs e);
+}

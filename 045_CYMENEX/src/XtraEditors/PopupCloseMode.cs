@@ -1,0 +1,8 @@
+using CYMENEX.Utils.Localization;
+
+namespace CYMENEX.XtraEditors {
+    /// <summary>
+    /// Normal is 0, so default(PopupCloseMode) is Normal.
+    /// </summary>
+    public enum PopupCloseMode { Normal, Cancel, Immediate, ButtonClick, CloseUpKey }
+}

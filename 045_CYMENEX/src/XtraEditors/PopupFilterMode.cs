@@ -1,0 +1,8 @@
+using CYMENEX.Utils.Localization;
+
+namespace CYMENEX.XtraEditors {
+    /// <summary>
+    /// Default is 0 and is separate from both Contains and StartsWith.
+    /// </summary>
+    public enum PopupFilterMode { Default, Contains, StartsWith }
+}

@@ -1,0 +1,11 @@
+using CYMENEX.Utils;
+using CYMENEX.XtraEditors.Calendar.Printing;
+using CYMENEX.XtraEditors.Repository;
+namespace CYMENEX.XtraEditors.Repository
+{
+    public enum CalendarSelectionMode
+    {
+        Single,
+        Multiple
+    }
+}

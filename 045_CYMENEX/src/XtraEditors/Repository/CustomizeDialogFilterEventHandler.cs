@@ -1,0 +1,4 @@
+namespace CYMENEX.XtraEditors.Repository
+{
+    public delegate void CustomizeDialogFilterEventHandler(object sender, CustomizeDialogFilterEvenArgs e);
+}

@@ -1,0 +1,8 @@
+namespace CYMENEX.XtraEditors.Repository
+{
+    public enum DialogType
+    {
+        OpenDialog,
+        SaveDialog
+    }
+}

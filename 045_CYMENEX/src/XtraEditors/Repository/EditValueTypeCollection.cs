@@ -1,0 +1,8 @@
+namespace CYMENEX.XtraEditors.Repository
+{
+    public enum EditValueTypeCollection
+    {
+        CSV,
+        List
+    }
+}

@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+namespace CYMENEX.XtraEditors.Repository
+{
+    public interface IEditorsRepository
+    {
+        RepositoryItemCollection Items { get; }
+    }
+}

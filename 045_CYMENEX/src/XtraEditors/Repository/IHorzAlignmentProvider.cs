@@ -1,0 +1,8 @@
+using CYMENEX.Utils;
+namespace CYMENEX.XtraEditors.Repository
+{
+    public interface IHorzAlignmentProvider
+    {
+        HorzAlignment Alignment { get; }
+    }
+}

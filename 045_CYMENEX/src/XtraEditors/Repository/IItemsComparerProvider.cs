@@ -1,0 +1,8 @@
+using System.Collections;
+namespace CYMENEX.XtraEditors.Repository
+{
+    interface IItemsComparerProvider
+    {
+        IComparer GetItemsComparer();
+    }
+}

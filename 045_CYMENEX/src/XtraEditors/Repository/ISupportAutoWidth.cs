@@ -1,0 +1,7 @@
+namespace CYMENEX.XtraEditors.Repository
+{
+    public interface ISupportAutoWidth
+    {
+        bool AutoWidth { get; }
+    }
+}

@@ -1,0 +1,4 @@
+namespace CYMENEX.XtraEditors.Repository
+{
+    public delegate void ImageSaveEventHandler(object sender, SaveLoadImageEventArgs e);
+}

@@ -1,0 +1,10 @@
+namespace CYMENEX.XtraEditors.Repository
+{
+    public enum LookUpEditValueType
+    {
+        Default,
+        Value,
+        ValueList,
+        CSVString
+    }
+}

@@ -1,0 +1,4 @@
+namespace CYMENEX.XtraEditors.Repository
+{
+    public delegate void RatingToolTipEventHandler(object sender, RatingToolTipEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace CYMENEX.XtraEditors.Repository
+{
+    public delegate void RepositoryItemChangedEventHandler(object sender, RepositoryItemChangedEventArgs e);
+}

@@ -1,0 +1,9 @@
+namespace CYMENEX.XtraEditors.Repository
+{
+    public enum ScrollThumbStyle
+    {
+        ArrowUpLeft,
+        ArrowDownRight,
+        Bar
+    }
+}

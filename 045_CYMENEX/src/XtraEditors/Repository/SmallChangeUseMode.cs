@@ -1,0 +1,8 @@
+namespace CYMENEX.XtraEditors.Repository
+{
+    public enum SmallChangeUseMode
+    {
+        ArrowKeys,
+        ArrowKeysAndMouse
+    }
+}

@@ -1,0 +1,8 @@
+using CYMENEX.Utils.Localization;
+
+namespace CYMENEX.XtraEditors {
+    /// <summary>
+    /// Default is 0, apart from Hover and Always.
+    /// </summary>
+    public enum ShowActionButtonMode { Default, Hover, Always }
+}

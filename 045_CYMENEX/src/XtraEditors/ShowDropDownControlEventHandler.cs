@@ -1,0 +1,3 @@
+namespace CYMENEX.XtraEditors {
+    public delegate void ShowDropDownControlEventHandler(object sender, ShowDropDownControlEventArgs e);
+}

@@ -1,0 +1,6 @@
+namespace CYMENEX.XtraEditors {
+	/// <summary>
+	/// Sender plus TileControlSmartTagEventArgs, used by ITileControlUpdateSmartTag.SmartTagUpdate.
+	/// </summary>
+	public delegate void SmartTagUpdateEventHandler(object sender, TileControlSmartTagEventArgs e);
+}

@@ -1,0 +1,11 @@
+namespace CYMENEX.XtraEditors
+{
+    public enum StepProgressBarItemState
+    {
+        /// <summary>
+        /// Active is 0, so an unset state is Active, not Inactive.
+        /// </summary>
+        Active,
+        Inactive
+    }
+}

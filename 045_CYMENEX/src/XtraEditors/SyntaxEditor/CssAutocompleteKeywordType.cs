@@ -1,0 +1,9 @@
+namespace CYMENEX.XtraEditors.SyntaxEditor
+{
+    enum CssAutocompleteKeywordType
+    {
+        Unknown,
+        Property,
+        Value
+    }
+}

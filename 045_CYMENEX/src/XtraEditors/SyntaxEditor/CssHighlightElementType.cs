@@ -1,0 +1,9 @@
+namespace CYMENEX.XtraEditors.SyntaxEditor
+{
+    public enum CssHighlightElementType
+    {
+        None,
+        Open,
+        Close
+    }
+}

@@ -1,0 +1,9 @@
+namespace CYMENEX.XtraEditors.SyntaxEditor
+{
+    enum DocumentStateStatus
+    {
+        Default,
+        Open,
+        Close
+    }
+}

@@ -1,0 +1,14 @@
+namespace CYMENEX.XtraEditors.SyntaxEditor
+{
+    enum HtmlAutocompleteKeywordType
+    {
+        Tag,
+        Attribute,
+        StyleName,
+        FieldName,
+        RepositoryItem,
+        GenerateClass,
+        HtmlImage,
+        EditHtmlImages
+    }
+}

@@ -1,0 +1,11 @@
+namespace CYMENEX.XtraEditors.SyntaxEditor
+{
+    public enum HtmlHighlightElementType
+    {
+        None,
+        OpenTag,
+        CloseTag,
+        NonClosableTag,
+        FieldName
+    }
+}

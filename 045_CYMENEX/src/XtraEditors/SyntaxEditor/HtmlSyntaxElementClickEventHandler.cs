@@ -1,0 +1,4 @@
+namespace CYMENEX.XtraEditors.SyntaxEditor
+{
+    public delegate void HtmlSyntaxElementClickEventHandler(object sender, HtmlSyntaxElementClickEventArgs e);
+}

@@ -1,0 +1,4 @@
+namespace CYMENEX.XtraEditors.SyntaxEditor
+{
+    delegate void HtmlSyntaxHasEventsEventHandler(object sender, HtmlSyntaxHasEventsEventArgs e);
+}

@@ -1,0 +1,9 @@
+namespace CYMENEX.XtraEditors.TableLayout
+{
+    public enum ElementDragDropSnapType
+    {
+        None,
+        SetAlignment,
+        SetAnchor
+    }
+}

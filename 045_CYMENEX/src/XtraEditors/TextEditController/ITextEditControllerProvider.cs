@@ -1,0 +1,7 @@
+namespace CYMENEX.XtraEditors.TextEditController
+{
+    public interface ITextEditControllerProvider
+    {
+        ITextEditNavigator Controller { get; }
+    }
+}

@@ -1,0 +1,10 @@
+using System.Windows.Forms;
+namespace CYMENEX.XtraEditors.TextEditController
+{
+    enum UpdateSelectionState
+    {
+        None,
+        Default,
+        Immediate
+    }
+}

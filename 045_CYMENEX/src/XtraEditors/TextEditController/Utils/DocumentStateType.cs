@@ -1,0 +1,10 @@
+namespace CYMENEX.XtraEditors.TextEditController.Utils
+{
+    enum DocumentStateType
+    {
+        Insert,
+        Remove,
+        Delete,
+        Replace
+    }
+}

@@ -1,0 +1,9 @@
+using CYMENEX.Drawing;
+using CYMENEX.XtraEditors;
+using CYMENEX.Printing;
+namespace CYMENEX.XtraLayout.Scrolling {
+	/// <summary>
+	/// Takes no arguments; handlers must read current scroll state themselves.
+	/// </summary>
+	internal delegate void ScrollInfoChangedHandler();
+}

@@ -1,0 +1,15 @@
+using CYMENEX.Drawing;
+using System.Windows.Forms.Layout;
+using System.Drawing.Text;
+using CYMENEX.XtraLayout;
+using CYMENEX.XtraLayout.Controls;
+using CYMENEX.Printing;
+namespace CYMENEX.XtraLayout.Utils {
+	/// <summary>
+	/// Horizontal is the zero value and thus the default direction.
+	/// </summary>
+	public enum LayoutType {
+		Horizontal,
+		Vertical
+	}
+}

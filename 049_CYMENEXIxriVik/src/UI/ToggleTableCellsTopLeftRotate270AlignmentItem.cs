@@ -1,0 +1,22 @@
+using CYMENEX.IxriVik.Commands;
+using CYMENEX.XtraBars;
+using CYMENEX.XtraBars.Ribbon;
+
+namespace CYMENEX.IxriVik.UI {
+	/// <summary>
+	/// Check item for the ToggleTableCellsTopLeftRotate270Alignment command; only CommandId and the
+	/// ribbon style differ from the plain base check item.
+	/// </summary>
+	public class ToggleTableCellsTopLeftRotate270AlignmentItem : RichEditCommandBarCheckItem {
+		public ToggleTableCellsTopLeftRotate270AlignmentItem() : base() { }
+		public ToggleTableCellsTopLeftRotate270AlignmentItem(BarManager manager) : base(manager) { }
+		public ToggleTableCellsTopLeftRotate270AlignmentItem(string caption) : base(caption) { }
+		public ToggleTableCellsTopLeftRotate270AlignmentItem(BarManager manager, string caption) : base(manager, caption) { }
+		protected override RichEditCommandId CommandId { get { return RichEditCommandId.ToggleTableCellsTopLeftRotate270Alignment; } }
+		/// <summary>
+		/// Small ribbon style without text, matching the other rotated alignment items so they line
+		/// up as a uniform grid of icons.
+		/// </summary>
+		protected override RibbonItemStyles DefaultRibbonStyle { get { return RibbonItemStyles.SmallWithoutText; } }
+	}
+}

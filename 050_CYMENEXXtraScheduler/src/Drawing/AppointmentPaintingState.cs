@@ -1,0 +1,7 @@
+namespace CYMENEX.XtraScheduler.Drawing
+{
+    /// <summary>
+    /// Painting progress of an appointment.
+    /// </summary>
+    public enum AppointmentPaintingState { Unpainted, Painting, Painted }
+}

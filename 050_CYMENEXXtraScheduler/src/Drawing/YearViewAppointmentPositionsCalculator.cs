@@ -1,0 +1,18 @@
+using CYMENEX.Utils.Drawing;
+using CYMENEX.XtraScheduler.Drawing.Commands;
+using CYMENEX.XtraScheduler.Native;
+using CYMENEX.XtraScheduler.Internal;
+using CYMENEX.XtraScheduler.Drawing.Helpers;
+
+namespace CYMENEX.XtraScheduler.Drawing
+{
+	#region YearViewAppointmentPositionsCalculator
+	/// <summary>
+	/// Holds no state and no behaviour; constructing it has no effect.
+	/// </summary>
+	internal class YearViewAppointmentPositionsCalculator {
+		public YearViewAppointmentPositionsCalculator() {
+		}
+	}
+	#endregion
+}

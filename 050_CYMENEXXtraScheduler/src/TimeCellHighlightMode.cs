@@ -1,0 +1,10 @@
+namespace CYMENEX.XtraScheduler {
+    /// <summary>
+    /// Which time cells are highlighted.
+    /// </summary>
+    public enum TimeCellHighlightMode {
+        PastDays,
+        OddWeeks,
+        None
+    }
+}

@@ -1,0 +1,5 @@
+using CYMENEX.Utils.Serializing;
+using CYMENEX.XtraPrinting;
+
+namespace CYMENEX.XtraTreeMap.Native {
+}

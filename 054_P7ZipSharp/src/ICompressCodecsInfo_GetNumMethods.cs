@@ -1,0 +1,14 @@
+using System.Runtime.InteropServices;
+using System;
+
+namespace P7ZipSharp
+{
+    /// <summary>
+    /// The first argument is the native this pointer.
+    /// </summary>
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+    public delegate HRESULT ICompressCodecsInfo_GetNumMethods(
+        IntPtr compressCodecsInfo,
+        out uint numMethods
+        );
+}

@@ -1,0 +1,12 @@
+using System.Runtime.InteropServices;
+using System;
+
+namespace P7ZipSharp
+{
+    /// <summary>
+    /// The only argument is the native this pointer.
+    /// </summary>
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+    public delegate HRESULT ICompressInitEncoder_InitEncoder(
+        IntPtr compressInitEncoder);
+}

@@ -1,0 +1,14 @@
+using System.Runtime.InteropServices;
+using System;
+
+namespace P7ZipSharp
+{
+    /// <summary>
+    /// Its shape matches SetInStream: this pointer plus a stream.
+    /// </summary>
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+    public delegate HRESULT ICompressSetInStream_GetSubStreamSize(
+        IntPtr compressSetInStream,
+        IntPtr inStream
+        );
+}

@@ -1,0 +1,21 @@
+using System.Runtime.InteropServices;
+using System;
+
+namespace P7ZipSharp
+{
+    /// <summary>
+    /// The Guid must match the native id exactly.
+    /// </summary>
+    [Guid("23170F69-40C1-278A-0000-000400800000")]
+    public interface ICryptoProperties : IUnknown
+    {
+        /// <summary>
+        /// size must not exceed data.Length.
+        /// </summary>
+        HRESULT SetKey(byte[] data, uint size);
+        /// <summary>
+        /// size must not exceed data.Length.
+        /// </summary>
+        HRESULT SetInitVector(byte[] data, uint size);
+    }
+}
