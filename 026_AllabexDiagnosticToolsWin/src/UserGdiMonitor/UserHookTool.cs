@@ -1,4 +1,3 @@
-using Allabex.Diagnostics;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

@@ -1,0 +1,19 @@
+// Absent from the first commit: the service's transfer types that the client contracts name.
+// No member of them is used, so they have none.
+namespace Allabex.DeskService.Common.Requests.Dictionary;
+
+public class DictionaryRequest
+{
+}
+
+public class GetCustomersRequest
+{
+}
+
+public class GetExecutorsRequest
+{
+}
+
+public class VendorDictionaryRequest
+{
+}

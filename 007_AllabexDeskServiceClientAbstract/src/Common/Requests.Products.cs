@@ -1,0 +1,15 @@
+// Absent from the first commit: the service's transfer types that the client contracts name.
+// No member of them is used, so they have none.
+namespace Allabex.DeskService.Common.Requests.Products;
+
+public class AddFavoriteProductsRequest
+{
+}
+
+public class GetProductsRequest
+{
+}
+
+public class RemoveFavoriteProductsRequest
+{
+}

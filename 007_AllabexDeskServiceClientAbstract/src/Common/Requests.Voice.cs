@@ -1,0 +1,7 @@
+// Absent from the first commit: the service's transfer types that the client contracts name.
+// No member of them is used, so they have none.
+namespace Allabex.DeskService.Common.Requests.Voice;
+
+public class VoiceRequest
+{
+}

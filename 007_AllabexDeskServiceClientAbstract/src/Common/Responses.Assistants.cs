@@ -1,0 +1,23 @@
+// Absent from the first commit: the service's transfer types that the client contracts name.
+// No member of them is used, so they have none.
+namespace Allabex.DeskService.Common.Responses.Assistants;
+
+public class AnswerResponse
+{
+}
+
+public class AssistantsResponse
+{
+}
+
+public class ChatMessagesResponse
+{
+}
+
+public class ChatsResponse
+{
+}
+
+public class CreateChatResponse
+{
+}
