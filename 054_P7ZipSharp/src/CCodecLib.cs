@@ -1,5 +1,6 @@
 using System;
 using P7ZipSharp.Native.Cross;
+using NativeLibraryCall = P7ZipSharp.Native.Cross.NativeLibraryCall;
 
 namespace P7ZipSharp
 {

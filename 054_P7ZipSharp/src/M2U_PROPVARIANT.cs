@@ -6,8 +6,8 @@ namespace P7ZipSharp
     // PROPVARIANT specifically for Managed2Unmanaged
     // for caveat see U2M's PROPVARIANT
     //
-    // as a constraint only a wchar* prop is allowed to be returned from unmanaged code
-    [StructLayout(LayoutKind.Sequential)]
+    // the value is carried as the 8 bytes of the union, whatever its type
+    [StructLayout(LayoutKind.Explicit)]
     public struct M2U_PROPVARIANT
     {
         /// <summary>
@@ -20,11 +20,12 @@ namespace P7ZipSharp
             ushort wReserved1, wReserved2, wReserved3;
         }
         /// <summary>
-        /// Only a wide-character string is valid in this direction.
+        /// The type tag; unionMember holds the value's 8 bytes.
         /// </summary>
-        public VariantType vt;
+        [FieldOffset(0)] public VARTYPE vt;
 
-        // must be a wchar string
-        public IntPtr bstrVal;
+        // a wchar string when vt == VT_BSTR
+        [FieldOffset(8)] public IntPtr bstrVal;
+        [FieldOffset(8)] public ulong unionMember;
     }
 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Runtime.InteropServices;
 using P7ZipSharp.Native.Cross;
+using P7ZipSharp.Native.Specific.Posix;
 
 namespace P7ZipSharp
 {
@@ -154,7 +155,9 @@ namespace P7ZipSharp
         private static int DetectOffset(IntPtr vtablePtr, int expectedMethodCount)
         {
             // Вариант 2: [IUnknown(3)] + [производный(expectedMethodCount)]
-            if (TryGetValidOffset(vtablePtr, 5, expectedMethodCount)) // IUnknown(3) + base(2) = 5 слотов до производного
+            // A longer table (a class with several interfaces) passes this test too, so variant 2 is
+            // refused when the exported name of slot 3 shows it is not a destructor.
+            if (TryGetValidOffset(vtablePtr, 5, expectedMethodCount) && !IsNamedNonDestructor(vtablePtr, 3)) // IUnknown(3) + base(2) = 5 слотов до производного
                 return 2;
 
             // Вариант 0: [IUnknown(3)] + [производный(expectedMethodCount])]
@@ -187,6 +190,19 @@ namespace P7ZipSharp
             // When expectedMethodCount is zero or negative, the loop does not run and this returns
             // true.
             return validCount >= expectedMethodCount;
+        }
+
+        /// <summary>
+        /// True when the library exports a symbol exactly at the slot's function and its name is not
+        /// a C++ destructor (Itanium names end in D0Ev, D1Ev or D2Ev). Without such a symbol, false.
+        /// </summary>
+        private static bool IsNamedNonDestructor(IntPtr vtablePtr, int slot)
+        {
+            IntPtr funcPtr = Marshal.ReadIntPtr(vtablePtr, slot * IntPtr.Size);
+            if (PosixSysCall.dladdr(funcPtr, out var info) == 0 || info.dli_sname == IntPtr.Zero || info.dli_saddr != funcPtr)
+                return false;
+            var name = Marshal.PtrToStringAnsi(info.dli_sname);
+            return !(name.EndsWith("D0Ev") || name.EndsWith("D1Ev") || name.EndsWith("D2Ev"));
         }
 
         private static string GetLibraryPathFromPtr(IntPtr vtablePtr)

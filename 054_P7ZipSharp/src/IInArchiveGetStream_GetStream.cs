@@ -1,0 +1,15 @@
+using System.Runtime.InteropServices;
+using System;
+
+namespace P7ZipSharp
+{
+    /// <summary>
+    /// The first argument is the native this pointer, passed explicitly to the vtable slot.
+    /// </summary>
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+    public delegate HRESULT IInArchiveGetStream_GetStream(
+        IntPtr inArchiveGetStream,
+        uint index,
+        out IntPtr stream
+        );
+}

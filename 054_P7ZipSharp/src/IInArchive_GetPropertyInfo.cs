@@ -1,0 +1,17 @@
+using System.Runtime.InteropServices;
+using System;
+
+namespace P7ZipSharp
+{
+    /// <summary>
+    /// The first argument is the native this pointer, passed explicitly to the vtable slot.
+    /// </summary>
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+    public delegate HRESULT IInArchive_GetPropertyInfo(
+        IntPtr inArchive,
+        uint index,
+        out IntPtr name,
+        out uint propID,
+        out VARTYPE varType
+        );
+}

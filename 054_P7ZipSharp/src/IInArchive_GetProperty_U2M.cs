@@ -1,0 +1,16 @@
+using System.Runtime.InteropServices;
+using System;
+
+namespace P7ZipSharp
+{
+    /// <summary>
+    /// Use this form when native code fills the variant.
+    /// </summary>
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+    public delegate HRESULT IInArchive_GetProperty_U2M(
+        IntPtr inArchive,
+        uint index,
+        uint propID,
+        out U2M_PROPVARIANT prop
+        );
+}

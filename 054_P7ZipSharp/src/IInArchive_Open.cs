@@ -1,0 +1,16 @@
+using System.Runtime.InteropServices;
+using System;
+
+namespace P7ZipSharp
+{
+    /// <summary>
+    /// The first argument is the native this pointer, passed explicitly to the vtable slot.
+    /// </summary>
+    [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
+    public delegate HRESULT IInArchive_Open(
+        IntPtr inArchive,
+        IntPtr stream,
+        IntPtr maxCheckStartPosition,
+        IntPtr openCallback
+        );
+}
