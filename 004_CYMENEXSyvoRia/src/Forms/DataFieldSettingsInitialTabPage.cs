@@ -1,6 +1,4 @@
 using CYMENEX.SyvoRia.Model;
-using CYMENEX.Office.Drawing;
-using CYMENEX.SyvoRia.Model.PivotTables;
 using CYMENEX.SyvoRia.Model.NumberFormatting;
 
 namespace CYMENEX.SyvoRia.Forms {

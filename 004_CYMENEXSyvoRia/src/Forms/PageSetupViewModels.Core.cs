@@ -1,8 +1,6 @@
 using System;
 using CYMENEX.SyvoRia.Commands;
 using CYMENEX.SyvoRia.Model;
-using CYMENEX.Office.Utils;
-using CYMENEX.Office.Localization;
 using CYMENEX.SyvoRia.Commands.Internal;
 using CYMENEX.SyvoRia.TileLayout.Print;
 

@@ -1,10 +1,5 @@
 using CYMENEX.SyvoRia.Model;
-using CYMENEX.SyvoRia.Model.PivotTables;
-using CYMENEX.SyvoRia.PivotTables;
-using CYMENEX.SyvoRia.Commands.MultiSelection;
 using CYMENEX.SyvoRia.Commands;
-using CYMENEX.Office.Localization;
-using CYMENEX.SyvoRia.Formulas;
 
 namespace CYMENEX.SyvoRia.Forms {
     #region PivotFieldListPanelOperationType

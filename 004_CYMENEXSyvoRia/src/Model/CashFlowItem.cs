@@ -1,12 +1,5 @@
 using CYMENEX.SyvoRia.Drawing;
 using CYMENEX.SyvoRia.Model;
-using CYMENEX.SyvoRia.Model.NumberConverters;
-using CYMENEX.SyvoRia.Office.Drawing;
-using CYMENEX.SyvoRia.Office.Utils;
-using CYMENEX.SyvoRia.Office.Model.Numbers;
-using CYMENEX.SyvoRia.Office.Utils.Graphics;
-using CYMENEX.SyvoRia.Model.Diagnostic;
-using CYMENEX.SyvoRia.Office.Utils.Numbers;
 namespace CYMENEX.SyvoRia.Model {
 	#region CashFlowItem
 	/// <summary>

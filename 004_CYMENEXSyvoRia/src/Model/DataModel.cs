@@ -1,4 +1,3 @@
-using CYMENEX.Office.DataModel;
 using System.Collections.Generic;
 
 namespace CYMENEX.SyvoRia.Model {

@@ -1,4 +1,3 @@
-using CYMENEX.Export.Xl;
 
 namespace CYMENEX.SyvoRia.Model {
 	/// <summary>

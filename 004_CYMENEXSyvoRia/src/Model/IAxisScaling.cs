@@ -1,4 +1,3 @@
-using CYMENEX.DataVisualization.Model;
 
 namespace CYMENEX.SyvoRia.Model {
 	/// <summary>

@@ -1,6 +1,3 @@
-using CYMENEX.Office.Internal;
-using CYMENEX.Office.Layout;
-using CYMENEX.Office.Drawing;
 
 namespace CYMENEX.SyvoRia.Model {
 	public interface INumberFormatStringMeasurer {

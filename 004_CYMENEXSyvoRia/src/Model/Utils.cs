@@ -1,5 +1,3 @@
-using CYMENEX.Export.Xl;
-using CYMENEX.Office.Drawing;
 
 namespace CYMENEX.SyvoRia.Model {
 	/// <summary>

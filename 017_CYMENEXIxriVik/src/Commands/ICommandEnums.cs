@@ -1,4 +1,3 @@
-using CYMENEX.Utils.Commands;
 
 namespace CYMENEX.IxriVik.Commands {
     #region ObjectType

@@ -1,7 +1,5 @@
 using System.Globalization;
 using CYMENEX.Drawing;
-using CYMENEX.Portable.Input;
-using CYMENEX.Portable.Localization.Internal;
 using CYMENEX.Utils;
 
 namespace CYMENEX.IxriVik.Keyboard {

@@ -1,6 +1,4 @@
-using CYMENEX.IxriVik.Layout.CharacterMarkRendering;
 using CYMENEX.IxriVik.Model;
-using CYMENEX.Office.Drawing;
 
 namespace CYMENEX.IxriVik.Layout {
 	#region ChangedLineMarkBox

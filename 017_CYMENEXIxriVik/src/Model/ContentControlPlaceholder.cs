@@ -1,7 +1,6 @@
 namespace CYMENEX.IxriVik.Model {
 	using CYMENEX.Utils;
 	#region ContentControlPlaceholder
-	using CYMENEX.Utils.Serializing;
 
 
 	/// <summary>

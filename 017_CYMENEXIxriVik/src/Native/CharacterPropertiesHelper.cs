@@ -1,5 +1,4 @@
 namespace CYMENEX.IxriVik.Native {
-	using CYMENEX.Office.Core;
 
 	#region CharacterPropertiesHelper
 	/// <summary>

@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using CYMENEX.Utils.Printing;
 using CYMENEX.SyvoRia.Model;
 
 namespace CYMENEX.SyvoRia.Drawing {

@@ -3,7 +3,6 @@ using System.Drawing.Imaging;
 using System.Drawing.Text;
 
 using CYMENEX.Drawing;
-using CYMENEX.Utils.Native;
 
 namespace CYMENEX.Utils {
     /// <summary>

@@ -1,5 +1,3 @@
-using CYMENEX.DataVisualization.Model;
-using CYMENEX.SyvoRia.Import.Xlsx.DataModels.Visualization;
 
 namespace CYMENEX.SyvoRia.Commands.Internal {
 	/// <summary>

@@ -1,17 +1,12 @@
 using CYMENEX.SyvoRia.Model;
-using CYMENEX.SyvoRia.Fonts;
 using System.Drawing;
 using CYMENEX.SyvoRia.TileLayout;
-using CYMENEX.Office.Drawing;
 using System.Drawing.Text;
 using CYMENEX.SyvoRia.Localization;
 using System.Drawing.Imaging;
-using CYMENEX.Office.Utils;
 using CYMENEX.SyvoRia.Export.Pdf;
 using CYMENEX.SyvoRia.TileLayout.Print;
-using CYMENEX.Office.Layout;
 using CYMENEX.SyvoRia.Export;
-using CYMENEX.SyvoRia.Caching;
 using CYMENEX.Drawing;
 
 namespace CYMENEX.SyvoRia.Export.Html {

@@ -1,8 +1,6 @@
 using System;
-using CYMENEX.Office.Drawing;
 using CYMENEX.SyvoRia.Model;
 using CYMENEX.SyvoRia.Utils;
-using CYMENEX.Office.Utils;
 
 namespace CYMENEX.SyvoRia.Export.OpenDocument {
     #region CellValueOdsType

@@ -1,17 +1,10 @@
 using System;
 using CYMENEX.SyvoRia.Model;
 using CYMENEX.SyvoRia.Localization;
-using CYMENEX.Office.Layout;
 using CYMENEX.SyvoRia.Internal;
-using CYMENEX.Office.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
-using CYMENEX.SyvoRia.Drawing.Chart;
-using CYMENEX.SyvoRia.PivotTables;
-using CYMENEX.SyvoRia.Formulas;
-using CYMENEX.SyvoRia.DocumentFormats.Xls;
 using CYMENEX.SyvoRia.Import.Xls;
-using CYMENEX.Office.Utils;
 
 namespace CYMENEX.SyvoRia.Export.Xls {
     #region XlsExportDisplayBlankAs

@@ -1,5 +1,4 @@
 using CYMENEX.Office;
-using CYMENEX.Office.Drawing;
 
 namespace CYMENEX.SyvoRia.Export.Xls {
 	/// <summary>

@@ -1,5 +1,4 @@
 using CYMENEX.SyvoRia.Model;
-using CYMENEX.Office.Model;
 using CYMENEX.Office;
 
 namespace CYMENEX.SyvoRia.Import.Csv

@@ -1,9 +1,6 @@
-using CYMENEX.Office.Utils;
-using CYMENEX.Office.Services;
 using CYMENEX.SyvoRia.Services.Implementation;
 using CYMENEX.SyvoRia.Model;
 using CYMENEX.SyvoRia.Services;
-using CYMENEX.Office.Model;
 
 namespace CYMENEX.SyvoRia.Import.Xls {
 	#region XlsGuidIconSet

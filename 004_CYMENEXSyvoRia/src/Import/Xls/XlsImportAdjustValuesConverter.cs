@@ -1,4 +1,3 @@
-using CYMENEX.XtraExport.Xls;
 namespace CYMENEX.SyvoRia.Import.Xls {
 	/// <summary>
 	/// Declares no members.

@@ -1,10 +1,7 @@
 using System.Drawing;
-using CYMENEX.Office.Utils;
 using CYMENEX.SyvoRia.Services;
-using CYMENEX.Office.Services;
 using CYMENEX.SyvoRia.Services.Implementation;
 using CYMENEX.SyvoRia.Model;
-using CYMENEX.Office.Forms;
 
 namespace CYMENEX.SyvoRia.Import.Xls {
 	#region XlsObjPictureType

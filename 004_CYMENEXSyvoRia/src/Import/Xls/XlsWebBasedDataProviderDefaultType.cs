@@ -1,5 +1,4 @@
 using System;
-using CYMENEX.Office.Utils;
 
 namespace CYMENEX.SyvoRia.Import.Xls {
 	/// <summary>

@@ -1,5 +1,4 @@
 using CYMENEX.SyvoRia.Model;
-using CYMENEX.Office.Core;
 
 namespace CYMENEX.SyvoRia.Import.XmlSpreadsheet2003 {
 	/// <summary>

@@ -1,4 +1,3 @@
-using CYMENEX.Office.Utils;
 
 namespace CYMENEX.SyvoRia.Model.CopyOperation {
 	/// <summary>

@@ -8,14 +8,7 @@ namespace CYMENEX.SyvoRia.Model.ModelChart {
 
 	using CYMENEX.SyvoRia.Commands;
 	using CYMENEX.Office;
-	using CYMENEX.Office.Charts.Renderer;
-	using CYMENEX.Charts.Model;
-	using CYMENEX.Charts.Model.ChartEx;
-	using CYMENEX.Charts.Model.ModelChart;
-	using CYMENEX.Office.Drawing;
 	using CYMENEX.SyvoRia.Model;
-	using CYMENEX.SyvoRia.Model.Utils;
-	using CYMENEX.Office.Utils;
 	using CYMENEX.SyvoRia.Model.ModelChart;
 	using CYMENEX.Utils;
 

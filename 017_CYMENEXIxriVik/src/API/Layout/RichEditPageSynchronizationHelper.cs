@@ -1,5 +1,4 @@
 using System.Diagnostics.CodeAnalysis;
-using CYMENEX.Office.Utils;
 using CYMENEX.IxriVik.Layout;
 using CYMENEX.IxriVik.Model;
 

@@ -6,8 +6,6 @@ using CYMENEX.IxriVik;
 
 using CYMENEX.IxriVik.API.Native.Implementation;
 using CYMENEX.IxriVik.Model;
-using CYMENEX.Office.Drawing;
-using CYMENEX.Office.DocumentFormat.Model;
 using CYMENEX.IxriVik.Fields;
 using CYMENEX.Drawing;
 using CYMENEX.IxriVik.Drawing;

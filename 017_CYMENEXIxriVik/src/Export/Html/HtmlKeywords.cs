@@ -1,7 +1,5 @@
 using System.Drawing;
 using CYMENEX.Data;
-using CYMENEX.XtraPrinting.HtmlExport.Controls;
-using CYMENEX.XtraPrinting.HtmlExport;
 using CYMENEX.IxriVik.Model;
 using CYMENEX.IxriVik.Export.Html;
 

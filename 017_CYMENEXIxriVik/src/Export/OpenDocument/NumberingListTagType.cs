@@ -1,5 +1,4 @@
 using CYMENEX.Office;
-using CYMENEX.Office.Localization;
 using CYMENEX.IxriVik.API.Native;
 using CYMENEX.IxriVik.Model;
 using CYMENEX.IxriVik.Services.Implementation;

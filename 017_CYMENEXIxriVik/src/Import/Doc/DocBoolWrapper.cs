@@ -1,4 +1,3 @@
-using CYMENEX.Office.DocumentFormat.Export.Doc;
 
 namespace CYMENEX.IxriVik.Import.Doc {
     /// <summary>

@@ -1,5 +1,4 @@
 using System;
-using CYMENEX.Office.Model;
 using CYMENEX.IxriVik.Model;
 using CYMENEX.IxriVik.Export.Rtf;
 

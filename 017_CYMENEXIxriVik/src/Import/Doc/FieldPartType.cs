@@ -1,4 +1,3 @@
-using CYMENEX.Office.Export.OpenXml;
 using CYMENEX.IxriVik.Export.OpenXml;
 using CYMENEX.IxriVik.Model;
 

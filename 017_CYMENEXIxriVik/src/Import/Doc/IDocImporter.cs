@@ -1,7 +1,4 @@
 using System.IO;
-using CYMENEX.Office.Export.OpenXml;
-using CYMENEX.Office.History;
-using CYMENEX.Office.Utils;
 using CYMENEX.IxriVik.Commands;
 using CYMENEX.IxriVik.Export.Doc;
 using CYMENEX.IxriVik.Export.OpenXml;

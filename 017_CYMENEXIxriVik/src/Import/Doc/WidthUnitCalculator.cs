@@ -1,6 +1,3 @@
-using CYMENEX.Office.Utils;
-using CYMENEX.Office.Internal;
-using CYMENEX.IxriVik.Util;
 using CYMENEX.IxriVik.Model;
 
 namespace CYMENEX.IxriVik.Import.Doc {

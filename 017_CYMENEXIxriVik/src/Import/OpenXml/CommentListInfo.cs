@@ -1,6 +1,5 @@
 #region Using Directives
 using CYMENEX.IxriVik.Model;
-using CYMENEX.Office.Utils;
 #endregion
 namespace CYMENEX.IxriVik.Import.OpenXml {
 	/// <summary>

@@ -1,12 +1,8 @@
 using System.Collections.Generic;
-using CYMENEX.Office.Export.XmlUtils;
-using CYMENEX.Office.Import.OpenXml;
-using CYMENEX.Office.Model;
 using CYMENEX.IxriVik.Import.OpenXml;
 using CYMENEX.IxriVik.API.Native;
 using CYMENEX.IxriVik.API.Native.Implementation;
 using CYMENEX.Office;
-using CYMENEX.Office.Utils;
 using CYMENEX.Drawing;
 using CYMENEX.IxriVik.Model;
 using CYMENEX.IxriVik.Export.OpenXml;

@@ -1,7 +1,6 @@
 using System.Globalization;
 
 using CYMENEX.Drawing;
-using CYMENEX.Drawing.Text;
 
 
 

@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using CYMENEX.Office.Layout;
-using CYMENEX.Office.Tables;
 using CYMENEX.Utils;
 
 namespace CYMENEX.IxriVik.Tables.Native {

@@ -1,5 +1,4 @@
 using System.Drawing;
-using CYMENEX.Office.Drawing;
 
 namespace CYMENEX.RichEdit.Export {
     /// <summary>

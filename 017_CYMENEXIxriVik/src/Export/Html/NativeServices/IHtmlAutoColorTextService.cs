@@ -3,7 +3,6 @@ using CYMENEX.IxriVik.Services.Implementation;
 using CYMENEX.IxriVik.Model;
 using CYMENEX.IxriVik.Export.Html;
 using CYMENEX.IxriVik.Export.OpenXml;
-using CYMENEX.Office.Drawing;
 
 namespace CYMENEX.IxriVik.Export.Html.NativeServices {
     #region IHtmlAutoColorTextService
