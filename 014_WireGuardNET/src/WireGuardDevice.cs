@@ -3799,8 +3799,8 @@ public class WireGuardDevice : IDisposable
             PublicKey = Convert.ToBase64String(p.PublicKey),
             Endpoint = p.Endpoint?.ToString(),
             LastHandshake = p.LastHandshake,
-            RxBytes = p.RxBytes,
-            TxBytes = p.TxBytes,
+            RxBytes = (long)p.RxBytes,
+            TxBytes = (long)p.TxBytes,
             IsDerpConnected = p.IsDerpConnected
         }).ToList();
 

@@ -53,7 +53,7 @@ public class WireGuardHandshake : IDisposable
 
         // Masking bit 31 keeps local indices in 0..2^31-1, even when the random draw is negative.
         var localIndex = (uint)(RandomNumberGenerator.GetInt32(int.MinValue, int.MaxValue) & 0x7FFFFFFF);
-        var state = new NoiseHandshakeState(_privateKey, peerPublicKey, isInitiator: true, presharedKey);
+        var state = new NoiseHandshakeState(_privateKey, peerPublicKey, initiator: true, presharedKey);
 
         var timestamp = GenerateTimestamp();
         // The encrypted payload is the timestamp, which the responder uses to reject replays, so
@@ -185,7 +185,7 @@ public class WireGuardHandshake : IDisposable
             // Each candidate gets its own state, built with the handshake-wide preshared key.
             // Every non-matching state is disposed on all paths, and only the matched one is
             // returned, so the caller owns it.
-            var candidate = new NoiseHandshakeState(_privateKey, candidatePub, isInitiator: false, _presharedKey);
+            var candidate = new NoiseHandshakeState(_privateKey, candidatePub, initiator: false, _presharedKey);
             candidate.OnDebugLog += (s, msg) => DebugLog($"[NoiseState candidate={Convert.ToBase64String(candidatePub).Substring(0, 12)}] {msg}");
             try
             {

@@ -1,7 +1,6 @@
 using System.Collections.Concurrent;
 using System.Security.Cryptography;
 using WireGuard.NET;
-using WireGuard.NET.Messages;
 using WireGuard.NET.Protocol.Noise;
 
 namespace WireGuard.NET.Protocol;
