@@ -15,5 +15,8 @@ public enum NodeRegistrationStatus
     Authorized = 2,
 
     /// <summary>被拒绝</summary>
-    Rejected = 3
+    Rejected = 3,
+
+    /// <summary>Temporarily assigned, not yet confirmed by a registration</summary>
+    TempAssigned = 4
 }
