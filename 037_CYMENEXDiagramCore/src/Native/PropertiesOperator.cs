@@ -1,4 +1,3 @@
-using CYMENEX.Diagram.Core.PropertiesProviders;
 
 namespace CYMENEX.Diagram.Core.Native {
 	/// <summary>

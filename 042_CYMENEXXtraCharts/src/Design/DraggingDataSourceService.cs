@@ -1,10 +1,7 @@
 using System.Drawing.Drawing2D;
-using CYMENEX.Utils.Bounds;
 using CYMENEX.Utils.Drawing;
 using CYMENEX.XtraCharts.Native;
 using CYMENEX.Data;
-using CYMENEX.Data.Desktop;
-using CYMENEX.Utils.Drawing.Operations;
 using CYMENEX.XtraCharts.Designer.Native;
 using CYMENEX.Utils;
 

@@ -10,11 +10,7 @@ using CYMENEX.Utils.Design;
 using CYMENEX.XtraEditors.Accessibility;
 using CYMENEX.Utils.Drawing.Helpers;
 using CYMENEX.XtraEditors.Helpers;
-using CYMENEX.Utils.Editors;
 using CYMENEX.Data;
-using CYMENEX.Data.Filtering;
-using CYMENEX.WindowsUI.Menu;
-using CYMENEX.Utils.Serializing;
 namespace CYMENEX.XtraEditors {
 	#region Attr + Tools
 	/// <summary>

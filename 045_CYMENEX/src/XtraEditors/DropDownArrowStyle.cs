@@ -8,7 +8,6 @@ using CYMENEX.Skins;
 using CYMENEX.XtraEditors.Accessibility;
 using CYMENEX.LookAndFeel.Design;
 using CYMENEX.Utils.Drawing.Helpers;
-using CYMENEX.Utils.Serializing;
 namespace CYMENEX.XtraEditors {
 	#region enums
 	/// <summary>

@@ -9,7 +9,6 @@ using CYMENEX.Skins;
 using CYMENEX.LookAndFeel;
 using CYMENEX.XtraEditors.Repository;
 using CYMENEX.Utils.Drawing.Helpers;
-using CYMENEX.Utils.Editors;
 namespace CYMENEX.XtraEditors {
 	#region enums
 	/// <summary>

@@ -1,5 +1,4 @@
 using CYMENEX.Utils;
-using CYMENEX.Utils.Localization;
 
 namespace CYMENEX.XtraEditors {
 	/// <summary>

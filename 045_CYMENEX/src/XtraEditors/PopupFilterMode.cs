@@ -1,4 +1,3 @@
-using CYMENEX.Utils.Localization;
 
 namespace CYMENEX.XtraEditors {
     /// <summary>

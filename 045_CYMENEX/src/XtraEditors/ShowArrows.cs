@@ -1,8 +1,5 @@
 using System.Windows.Forms;
-using CYMENEX.Utils.Localization;
 using CYMENEX.Utils.Drawing;
-using CYMENEX.Utils.Runtime;
-using CYMENEX.Utils.ViewInfo;
 
 namespace CYMENEX.XtraEditors {
 	/// <summary>

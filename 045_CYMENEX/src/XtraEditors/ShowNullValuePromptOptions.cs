@@ -1,5 +1,4 @@
 using System;
-using CYMENEX.Utils.Localization;
 
 namespace CYMENEX.XtraEditors {
     /// <summary>

@@ -1,5 +1,4 @@
 using CYMENEX.Utils.Drawing.Animation;
-using CYMENEX.Utils.About;
 
 namespace CYMENEX.XtraSplashScreen
 {

@@ -1,6 +1,5 @@
 using CYMENEX.LookAndFeel;
 using CYMENEX.Utils;
-using CYMENEX.Utils.About;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 

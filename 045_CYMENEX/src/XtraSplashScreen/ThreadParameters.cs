@@ -1,4 +1,3 @@
-using CYMENEX.Utils.Extensions;
 
 namespace CYMENEX.XtraSplashScreen {
     /// <summary>

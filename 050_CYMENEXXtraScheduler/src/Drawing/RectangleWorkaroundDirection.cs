@@ -1,9 +1,6 @@
 #region Using
-using CYMENEX.Utils.Utils;
 using CYMENEX.Utils.Drawing;
-using CYMENEX.Utils.Drawing.Internal;
 using CYMENEX.Utils.Drawing.Helpers;
-using CYMENEX.Utils.DXPaint;
 using CYMENEX.XtraScheduler.Native;
 #endregion
 namespace CYMENEX.XtraScheduler.Drawing {

@@ -1,10 +1,7 @@
 #region Using Directives
-using CYMENEX.Utils.Utils;
 using CYMENEX.Drawing;
 using CYMENEX.Utils.Drawing;
 using CYMENEX.Utils.Drawing.Helpers;
-using CYMENEX.XtraEditors.Shapes;
-using CYMENEX.XtraEditors.ViewInfo.Shapes;
 using CYMENEX.XtraScheduler.Native;
 #endregion
 namespace CYMENEX.XtraScheduler.Drawing {

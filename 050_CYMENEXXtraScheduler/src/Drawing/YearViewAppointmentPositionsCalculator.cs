@@ -1,8 +1,6 @@
 using CYMENEX.Utils.Drawing;
-using CYMENEX.XtraScheduler.Drawing.Commands;
 using CYMENEX.XtraScheduler.Native;
 using CYMENEX.XtraScheduler.Internal;
-using CYMENEX.XtraScheduler.Drawing.Helpers;
 
 namespace CYMENEX.XtraScheduler.Drawing
 {

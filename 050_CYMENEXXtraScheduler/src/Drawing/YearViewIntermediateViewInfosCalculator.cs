@@ -1,6 +1,5 @@
 using CYMENEX.Utils.Drawing;
 using CYMENEX.XtraScheduler.Internal;
-using CYMENEX.XtraScheduler.Drawing.Helpers;
 using CYMENEX.XtraScheduler.Drawing.Internal;
 using CYMENEX.XtraScheduler.Native;
 

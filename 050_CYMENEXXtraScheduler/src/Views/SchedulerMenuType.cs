@@ -1,5 +1,4 @@
 #region Using Directives
-using CYMENEX.Utils.Utils;
 using Microsoft.Win32;
 using System.Windows.Forms;
 using System.Drawing.Design;

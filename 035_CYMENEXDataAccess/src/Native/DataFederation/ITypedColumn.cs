@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq.Expressions;
-using CYMENEX.Data.Filtering;
 using System.Collections;
 using System.ComponentModel.Design;
-using CYMENEX.Data.Helpers.Generator;
 namespace CYMENEX.DataAccess.Native.DataFederation {
 	/// <summary>
 	/// A named, typed column of values. Values can be read either directly or as an expression

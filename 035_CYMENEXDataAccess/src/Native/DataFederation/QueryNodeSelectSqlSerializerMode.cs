@@ -1,9 +1,6 @@
 using System;
 using System.ComponentModel.Design;
 using CYMENEX.Data;
-using CYMENEX.Data.CodeParser;
-using CYMENEX.Data.Filtering;
-using CYMENEX.DataAccess.DataFederation;
 namespace CYMENEX.DataAccess.Native.DataFederation {
 	/// <summary>
 	/// Values are bit flags. The lowest bit is never assigned, so AddSelect is 2, AddTransform is

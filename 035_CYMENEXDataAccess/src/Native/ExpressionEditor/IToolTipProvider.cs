@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Drawing;
-using CYMENEX.Data.Controls.ExpressionEditor;
 
 namespace CYMENEX.DataAccess.Native.ExpressionEditor
 {

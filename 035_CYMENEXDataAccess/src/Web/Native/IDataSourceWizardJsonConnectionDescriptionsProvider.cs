@@ -1,4 +1,3 @@
-using CYMENEX.DataAccess.Json;
 using System.Collections.Generic;
 
 namespace CYMENEX.DataAccess.Web.Native

@@ -1,5 +1,4 @@
 using CYMENEX.Utils.Drawing;
-using CYMENEX.Utils.Drawing.GDI;
 using CYMENEX.Utils.Drawing.Helpers;
 using System;
 using System.Collections.Generic;

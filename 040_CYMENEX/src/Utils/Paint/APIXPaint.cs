@@ -1,5 +1,4 @@
 using CYMENEX.Utils.Drawing;
-using CYMENEX.Utils.Win32;
 using System.Drawing;
 using System.Security;
 

@@ -1,6 +1,4 @@
 using CYMENEX.XtraCharts.Native;
-using CYMENEX.Charts.Core;
-using CYMENEX.Charts.Core.Native;
 using System.Windows.Forms;
 
 namespace CYMENEX.XtraCharts.Designer.Native {

@@ -3,8 +3,6 @@ using System.Collections.ObjectModel;
 using System.Drawing.Design;
 using CYMENEX.Utils;
 using CYMENEX.Utils.Design;
-using CYMENEX.Utils.Editors;
-using CYMENEX.Utils.Serializing;
 using CYMENEX.XtraDialogs.FileExplorerExtensions;
 
 namespace CYMENEX.XtraDialogs.FileExplorerExtensions {

@@ -1,6 +1,5 @@
 using CYMENEX.LookAndFeel;
 using CYMENEX.Utils;
-using CYMENEX.Utils.Serializing;
 namespace CYMENEX.XtraBars.Alerter {
 	#region enums
 	/// <summary>

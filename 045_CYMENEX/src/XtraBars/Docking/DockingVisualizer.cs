@@ -1,7 +1,5 @@
 using System.Windows.Forms;
 using System.Drawing.Drawing2D;
-using CYMENEX.XtraBars.Docking.Helpers;
-using CYMENEX.Utils.Native;
 using CYMENEX.Skins;
 using CYMENEX.Utils.Drawing;
 namespace CYMENEX.XtraBars.Docking {

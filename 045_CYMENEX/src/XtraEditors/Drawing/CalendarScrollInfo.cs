@@ -6,7 +6,6 @@ using CYMENEX.Utils.Drawing.Animation;
 using CYMENEX.Utils.DirectXPaint;
 using System.Drawing.Imaging;
 using CYMENEX.Skins;
-using CYMENEX.Skins.Zip;
 
 namespace CYMENEX.XtraEditors.Drawing {
 	#region CalendarScrollInfo

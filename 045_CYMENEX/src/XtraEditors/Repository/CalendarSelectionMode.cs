@@ -1,5 +1,4 @@
 using CYMENEX.Utils;
-using CYMENEX.XtraEditors.Calendar.Printing;
 using CYMENEX.XtraEditors.Repository;
 namespace CYMENEX.XtraEditors.Repository
 {

@@ -1,10 +1,8 @@
 using System.Drawing.Drawing2D;
-using CYMENEX.Data.Utils;
 using CYMENEX.LookAndFeel;
 using CYMENEX.Utils;
 using CYMENEX.Utils.Drawing;
 using CYMENEX.XtraEditors.Calendar;
-using CYMENEX.XtraEditors.Calendar.Printing;
 namespace CYMENEX.XtraEditors.Repository
 {
     /// <summary>

@@ -6,8 +6,6 @@ using CYMENEX.LookAndFeel;
 using System.Windows.Forms;
 using CYMENEX.Utils.Drawing.Helpers;
 using System.Windows.Forms.VisualStyles;
-using CYMENEX.XtraEditors.Calculator.Helpers;
-using CYMENEX.XtraEditors.Calculator.Models;
 
 namespace CYMENEX.XtraEditors.ViewInfo
 {

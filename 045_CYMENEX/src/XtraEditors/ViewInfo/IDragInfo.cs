@@ -1,4 +1,3 @@
-using CYMENEX.Data.Filtering;
 using CYMENEX.Utils;
 using System.Drawing;
 

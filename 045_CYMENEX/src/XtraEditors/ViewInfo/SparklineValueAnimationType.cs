@@ -1,7 +1,4 @@
-using CYMENEX.Sparkline.Core.Animation;
 using System.Drawing.Drawing2D;
-using CYMENEX.Sparklines.Core;
-using CYMENEX.Sparkline.Core;
 
 namespace CYMENEX.XtraEditors.ViewInfo {
     /// <summary>

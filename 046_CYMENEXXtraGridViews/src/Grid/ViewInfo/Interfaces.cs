@@ -1,6 +1,4 @@
 namespace CYMENEX.XtraGrid.Views.Grid.ViewInfo {
-	using CYMENEX.XtraGrid.Repository;
-	using CYMENEX.XtraGrid.UserDesigner;
 	using CYMENEX.XtraGrid.Views.Base.ViewInfo;
 
 	/// <summary>

@@ -1,11 +1,6 @@
 namespace CYMENEX.XtraGrid.Views.Layout.Designer {
-	using CYMENEX.Utils.About;
 	using CYMENEX.XtraGrid;
-	using CYMENEX.XtraGrid.Localization;
 	using CYMENEX.XtraGrid.Views.Layout;
-	using CYMENEX.Data.Localization;
-	using CYMENEX.Data.Design.Languages;
-	using CYMENEX.Data.Design;
 
 	/// <summary>
 	/// Keys for localized designer strings; the names identify captions, buttons and labels of the

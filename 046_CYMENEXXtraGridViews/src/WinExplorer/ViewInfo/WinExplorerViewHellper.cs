@@ -1,26 +1,14 @@
-using CYMENEX.XtraGrid.Layout;
-using CYMENEX.XtraGrid.Handler;
 using CYMENEX.XtraGrid.Views.WinExplorer.Handler;
 using CYMENEX.XtraEditors.Controls;
 using System.Windows.Forms;
-using CYMENEX.XtraLayout.Items;
 using CYMENEX.XtraGrid.Columns;
 using CYMENEX.XtraEditors;
-using CYMENEX.XtraLayout.Handler;
-using CYMENEX.XtraLayout.Controls;
-using CYMENEX.XtraLayout.Items.WinExplorer;
 using CYMENEX.XtraEditors.Repository;
-using CYMENEX.XtraGrid.Registrator;
 using CYMENEX.Drawing;
 using CYMENEX.Utils;
-using CYMENEX.Printing.BaseControls;
-using CYMENEX.Printing.BaseHandlers;
 using CYMENEX.XtraPrinting;
-using CYMENEX.XtraPrinting.Drawing;
-using CYMENEX.XtraEditors.Controls.Keyboard;
 using Drawing2D = System.Drawing.Drawing2D;
 using CYMENEX.XtraEditors.Filtering.Templates;
-using CYMENEX.XtraGrid.Editors;
 
 namespace CYMENEX.XtraGrid.Views.WinExplorer.ViewInfo {
     /// <summary>

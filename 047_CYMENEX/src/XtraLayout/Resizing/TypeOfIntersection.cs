@@ -1,7 +1,6 @@
 using CYMENEX.Drawing;
 using CYMENEX.XtraEditors;
 using CYMENEX.XtraLayout;
-using CYMENEX.Printing;
 namespace CYMENEX.XtraLayout.Resizing {
 	/// <summary>
 	/// Ways two resized regions can overlap; NonSet is the last value, not the default zero.

@@ -1,6 +1,5 @@
 using CYMENEX.Drawing;
 using CYMENEX.XtraEditors;
-using CYMENEX.Printing;
 namespace CYMENEX.XtraLayout.Scrolling {
 	/// <summary>
 	/// Takes no arguments; handlers must read current scroll state themselves.

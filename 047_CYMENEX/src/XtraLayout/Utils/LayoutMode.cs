@@ -2,8 +2,6 @@ using CYMENEX.Drawing;
 using System.Windows.Forms.Layout;
 using System.Drawing.Text;
 using CYMENEX.XtraLayout;
-using CYMENEX.XtraLayout.Controls;
-using CYMENEX.Printing;
 namespace CYMENEX.XtraLayout.Utils {
 	/// <summary>
 	/// Regular is the zero value, so an unset field means Regular.

@@ -1,7 +1,6 @@
 using CYMENEX.Drawing;
 using System.Drawing.Text;
 using CYMENEX.XtraLayout;
-using CYMENEX.Printing;
 namespace CYMENEX.XtraLayout.Utils {
 	/// <summary>
 	/// Always is the default zero value; the Only values restrict visibility to one context.

@@ -1,7 +1,6 @@
 using CYMENEX.Drawing;
 using System.Drawing.Text;
 using CYMENEX.XtraLayout;
-using CYMENEX.Printing;
 namespace CYMENEX.XtraLayout.Utils {
 	/// <summary>
 	/// Whether a moved item goes inside the target or beside it.

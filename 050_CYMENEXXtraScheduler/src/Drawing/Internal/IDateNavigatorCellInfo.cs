@@ -1,9 +1,7 @@
 #region Using Directives
-using CYMENEX.Utils.Utils;
 using CYMENEX.Drawing;
 using CYMENEX.XtraEditors.Calendar;
 using CYMENEX.XtraScheduler.Internal;
-using CYMENEX.XtraScheduler.Localization;
 using CYMENEX.XtraScheduler.Native;
 #endregion
 namespace CYMENEX.XtraScheduler.Drawing.Internal {

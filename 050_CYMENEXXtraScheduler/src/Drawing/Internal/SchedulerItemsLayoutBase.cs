@@ -1,5 +1,4 @@
 #region Using Directives
-using CYMENEX.Utils.Utils;
 using CYMENEX.Drawing;
 using System;
 using CYMENEX.XtraScheduler.Native;

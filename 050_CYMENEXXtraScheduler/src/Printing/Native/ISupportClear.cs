@@ -1,5 +1,4 @@
 #region Using Directives
-using CYMENEX.Utils.Utils;
 using CYMENEX.Drawing;
 using CYMENEX.XtraPrinting;
 using CYMENEX.Utils.Drawing;

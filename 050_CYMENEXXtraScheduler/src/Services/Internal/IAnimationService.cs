@@ -1,5 +1,4 @@
 #region Using Directives
-using CYMENEX.Utils.Utils;
 #endregion
 namespace CYMENEX.XtraScheduler.Services.Internal {
 	/// <summary>

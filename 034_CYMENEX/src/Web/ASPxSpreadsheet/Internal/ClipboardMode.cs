@@ -2,15 +2,7 @@ using System.Drawing;
 using System.IO.Compression;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
-using CYMENEX.Office.Internal;
-using CYMENEX.Printing;
 using CYMENEX.Utils;
-using CYMENEX.Web.ASPxSpreadsheet.Internal.ByteArrayHelper;
-using CYMENEX.Web.ASPxSpreadsheet.Internal.Clipboard;
-using CYMENEX.Web.ASPxSpreadsheet.Internal.Model;
-using CYMENEX.Web.ASPxSpreadsheet.Internal.Native;
-using CYMENEX.Web.Utils;
-using CYMENEX.SyvoRia.Layout.Painters;
 using CYMENEX.SyvoRia.Model;
 using CYMENEX.SyvoRia.Services;
 

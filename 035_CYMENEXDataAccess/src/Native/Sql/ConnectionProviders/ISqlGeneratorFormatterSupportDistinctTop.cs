@@ -1,4 +1,3 @@
-using CYMENEX.Xpo.DB.Helpers;
 
 namespace CYMENEX.DataAccess.Native.Sql.ConnectionProviders {
     /// <summary>

@@ -1,4 +1,3 @@
-using CYMENEX.Xpo.DB;
 using System;
 
 namespace CYMENEX.DataAccess.Native.Sql.Patchers {

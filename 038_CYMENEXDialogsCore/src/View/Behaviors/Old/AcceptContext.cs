@@ -1,5 +1,4 @@
 using CYMENEX.Dialogs.Core.Items.Old;
-using CYMENEX.Dialogs.Core.Properties;
 
 namespace CYMENEX.Dialogs.Core.View.Behaviors.Old
 {

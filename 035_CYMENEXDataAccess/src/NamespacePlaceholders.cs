@@ -1,0 +1,3 @@
+// Namespaces that files of this part name in 'using' directives. Other parts, or files of this part
+// left out of the build, declare them; none of the built files uses a type from them.
+namespace CYMENEX.Data { }
