@@ -2,7 +2,8 @@ using System.Collections.Concurrent;
 using Grpc.Core;
 using LorroNex.Client.Models.Config;
 using LorroNex.Coordination.V1;
-using LorroNex.Coordination.V1.VersionService;
+using static LorroNex.Coordination.V1.VersionService;
+using ApiVersionInfo = LorroNex.Client.Models.Config.ApiVersionInfo;
 
 namespace LorroNex.Client.Services;
 

@@ -8,6 +8,7 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using LorroNex.Client.Models;
+using LorroNex.Client.Models.Config;
 using Serilog;
 
 namespace LorroNex.Client.Services;

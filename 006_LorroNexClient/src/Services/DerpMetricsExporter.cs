@@ -3,6 +3,7 @@ using System.Text;
 using Microsoft.Extensions.Hosting;
 using Serilog;
 using LorroNex.Client.Models;
+using LorroNex.Client.Core.Services.Derp;
 
 namespace LorroNex.Client.Services;
 

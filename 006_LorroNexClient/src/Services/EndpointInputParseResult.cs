@@ -1,5 +1,4 @@
 using LorroNex.Client.Models.Config;
-using LorroNex.Client.Services.Data;
 
 namespace LorroNex.Client.Services;
 

@@ -4,6 +4,7 @@ using Grpc.Net.Client;
 using Polly;
 using Polly.Retry;
 using LorroNex.Client.Models;
+using LorroNex.Client.Models.Config;
 using LorroNex.Coordination.V1;
 
 namespace LorroNex.Client.Services;

@@ -81,5 +81,15 @@ public interface INetworkManager
     /// <summary>
     /// 获取当前绑定的 WireGuard 接口名称
     /// </summary>
-    Task<string> GetCurrentInterfaceNameAsync();
+    Task<string?> GetCurrentInterfaceNameAsync();
+
+    // ========== INetworkManager.cs 中的成员 ==========
+
+    Task<List<LorroNex.Client.Models.WireGuardPeer>> GetPeersAsync();
+
+    Task SetMagicDnsAsync(bool enabled, string suffix);
+
+    Task HandleNetworkChangesAsync(IEnumerable<NetworkChange> changes);
+
+    Task<bool> EnsureInterfaceAddressAsync(string address, int prefixLength);
 }

@@ -1,5 +1,6 @@
 using System.Security.Cryptography;
 using LorroNex.Client.Models;
+using LorroNex.Client.Models.Config;
 using TransportWireGuard = WireGuard.NET;
 
 namespace LorroNex.Client.Services;

@@ -1311,8 +1311,8 @@ public class LinuxKernelWireGuardService : BaseWireGuardService
         // Report deltas after parsing has completed.
         foreach (var (peerKey, sent, recv) in peersReported)
         {
-            if (sent > 0) ReportDeltaToMiddleware(peerKey, sent, isDownload: true);
-            if (recv > 0) ReportDeltaToMiddleware(peerKey, recv, isDownload: false);
+            if (sent > 0) ReportDeltaToMiddleware(peerKey, sent, isDownload: false);
+            if (recv > 0) ReportDeltaToMiddleware(peerKey, recv, isDownload: true);
         }
     }
 

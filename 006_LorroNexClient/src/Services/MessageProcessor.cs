@@ -6,6 +6,7 @@ using System.Text.Json.Serialization;
 using System.Threading.Channels;
 using LorroNex.Client.Models;
 using LorroNex.Coordination.V1;
+using NodeStatus = LorroNex.Coordination.V1.NodeStatus;
 using Serilog;
 
 namespace LorroNex.Client.Services;
@@ -19,7 +20,7 @@ public class MessageProcessor : IAsyncDisposable
     private readonly Task _processingTask;
     private readonly CancellationTokenSource _cts = new();
     private readonly ICoordinationClient _client;
-    private readonly LorroNex.Client.Models.ClientConfig _config;
+    private readonly LorroNex.Client.Models.Config.ClientConfig _config;
     private bool _disposed;
 
     /// <summary>
@@ -52,7 +53,7 @@ public class MessageProcessor : IAsyncDisposable
     /// </summary>
     public event EventHandler<OfflineMessageEventArgs>? OfflineMessageReceived;
 
-    public MessageProcessor(ICoordinationClient client, LorroNex.Client.Models.ClientConfig config)
+    public MessageProcessor(ICoordinationClient client, LorroNex.Client.Models.Config.ClientConfig config)
     {
         _client = client ?? throw new ArgumentNullException(nameof(client));
         _config = config ?? throw new ArgumentNullException(nameof(config));
@@ -169,7 +170,7 @@ public class MessageProcessor : IAsyncDisposable
                 await ProcessPeerUpdateAsync(peerInfo);
                 break;
 
-            case LorroNex.Client.Models.NetworkConfig config:
+            case LorroNex.Client.Models.Config.NetworkConfig config:
                 await ProcessConfigUpdateAsync(config);
                 break;
 
@@ -218,7 +219,7 @@ public class MessageProcessor : IAsyncDisposable
     /// <summary>
     /// Configuration update
     /// </summary>
-    private Task ProcessConfigUpdateAsync(LorroNex.Client.Models.NetworkConfig config)
+    private Task ProcessConfigUpdateAsync(LorroNex.Client.Models.Config.NetworkConfig config)
     {
         Log.Information("Processing configuration update: NetworkId={NetworkId}, Subnet={Subnet}",
             config.NetworkId, config.SubnetCidr);

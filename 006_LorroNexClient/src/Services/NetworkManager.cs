@@ -1485,10 +1485,10 @@ public class NetworkManager : INetworkManager
             {
                 switch (change.Type)
                 {
-                    case LorroNex.Coordination.V1.ChangeType.PeerAdded:
+                    case LorroNex.Coordination.V1.ChangeType.PeerJoined:
                         await AddPeerAsync(change.Peer);
                         break;
-                    case LorroNex.Coordination.V1.ChangeType.PeerRemoved:
+                    case LorroNex.Coordination.V1.ChangeType.PeerLeft:
                         await RemovePeerAsync(change.Peer.PublicKey);
                         break;
                     case LorroNex.Coordination.V1.ChangeType.PeerUpdated:
@@ -2110,7 +2110,7 @@ public class NetworkManager : INetworkManager
             var publicKeyBytes = Convert.FromBase64String(publicKey);
             var isLocalLan = IsLocalLanEndpoint(endpoint);
             var enqueued = device.TryProbeEndpoint(publicKeyBytes, new System.Net.IPEndPoint(parsedIp, port), isLocalLan);
-            return enqueued ? EndpointProbeResult.Submitted : EndpointProbeResult.Suppressed;
+            return enqueued ? EndpointProbeResult.Started : EndpointProbeResult.Suppressed;
         }
         catch (Exception ex)
         {

@@ -8,11 +8,11 @@ using LorroNex.Client.Models;
 using LorroNex.Client.Models.Config;
 using LorroNex.Client.Services.Platform;
 using LorroNex.Client.Core.Services.Network;
-using LorroNex.Client.Core.Services.Network.LinkMonitor;
 using LorroNex.Client.Core.Services.NatTraversal;
 using LorroNex.Client.Core.Services.Network.Routing;
 using LorroNex.Client.Core.Utilities;
 using LorroNex.Coordination.V1;
+using NodeStatus = LorroNex.Client.Models.NodeStatus;
 using LorroNex.Shared;
 using Serilog;
 
@@ -258,6 +258,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
         return _peerConnectionManager == null && _smartPathSelector == null && _heartbeatStream == null;
     }
 
+#if LEGACY_PROTO
     public async Task StopAsync()
     {
         // Traffic reporting stops even when the fast path below skips the rest.
@@ -415,6 +416,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
             }
         }
     }
+#endif
 
     /// <summary>
     /// Gets traffic stats from TrafficStatisticsMiddleware for heartbeat reporting.
@@ -672,6 +674,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
         }
     }
 
+#if LEGACY_PROTO
     private async Task OnHeartbeatResponse(HeartbeatResponse response)
     {
         // Deletion is tested first, then not-found, and anything else is treated as disabled.
@@ -977,6 +980,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
             Log.Warning(ex, "Failed to update peer connections after heartbeat (non-fatal, will retry)");
         }
     }
+#endif
 
     /// <summary>
     /// Schedules a delayed WireGuard peer removal for a node that left the network.
@@ -1374,9 +1378,11 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
         }
     }
 
+#if LEGACY_PROTO
     public async ValueTask DisposeAsync()
     {
         // Repeated disposal goes through StopAsync's fast path.
         await StopAsync();
     }
+#endif
 }

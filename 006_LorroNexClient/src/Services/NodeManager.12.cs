@@ -14,26 +14,18 @@ using Microsoft.Extensions.Hosting;
 using Polly;
 using Polly.Retry;
 using Serilog;
-using LorroNex.Client.Core.Services.Obfuscation;
-using LorroNex.Client.Middleware.Transport;
-using LorroNex.Client.Middleware.Stun;
-using LorroNex.Client.Middleware.Derp;
 using LorroNex.Client.Models;
 using LorroNex.Client.Models.Config;
-using LorroNex.Client.Services.WireGuard;
-using LorroNex.Client.Diagnostics;
-using LorroNex.Client.Middleware.NatTraversal;
 using LorroNex.Client.Middleware.Traffic;
 using LorroNex.Client.Core.Services;
 using LorroNex.Client.Core.Services.NatTraversal;
-using LorroNex.Client.Middleware.ModuleManagement;
-using LorroNex.Client.Update;
 using LorroNex.Coordination.V1;
 using LorroNex.Shared.Models;
 using WireGuard.NET;
 using DerpServerConfig = LorroNex.Client.Models.Config.DerpServerConfig;
 using DerpServerInfo = LorroNex.Client.Models.DerpServerInfo;
 using TurnServerConfig = LorroNex.Client.Models.Config.TurnServerConfig;
+using AddressFamily = System.Net.Sockets.AddressFamily;
 
 namespace LorroNex.Client.Services
 {

@@ -4,19 +4,11 @@ using System.Text.Json;
 using Grpc.Core;
 using Microsoft.Extensions.Logging;
 using Serilog;
-using LorroNex.Client.Constants;
 using LorroNex.Client.Exceptions;
 using LorroNex.Coordination.V1;
-using LorroNex.Shared.Grpc;
-using LorroNex.Client.Core.Configuration;
-using LorroNex.Client.Core.Diagnostics;
 using LorroNex.Client.Core.Services.Network;
 using LorroNex.Client.Core.Services.Security;
 using LorroNex.Client.Models.Config;
-using LorroNex.Client.Models.Heartbeat;
-using LorroNex.Client.Models.IPC;
-using LorroNex.Client.Models.Registration;
-using LorroNex.Client.Utils;
 
 namespace LorroNex.Client.Services;
 
@@ -174,7 +166,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
                             }
                             catch (Exception ex)
                             {
-                                Log.Error(ex, "Failed to execute diagnostic command: Type={Type}", diagCmd.Type);
+                                Log.Error(ex, "Failed to execute diagnostic command: Type={Type}", diagCmd.CommandType);
                             }
                         }, _cancellationTokenSource?.Token ?? CancellationToken.None);
                     }
@@ -422,7 +414,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
                         Log.Information("  - {Type}: {NodeId} ({Hostname})",
                             change.Type, change.Peer.NodeId, change.Peer.Hostname);
 
-                        if (change.Type == ChangeType.Joined || change.Type == ChangeType.Updated)
+                        if (change.Type == ChangeType.PeerJoined || change.Type == ChangeType.PeerUpdated)
                         {
                             // New peer joined (or existing peer updated), cancel any pending removal timer
                             CancelPendingPeerRemoval(change.Peer.NodeId);
@@ -473,7 +465,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
                                 _magicDnsService?.UpdatePeer(change.Peer);
 
                                 // Update this peer's configuration in WireGuard (ensure peers know about each other's changes)
-                                if (change.Type == LorroNex.Coordination.V1.ChangeType.Joined && _networkManager != null)
+                                if (change.Type == LorroNex.Coordination.V1.ChangeType.PeerJoined && _networkManager != null)
                                 {
                                     try
                                     {
@@ -486,7 +478,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
                                         Log.Warning(ex, "Failed to add newly joined peer to WireGuard: {NodeId}", change.Peer.NodeId);
                                     }
                                 }
-                                else if (change.Type == LorroNex.Coordination.V1.ChangeType.Updated && _networkManager != null)
+                                else if (change.Type == LorroNex.Coordination.V1.ChangeType.PeerUpdated && _networkManager != null)
                                 {
                                     try
                                     {
@@ -559,7 +551,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
                             }
 
                             // Check if peer's connection quality is poor, trigger endpoint re-selection
-                            if (_connectionQualityMonitor != null && change.Type == LorroNex.Coordination.V1.ChangeType.Updated)
+                            if (_connectionQualityMonitor != null && change.Type == LorroNex.Coordination.V1.ChangeType.PeerUpdated)
                             {
                                 var metrics = _connectionQualityMonitor.GetMetrics(change.Peer.NodeId);
                                 if (metrics != null && (metrics.Quality == ConnectionQuality.Poor || metrics.Quality == ConnectionQuality.Unavailable))
@@ -570,7 +562,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
                                 }
                             }
                         }
-                        else if (change.Type == ChangeType.Left)
+                        else if (change.Type == ChangeType.PeerLeft)
                         {
                             // Peer left - don't remove immediately, schedule removal after grace period
                             SchedulePeerRemoval(change.Peer.NodeId);

@@ -1,24 +1,11 @@
 using System.Runtime.InteropServices;
 using Grpc.Core;
+using VersionInfo = LorroNex.Client.Core.Infrastructure.VersionInfo;
 using Serilog;
-using LorroNex.Client.Core.Interop;
-using LorroNex.Client.Core.Services.Platform;
 using LorroNex.Client.Exceptions;
 using LorroNex.Client.Models;
 using LorroNex.Client.Models.Config;
-using LorroNex.Client.Models.Derp;
-using LorroNex.Client.Models.Network;
 using LorroNex.Client.Services.Diagnostics;
-using LorroNex.Client.Services.Observability;
-using LorroNex.Client.Services.Peer;
-using LorroNex.Client.Services.Firewall;
-using LorroNex.Client.Services.Nat;
-using LorroNex.Client.Services.SubnetRouter;
-using LorroNex.Client.Services.Export;
-using LorroNex.Client.Services.Probing;
-using LorroNex.Client.Services.Service;
-using LorroNex.Client.Services.Stun;
-using LorroNex.Client.Services.Update;
 using LorroNex.Coordination.V1;
 
 namespace LorroNex.Client.Services;
@@ -34,7 +21,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
 /// RpcException, such as the timeout, rejection and argument errors thrown below, leave this method
 /// unchanged; the finally block still releases the lock.
 /// </summary>
-public async Task RegisterAsync(string? networkId, string? networkCode, string controlServerUrl, string? userToken)
+public async Task RegisterAsync(string controlServerUrl, string? networkId = null, string? networkCode = null, string? userToken = null)
 {
 // Normalize the application code primary argument: trim spaces, empty string is treated as null.
             networkId = string.IsNullOrEmpty(networkId) ? null : networkId.Trim();
@@ -190,7 +177,7 @@ networkCode = string.IsNullOrEmpty(networkCode) ? null : networkCode.Trim();
                         {
                             // gRPC Timeout (DeadlineExceeded is also canceled through CTS)
                                                         if (attempt == maxAttempts)
-                                throw new TimeoutException($"注册请求超时（已重试 {maxAttempts} 次），请检查网络连接后重试");
+                                throw new LorroNex.Client.Exceptions.TimeoutException($"注册请求超时（已重试 {maxAttempts} 次），请检查网络连接后重试");
                             // This path runs only on attempts 1 and 2, because attempt 3 throws
                             // TimeoutException above. That exception is not an RpcException, so
                             // the handlers below do not catch it.

@@ -14,6 +14,7 @@ using Grpc.Core;
 using Polly;
 using Serilog;
 using LorroNex.Client.Models;
+using LorroNex.Client.Models.Config;
 using LorroNex.Coordination.V1;
 using LorroNex.Shared;
 

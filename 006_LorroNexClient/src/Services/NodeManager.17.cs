@@ -1,10 +1,9 @@
 using System.Net.Sockets;
-using Prometheus;
 using Serilog;
 using LorroNex.Client.Core.Services.NatTraversal;
-using LorroNex.Client.Helpers;
 using LorroNex.Client.Models;
 using LorroNex.Coordination.V1;
+using NodeStatus = LorroNex.Client.Models.NodeStatus;
 
 namespace LorroNex.Client.Services;
 

@@ -1,6 +1,7 @@
 using Grpc.Core;
 using LorroNex.Client.Models;
 using LorroNex.Coordination.V1;
+using NodeStatus = LorroNex.Client.Models.NodeStatus;
 using LorroNex.Shared.Models.Common;
 using LorroNex.Shared.Services;
 using Serilog;
@@ -107,9 +108,9 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
             var serverStatus = NodeRegistrationStatusMapper.FromProto(resp.Status);
             NodeStatus mapped = serverStatus switch
             {
-                NodeRegistrationStatus.Registered => NodeStatus.Registered,
+                NodeRegistrationStatus.TempAssigned => NodeStatus.Registered,
                 NodeRegistrationStatus.Authorized => NodeStatus.Authorized,
-                NodeRegistrationStatus.Offline      => NodeStatus.Suspended,
+                NodeRegistrationStatus.Rejected     => NodeStatus.Rejected,
                 _                                   => NodeStatus.Pending,
             };
 
@@ -267,9 +268,9 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
                                         // Keep this mapping identical to the primary one above.
                                         var mapped = serverStatus switch
                                         {
-                                            LorroNex.Shared.Models.Common.NodeRegistrationStatus.Registered => NodeStatus.Registered,
+                                            LorroNex.Shared.Models.Common.NodeRegistrationStatus.TempAssigned => NodeStatus.Registered,
                                             LorroNex.Shared.Models.Common.NodeRegistrationStatus.Authorized => NodeStatus.Authorized,
-                                            LorroNex.Shared.Models.Common.NodeRegistrationStatus.Offline => NodeStatus.Suspended,
+                                            LorroNex.Shared.Models.Common.NodeRegistrationStatus.Rejected => NodeStatus.Rejected,
                                             _ => NodeStatus.Pending,
                                         };
 

@@ -3,23 +3,16 @@ using System.Diagnostics;
 using System.Net.Sockets;
 using System.Security.Cryptography;
 using Grpc.Core;
-using LorroNex.Client.Configuration;
+using VersionInfo = LorroNex.Client.Core.Infrastructure.VersionInfo;
 using LorroNex.Client.Middleware.Traffic;
 using LorroNex.Client.Models;
+using LorroNex.Client.Models.Config;
 using LorroNex.Client.Services;
-using LorroNex.Client.Services.Managers;
 using LorroNex.Client.Services.Network;
-using LorroNex.Client.Services.Subscriptions;
-using LorroNex.Client.Services.WireGuard;
 using LorroNex.Coordination.V1;
-using LorroNex.Hub.CoordinationProtocol.V1;
-using LorroNex.Hub.Controllers.V1;
-using LorroNex.Hub.Models.Dtos;
-using LorroNex.Hub.Models.V1;
-using LorroNex.Hub.Protocol.V1;
+using NodeStatus = LorroNex.Client.Models.NodeStatus;
 using LorroNex.Shared.Models.Common;
 using LorroNex.Client.Core.Services.Network;
-using LorroNex.Client.Core.Models;
 
 namespace LorroNex.Client.Services;
 
@@ -410,7 +403,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
             }
 
             var coreSw = Stopwatch.StartNew();
-            await InitializeNetworkServicesAsync(config, _cancellationTokenSource.Token);
+            await InitializeNetworkServicesAsync();
             Serilog.Log.Information("[ConnectTiming][Service] phase=init-network-services elapsedMs={Ms}", coreSw.ElapsedMilliseconds);
 
             await _networkManager.CreateInterfaceAsync(config.Network.VirtualIp, config.Network.Mtu);
@@ -594,7 +587,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
 
             Serilog.Log.Information("Sending heartbeat...");
             // This is not awaited; heartbeats keep running until the token source is cancelled.
-            _heartbeatStream.StartSendingHeartbeatsAsync(GetAllEndpointsAsync, OnHeartbeatResponse, _cancellationTokenSource.Token);
+            _heartbeatStream.StartSendingHeartbeatsAsync(GetAllEndpointsAsync, r => { OnHeartbeatResponseReceived(_heartbeatStream, r); return Task.CompletedTask; }, _cancellationTokenSource.Token);
 
             // The status becomes Authorized and the auth-failure counters are reset before the
             // stop check below. A stop during this stage therefore leaves Authorized with the
@@ -728,7 +721,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
                     var response = await _coordinationClient.RegisterNodeAsync(request, regFrameCts.Token);
 
                     // 同步服务端分配的网络信息
-                    await SyncNetworkInfoFromRegistrationResponseAsync(config, response, isAuthorized: true);
+                    await SyncNetworkInfoFromRegistrationResponseAsync(config, response, allowSave: true);
 
                     // 令牌存在时确保节点状态订阅在线
                     if (!string.IsNullOrEmpty(config.Control.NodeToken))
@@ -736,7 +729,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
                         await StartNodeStateSubscriptionAsync(config);
                     }
 
-                    if (response.Status == NodeStatus.Authorized)
+                    if ((NodeStatus)response.Status == NodeStatus.Authorized)
                     {
                         Serilog.Log.Information("Node authorized! Starting...");
 
@@ -761,7 +754,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
                         return;
                     }
 
-                    if (response.Status == NodeStatus.Rejected)
+                    if ((NodeStatus)response.Status == NodeStatus.Rejected)
                     {
                         Serilog.Log.Warning("Node authorization rejected");
                         SetStatus(NodeStatus.Rejected);

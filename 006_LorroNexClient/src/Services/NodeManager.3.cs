@@ -9,11 +9,10 @@ using LorroNex.Coordination.V1;
 using LorroNex.Client.Core.Services;
 using LorroNex.Client.Core.Services.NatTraversal;
 using LorroNex.Client.Core.Services.Network;
-using LorroNex.Client.DeferredQueue;
 using LorroNex.Client.Models;
 using LorroNex.Client.Models.Config;
 using LorroNex.Client.Services.Derp;
-using ServerStatus = LorroNex.Coordination.V1.NodeStatus;
+using ServerStatus = LorroNex.Client.Models.NodeStatus;
 
 namespace LorroNex.Client.Services;
 

@@ -5,6 +5,7 @@ using System.Net.Sockets;
 using System.Text.Json;
 using LorroNex.Client.Models.Config;
 using LorroNex.Coordination.V1;
+using AddressFamily = System.Net.Sockets.AddressFamily;
 using Grpc.Net.Client;
 using Serilog;
 using LorroNex.Client.Core.Services;

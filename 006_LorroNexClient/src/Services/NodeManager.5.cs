@@ -1,9 +1,6 @@
-using LorroNex.Client.Core.Services.Coordination;
 using Grpc.Core;
 using Grpc.Net.Client;
-using LorroNex.Client.Core.Services.Configuration;
 using LorroNex.Client.Core.Services.NatTraversal;
-using LorroNex.Client.Core.Services.Networking;
 using LorroNex.Client.Models;
 using LorroNex.Client.Models.Config;
 using LorroNex.Coordination.V1;
@@ -271,7 +268,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
                     Log.Information("[DIAG] gRPC DERP server: id={Id} hostname={Host} port={Port} websocketPort={WsPort} stunPort={StunPort}",
                         server.Id, server.Hostname, server.Port, server.WebsocketPort, server.StunPort);
 
-                    config.Derp.Servers.Add(new LorroNex.Client.Models.DerpServerConfig
+                    config.Derp.Servers.Add(new LorroNex.Client.Models.Config.DerpServerConfig
                     {
                         Id = server.Id,
                         Name = server.Name,
@@ -358,6 +355,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
                 return;
             }
 
+#if LEGACY_PROTO
             // 版本化校验：服务端返回 version 与本地缓存一致则跳过（DERP 服务器列表很少变化）
             var cachedVersion = config.Derp.ServersVersion ?? 0;
             // A stored version of null or 0 never counts as a match, so such a cache is always
@@ -369,6 +367,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
                     config.Derp.Servers.Count);
                 return;
             }
+#endif
 
             Log.Information("[FastConnect] DERP server list changed on control plane ({Cached} -> {Server}), updating config for next connect",
                 config.Derp.Servers.Count, derpResponse.Servers.Count);
@@ -786,7 +785,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
                 IsRelayAnchor = server.IsRelayAnchor
             });
 
-            newDerpServerConfigs.Add(new LorroNex.Client.Models.DerpServerConfig
+            newDerpServerConfigs.Add(new LorroNex.Client.Models.Config.DerpServerConfig
             {
                 Id = server.Id,
                 Name = server.Name,

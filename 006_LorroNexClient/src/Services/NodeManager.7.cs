@@ -8,15 +8,11 @@ using System.Text.Json;
 using LorroNex.Client.Exceptions;
 using LorroNex.Client.Models;
 using LorroNex.Client.Models.Config;
-using LorroNex.Client.Models.Network;
-using LorroNex.Client.Models.Routing;
 using LorroNex.Client.Services.Network;
-using LorroNex.Client.Services.Routing;
 using LorroNex.Coordination.V1;
+using NodeStatus = LorroNex.Client.Models.NodeStatus;
 using LorroNex.Shared.Models.Common;
-using WireGuardConfig = LorroNex.Client.Services.WireGuard.WireGuardConfig;
 using System.Text;
-using WireGuardManager = LorroNex.Client.Services.WireGuard.WireGuardManager;
 
 namespace LorroNex.Client.Services;
 
@@ -124,7 +120,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
             Log.Information("[StateSub] server re-enabled node, exiting disabled-wait mode");
         }
 
-        switch (evt.Status)
+        switch ((NodeStatus)evt.Status)
         {
             case NodeStatus.Approved:
             case NodeStatus.Authorized:
@@ -204,7 +200,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
     {
         // 从 Payload JSON 中直接取出协议层字段构造 NodeStateEvent，
         // 与 B 流共用 HandleRemoteNodeStateChangeAsync 处理。
-        var status = NodeRegistrationStatusMapper.FromString(ExtractString(payloadJson, "status"));
+        var status = NodeRegistrationStatusMapper.ToProto(NodeRegistrationStatusMapper.FromWireString(ExtractString(payloadJson, "status")));
         // A payload without "enabled" is treated as enabled, so an offline message can disable the
         // node only by sending false explicitly.
         var enabled = ExtractBool(payloadJson, "enabled", true);
@@ -216,7 +212,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
             Enabled = enabled,
             VirtualIp = ExtractString(payloadJson, "virtualIp"),
             VirtualIpv6 = ExtractString(payloadJson, "virtualIpv6"),
-            ChangedAt = Timestamp.FromDateTime(DateTime.SpecifyKind(
+            OccurredAt = Timestamp.FromDateTime(DateTime.SpecifyKind(
                 ExtractDateTime(payloadJson, "changedAt", DateTime.UtcNow),
                 DateTimeKind.Utc)),
             Reason = ExtractString(payloadJson, "reason") ?? string.Empty,
@@ -277,7 +273,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
 
                         // 消息 ID 去重：过滤掉重复 Id 的消息，避免误以为重复处理
                         var seenIds = new HashSet<string>();
-                        var deduplicatedMessages = new List<OfflineMessage>();
+                        var deduplicatedMessages = new List<LorroNex.Coordination.V1.OfflineMessage>();
                         foreach (var msg in response.Messages)
                         {
                             // HashSet.Add returns false on a repeated Id, so the first copy wins
@@ -453,7 +449,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
     /// <summary>
     /// 处理离线消息事件 - 由 OfflineMessagePoller 触发
     /// </summary>
-    private void OnOfflineMessageReceived(object? sender, OfflineMessageEventArgs e)
+    private void OnOfflineMessageReceived(object? sender, LorroNex.Client.Models.OfflineMessageEventArgs e)
     {
         Log.Information("Received offline message event: {MessageId}, type: {Type}", e.Message.MessageId, e.Message.Type);
 
@@ -688,7 +684,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
                     Log.Warning("Unknown diagnostic command type: {Type}", commandType);
                     // Unknown commands are reported as failures so the server does not wait for a
                     // result.
-                    await ReportDiagnosticResultAsync(diagnosticId, false, null, $"未知的诊断命令类型: {commandType}", done: false, noOp: false);
+                    await ReportDiagnosticResultAsync(diagnosticId, false, null, $"未知的诊断命令类型: {commandType}", isPartial: false, isComplete: false);
                     break;
             }
         }
@@ -719,7 +715,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
 
         if (string.IsNullOrEmpty(targetIp))
         {
-            await ReportDiagnosticResultAsync(diagnosticId, false, null, "目标IP为空", done: false, noOp: true);
+            await ReportDiagnosticResultAsync(diagnosticId, false, null, "目标IP为空", isPartial: false, isComplete: true);
             return;
         }
 
@@ -747,9 +743,9 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
                 replies.Add(reply);
 
                 var replyData = JsonSerializer.Serialize(new { type = "reply", reply });
-                // Each reply is sent as its own report with done: true, noOp: false; the closing
-                // summary uses done: false, noOp: true.
-                await ReportDiagnosticResultAsync(diagnosticId, true, replyData, done: true, noOp: false);
+                // Each reply is sent as its own report with isPartial: true, isComplete: false; the
+                // closing summary uses isPartial: false, isComplete: true.
+                await ReportDiagnosticResultAsync(diagnosticId, true, replyData, isPartial: true, isComplete: false);
             }
             var localSummary = new
             {
@@ -765,7 +761,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
                 isSelf = true
             };
             var localResult = JsonSerializer.Serialize(new { replies = replies, summary = localSummary });
-            await ReportDiagnosticResultAsync(diagnosticId, true, localResult, done: false, noOp: true);
+            await ReportDiagnosticResultAsync(diagnosticId, true, localResult, isPartial: false, isComplete: true);
             Log.Information("Diagnostic ping completed (self): {TargetIp}, Sent={Sent}, Received={Received}, Loss=0%", 
                 targetIp, count, count);
             return;
@@ -836,7 +832,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
 
                 replies.Add(reply);
                 var replyData = JsonSerializer.Serialize(new { type = "reply", reply = reply });
-                await ReportDiagnosticResultAsync(diagnosticId, true, replyData, done: true, noOp: false);
+                await ReportDiagnosticResultAsync(diagnosticId, true, replyData, isPartial: true, isComplete: false);
             }
 
             // Example: 10 sent and 7 received gives lost 3 and lossPercent 30.0.
@@ -859,7 +855,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
             };
 
             var finalResult = JsonSerializer.Serialize(new { replies = replies, summary = summary });
-            await ReportDiagnosticResultAsync(diagnosticId, true, finalResult, done: false, noOp: true);
+            await ReportDiagnosticResultAsync(diagnosticId, true, finalResult, isPartial: false, isComplete: true);
 
             Log.Information("Diagnostic ping completed: {TargetIp}, Sent={Sent}, Received={Received}, Loss={Loss}%",
                 targetIp, sent, received, summary.lossPercent);
@@ -869,7 +865,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
             Log.Error(ex, "Diagnostic ping execution failed: {TargetIp}", targetIp);
             // Only failures outside the per-attempt catch reach here, such as a failing report
             // call; partial replies may already have been sent.
-            await ReportDiagnosticResultAsync(diagnosticId, false, null, ex.Message, done: false, noOp: true);
+            await ReportDiagnosticResultAsync(diagnosticId, false, null, ex.Message, isPartial: false, isComplete: true);
         }
     }
 
@@ -901,7 +897,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
             // A managed update needs a config object; without one, nothing is applied or saved.
             if (managed && newLogging == null)
             {
-                await ReportDiagnosticResultAsync(diagnosticId, false, null, "payload 缺少 config 对象", done: false, noOp: true);
+                await ReportDiagnosticResultAsync(diagnosticId, false, null, "payload 缺少 config 对象", isPartial: false, isComplete: true);
                 return;
             }
 
@@ -915,7 +911,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
                     cfg.Logging.ManagedByServer = false;
                 }
                 await _configService.SaveConfigAsync(cfg);
-                await ReportDiagnosticResultAsync(diagnosticId, true, JsonSerializer.Serialize(new { managed = false }), done: false, noOp: true);
+                await ReportDiagnosticResultAsync(diagnosticId, true, JsonSerializer.Serialize(new { managed = false }), isPartial: false, isComplete: true);
                 return;
             }
 
@@ -925,7 +921,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
             var error = LorroNex.Client.Services.Logging.LoggingReloader.Apply(newLogging);
             if (error != null)
             {
-                await ReportDiagnosticResultAsync(diagnosticId, false, null, $"热应用失败: {error}", done: false, noOp: true);
+                await ReportDiagnosticResultAsync(diagnosticId, false, null, $"热应用失败: {error}", isPartial: false, isComplete: true);
                 return;
             }
 
@@ -937,14 +933,14 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
 
             await ReportDiagnosticResultAsync(diagnosticId, true,
                 JsonSerializer.Serialize(new { applied = true, level = newLogging.Level, retainedDays = newLogging.RetainedDays }),
-                done: false, noOp: true);
+                isPartial: false, isComplete: true);
             Log.Information("Server-pushed logging config applied and persisted: Level={Level}, RetainedDays={Days}",
                 newLogging.Level, newLogging.RetainedDays);
         }
         catch (Exception ex)
         {
             Log.Error(ex, "Failed to execute update_logging_config command");
-            await ReportDiagnosticResultAsync(diagnosticId, false, null, ex.Message, done: false, noOp: true);
+            await ReportDiagnosticResultAsync(diagnosticId, false, null, ex.Message, isPartial: false, isComplete: true);
         }
     }
 }

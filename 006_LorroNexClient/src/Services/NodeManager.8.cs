@@ -7,7 +7,6 @@ using Google.Protobuf;
 using Serilog;
 using LorroNex.Client.Core.Services;
 using LorroNex.Client.Core.Services.Auth;
-using LorroNex.Client.Core.Services.Diagnostics;
 using LorroNex.Client.Core.Services.Network;
 using LorroNex.Client.Core.Utilities;
 using LorroNex.Client.Models;
@@ -165,7 +164,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
     /// Report diagnostic results to server
     /// </summary>
     private async Task ReportDiagnosticResultAsync(string diagnosticId, bool success, string? resultJson, 
-        string? errorMessage, bool isPartial = false, bool isComplete = false)
+        string? errorMessage = null, bool isPartial = false, bool isComplete = false)
     {
         try
         {

@@ -12,6 +12,7 @@ using Grpc.Net.Client;
 using Polly;
 using LorroNex.Client.Models;
 using LorroNex.Coordination.V1;
+using NodeStatus = LorroNex.Coordination.V1.NodeStatus;
 
 namespace LorroNex.Client.Services;
 

@@ -1,16 +1,8 @@
-using LorroNex.Client.Repositories;
-using LorroNex.Client.Services.NatTraversal.Helpers;
-using LorroNex.Client.Services.NatTraversal.Utilities;
-using LorroNex.Shared.Models.Client;
-using LorroNex.Shared.Models.Network;
-using LorroNex.Shared.Models.NatTraversal;
 using LorroNex.Client.Services.Derp;
 using LorroNex.Shared.Models.Common;
-using LorroNex.Shared.Helpers.Identity;
 using LorroNex.Client.Core.Services.Network;
 using LorroNex.Client.Core.Services.Network.Routing;
 using LorroNex.Client.Core.Services.NatTraversal;
-using LorroNex.Shared.Models.Node;
 
 using System;
 using System.Collections.Concurrent;
@@ -31,18 +23,12 @@ using System.Threading.Tasks;
 using Google.Protobuf.WellKnownTypes;
 using Grpc.Core;
 using Serilog;
-using LorroNex.Client.Middleware.Heartbeat;
-using LorroNex.Client.Middleware.NatTraversal;
-using LorroNex.Client.Middleware.Nodes;
 using LorroNex.Client.Middleware.Traffic;
-using LorroNex.Client.Middleware.Wireless;
 using LorroNex.Client.Models;
+using LorroNex.Client.Models.Config;
 using LorroNex.Coordination.V1;
-using LorroNex.Client.Middleware.Channels;
-using LorroNex.Client.Middleware.Configuration;
-using LorroNex.Client.Core.Services.Core;
 using LorroNex.Client.Core.Services.Core.SubServices;
-using NodeStatus = LorroNex.Coordination.V1.NodeStatus;
+using NodeStatus = LorroNex.Client.Models.NodeStatus;
 using PeerInfo = LorroNex.Coordination.V1.PeerInfo;
 
 namespace LorroNex.Client.Services
@@ -138,7 +124,7 @@ namespace LorroNex.Client.Services
         /// <summary>
         /// 注册状态（由节点状态映射而来）
         /// </summary>
-        public NodeRegistrationStatus RegistrationStatus => NodeRegistrationStatusMapper.FromProto(Status);
+        public NodeRegistrationStatus RegistrationStatus => NodeRegistrationStatusMapper.FromProto(Status.ToProto());
 
         public event EventHandler<NodeRegistrationStatus>? RegistrationStatusChanged;
 
@@ -480,7 +466,7 @@ namespace LorroNex.Client.Services
                 if (!string.IsNullOrWhiteSpace(stored))
                 {
                     var status = NodeRegistrationStatusMapper.FromDomainString(stored);
-                    if (status != LorroNex.Shared.Models.Common.NodeRegistrationStatus.Unspecified)
+                    if (status != LorroNex.Shared.Models.Common.NodeRegistrationStatus.NotRegistered)
                     {
                         // 注册资产（Id / NodeToken / VirtualIp）不完整时视为残留，不还原状态。
                         var hasCompleteResidue =
@@ -508,7 +494,7 @@ namespace LorroNex.Client.Services
                             var status2 = NodeRegistrationStatusMapper.ToProto(status);
                             // The status is restored without SetStatus, so no event is raised and
                             // nothing is written back during construction.
-                            _status = status2;
+                            _status = (NodeStatus)status2;
                             _lastPersistedStatus = stored;
                             Log.Information(
                                 "[NodeManager.ctor] restored registration state from config: {Canonical} (proto={Proto})",
@@ -714,6 +700,7 @@ namespace LorroNex.Client.Services
             return _magicDnsService;
         }
 
+#if LEGACY_PROTO
         /// <summary>
         /// 从服务端拉取节点状态并同步到本地。
         /// </summary>
@@ -879,6 +866,7 @@ namespace LorroNex.Client.Services
                 return false;
             }
         }
+#endif
 
         internal async Task<bool> SyncNetworkInfoFromRegistrationResponseAsync(ClientConfig config, RegisterNodeResponse response, bool allowSave = true)
         {
@@ -997,19 +985,17 @@ namespace LorroNex.Client.Services
                     var response = await _coordinationClient.UnregisterNodeAsync(
                         new UnregisterNodeRequest
                         {
-                            NodeToken = _configService.Config.Control.NodeToken,
-                            NodeId = _configService.Config.Node.NodeId,
-                            Reason = UnregisterReason.UserRequested
+                            NodeToken = _configService.Config.Control.NodeToken
                         },
                         cancellationToken: cancellationToken);
 
-                    if (response.Success)
+                    if (response.Ok)
                     {
                         Log.Information("[UnregisterAsync] node unregistered successfully on server: {NodeId}", _configService.Config.Node.NodeId);
                     }
                     else
                     {
-                        Log.Warning("[UnregisterAsync] server unregister failed: {Message}, continuing with local cleanup", response.Message);
+                        Log.Warning("[UnregisterAsync] server unregister failed: {Message}, continuing with local cleanup", response.ErrorInfo?.Message);
                     }
                 }
                 catch (Exception ex)
@@ -1029,7 +1015,7 @@ namespace LorroNex.Client.Services
                 // and NetworkId are kept so that a later registration can reuse them.
                 current.Control.TokenExpiresAt = null;
 
-                current.Node.LastRegistrationStatus = NodeRegistrationStatusMapper.ToDomainString(NodeRegistrationStatus.Unregistered);
+                current.Node.LastRegistrationStatus = NodeRegistrationStatusMapper.ToDomainString(NodeRegistrationStatus.NotRegistered);
 
                 await _configService.SaveConfigAsync(current, default(CancellationToken));
 
@@ -1053,7 +1039,8 @@ namespace LorroNex.Client.Services
             // Phase 4: 仅在 WireGuard 已启动时停止连接
             if (IsWireguardUp)
             {
-                await StopAsync(true);
+                Interlocked.Exchange(ref _preserveIntentOnNextStop, 1);
+                await StopAsync();
                 Log.Information("[UnregisterAsync] Phase4: StopAsync completed after unregister");
             }
             else
@@ -1096,6 +1083,7 @@ namespace LorroNex.Client.Services
             Log.Information("Node manager initialization completed");
         }
 
+#if LEGACY_PROTO
         /// <summary>
         /// 注册节点
         /// </summary>
@@ -1286,5 +1274,6 @@ namespace LorroNex.Client.Services
                 _status = NodeStatus.Stopped;
             }
         }
+#endif
     }
 }

@@ -11,6 +11,7 @@ using LorroNex.Client.Services.Network.Strategies;
 using LorroNex.Client.Core.Services.Network.Routing;
 using LorroNex.Client.Core.Services.NatTraversal;
 using LorroNex.Coordination.V1;
+using AddressFamily = System.Net.Sockets.AddressFamily;
 using Serilog;
 
 namespace LorroNex.Client.Services;
@@ -979,7 +980,7 @@ public class PeerConnectionManager : IPeerConnectionManager, IDisposable
         }
 
         // Use state machine to transition to connecting/reconnecting
-        var trigger = stateMachine.CurrentState == Core.Services.Network.Connection.ConnectionState.Idle
+        var trigger = stateMachine.CurrentState == Core.Services.Network.Connection.ConnectionState.Disconnected
             ? ConnectionTrigger.Connect
             : ConnectionTrigger.Reconnect;
         // Fired only after TryAdd has won the single-flight slot, so a concurrent caller that lost
@@ -1160,8 +1161,8 @@ public class PeerConnectionManager : IPeerConnectionManager, IDisposable
 
             // All strategies failed - update state machine and state
             var failTrigger = trigger == ConnectionTrigger.Reconnect 
-                ? ConnectionTrigger.ReconnectFail 
-                : ConnectionTrigger.ConnectionFail;
+                ? ConnectionTrigger.ReconnectFailed 
+                : ConnectionTrigger.ConnectionFailed;
             stateMachine.Fire(failTrigger, "All strategies failed");
             
             // Failed is the mode that RetryFailedConnections and UpdatePeerAsync look for when
@@ -1206,8 +1207,8 @@ public class PeerConnectionManager : IPeerConnectionManager, IDisposable
         {
             // Determine correct failure trigger based on state
             var failTrigger = trigger == ConnectionTrigger.Reconnect 
-                ? ConnectionTrigger.ReconnectFail 
-                : ConnectionTrigger.ConnectionFail;
+                ? ConnectionTrigger.ReconnectFailed 
+                : ConnectionTrigger.ConnectionFailed;
             // An exception, including the 90s overall cancellation, is booked exactly like a round
             // in which every strategy failed.
             stateMachine.Fire(failTrigger, ex.Message);

@@ -70,11 +70,11 @@ namespace LorroNex.Client.Core.Extensions
             services.AddSingleton<HierarchicalNetwork>();
 
             // Register Subnet Router (Gateway functionality)
-            services.AddSingleton<SubnetRouter>();
+            services.AddSingleton(sp => new SubnetRouter(sp.GetRequiredService<IConfigService>().Config.Node.NodeId));
 
             // Register Observability and Telemetry services
             services.AddSingleton<PrometheusMetricsService>();
-            services.AddSingleton<TelemetryService>();
+            services.AddSingleton(_ => new TelemetryService(new TelemetryConfiguration()));
 
             // Register Traffic Statistics service
             services.AddSingleton<TrafficHistoryStore>();
@@ -263,7 +263,7 @@ namespace LorroNex.Client.Core.Extensions
         {
             // Register individual strategies
             services.AddSingleton<P2PDirectStrategy>();
-            services.AddSingleton<PeerRelayStrategy>();
+            services.AddSingleton(sp => new PeerRelayStrategy(sp.GetRequiredService<INetworkManager>(), sp.GetService<INatTraversalOrchestrator>(), null, sp.GetService<IAddressFamilySelector>()));
             services.AddSingleton<DerpRelayStrategy>();
             services.AddSingleton<TurnRelayStrategy>(sp =>
             {

@@ -386,8 +386,8 @@ namespace LorroNex.Client.Services.Derp
 
                 // Only WireGuard and SignedData frames reach the tunnel. Other DERP frame types
                 // are ignored here.
-                if (e.PacketType != Models.DerpPacketType.WireGuard &&
-                    e.PacketType != Models.DerpPacketType.SignedData)
+                if (e.PacketType != DerpPacketType.Data &&
+                    e.PacketType != DerpPacketType.SignedData)
                 {
                     return;
                 }

@@ -251,7 +251,7 @@ public static class LoggingReloader
     /// <summary>
     /// Ensure Notepad recognizes UTF-8 logs as UTF-8 by adding a BOM when missing.
     /// </summary>
-    private static void EnsureLogUtf8Bom(string logPath)
+    public static void EnsureLogUtf8Bom(string logPath)
     {
         try
         {

@@ -60,8 +60,8 @@ public interface INatTraversalOrchestrator : IAsyncDisposable
         string peerId,
         AddressFamily family,
         bool success,
-        double latencyMs,
-        double packetLoss = 0);
+        double latency,
+        double packetLossRate = 0);
 
     void RegisterPeerKeepalive(
         string peerId,

@@ -1,7 +1,6 @@
 using System.Diagnostics;
 using System.Net;
 using System.Net.Sockets;
-using LorroNex.Client.Algorithms.NAT;
 using LorroNex.Client.Services;
 
 namespace LorroNex.Client.Core.Services.NatTraversal;

@@ -11,6 +11,7 @@ using LorroNex.Client.Models;
 using LorroNex.Client.Models.Config;
 using LorroNex.Client.Services;
 using LorroNex.Coordination.V1;
+using AddressFamily = System.Net.Sockets.AddressFamily;
 using NrptRegistry = Microsoft.Win32.Registry;
 
 namespace LorroNex.Client.Core.Services.Network

@@ -9,6 +9,8 @@ using LorroNex.Client.Core.Services.Network.Topology;
 using LorroNex.Client.Core.Services.Telemetry;
 using LorroNex.Client.Middleware.Traffic;
 using LorroNex.Client.Services;
+using ConnectionQualityMonitor = LorroNex.Client.Core.Services.Network.Metrics.ConnectionQualityMonitor;
+using ConnectionQuality = LorroNex.Client.Core.Services.Network.Connection.ConnectionQuality;
 
 namespace LorroNex.Client.Core.Services.Network;
 

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Text;
 using System.Threading;
 using Prometheus.Client;
-using Prometheus.Client.Collectors;
 using Serilog;
 using LorroNex.Client.Core.Services.Network;
 

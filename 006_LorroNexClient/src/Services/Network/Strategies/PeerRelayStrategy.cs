@@ -9,6 +9,7 @@ using System.Threading.Tasks;
 using Serilog;
 using LorroNex.Client.Core.Services.NatTraversal;
 using LorroNex.Coordination.V1;
+using AddressFamily = System.Net.Sockets.AddressFamily;
 
 namespace LorroNex.Client.Services.Network.Strategies;
 

@@ -59,7 +59,7 @@ public sealed class DiagnosticsService : IDiagnosticsService
             for (var i = 0; i < count; i++)
             {
                 ct.ThrowIfCancellationRequested();
-                var reply = await IcmpEchoProbe.SendAsync(target, 1000, 32, ct: ct).ConfigureAwait(false);
+                var reply = await IcmpEchoProbe.SendAsync(target, 1000, 32, cancellationToken: ct).ConfigureAwait(false);
                 if (reply.Success)
                 {
                     // Only successful replies are recorded, so "sent" is the number of replies,

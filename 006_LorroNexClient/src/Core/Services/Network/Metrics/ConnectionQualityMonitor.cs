@@ -2,6 +2,7 @@ using System.Collections.Concurrent;
 using System.Net;
 using LorroNex.Client.Core.Services.Network.Connection;
 using LorroNex.Client.Services;
+using ConnectionQuality = LorroNex.Client.Core.Services.Network.Connection.ConnectionQuality;
 
 namespace LorroNex.Client.Core.Services.Network.Metrics;
 

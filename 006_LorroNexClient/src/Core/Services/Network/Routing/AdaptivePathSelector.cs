@@ -1,8 +1,6 @@
 using System.Collections.Concurrent;
 using Microsoft.Extensions.Options;
 using Microsoft.Extensions.Logging;
-using LorroNex.Client.Core.Services.Network.Performance;
-using LorroNex.Client.Core.Services.Network.Transport;
 
 namespace LorroNex.Client.Core.Services.Network.Routing;
 

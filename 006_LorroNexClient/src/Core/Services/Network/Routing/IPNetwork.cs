@@ -2,7 +2,6 @@ using System.Net;
 using System.Net.Sockets;
 using Microsoft.Extensions.Options;
 using Microsoft.Extensions.Logging;
-using LorroNex.Client.Core.Services.Network.Performance;
 
 namespace LorroNex.Client.Core.Services.Network.Routing;
 

@@ -1,7 +1,6 @@
 using System.Collections.Concurrent;
 using Microsoft.Extensions.Options;
 using Microsoft.Extensions.Logging;
-using LorroNex.Client.Core.Services.Network.Performance;
 
 namespace LorroNex.Client.Core.Services.Network.Routing;
 

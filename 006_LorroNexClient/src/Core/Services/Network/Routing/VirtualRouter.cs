@@ -2,7 +2,6 @@ using System.Collections.Concurrent;
 using System.Net;
 using Microsoft.Extensions.Options;
 using Microsoft.Extensions.Logging;
-using LorroNex.Client.Core.Services.Network.Performance;
 
 namespace LorroNex.Client.Core.Services.Network.Routing;
 
