@@ -30,6 +30,9 @@ public sealed class CoordinationGrpcService(CoordinationState state) : Coordinat
 
     public override Task<RegisterNodeResponse> RegisterNode(RegisterNodeRequest request, ServerCallContext context)
     {
+        if (!state.Settings.LicenseImported)
+            return Task.FromResult(Reject(402, "license not imported"));
+
         UserSettings? user = null;
         if (!string.IsNullOrEmpty(request.UserToken))
         {

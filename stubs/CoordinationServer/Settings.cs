@@ -11,6 +11,8 @@ public sealed class ServerSettings
     public List<DerpServerSettings> DerpServers { get; set; } = [];
     public int TokenLifetimeMinutes { get; set; } = 24 * 60;
     public int HeartbeatIntervalSeconds { get; set; } = 30;
+    /// <summary>False: registrations are refused as the real server refuses them before a licence is imported.</summary>
+    public bool LicenseImported { get; set; } = true;
 }
 
 public sealed class NetworkSettings
