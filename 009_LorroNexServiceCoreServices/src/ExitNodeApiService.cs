@@ -167,7 +167,7 @@ public class ExitNodeApiService : IExitNodeApiService
     }
 
     /// <inheritdoc/>
-    public async Task<(bool success, string message, object? config)> EnableExitNodeAsync(Guid id)
+    public async Task<(bool Success, string Message, object? Data)> EnableExitNodeAsync(Guid id)
     {
         // Enable, disable, set and clear are sent once with no retry. Every failure becomes a
         // (false, message) result instead of an exception.
@@ -225,7 +225,7 @@ public class ExitNodeApiService : IExitNodeApiService
     }
 
     /// <inheritdoc/>
-    public async Task<(bool success, string message)> DisableExitNodeAsync(Guid id)
+    public async Task<(bool Success, string Message)> DisableExitNodeAsync(Guid id)
     {
         try
         {
@@ -349,7 +349,7 @@ public class ExitNodeApiService : IExitNodeApiService
     }
 
     /// <inheritdoc/>
-    public async Task<(bool success, string message)> SetExitNodeUsageAsync(Guid clientNodeId, string exitNodeId)
+    public async Task<(bool Success, string Message)> SetExitNodeUsageAsync(Guid clientNodeId, string exitNodeId)
     {
         try
         {
@@ -395,7 +395,7 @@ public class ExitNodeApiService : IExitNodeApiService
     }
 
     /// <inheritdoc/>
-    public async Task<(bool success, string message)> ClearExitNodeUsageAsync(Guid clientNodeId)
+    public async Task<(bool Success, string Message)> ClearExitNodeUsageAsync(Guid clientNodeId)
     {
         try
         {

@@ -204,8 +204,13 @@ public class GrpcApiService : IGrpcApiService, IAsyncDisposable
                 options.Interceptors.Add<ErrorHandlingInterceptor>();
             });
 
-            // Register service provider
-            builder.Services.AddSingleton(_serviceProvider);
+            // The app's own container answers IServiceProvider itself, so the services
+            // LorroNexControlService takes are handed on from the service's container one by one.
+            builder.Services.AddSingleton(_ => _serviceProvider.GetRequiredService<IConfigService>());
+            builder.Services.AddSingleton(_ => _serviceProvider.GetRequiredService<AsyncServiceFactory>());
+            builder.Services.AddSingleton(_ => _serviceProvider.GetRequiredService<IAuditLogService>());
+            builder.Services.AddSingleton(_ => _serviceProvider.GetRequiredService<IConfigValidator>());
+            builder.Services.AddSingleton(_ => _serviceProvider.GetRequiredService<INodeManager>());
 
             // Register error handling interceptor
             builder.Services.AddSingleton<ErrorHandlingInterceptor>();

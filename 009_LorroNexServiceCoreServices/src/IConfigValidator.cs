@@ -1,4 +1,5 @@
 using LorroNex.Client.Models;
+using LorroNex.Client.Models.Config;
 
 namespace LorroNex.Service.Core.Services;
 

@@ -4,7 +4,6 @@ using System.Net.Http;
 using System.Net.Http.Json;
 using System.Threading.Tasks;
 using LorroNex.Client.Models;
-using LorroNex.Client.Models.Api;
 
 namespace LorroNex.Service.Core.Services;
 

@@ -280,6 +280,14 @@ public class LorroNexLocalApiService : ILorroNexLocalApiService, IAsyncDisposabl
     {
         try
         {
+            // A random port is picked here rather than inside the Kestrel callback, so the port
+            // file and the discovery pipe publish the port that is really bound. There is a TOCTOU gap
+            // between probe-close and Kestrel bind.
+            if (port == 0)
+            {
+                port = ProbeFreePort(_bindAddresses[0]);
+            }
+
             var builder = WebApplication.CreateBuilder(new WebApplicationOptions
             {
                 ContentRootPath = AppContext.BaseDirectory,
@@ -290,7 +298,7 @@ public class LorroNexLocalApiService : ILorroNexLocalApiService, IAsyncDisposabl
 
             ApiStartupConfigurator.ConfigureSharedBuilder(builder);
 
-            builder.Services.AddSingleton<IServiceProvider>(_serviceProvider);
+            builder.Services.AddSingleton(new CliServiceAccessor(_serviceProvider));
             builder.Services.AddSingleton(_authProvider!);
 
             builder.Services.AddControllers()
@@ -305,14 +313,6 @@ public class LorroNexLocalApiService : ILorroNexLocalApiService, IAsyncDisposabl
             builder.WebHost.ConfigureKestrel(options =>
             {
                 int kestrelPort = port;
-                // port == 0 means a random port was requested (all preferred ports were taken). Pre-allocate a
-                // free port via OS probe and use it consistently on every bind address. There is a TOCTOU gap
-                // between probe-close and Kestrel bind.
-                if (port == 0)
-                {
-                    kestrelPort = ProbeFreePort(_bindAddresses[0]);
-                }
-
                 foreach (var address in _bindAddresses)
                 {
                     var endpoint = new System.Net.IPEndPoint(address, kestrelPort);
@@ -423,8 +423,8 @@ public class LorroNexLocalApiService : ILorroNexLocalApiService, IAsyncDisposabl
                 string.Join(", ", _bindAddresses.Select(a => $"http://{a}:{port}")));
 
             // Start named pipe server for port discovery (backup mechanism)
-            _portDiscoveryPipe = new PortDiscoveryPipe(_serviceProvider.GetService<ILogger<PortDiscoveryPipe>>());
-            _portDiscoveryPipe.Start(port);
+            _portDiscoveryPipe = new PortDiscoveryPipe(port, _serviceProvider.GetService<ILogger<PortDiscoveryPipe>>()!);
+            _portDiscoveryPipe.Start();
 
             return true;
         }

@@ -1,6 +1,5 @@
 using System.Diagnostics;
 using LorroNex.Client.Services;
-using LorroNex.Shared.Abstractions.Hardware;
 
 namespace LorroNex.Service.Core.Services;
 

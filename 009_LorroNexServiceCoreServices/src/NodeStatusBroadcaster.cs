@@ -8,6 +8,7 @@ using Microsoft.Extensions.Logging;
 using LorroNex.Client.Models.Config;
 using LorroNex.Client.Services;
 using LorroNex.Shared.Models.Common;
+using LorroNex.Client.Core.Infrastructure;
 
 namespace LorroNex.Service.Core.Services;
 
@@ -236,8 +237,8 @@ public sealed class NodeStatusBroadcaster : BackgroundService
     ///   RegistrationStatus==Rejected → rejected
     ///   IsStarting && 配置中无节点 ID/虚拟 IP → connecting
     ///   配置中无节点 ID/虚拟 IP → disconnected
-    ///   RegistrationStatus==Approved && IsWireguardUp → connected
-    ///   RegistrationStatus==Approved → connecting
+    ///   RegistrationStatus==Authorized && IsWireguardUp → connected
+    ///   RegistrationStatus==Authorized → connecting
     ///   默认 → disconnected
     /// </summary>
     private StatusEventDto BuildSnapshot()
@@ -272,8 +273,8 @@ public sealed class NodeStatusBroadcaster : BackgroundService
             { RegistrationStatus: LorroNex.Shared.Models.Common.NodeRegistrationStatus.Rejected } => "rejected",
             { IsStarting: true } when !isConnected => "connecting",
             _ when !isConnected => "disconnected",
-            { RegistrationStatus: LorroNex.Shared.Models.Common.NodeRegistrationStatus.Approved, IsWireguardUp: true } => "connected",
-            { RegistrationStatus: LorroNex.Shared.Models.Common.NodeRegistrationStatus.Approved } => "connecting",
+            { RegistrationStatus: LorroNex.Shared.Models.Common.NodeRegistrationStatus.Authorized, IsWireguardUp: true } => "connected",
+            { RegistrationStatus: LorroNex.Shared.Models.Common.NodeRegistrationStatus.Authorized } => "connecting",
             _ => "disconnected"
         };
 

@@ -8,7 +8,9 @@ using Grpc.Core;
 using Microsoft.Extensions.DependencyInjection;
 using LorroNex.Client.Services;
 using LorroNex.Client.Models;
+using LorroNex.Client.Models.Config;
 using LorroNex.Service.Core.Grpc;
+using NodeStatus = LorroNex.Service.Core.Grpc.NodeStatus;
 using LorroNex.Service.Core.Models;
 using LorroNex.Service.Core.Services;
 using YamlDotNet.Serialization;
@@ -154,8 +156,8 @@ namespace LorroNex.Service.Core.GrpcServices
                 var status = nodeManager.RegistrationStatus;
                 
                 NodeStatus.Types.State state;
-                // Maps registration state to the wire state. Registered counts as Connected only
-                // once the WireGuard interface is up, and stays Connecting until then. Error,
+                // Maps registration state to the wire state. Authorized counts as Connected only
+                // once the WireGuard interface is up, and stays Connecting until then. Rejected,
                 // NotRegistered and any unmapped value all report Disconnected. The caller cannot
                 // tell a failed registration from one that never started.
                 switch (status)
@@ -163,16 +165,16 @@ namespace LorroNex.Service.Core.GrpcServices
                     case LorroNex.Shared.Models.Common.NodeRegistrationStatus.NotRegistered:
                         state = NodeStatus.Types.State.Disconnected;
                         break;
-                    case LorroNex.Shared.Models.Common.NodeRegistrationStatus.Registering:
+                    case LorroNex.Shared.Models.Common.NodeRegistrationStatus.Pending:
                         state = NodeStatus.Types.State.Connecting;
                         break;
-                    case LorroNex.Shared.Models.Common.NodeRegistrationStatus.Registered:
+                    case LorroNex.Shared.Models.Common.NodeRegistrationStatus.Authorized:
                         if (nodeManager.IsWireguardUp)
                             state = NodeStatus.Types.State.Connected;
                         else
                             state = NodeStatus.Types.State.Connecting;
                         break;
-                    case LorroNex.Shared.Models.Common.NodeRegistrationStatus.Error:
+                    case LorroNex.Shared.Models.Common.NodeRegistrationStatus.Rejected:
                         state = NodeStatus.Types.State.Disconnected;
                         break;
                     default:
