@@ -14,7 +14,10 @@ public enum ConnectionState
     Pending,
     Rejected,
     Disabled,
-    Deleted
+    Deleted,
+    Reconnecting,
+    Fallback,
+    Blocked
 }
 
 public enum NavigationPage
@@ -38,5 +41,5 @@ public enum NavigationPage
 
 public enum NetworkCheckState
 {
-    Pending, Running, Ok, Warning, Fail
+    Pending, Running, Ok, Warning, Fail, Info
 }

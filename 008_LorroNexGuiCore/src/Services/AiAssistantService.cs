@@ -361,7 +361,7 @@ public class AiAssistantService : IAiAssistantService
         }
     }
 
-    public async Task<(bool Success, string Message)> ApplySuggestionAsync(
+    public async Task<(bool applied, string status)> ApplySuggestionAsync(
         string configKey,
         string newValue,
         CancellationToken cancellationToken = default)

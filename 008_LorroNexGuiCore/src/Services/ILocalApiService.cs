@@ -1,5 +1,4 @@
 using LorroNex.Gui.Core.Models;
-using LorroNex.Client.Core.Security;
 using LorroNex.Client.Models.Config;
 
 namespace LorroNex.Gui.Core.Services;

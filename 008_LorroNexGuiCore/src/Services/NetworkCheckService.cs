@@ -256,7 +256,7 @@ public sealed class NetworkCheckService : INetworkCheckService
         NetcheckResult? result;
         try
         {
-            result = await _localApi.GetNetcheckAsync(includeStun: true, cancellationToken).ConfigureAwait(false);
+            result = await _localApi.GetNetcheckAsync(probe: true, cancellationToken).ConfigureAwait(false);
         }
         catch (Exception ex)
         {

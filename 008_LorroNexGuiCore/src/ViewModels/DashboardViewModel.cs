@@ -235,7 +235,7 @@ public partial class DashboardViewModel : ObservableObject
                 or ConnectionState.Connecting
                 or ConnectionState.Pending
                 or ConnectionState.Rejected ||
-            registrationStatus is LorroNex.Shared.Models.Common.NodeRegistrationStatus.None
+            registrationStatus is LorroNex.Shared.Models.Common.NodeRegistrationStatus.NotRegistered
                 or LorroNex.Shared.Models.Common.NodeRegistrationStatus.TempAssigned;
 
         NodeId = hidesAssignmentIdentity ? string.Empty : status.NodeId;

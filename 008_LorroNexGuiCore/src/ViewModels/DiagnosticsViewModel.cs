@@ -15,7 +15,7 @@ using LorroNex.Gui.Core.Services;
 
 namespace LorroNex.Gui.Core.ViewModels
 {
-    public class DiagnosticsViewModel : ObservableObject, IDisposable
+    public partial class DiagnosticsViewModel : ObservableObject, IDisposable
     {
         private readonly Services.ILocalApiService _localApiService;
         private readonly Services.IServiceProcessManager _serviceProcessManager;

@@ -611,7 +611,7 @@ public partial class ShellViewModel : ObservableObject
             or ConnectionState.Pending
             or ConnectionState.Deleted
             or ConnectionState.Disabled
-            || reg == NodeRegistrationStatus.Waiting
+            || reg == NodeRegistrationStatus.Pending
             || reg == NodeRegistrationStatus.Rejected)
         {
             Dashboard.ClearConnectionInfo();
@@ -778,7 +778,7 @@ public partial class ShellViewModel : ObservableObject
                 }
                 // Waiting stops here. Approval, seen by the poller or a push, later triggers
                 // AutoConnectAfterApprovalAsync.
-                if (RegistrationState == NodeRegistrationStatus.Waiting)
+                if (RegistrationState == NodeRegistrationStatus.Pending)
                     return;
                 IsConnecting = true;
                 _logger?.LogInformation("[ConnectTiming][GUI] phase=register elapsedMs={Ms} (total {Total}ms)", connectSw.ElapsedMilliseconds, connectSw.ElapsedMilliseconds);
@@ -841,7 +841,7 @@ public partial class ShellViewModel : ObservableObject
                     ConcludeUserOperationFailure();
                     return;
                 }
-                if (RegistrationState == NodeRegistrationStatus.Waiting)
+                if (RegistrationState == NodeRegistrationStatus.Pending)
                     return;
                 IsConnecting = true;
                 result = await PostConnectAsync(netIdOrCode, isNetworkId);
@@ -2464,8 +2464,8 @@ public partial class ShellViewModel : ObservableObject
         // An unchanged status is ignored, except Approved and Waiting. Those two run again on
         // every report so the approval flags and messages are reasserted.
         if (canonical == RegistrationState
-            && canonical != NodeRegistrationStatus.Approved
-            && canonical != NodeRegistrationStatus.Waiting)
+            && canonical != NodeRegistrationStatus.Authorized
+            && canonical != NodeRegistrationStatus.Pending)
             return;
 
         var previous = RegistrationState;
@@ -2473,13 +2473,13 @@ public partial class ShellViewModel : ObservableObject
 
         switch (canonical)
         {
-            case NodeRegistrationStatus.Waiting:
+            case NodeRegistrationStatus.Pending:
                 IsWaitingForApproval = true;
                 IsRegistered = true;
                 IsConnecting = false;
                 // The poller starts only on entering Waiting. Repeated Waiting reports keep the
                 // existing timer instead of restarting it.
-                if (previous != NodeRegistrationStatus.Waiting)
+                if (previous != NodeRegistrationStatus.Pending)
                     StartApprovalPolling();
                 StatusText = LocalizationService.Instance.T("Status_PendingApproval");
                 RegistrationMessage = LocalizationService.Instance.T("Status_PendingApproval");
@@ -2490,7 +2490,7 @@ public partial class ShellViewModel : ObservableObject
                 _autoConnectTriggeredForThisAuth = false;
                 break;
 
-            case NodeRegistrationStatus.Approved:
+            case NodeRegistrationStatus.Authorized:
                 IsWaitingForApproval = false;
                 IsRegistered = true;
                 StopApprovalPolling();
@@ -2500,7 +2500,7 @@ public partial class ShellViewModel : ObservableObject
                 if (source is RegistrationChangeSource.ApprovalPoll or RegistrationChangeSource.External)
                 {
                     RegistrationMessage = LocalizationService.Instance.T("Status_ApprovedJoining");
-                    if (previous != NodeRegistrationStatus.Approved)
+                    if (previous != NodeRegistrationStatus.Authorized)
                     {
                         StatusText = ConnectionState == ConnectionState.Connected
                             ? ConnectionStatusPresenter.MapStatusText(ConnectionState, ErrorMessage)
@@ -2549,8 +2549,8 @@ public partial class ShellViewModel : ObservableObject
         // approval. Example: the poll sees Approved (previous Waiting), so it triggers and sets
         // the flag. A push of Approved a moment later has previous Approved and does nothing.
         if ((source == RegistrationChangeSource.ApprovalPoll || source == RegistrationChangeSource.External)
-            && canonical == NodeRegistrationStatus.Approved
-            && previous == NodeRegistrationStatus.Waiting
+            && canonical == NodeRegistrationStatus.Authorized
+            && previous == NodeRegistrationStatus.Pending
             && !_autoConnectTriggeredForThisAuth)
         {
             _autoConnectTriggeredForThisAuth = true;
