@@ -1,5 +1,4 @@
 using Avalonia.Controls;
-using LorroNex.Gui.ViewModels;
 
 namespace LorroNex.Gui.Views.Pages;
 

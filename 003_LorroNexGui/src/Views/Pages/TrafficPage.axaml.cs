@@ -1,0 +1,11 @@
+using Avalonia.Controls;
+
+namespace LorroNex.Gui.Views.Pages;
+
+public partial class TrafficPage : UserControl
+{
+    public TrafficPage()
+    {
+        InitializeComponent();
+    }
+}
