@@ -71,6 +71,19 @@ public class TurnAndStunTests : IClassFixture<TurnServerFixture>
         public PortMappingInfo? GetMapping(int externalPort, string protocol = "UDP") => null;
     }
 
+    /// <summary>
+    /// No host network monitoring in tests: interfaces that parallel tests bring up (WireGuardUserspaceTests'
+    /// TUN) would mark the context stale at any moment, and the real detector probes public DNS servers.
+    /// </summary>
+    private sealed class NoNetworkMonitor : INetworkChangeDetector
+    {
+        public event EventHandler<NetworkChangedEventArgs>? NetworkChanged { add { } remove { } }
+        public NetworkChangeInfo GetCurrentState() => new();
+        public void StartMonitoring() { }
+        public void StopMonitoring() { }
+        public void ReportExternalChange(string? source = null) { }
+    }
+
     [SkippableFact]
     public async Task Orchestrator_builds_context_from_stun_and_nat_detection()
     {
@@ -81,7 +94,7 @@ public class TurnAndStunTests : IClassFixture<TurnServerFixture>
             new ClientStunClient(servers, stun), servers, new List<IceServer>(), 51820,
             new NatTypeDetector(stun, servers), new IceCandidateEnhancer(), new NoPortMapper(),
             new HolePunchCoordinator(), new NatKeepaliveService(), new AdaptiveTransport(),
-            new NetworkChangeDetector(), new DerpServerSelector(), new StunServerDiscovery(),
+            new NoNetworkMonitor(), new DerpServerSelector(), new StunServerDiscovery(),
             new AddressFamilySelector(), new KcpTransport(), "100.64.0.0/10", null);
         var states = new List<NatTraversalState>();
         orchestrator.NatTraversalStateChanged += (_, e) => states.Add(e.State);
