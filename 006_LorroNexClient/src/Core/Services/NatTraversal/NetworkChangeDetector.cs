@@ -49,12 +49,23 @@ public class NetworkChangeDetector : INetworkChangeDetector, IDisposable
     // of real Internet connectivity. Probing several endpoints soaks up
     // per-destination stalls, and the result is cached with hysteresis below so only
     // a sustained loss of connectivity ever surfaces.
-    private static readonly (string Host, int Port)[] ConnectivityProbes =
+    private static readonly (string Host, int Port)[] ConnectivityProbes = ProbesFromEnvironment() ?? new[]
     {
         ("223.5.5.5", 53),
         ("119.29.29.29", 53),
         ("180.76.76.76", 53)
     };
+
+    /// <summary>
+    /// LORRONEX_CONNECTIVITY_PROBES ("host:port,host:port") replaces the public probes above,
+    /// e.g. to keep a test run on this machine.
+    /// </summary>
+    private static (string Host, int Port)[]? ProbesFromEnvironment() =>
+        Environment.GetEnvironmentVariable("LORRONEX_CONNECTIVITY_PROBES") is { Length: > 0 } probes
+            ? probes.Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)
+                .Select(p => (p[..p.LastIndexOf(':')], int.Parse(p[(p.LastIndexOf(':') + 1)..])))
+                .ToArray()
+            : null;
 
     private bool _connectivityCached;
     private bool _connectivityValue;
