@@ -93,9 +93,13 @@ public class WireGuardUserspaceTests
             // Back: B sends a datagram to our virtual address; it comes out of the TUN to a local socket.
             using var receiver = new UdpClient(new IPEndPoint(IPAddress.Parse("100.99.0.1"), 0));
             var receiverPort = ((IPEndPoint)receiver.Client.LocalEndPoint!).Port;
-            await peerB.InjectPacketToPeerAsync(pubA, Udp4("100.99.0.2", "100.99.0.1", 5555, receiverPort, new byte[] { 9, 8, 7 }));
             var received = receiver.ReceiveAsync();
-            Assert.Same(received, await Task.WhenAny(received, Task.Delay(5000)));
+            for (var i = 0; i < 20 && !received.IsCompleted; i++)
+            {
+                await peerB.InjectPacketToPeerAsync(pubA, Udp4("100.99.0.2", "100.99.0.1", 5555, receiverPort, new byte[] { 9, 8, 7 }));
+                await Task.WhenAny(received, Task.Delay(250));
+            }
+            Assert.True(received.IsCompleted, "no packet came back out of the tunnel");
             Assert.Equal(new byte[] { 9, 8, 7 }, received.Result.Buffer);
 
             var status = await service.GetInterfaceStatusAsync(iface);
