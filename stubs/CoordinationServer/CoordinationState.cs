@@ -1,3 +1,4 @@
+// Part of the plain stand-in for the LorroNex coordination server (see Program.cs): the in-memory networks, nodes, tokens and sessions.
 using System.Net;
 using System.Security.Cryptography;
 using System.Threading.Channels;

@@ -1,3 +1,4 @@
+// Part of the plain stand-in for the LorroNex coordination server (see Program.cs): the gRPC services of coordination.proto.
 using System.Threading.Channels;
 using Google.Protobuf.WellKnownTypes;
 using Grpc.Core;

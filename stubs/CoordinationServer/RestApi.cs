@@ -1,3 +1,4 @@
+// Part of the plain stand-in for the LorroNex coordination server (see Program.cs): the HTTP routes the client, service and GUI call.
 using System.Text.Json;
 using LorroNex.Coordination.V1;
 

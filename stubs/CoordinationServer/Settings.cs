@@ -1,3 +1,4 @@
+// Part of the plain stand-in for the LorroNex coordination server (see Program.cs): its settings (networks, users, DERP servers).
 namespace LorroNex.CoordinationServer;
 
 /// <summary>
