@@ -1,4 +1,3 @@
-using Allabex.Esmv.Client.Objects;
 using Microsoft.Extensions.Options;
 using Microsoft.Extensions.Logging;
 
