@@ -1,5 +1,4 @@
 using System.Collections.Concurrent;
-using System.Diagnostics;
 using System.Globalization;
 using System.Net;
 using System.Net.Sockets;
@@ -581,70 +580,23 @@ public abstract class BaseWireGuardService : IWireGuardService, IDisposable
 
     protected async Task<CommandResult> RunCommandAsync(string fileName, string arguments)
     {
-        Process process;
+        using var cts = new CancellationTokenSource(CommandTimeout);
         try
         {
-            process = Process.Start(CreateStartInfo(fileName, arguments))
-                ?? throw new InvalidOperationException($"Could not start {fileName}");
+            var (exitCode, output, error) = await ProcessHelper.RunAsync(fileName, arguments, cts.Token);
+            return new CommandResult(exitCode, output, error);
         }
-        catch (Exception ex)
+        catch (OperationCanceledException)
         {
-            return new CommandResult(-1, string.Empty, ex.Message);
-        }
-
-        using (process)
-        {
-            var outputTask = process.StandardOutput.ReadToEndAsync();
-            var errorTask = process.StandardError.ReadToEndAsync();
-            using var cts = new CancellationTokenSource(CommandTimeout);
-            try
-            {
-                await process.WaitForExitAsync(cts.Token);
-            }
-            catch (OperationCanceledException)
-            {
-                try { process.Kill(entireProcessTree: true); } catch { }
-                return new CommandResult(-1, string.Empty, $"{fileName} {arguments} timed out");
-            }
-            return new CommandResult(process.ExitCode, await outputTask, await errorTask);
+            return new CommandResult(-1, string.Empty, $"{fileName} {arguments} timed out");
         }
     }
 
     protected CommandResult RunCommandSync(string fileName, string arguments)
     {
-        Process process;
-        try
-        {
-            process = Process.Start(CreateStartInfo(fileName, arguments))
-                ?? throw new InvalidOperationException($"Could not start {fileName}");
-        }
-        catch (Exception ex)
-        {
-            return new CommandResult(-1, string.Empty, ex.Message);
-        }
-
-        using (process)
-        {
-            var outputTask = process.StandardOutput.ReadToEndAsync();
-            var errorTask = process.StandardError.ReadToEndAsync();
-            if (!process.WaitForExit(CommandTimeout))
-            {
-                try { process.Kill(entireProcessTree: true); } catch { }
-                return new CommandResult(-1, string.Empty, $"{fileName} {arguments} timed out");
-            }
-            return new CommandResult(process.ExitCode, outputTask.GetAwaiter().GetResult(), errorTask.GetAwaiter().GetResult());
-        }
+        var (exitCode, output, error) = ProcessHelper.Run(fileName, arguments, (int)CommandTimeout.TotalMilliseconds);
+        return new CommandResult(exitCode, output, error);
     }
-
-    private static ProcessStartInfo CreateStartInfo(string fileName, string arguments) => new()
-    {
-        FileName = fileName,
-        Arguments = arguments,
-        RedirectStandardOutput = true,
-        RedirectStandardError = true,
-        UseShellExecute = false,
-        CreateNoWindow = true
-    };
 
     /// <summary>Overwrites a file holding key material with zeros before deleting it.</summary>
     protected static void SecureDeleteFile(string path)

@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using System.Net;
 using System.Net.Sockets;
 using System.Runtime.InteropServices;
@@ -423,31 +422,8 @@ public class ExitNodeService : IDisposable
 
     private static string FamilyFlag(string cidr) => cidr.Contains(':') ? "-6" : "-4";
 
-    private static async Task<(int ExitCode, string Output, string Error)> RunAsync(string fileName, params string[] args)
-    {
-        var psi = new ProcessStartInfo
-        {
-            FileName = fileName,
-            RedirectStandardOutput = true,
-            RedirectStandardError = true,
-            UseShellExecute = false,
-            CreateNoWindow = true
-        };
-        foreach (var arg in args)
-            psi.ArgumentList.Add(arg);
-        try
-        {
-            using var process = Process.Start(psi)!;
-            var output = process.StandardOutput.ReadToEndAsync();
-            var error = process.StandardError.ReadToEndAsync();
-            await process.WaitForExitAsync();
-            return (process.ExitCode, await output, await error);
-        }
-        catch (Exception ex)
-        {
-            return (-1, string.Empty, ex.Message);
-        }
-    }
+    private static Task<(int ExitCode, string Output, string Error)> RunAsync(string fileName, params string[] args)
+        => ProcessHelper.RunAsync(fileName, string.Join(' ', args));
 
     public void Dispose()
     {

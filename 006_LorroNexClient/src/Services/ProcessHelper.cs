@@ -36,7 +36,7 @@ public static class ProcessHelper
     }
 
     /// <summary>Runs a command asynchronously; returns exit code, stdout and stderr (-1 if it cannot start).</summary>
-    private static async Task<(int ExitCode, string Output, string Error)> RunAsync(string fileName, string arguments,
+    public static async Task<(int ExitCode, string Output, string Error)> RunAsync(string fileName, string arguments,
         CancellationToken cancellationToken = default)
     {
         try

@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using System.Net;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
@@ -237,30 +236,6 @@ public class RoutingService : IRoutingService
 
     private static string FamilyFlag(string addressOrCidr) => addressOrCidr.Contains(':') ? "-6" : "-4";
 
-    private static async Task<(int ExitCode, string Output, string Error)> RunIpAsync(params string[] args)
-    {
-        var psi = new ProcessStartInfo
-        {
-            FileName = "ip",
-            RedirectStandardOutput = true,
-            RedirectStandardError = true,
-            UseShellExecute = false,
-            CreateNoWindow = true
-        };
-        foreach (var arg in args)
-            psi.ArgumentList.Add(arg);
-
-        try
-        {
-            using var process = Process.Start(psi)!;
-            var output = process.StandardOutput.ReadToEndAsync();
-            var error = process.StandardError.ReadToEndAsync();
-            await process.WaitForExitAsync();
-            return (process.ExitCode, await output, await error);
-        }
-        catch (Exception ex)
-        {
-            return (-1, string.Empty, ex.Message);
-        }
-    }
+    private static Task<(int ExitCode, string Output, string Error)> RunIpAsync(params string[] args)
+        => ProcessHelper.RunAsync("ip", string.Join(' ', args));
 }
