@@ -3,7 +3,6 @@ using Avalonia.Data.Converters;
 using Avalonia.Media;
 using System;
 using System.Globalization;
-using LorroNex.Gui.Core.Converters;
 using LorroNex.Gui.Core.Models;
 using LorroNex.Gui.Core.Services;
 
@@ -18,24 +17,16 @@ namespace LorroNex.Gui.Converters
     }
 
     /// <summary>True when the bound page is the one the parameter names (case-insensitive).</summary>
-    public class PageEqualsConverter : IValueConverter
+    public class PageEqualsConverter : StringEqualsConverter
     {
-        public object Convert(object? value, Type targetType, object? parameter, CultureInfo culture)
-            => value is NavigationPage page && parameter != null
-               && string.Equals(page.ToString(), parameter.ToString(), StringComparison.OrdinalIgnoreCase);
-        public object ConvertBack(object? value, Type targetType, object? parameter, CultureInfo culture) => BindingOperations.DoNothing;
     }
 
-    /// <summary>Turns a page name (from the value, or else the parameter) into a NavigationPage.</summary>
+    /// <summary>Turns a page name into a NavigationPage.</summary>
     public class StringToNavigationPageConverter : IValueConverter
     {
         public object? Convert(object? value, Type targetType, object? parameter, CultureInfo culture)
-        {
-            var name = (value ?? parameter)?.ToString();
-            return Enum.TryParse<NavigationPage>(name, true, out var page) ? page : BindingOperations.DoNothing;
-        }
-        public object ConvertBack(object? value, Type targetType, object? parameter, CultureInfo culture)
-            => value is NavigationPage page ? page.ToString() : BindingOperations.DoNothing;
+            => Enum.TryParse<NavigationPage>(value?.ToString(), true, out var page) ? page : BindingOperations.DoNothing;
+        public object ConvertBack(object? value, Type targetType, object? parameter, CultureInfo culture) => BindingOperations.DoNothing;
     }
 
     /// <summary>Colour of a notification's dot by its type (NotificationType or its name).</summary>
@@ -79,27 +70,14 @@ namespace LorroNex.Gui.Converters
         public object ConvertBack(object? value, Type targetType, object? parameter, CultureInfo culture) => BindingOperations.DoNothing;
     }
 
-    /// <summary>A peer's byte counter of any integer type as "1.5 KB".</summary>
-    public class PeerBytesConverter : IValueConverter
+    /// <summary>A peer's byte counter (a long) as "1.5 KB".</summary>
+    public class PeerBytesConverter : BytesFormatConverter
     {
-        public object Convert(object? value, Type targetType, object? parameter, CultureInfo culture)
-            => value switch
-            {
-                long l => Formatter.FormatBytes(l),
-                int i => Formatter.FormatBytes(i),
-                ulong u => Formatter.FormatBytes(u > long.MaxValue ? long.MaxValue : (long)u),
-                uint u => Formatter.FormatBytes(u),
-                _ => Formatter.FormatBytes(0),
-            };
-        public object ConvertBack(object? value, Type targetType, object? parameter, CultureInfo culture) => BindingOperations.DoNothing;
     }
 
     /// <summary>Status dot: green while running, grey otherwise.</summary>
-    public class RunningDotConverter : IValueConverter
+    public class RunningDotConverter : BoolToBrushConverter
     {
-        public object Convert(object? value, Type targetType, object? parameter, CultureInfo culture)
-            => value is true ? UiColors.SuccessBrush : UiColors.NeutralBrush;
-        public object ConvertBack(object? value, Type targetType, object? parameter, CultureInfo culture) => BindingOperations.DoNothing;
     }
 
     /// <summary>True when the value's text equals the parameter's (case-insensitive).</summary>
@@ -110,7 +88,7 @@ namespace LorroNex.Gui.Converters
         public object ConvertBack(object? value, Type targetType, object? parameter, CultureInfo culture) => BindingOperations.DoNothing;
     }
 
-    /// <summary>Maps a node or peer (or an OS name) to its OS family.</summary>
+    /// <summary>Maps a node or peer to its OS family.</summary>
     internal static class OsFamily
     {
         public static string Of(object? value)
@@ -119,7 +97,6 @@ namespace LorroNex.Gui.Converters
             {
                 PeerInfo p => string.IsNullOrEmpty(p.OsName) ? p.Platform : p.OsName,
                 NodeInfo n => n.OsName,
-                string s => s,
                 _ => null,
             } ?? string.Empty;
             if (os.Contains("win", StringComparison.OrdinalIgnoreCase)) return "windows";
