@@ -213,15 +213,14 @@ public class SubnetRouterStatus
     public List<string> AdvertisedSubnets { get; set; } = new();
 }
 
+/// <summary>Answer of GET version; no view reads its fields yet.</summary>
 public class ClientVersionInfo
 {
-    public string Version { get; set; } = string.Empty;
 }
 
+/// <summary>Answer of GET update check; no view reads its fields yet.</summary>
 public class UpdateCheckInfo
 {
-    public bool UpdateAvailable { get; set; }
-    public string? LatestVersion { get; set; }
 }
 
 /// <summary>A command palette entry: navigation entries set TargetPage, actions set Execute.</summary>
