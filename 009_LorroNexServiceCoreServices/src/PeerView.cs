@@ -19,7 +19,6 @@ public class PeerView
     public string? Endpoint { get; set; }
     public List<string> AllowedIps { get; set; } = new();
     public bool IsOnline { get; set; }
-    public bool IsSelf { get; set; }
     public bool IsExitNode { get; set; }
     public bool IsSubnetRouter { get; set; }
     public string RouteSummary { get; set; } = string.Empty;
@@ -85,14 +84,15 @@ internal static class PeerViewBuilder
                 Endpoint = !string.IsNullOrEmpty(stat?.Endpoint) ? stat.Endpoint : peer.Endpoints.FirstOrDefault(),
                 AllowedIps = wgPeer?.AllowedIps ?? new List<string>(),
                 IsOnline = handshake.HasValue ? DateTime.UtcNow - handshake.Value < OnlineWindow : peer.Status == LorroNex.Coordination.V1.NodeStatus.Online,
-                IsSelf = peer.NodeId == config.Node.Id || (!string.IsNullOrEmpty(config.Node.ServerNodeId) && peer.NodeId == config.Node.ServerNodeId),
                 IsExitNode = peer.IsExitNode,
                 IsSubnetRouter = peer.IsSubnetRouter,
                 RouteSummary = string.Join(", ", subnets),
                 OsName = peer.OsName,
                 Platform = peer.Platform,
                 ClientVersion = peer.ClientVersion,
-                ConnectionMode = mode.ToString(),
+                // The GUI marks the own node by the connection mode "self".
+                ConnectionMode = peer.NodeId == config.Node.Id || (!string.IsNullOrEmpty(config.Node.ServerNodeId) && peer.NodeId == config.Node.ServerNodeId)
+                    ? "self" : mode.ToString(),
                 RouteMode = mode switch
                 {
                     LorroNex.Client.Services.ConnectionMode.Direct or LorroNex.Client.Services.ConnectionMode.DirectTcp => "direct",

@@ -68,7 +68,6 @@ public static class ServiceCoreServiceCollectionExtensions
         services.AddSingleton<IKeyManager, KeyManager>();
         services.AddSingleton<ICoordinationClientFactory, CoordinationClientFactory>();
         services.AddSingleton<IRoutingService, RoutingService>();
-        services.AddSingleton<ExitNodeService>();
         services.AddSingleton<ITrafficRuleEngine, TrafficRuleEngine>();
         services.AddSingleton<IClientUpdateService, ClientUpdateService>();
         services.AddSingleton<IWireGuardService>(sp =>

@@ -5,11 +5,6 @@ namespace LorroNex.Service.Core.Models;
 /// </summary>
 public class ExitNodeModel
 {
-    public Guid Id { get; set; }
-    public string Name { get; set; } = string.Empty;
-    public string? VirtualIp { get; set; }
-    public bool IsOnline { get; set; }
-    public bool IsEnabled { get; set; }
 }
 
 /// <summary>
@@ -17,8 +12,6 @@ public class ExitNodeModel
 /// </summary>
 public class ExitNodeDetailsModel : ExitNodeModel
 {
-    public string? PublicIp { get; set; }
-    public string? Region { get; set; }
 }
 
 /// <summary>
@@ -26,10 +19,6 @@ public class ExitNodeDetailsModel : ExitNodeModel
 /// </summary>
 public class ExitNodeRecommendationModel
 {
-    public Guid NodeId { get; set; }
-    public string NodeName { get; set; } = string.Empty;
-    public int Score { get; set; }
-    public string? Reason { get; set; }
 }
 
 /// <summary>
