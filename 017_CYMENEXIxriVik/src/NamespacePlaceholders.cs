@@ -2,8 +2,6 @@
 // Declared empty here so that this part builds on its own; they add no types.
 namespace CYMENEX.Data { }
 namespace CYMENEX.Drawing { }
-namespace CYMENEX.Drawing.Internal { }
-namespace CYMENEX.Drawing.Internal.Fonts { }
 namespace CYMENEX.Drawing.Internal.Fonts.Sfnt { }
 namespace CYMENEX.Drawing.Native { }
 namespace CYMENEX.IxriVik.Drawing { }

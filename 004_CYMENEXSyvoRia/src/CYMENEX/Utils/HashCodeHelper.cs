@@ -1,6 +1,6 @@
 namespace CYMENEX.Utils {
-	// Hash combining called by the spreadsheet (004) and rich-text (017) files; the library that
-	// holds the original is not part of this tree. 017 compiles this file as a link.
+	// Hash combining called by the spreadsheet (004), rich-text (017) and utils (040) files; the library
+	// that holds the original is not part of this tree. 017 and 040 compile this file as a link.
 	internal static class HashCodeHelper {
 		public static int Calculate(params int[] values) {
 			unchecked {
@@ -12,6 +12,20 @@ namespace CYMENEX.Utils {
 		}
 		public static int CalculateGeneric<T>(T value) {
 			return Calculate(value == null ? 0 : value.GetHashCode());
+		}
+		public static int StartGeneric<T1>(T1 value1) {
+			return Combine(17, value1);
+		}
+		public static int FinishGeneric<T1, T2>(int seed, T1 value1, T2 value2) {
+			return Combine(Combine(seed, value1), value2);
+		}
+		public static int FinishGeneric<T1, T2, T3>(int seed, T1 value1, T2 value2, T3 value3) {
+			return Combine(FinishGeneric(seed, value1, value2), value3);
+		}
+		static int Combine<T>(int hash, T value) {
+			unchecked {
+				return hash * 31 + (value == null ? 0 : value.GetHashCode());
+			}
 		}
 	}
 }
