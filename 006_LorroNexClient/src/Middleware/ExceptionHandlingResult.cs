@@ -5,7 +5,4 @@ namespace LorroNex.Client.Middleware;
 /// </summary>
 public class ExceptionHandlingResult
 {
-    public bool Handled { get; set; }
-    public bool ShouldRetry { get; set; }
-    public string? Message { get; set; }
 }

@@ -1,5 +1,5 @@
 using System.Reflection;
-using System.Runtime.InteropServices;
+using LorroNex.Client.Core.Utilities;
 
 namespace LorroNex.Client.Core.Infrastructure;
 
@@ -18,14 +18,8 @@ public static class VersionInfo
     /// <summary>Version for display: "v" + Version.</summary>
     public static string GetDisplayVersion() => "v" + Version;
 
-    /// <summary>"Windows", "Linux", "macOS", or the runtime's own OS description.</summary>
-    public static string GetOsName()
-    {
-        if (OperatingSystem.IsWindows()) return "Windows";
-        if (OperatingSystem.IsMacOS()) return "macOS";
-        if (OperatingSystem.IsLinux()) return "Linux";
-        return RuntimeInformation.OSDescription;
-    }
+    /// <summary>"Windows", "macOS" or "Linux".</summary>
+    public static string GetOsName() => PlatformRunner.PlatformName;
 
     /// <summary>
     /// OS version: on Linux the PRETTY_NAME of /etc/os-release when readable, else Environment.OSVersion.

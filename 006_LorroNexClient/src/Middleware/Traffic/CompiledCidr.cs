@@ -9,13 +9,10 @@ internal sealed class CompiledCidr
     private readonly byte[] _network;
     private readonly byte[] _mask;
 
-    public bool IsIpv6 { get; }
-
     public CompiledCidr(byte[] network, byte[] mask, bool isIpv6)
     {
         _network = network;
         _mask = mask;
-        IsIpv6 = isIpv6;
     }
 
     public bool Contains(byte[] address)

@@ -11,14 +11,10 @@ public sealed class AuthSession
     public string AccessToken { get; set; } = string.Empty;
 
     public AuthUser User { get; set; } = new();
-
-    public DateTime LoggedInAt { get; set; }
 }
 
 /// <summary>The account a session belongs to.</summary>
 public sealed class AuthUser
 {
     public string Email { get; set; } = string.Empty;
-
-    public string Role { get; set; } = string.Empty;
 }

@@ -7,6 +7,4 @@ public class RouteConfig
 {
     /// <summary>目标网段（CIDR）。</summary>
     public string Destination { get; set; } = string.Empty;
-    public string Gateway { get; set; } = string.Empty;
-    public int Metric { get; set; }
 }

@@ -5,5 +5,4 @@ namespace LorroNex.Client.Models.Config;
 /// </summary>
 public class UiConfig
 {
-    public CloseBehavior CloseBehavior { get; set; } = CloseBehavior.Ask;
 }

@@ -9,7 +9,7 @@ namespace LorroNex.Client.Core.Services.Auth;
 
 /// <summary>
 /// User account sign-in against the coordination server's HTTP API (same base URL as gRPC):
-/// POST /api/v1/auth/login {email,password} → {token, user{email,role}};
+/// POST /api/v1/auth/login {email,password} → {token, user{email}};
 /// GET /api/v1/auth/my-networks (Bearer) → [{networkId,name,role}];
 /// POST /api/v1/auth/logout (Bearer).
 /// The session is kept in <see cref="UserCredentialStore"/>; the account e-mail and server go to
@@ -49,10 +49,8 @@ public sealed class ClientAuthService
             AccessToken = body.Token,
             User = new AuthUser
             {
-                Email = body.User?.Email ?? email,
-                Role = body.User?.Role ?? string.Empty
-            },
-            LoggedInAt = DateTime.UtcNow
+                Email = body.User?.Email ?? email
+            }
         };
 
         await _sessionGate.WaitAsync(cancellationToken);

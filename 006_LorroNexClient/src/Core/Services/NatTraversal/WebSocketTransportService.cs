@@ -123,7 +123,7 @@ public class WebSocketTransportService : IWebSocketTransportService, IDisposable
 
                 try
                 {
-                    PacketReceived?.Invoke(this, new WebSocketPacketReceivedEventArgs { Data = buffer.AsSpan(0, count).ToArray(), Url = url });
+                    PacketReceived?.Invoke(this, new WebSocketPacketReceivedEventArgs { Data = buffer.AsSpan(0, count).ToArray() });
                 }
                 catch (Exception ex)
                 {
