@@ -1,6 +1,5 @@
 // Stand-in for CacheManager.Core (not served on NuGet): the base of asynchronous cache handles.
-// The public operations check the arguments, apply the handle's default expiration and call the
-// handle's internal members.
+// The public operations check the arguments and call the handle's internal members.
 using System;
 using System.Threading;
 using System.Threading.Tasks;
@@ -17,13 +16,10 @@ namespace CacheManager.Core.Internal
         {
             Guard.NotNull(managerConfiguration, nameof(managerConfiguration));
             Guard.NotNull(configuration, nameof(configuration));
-            Configuration = configuration;
         }
 
         /// <summary>Raised when the handle itself finds an item gone (e.g. expired).</summary>
         public event EventHandler<CacheItemRemovedEventArgs> OnCacheSpecificRemove;
-
-        public CacheHandleConfiguration Configuration { get; }
 
         public virtual bool IsDistributedCache => false;
 
@@ -35,21 +31,14 @@ namespace CacheManager.Core.Internal
         {
             Guard.NotNull(item, nameof(item));
             await InitializeAsync().ConfigureAwait(false);
-            return await AddInternalPreparedAsync(GetItemExpiration(item)).ConfigureAwait(false);
+            return await AddInternalPreparedAsync(item).ConfigureAwait(false);
         }
 
         public async Task PutAsync(CacheItem<TCacheValue> item)
         {
             Guard.NotNull(item, nameof(item));
             await InitializeAsync().ConfigureAwait(false);
-            await PutInternalPreparedAsync(GetItemExpiration(item)).ConfigureAwait(false);
-        }
-
-        public async Task<CacheItem<TCacheValue>> GetCacheItemAsync(string key)
-        {
-            Guard.NotNullOrWhiteSpace(key, nameof(key));
-            await InitializeAsync().ConfigureAwait(false);
-            return await GetCacheItemInternalAsync(key).ConfigureAwait(false);
+            await PutInternalPreparedAsync(item).ConfigureAwait(false);
         }
 
         public async Task<CacheItem<TCacheValue>> GetCacheItemAsync(string key, string region)
@@ -58,13 +47,6 @@ namespace CacheManager.Core.Internal
             Guard.NotNullOrWhiteSpace(region, nameof(region));
             await InitializeAsync().ConfigureAwait(false);
             return await GetCacheItemInternalAsync(key, region).ConfigureAwait(false);
-        }
-
-        public async Task<bool> RemoveAsync(string key)
-        {
-            Guard.NotNullOrWhiteSpace(key, nameof(key));
-            await InitializeAsync().ConfigureAwait(false);
-            return await RemoveInternalAsync(key).ConfigureAwait(false);
         }
 
         public async Task<bool> RemoveAsync(string key, string region)
@@ -122,7 +104,7 @@ namespace CacheManager.Core.Internal
         /// <summary>Reports an item that the handle found removed, e.g. expired.</summary>
         protected Task TriggerCacheSpecificRemoveAsync(string key, string region, CacheItemRemovedReason reason, object value)
         {
-            OnCacheSpecificRemove?.Invoke(this, new CacheItemRemovedEventArgs(key, region, reason, value));
+            OnCacheSpecificRemove?.Invoke(this, new CacheItemRemovedEventArgs(region, reason));
             return Task.CompletedTask;
         }
 
@@ -132,11 +114,5 @@ namespace CacheManager.Core.Internal
                 throw new ObjectDisposedException(GetType().FullName);
             return LazyInitializer.EnsureInitialized(ref _initialization, InternalInitializeAsync);
         }
-
-        // Items without an own expiration take the one of the handle configuration.
-        private CacheItem<TCacheValue> GetItemExpiration(CacheItem<TCacheValue> item)
-            => item.ExpirationMode == ExpirationMode.Default
-                ? item.WithExpiration(Configuration.ExpirationMode, Configuration.ExpirationTimeout)
-                : item;
     }
 }

@@ -75,9 +75,5 @@ namespace CacheManager.Core
         /// <summary>A copy of this item with another creation (and last access) time.</summary>
         public CacheItem<T> WithCreated(DateTime created)
             => new CacheItem<T>(Key, Region, Value, ExpirationMode, ExpirationTimeout, created);
-
-        /// <summary>A copy of this item with another expiration.</summary>
-        internal CacheItem<T> WithExpiration(ExpirationMode mode, TimeSpan timeout)
-            => new CacheItem<T>(Key, Region, Value, mode, timeout, CreatedUtc);
     }
 }

@@ -27,20 +27,14 @@ namespace CacheManager.Core.Internal
     /// <summary>Data of <see cref="AsyncBaseCacheHandle{TCacheValue}.OnCacheSpecificRemove"/>.</summary>
     public class CacheItemRemovedEventArgs : EventArgs
     {
-        public CacheItemRemovedEventArgs(string key, string region, CacheItemRemovedReason reason, object value)
+        public CacheItemRemovedEventArgs(string region, CacheItemRemovedReason reason)
         {
-            Key = key;
             Region = region;
             Reason = reason;
-            Value = value;
         }
-
-        public string Key { get; }
 
         public string Region { get; }
 
         public CacheItemRemovedReason Reason { get; }
-
-        public object Value { get; }
     }
 }

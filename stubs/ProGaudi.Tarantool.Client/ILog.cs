@@ -4,7 +4,5 @@ namespace ProGaudi.Tarantool.Client
     public interface ILog
     {
         void WriteLine(string message);
-
-        void Flush();
     }
 }

@@ -54,7 +54,7 @@ namespace ProGaudi.Tarantool.Client
             {
                 var space = new Space(_box, row.Id, row.Name);
                 foreach (var index in indices.Where(i => i.Id == row.Id))
-                    space.AddIndex(new Index(index.SecondId, index.Name));
+                    space.AddIndex(new Index(index.Name));
                 _spaces[row.Name] = space;
             }
         }

@@ -44,20 +44,15 @@ namespace ProGaudi.Tarantool.Client
 
     public interface IIndex
     {
-        uint Id { get; }
-
         string Name { get; }
     }
 
     internal sealed class Index : IIndex
     {
-        public Index(uint id, string name)
+        public Index(string name)
         {
-            Id = id;
             Name = name;
         }
-
-        public uint Id { get; }
 
         public string Name { get; }
     }
@@ -93,11 +88,11 @@ namespace ProGaudi.Tarantool.Client
         public async Task<IIndex> CreateIndex<TKey>(string name)
         {
             var fieldType = typeof(TKey) == typeof(string) ? "string" : "scalar";
-            var id = (await _box.Eval<uint>(
+            await _box.Eval<object>(
                 "local space, name, type = ... " +
-                "return box.space[space]:create_index(name, {parts = {{1, type}}, if_not_exists = true}).id",
-                Id, name, fieldType).ConfigureAwait(false))[0];
-            return _indices.GetOrAdd(name, _ => new Index(id, name));
+                "box.space[space]:create_index(name, {parts = {{1, type}}, if_not_exists = true})",
+                Id, name, fieldType).ConfigureAwait(false);
+            return _indices.GetOrAdd(name, _ => new Index(name));
         }
 
         public Task<DataResponse<TTuple[]>> Insert<TTuple>(TTuple tuple)

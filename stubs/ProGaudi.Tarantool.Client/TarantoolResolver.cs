@@ -126,8 +126,6 @@ namespace ProGaudi.Tarantool.Client
     {
         public uint Id { get; set; }
 
-        public uint SecondId { get; set; }
-
         public string Name { get; set; }
     }
 
@@ -139,7 +137,9 @@ namespace ProGaudi.Tarantool.Client
         public SchemaRow Deserialize(ref MessagePackReader reader, MessagePackSerializerOptions options)
         {
             var count = reader.ReadArrayHeader();
-            var row = new SchemaRow { Id = reader.ReadUInt32(), SecondId = reader.ReadUInt32(), Name = reader.ReadString() };
+            var id = reader.ReadUInt32();
+            reader.Skip();
+            var row = new SchemaRow { Id = id, Name = reader.ReadString() };
             TarantoolResolver.SkipRest(ref reader, 3, count);
             return row;
         }

@@ -24,29 +24,17 @@ namespace CacheManager.Tarantool
         {
         }
 
-        /// <summary>Adds the item if its key is not present yet.</summary>
-        public bool Add(CacheItem<TCacheValue> item) => Wait(AddAsync(item));
-
         /// <summary>Adds or replaces the item.</summary>
         public void Put(CacheItem<TCacheValue> item) => PutAsync(item).GetAwaiter().GetResult();
 
         /// <summary>Gets the item of the region, or null.</summary>
         public CacheItem<TCacheValue> GetCacheItem(string key, string region) => Wait(GetCacheItemAsync(key, region));
 
-        /// <summary>Removes the item of the region.</summary>
-        public bool Remove(string key, string region) => Wait(RemoveAsync(key, region));
-
         /// <summary>Tells whether the region holds the key.</summary>
         public bool Exists(string key, string region) => Wait(ExistsAsync(key, region));
 
         /// <summary>Empties the region.</summary>
         public void ClearRegion(string region) => ClearRegionAsync(region).GetAwaiter().GetResult();
-
-        /// <summary>Empties every region.</summary>
-        public void Clear() => ClearAsync().GetAwaiter().GetResult();
-
-        /// <summary>Gets the number of items in all regions.</summary>
-        public int Count => Wait(GetCountAsync());
 
         private static T Wait<T>(Task<T> task) => task.GetAwaiter().GetResult();
     }

@@ -18,15 +18,10 @@ namespace CacheManager.Tarantool
     }
 
     /// <summary>
-    /// Converts cache values for storage in Tarantool: strings, booleans and numbers are stored as
-    /// they are; any other value is stored as the bytes of the cache serializer.
+    /// Converts cache values for storage in Tarantool: strings are stored as they are; any other
+    /// value is stored as the bytes of the cache serializer.
     /// </summary>
-    public class TarantoolValueConverter :
-        ITarantoolValueConverter<string>,
-        ITarantoolValueConverter<bool>,
-        ITarantoolValueConverter<int>,
-        ITarantoolValueConverter<long>,
-        ITarantoolValueConverter<double>
+    public class TarantoolValueConverter : ITarantoolValueConverter<string>
     {
         private readonly ICacheSerializer _serializer;
 
@@ -52,21 +47,5 @@ namespace CacheManager.Tarantool
         string ITarantoolValueConverter<string>.ToTarantoolValue(string value) => value;
 
         string ITarantoolValueConverter<string>.FromTarantoolValue(string value) => value;
-
-        bool ITarantoolValueConverter<bool>.ToTarantoolValue(bool value) => value;
-
-        bool ITarantoolValueConverter<bool>.FromTarantoolValue(bool value) => value;
-
-        int ITarantoolValueConverter<int>.ToTarantoolValue(int value) => value;
-
-        int ITarantoolValueConverter<int>.FromTarantoolValue(int value) => value;
-
-        long ITarantoolValueConverter<long>.ToTarantoolValue(long value) => value;
-
-        long ITarantoolValueConverter<long>.FromTarantoolValue(long value) => value;
-
-        double ITarantoolValueConverter<double>.ToTarantoolValue(double value) => value;
-
-        double ITarantoolValueConverter<double>.FromTarantoolValue(double value) => value;
     }
 }

@@ -243,7 +243,7 @@ public static class FileDir
                 else // S_ISREG or s other like block device, char device (DOS name devices like nul or con) ?
                 {
                     // we have to read-only bit=0
-                    if ((fileAttributes & UnixCTime.FILE_ATTRIBUTE_READONLY) != 0)
+                    if ((fileAttributes & MyWindows.FILE_ATTRIBUTE_READONLY) != 0)
                         statb.st_mode &= ~(FilePermissions.S_IWUSR | FilePermissions.S_IWGRP | FilePermissions.S_IWOTH);
                     Trace.WriteLine($"##DBG chmod-5({path_name}, {Convert.ToString((int)(statb.st_mode & gbl_umask.mask), 8)})");
                     Syscall.chmod(path_name, statb.st_mode & gbl_umask.mask);
