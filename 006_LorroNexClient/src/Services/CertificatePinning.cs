@@ -1,12 +1,10 @@
 namespace LorroNex.Client.Services;
 
 /// <summary>
-/// A pinned certificate for one host: the accepted SHA-256 hashes of its public key (Base64).
+/// A pinned certificate for one host (parameter of ICertificatePinner.AddPin).
 /// </summary>
 public class CertificatePin
 {
-    public string Hostname { get; set; } = string.Empty;
-    public List<string> Sha256Pins { get; set; } = new();
 }
 
 /// <summary>
@@ -14,8 +12,6 @@ public class CertificatePin
 /// </summary>
 public class PinningValidationResult
 {
-    public bool IsValid { get; set; }
-    public string? Reason { get; set; }
 }
 
 /// <summary>
@@ -23,6 +19,4 @@ public class PinningValidationResult
 /// </summary>
 public class PinningValidationFailedEventArgs : EventArgs
 {
-    public string Hostname { get; set; } = string.Empty;
-    public string? Reason { get; set; }
 }

@@ -635,12 +635,15 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
         }
     }
 
-    /// <summary>String property of a JSON payload; null when absent, not a string, or the payload is not JSON.</summary>
-    private static string? ExtractString(string? json, string name)
+    /// <summary>
+    /// String property of a JSON payload; empty when absent, not a string, or the payload is not JSON
+    /// (the results go into protobuf string fields, which reject null).
+    /// </summary>
+    private static string ExtractString(string? json, string name)
     {
         if (!TryGetProperty(json, name, out var value))
-            return null;
-        return value.ValueKind == JsonValueKind.String ? value.GetString() : null;
+            return string.Empty;
+        return value.ValueKind == JsonValueKind.String ? value.GetString() ?? string.Empty : string.Empty;
     }
 
     /// <summary>Boolean property of a JSON payload (true/false or "true"/"false"); fallback otherwise.</summary>

@@ -86,21 +86,15 @@ public class TurnClient : ITurnClient
             return Fail(serverEndpoint, response.ErrorCode, response.ErrorReason ?? "Allocate failed");
 
         var relayed = response.GetXorAddress(StunConstants.AttributeTypes.XorRelayedAddress);
-        var mapped = response.GetXorAddress(StunConstants.AttributeTypes.XorMappedAddress);
         var lifetime = TimeSpan.FromSeconds(response.GetU32(AttrLifetime) ?? DefaultLifetimeSeconds);
         if (relayed == null)
             return Fail(serverEndpoint, 0, "Allocate response without XOR-RELAYED-ADDRESS");
 
-        var now = DateTime.UtcNow;
         _allocation = new TurnAllocation
         {
             Success = true,
-            ServerEndpoint = serverEndpoint,
             RelayedEndpoint = relayed,
-            MappedEndpoint = mapped,
-            Lifetime = lifetime,
-            AllocatedAt = now,
-            ExpiresAt = now + lifetime
+            ExpiresAt = DateTime.UtcNow + lifetime
         };
         Log.Information("[TURN] Allocated {Relayed} on {Server} for {Lifetime}s", relayed, serverEndpoint, (int)lifetime.TotalSeconds);
         return _allocation;
@@ -117,7 +111,6 @@ public class TurnClient : ITurnClient
             return false;
         }
         var lifetime = TimeSpan.FromSeconds(response.GetU32(AttrLifetime) ?? DefaultLifetimeSeconds);
-        _allocation.Lifetime = lifetime;
         _allocation.ExpiresAt = DateTime.UtcNow + lifetime;
 
         // Permissions last 5 minutes (RFC 5766 §8); renew the ones in use.
@@ -175,7 +168,7 @@ public class TurnClient : ITurnClient
     private TurnAllocation Fail(IPEndPoint server, int code, string message)
     {
         Log.Debug("[TURN] Allocate on {Server} failed: {Code} {Message}", server, code, message);
-        _allocation = new TurnAllocation { Success = false, ServerEndpoint = server, ErrorCode = code, ErrorMessage = message };
+        _allocation = new TurnAllocation { Success = false, ErrorMessage = message };
         return _allocation;
     }
 

@@ -109,11 +109,8 @@ public class CircuitBreaker
                 : _state;
             return new CircuitBreakerStatus
             {
-                Name = _name,
                 State = state,
-                FailureCount = _failures.Count,
-                HalfOpenSuccessCount = _halfOpenSuccesses,
-                OpenedAt = _state == CircuitBreakerState.Closed ? null : _openedAt
+                FailureCount = _failures.Count
             };
         }
     }

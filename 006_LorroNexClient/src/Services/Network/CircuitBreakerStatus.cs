@@ -5,9 +5,6 @@ namespace LorroNex.Client.Services.Network;
 /// </summary>
 public class CircuitBreakerStatus
 {
-    public string Name { get; set; } = string.Empty;
     public CircuitBreakerState State { get; set; }
     public int FailureCount { get; set; }
-    public int HalfOpenSuccessCount { get; set; }
-    public DateTime? OpenedAt { get; set; }
 }
