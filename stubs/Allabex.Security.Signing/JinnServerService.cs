@@ -1,0 +1,120 @@
+// Stand-in for JinnServerService of the Allabex.Security.Signing library, the client of an outside
+// crypto server that signs XML and message text. No such server or library exists in this build,
+// so this stand-in keeps the settings and the per-call bookkeeping its callers use and signs
+// nothing: SignText throws. The ESMV client signs only for a target configured with SignDocument
+// or SignMessage, so signing stays off unless a configuration turns it on.
+using System.Collections.Concurrent;
+using System.Text;
+
+namespace Allabex.Security.Signing
+{
+    public class JinnServerService
+    {
+        private readonly ConcurrentDictionary<long, bool> m_concurrentIds = new ConcurrentDictionary<long, bool>();
+        private bool m_prepared;
+        private bool m_concurrent;
+        private string? m_signUrl;
+
+        public Encoding SigningDbTextEncoding { get; set; } = Encoding.UTF8;
+
+        public BaseParams BaseParams { get; set; } = new BaseParams();
+
+        public CryptoSettingsBase Settings { get; set; } = new CryptoSettingsBase();
+
+        public bool IsPrepared()
+        {
+            return m_prepared;
+        }
+
+        /// <summary>
+        /// Takes the connection parameters: proxy (IWebProxy or null), an unused slot, the crypto
+        /// server URL and its timeout.
+        /// </summary>
+        public void Prepare(object?[] parameters)
+        {
+            m_signUrl = parameters.OfType<string>().FirstOrDefault();
+            m_prepared = true;
+            if (BaseParams.IsDebug)
+                BaseParams.LogInfoFormat?.Invoke("Signing prepared for {0} (stand-in: no crypto server)", new object[] { m_signUrl ?? "" });
+        }
+
+        public void EnableConcurrent()
+        {
+            m_concurrent = true;
+        }
+
+        /// <summary>
+        /// Registers the id of one signing call; concurrent mode must be on.
+        /// </summary>
+        public void SetConcurrentId(long concurrentId)
+        {
+            if (!m_concurrent)
+                throw new InvalidOperationException("Concurrent mode is not enabled");
+            m_concurrentIds[concurrentId] = true;
+        }
+
+        public void FreeConcurrentData(long concurrentId)
+        {
+            m_concurrentIds.TryRemove(concurrentId, out _);
+        }
+
+        /// <summary>
+        /// Always throws: this build has no crypto server to sign with.
+        /// </summary>
+        public string SignText(string text)
+        {
+            var exception = new NotSupportedException(
+                $"No crypto server in this build: Allabex.Security.Signing is a stand-in that signs nothing (sign URL '{m_signUrl}'). Turn SignDocument/SignMessage off for the target.");
+            BaseParams.LogError?.Invoke(exception.Message, exception);
+            throw exception;
+        }
+    }
+
+    /// <summary>
+    /// Logging hooks of the signing service.
+    /// </summary>
+    public class BaseParams
+    {
+        public bool IsDebug { get; set; }
+
+        public Action<string, Exception>? LogError { get; set; }
+
+        public Action<string, object[]>? LogInfoFormat { get; set; }
+    }
+
+    public class CryptoSettingsBase
+    {
+        public CryptoArgs CryptoArguments { get; } = new CryptoArgs();
+    }
+
+    /// <summary>
+    /// What and how to sign.
+    /// </summary>
+    public class CryptoArgs
+    {
+        public enum TypeSign
+        {
+            Text,
+            Sign,
+        }
+
+        public bool Detached { get; set; }
+
+        public bool IsContainer { get; set; }
+
+        public TypeSign WhatSign { get; set; }
+
+        public bool Cades { get; set; }
+
+        public bool WsseSign { get; set; }
+
+        public bool Enhanced { get; set; }
+
+        public string? SignedInfo { get; set; }
+
+        /// <summary>
+        /// The Id of the element the signature refers to.
+        /// </summary>
+        public string? Tag { get; set; }
+    }
+}
