@@ -19,7 +19,6 @@ using Microsoft.Win32;
 using Microsoft.VisualBasic.FileIO;
 
 using Allabex.WCF.Common;
-using Allabex.WCF.UpdateService.Client;
 using Allabex.WCF.UpdateService.Common;
 
 using NLog;
@@ -80,7 +79,7 @@ namespace Allabex.ApplicationUpdate.Reloader
         private string m_errorUpdate;
         private bool m_appRunning = false;
         private List<string> m_listAdd;
-        private List<string> m_listDel;
+        private List<string> m_listDel = new List<string>(); // RestoreApp reads it also after a copy that failed before it was filled
         private List<UpdateItemInfo> m_LAF_Archive;
         private List<UpdateItemInfo> m_LAF_Local;
         private List<UpdateItemInfo> m_LAF_Backup;
@@ -935,7 +934,7 @@ namespace Allabex.ApplicationUpdate.Reloader
                 
                 foreach (string dir in dirs)
                 {
-                    var folder = dir.Replace(directory + "\\", "");
+                    var folder = dir.Replace(directory + Path.DirectorySeparatorChar, "");
                     try
                     {
                         var version = new Version(folder);
@@ -1302,7 +1301,7 @@ namespace Allabex.ApplicationUpdate.Reloader
                         ShowForm?.Invoke();
 
                         DeleteDir(ReloaderConstants.ReloaderParams.AppInfo.AppPath, false);
-                        if(ReloaderConstants.ReloaderParams.AppInfo.AppPath.IndexOf("\\" + AppUpdateConstants.ArchiveName) == -1)
+                        if(ReloaderConstants.ReloaderParams.AppInfo.AppPath.IndexOf(Path.DirectorySeparatorChar + AppUpdateConstants.ArchiveName) == -1)
                         {
                             CopyFile(ReloaderConstants.Archive, 
                                 ReloaderConstants.ReloaderParams.AppInfo.AppPath, 
@@ -1902,7 +1901,7 @@ namespace Allabex.ApplicationUpdate.Reloader
                 var pathnames = Directory.GetFiles(patharchive, masksearch);
                 foreach (var fullpathName in pathnames)
                 {
-                    var namefile = fullpathName.Replace(patharchive + "\\", "");
+                    var namefile = fullpathName.Replace(patharchive + Path.DirectorySeparatorChar, "");
                     var version = new Version(namefile);
 
                     int index = LVersion.FindIndex(v => version > v);
@@ -1955,12 +1954,12 @@ namespace Allabex.ApplicationUpdate.Reloader
                 {
                     if (GetFileAttribute(file) == FileAttribute.Directory)
                     {
-                        ret.Add(onlyName ? file.Replace(basedir + "\\", "") : file);
+                        ret.Add(onlyName ? file.Replace(basedir + Path.DirectorySeparatorChar, "") : file);
                         ret.AddRange(ScanDir(file, basedir, onlyName, true));
                     }
                     else
                     {                        
-                        ret.Add(onlyName ? file.Replace(basedir + "\\", "") : file);
+                        ret.Add(onlyName ? file.Replace(basedir + Path.DirectorySeparatorChar, "") : file);
                     }
                 }
 
@@ -2103,7 +2102,7 @@ namespace Allabex.ApplicationUpdate.Reloader
                    ) continue;
 
                 {
-                    var path = item.Replace(folder + "\\", "");//имя файла
+                    var path = item.Replace(folder + Path.DirectorySeparatorChar, "");//имя файла
                     list.Add(path);
                 }
             }

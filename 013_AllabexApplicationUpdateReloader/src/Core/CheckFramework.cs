@@ -1,0 +1,93 @@
+// Written for this build from the callers in Copy.cs (CheckFramework40, which nothing calls).
+// Downloading and installing .NET Framework 4.0 is not part of this build, on Windows or elsewhere:
+// RequestUpdates40 reports framework 4 as present (this process runs on the 4.x runtime, on Mono too),
+// and UpdateFramework throws PlatformNotSupportedException, which Copy logs before it stops.
+using System;
+using Allabex.WCF.Common;
+using Allabex.WCF.UpdateService.Common;
+
+namespace Allabex.ApplicationUpdate.Core
+{
+    [Flags]
+    public enum InstalledFramework4
+    {
+        NoIns_None = 0,
+        NoNeed_Full = 1,
+        NoNeed_Redist = 2,
+        NoNeedIns_FullPlusRedist = NoNeed_Full | NoNeed_Redist
+    }
+
+    public class ProductInfo
+    {
+        public ProductInfo(string fileName, string url, string md5)
+        {
+            FileName = fileName;
+            Url = url;
+            Md5 = md5;
+        }
+
+        public string FileName { get; }
+        public string Url { get; }
+        public string Md5 { get; }
+    }
+
+    public class CheckFrameworkArgs : EventArgs
+    {
+        private int m_index;
+
+        public UpdateSourceType Source { get; set; }
+        public string Address { get; set; }
+        public string Dir { get; set; }
+        public string RunUserName { get; set; }
+        public string RunPassword { get; set; }
+        public int TimeOut { get; set; }
+        public string AppName { get; set; }
+        public ProductInfo[] Products { get; set; }
+
+        /// <summary>Переход к следующему продукту; false, если продуктов больше нет.</summary>
+        public bool NextProduct() => ++m_index < Products.Length;
+    }
+
+    public class CheckFrameworkResult
+    {
+        public bool SuccesResult { get; set; }
+        public string Message { get; set; }
+        public Exception Exception { get; set; }
+    }
+
+    public class CheckFramework
+    {
+        private CheckFrameworkResult m_result = new CheckFrameworkResult();
+
+        public CheckFramework(string name)
+        {
+            Name = name;
+        }
+
+        public string Name { get; }
+        public InstalledFramework4 IsInstalledFramework4 { get; private set; }
+
+#pragma warning disable CS0067 // raised by a download/installation this build does not have
+        public event EventHandler<StreamProgressEventArgs> DownloadProgress;
+        public event EventHandler InstallStart;
+        public event EventHandler<CheckFrameworkArgs> UpdateComplete;
+#pragma warning restore CS0067
+
+        /// <summary>Что из .NET Framework 4.0 уже установлено; false - пользователь отказался от установки.</summary>
+        public bool RequestUpdates40(string appName, out InstalledFramework4 flags)
+        {
+            flags = IsInstalledFramework4 = Environment.Version.Major >= 4
+                ? InstalledFramework4.NoNeedIns_FullPlusRedist
+                : InstalledFramework4.NoIns_None;
+            return true;
+        }
+
+        public void UpdateFramework(CheckFrameworkArgs args)
+        {
+            m_result = new CheckFrameworkResult { Message = $"{Name}: download and installation are not part of this build." };
+            throw new PlatformNotSupportedException(m_result.Message);
+        }
+
+        public CheckFrameworkResult GetResult() => m_result;
+    }
+}
