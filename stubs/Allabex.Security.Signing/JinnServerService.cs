@@ -1,18 +1,15 @@
 // Stand-in for JinnServerService of the Allabex.Security.Signing library, the client of an outside
 // crypto server that signs XML and message text. No such server or library exists in this build,
-// so this stand-in keeps the settings and the per-call bookkeeping its callers use and signs
+// so this stand-in keeps the settings its callers set and signs
 // nothing: SignText throws. The ESMV client signs only for a target configured with SignDocument
 // or SignMessage, so signing stays off unless a configuration turns it on.
-using System.Collections.Concurrent;
 using System.Text;
 
 namespace Allabex.Security.Signing
 {
     public class JinnServerService
     {
-        private readonly ConcurrentDictionary<long, bool> m_concurrentIds = new ConcurrentDictionary<long, bool>();
         private bool m_prepared;
-        private bool m_concurrent;
         private string? m_signUrl;
 
         public Encoding SigningDbTextEncoding { get; set; } = Encoding.UTF8;
@@ -38,24 +35,19 @@ namespace Allabex.Security.Signing
                 BaseParams.LogInfoFormat?.Invoke("Signing prepared for {0} (stand-in: no crypto server)", new object[] { m_signUrl ?? "" });
         }
 
+        /// <summary>
+        /// Per-call signing data is kept by the crypto server; with none, there is nothing to keep.
+        /// </summary>
         public void EnableConcurrent()
         {
-            m_concurrent = true;
         }
 
-        /// <summary>
-        /// Registers the id of one signing call; concurrent mode must be on.
-        /// </summary>
         public void SetConcurrentId(long concurrentId)
         {
-            if (!m_concurrent)
-                throw new InvalidOperationException("Concurrent mode is not enabled");
-            m_concurrentIds[concurrentId] = true;
         }
 
         public void FreeConcurrentData(long concurrentId)
         {
-            m_concurrentIds.TryRemove(concurrentId, out _);
         }
 
         /// <summary>
