@@ -110,7 +110,14 @@ public abstract class BaseWireGuardService : IWireGuardService, IDisposable
         if (config.Dns.Count > 0)
             builder.AppendLine($"DNS = {string.Join(", ", config.Dns)}");
 
-        foreach (var peer in config.Peers)
+        AppendPeerSections(builder, config.Peers);
+        return Task.FromResult(builder.ToString());
+    }
+
+    /// <summary>The [Peer] sections, the same in wg-quick and `wg setconf` files.</summary>
+    internal static void AppendPeerSections(StringBuilder builder, IEnumerable<WireGuardPeer> peers)
+    {
+        foreach (var peer in peers)
         {
             builder.AppendLine();
             builder.AppendLine("[Peer]");
@@ -124,8 +131,6 @@ public abstract class BaseWireGuardService : IWireGuardService, IDisposable
             if (peer.PersistentKeepalive > 0)
                 builder.AppendLine($"PersistentKeepalive = {peer.PersistentKeepalive}");
         }
-
-        return Task.FromResult(builder.ToString());
     }
 
     public virtual void SetTcpPacketHandler(string interfaceName, Action<string, byte[], byte[]> handler)
