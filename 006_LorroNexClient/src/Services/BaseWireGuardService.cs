@@ -110,14 +110,7 @@ public abstract class BaseWireGuardService : IWireGuardService, IDisposable
         if (config.Dns.Count > 0)
             builder.AppendLine($"DNS = {string.Join(", ", config.Dns)}");
 
-        AppendPeerSections(builder, config.Peers);
-        return Task.FromResult(builder.ToString());
-    }
-
-    /// <summary>The [Peer] sections, the same in wg-quick and `wg setconf` files.</summary>
-    internal static void AppendPeerSections(StringBuilder builder, IEnumerable<WireGuardPeer> peers)
-    {
-        foreach (var peer in peers)
+        foreach (var peer in config.Peers)
         {
             builder.AppendLine();
             builder.AppendLine("[Peer]");
@@ -131,6 +124,8 @@ public abstract class BaseWireGuardService : IWireGuardService, IDisposable
             if (peer.PersistentKeepalive > 0)
                 builder.AppendLine($"PersistentKeepalive = {peer.PersistentKeepalive}");
         }
+
+        return Task.FromResult(builder.ToString());
     }
 
     public virtual void SetTcpPacketHandler(string interfaceName, Action<string, byte[], byte[]> handler)

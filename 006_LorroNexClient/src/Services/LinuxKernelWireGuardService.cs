@@ -1424,7 +1424,28 @@ public class LinuxKernelWireGuardService : BaseWireGuardService
             builder.AppendLine($"ListenPort = {config.ListenPort}");
         }
 
-        AppendPeerSections(builder, config.Peers);
+        foreach (var peer in config.Peers)
+        {
+            builder.AppendLine();
+            builder.AppendLine("[Peer]");
+            builder.AppendLine($"PublicKey = {peer.PublicKey}");
+            if (!string.IsNullOrEmpty(peer.PresharedKey))
+            {
+                builder.AppendLine($"PresharedKey = {peer.PresharedKey}");
+            }
+            if (!string.IsNullOrEmpty(peer.Endpoint))
+            {
+                builder.AppendLine($"Endpoint = {peer.Endpoint}");
+            }
+            if (peer.AllowedIps.Count > 0)
+            {
+                builder.AppendLine($"AllowedIPs = {string.Join(", ", peer.AllowedIps)}");
+            }
+            if (peer.PersistentKeepalive > 0)
+            {
+                builder.AppendLine($"PersistentKeepalive = {peer.PersistentKeepalive}");
+            }
+        }
 
         return builder.ToString();
     }
