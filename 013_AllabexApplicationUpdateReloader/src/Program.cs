@@ -1,4 +1,4 @@
-// Written for this build: the reloader's start. Arguments as Copy.CreateLogger/LoadInputParams read them:
+// The reloader's start. Arguments as Copy.CreateLogger/LoadInputParams read them:
 //   <log settings, base64>                     parameters come over the named pipe AppUpdateConstants.NamedPipe
 //   <anonymous pipe handle> <log settings>     parameters come over the anonymous pipe
 using System;

@@ -1,5 +1,4 @@
-// Written for this build from the callers in Copy.cs: the reloader's working folders, set once
-// LoadInputParams has read the parameters.
+// The reloader's working folders, set once LoadInputParams has read the parameters.
 using System.IO;
 using Allabex.ApplicationUpdate.Core;
 

@@ -1,4 +1,4 @@
-// Written for this build from its callers (UpdateFormHost, Program): the reloader's process exit code.
+// The reloader's process exit code, as UpdateFormHost and Program return it.
 namespace Allabex.ApplicationUpdate.Reloader
 {
     public enum WorkerExitCode

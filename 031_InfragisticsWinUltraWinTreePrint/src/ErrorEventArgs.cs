@@ -3,7 +3,7 @@ using System;
 namespace Infragistics.Win.UltraWinTree.Printing
 {
     /// <summary>
-    /// Event data of ErrorEventHandler. Absent from the first commit; nothing reads a member of it.
+    /// Event data of ErrorEventHandler; nothing reads a member of it.
     /// </summary>
     public class ErrorEventArgs : EventArgs
     {

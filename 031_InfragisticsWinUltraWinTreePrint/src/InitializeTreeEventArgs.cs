@@ -3,8 +3,7 @@ using System;
 namespace Infragistics.Win.UltraWinTree.Printing
 {
     /// <summary>
-    /// Event data of InitializeTreeEventHandler. Absent from the first commit; nothing reads a
-    /// member of it.
+    /// Event data of InitializeTreeEventHandler; nothing reads a member of it.
     /// </summary>
     public class InitializeTreeEventArgs : EventArgs
     {

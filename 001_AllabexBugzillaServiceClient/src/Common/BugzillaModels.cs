@@ -1,5 +1,5 @@
-// Absent from the first commit: the service's transfer types. The client only passes them through
-// JSON, so they carry no members here.
+// The service's transfer types. The client only passes them through
+// JSON, so they carry no members.
 namespace Allabex.BugzillaService.Common
 {
     public class BugzillaServiceSettings

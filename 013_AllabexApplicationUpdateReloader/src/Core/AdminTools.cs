@@ -1,4 +1,4 @@
-// Written for this build from the callers in Copy.cs: file helpers and the exception text helper.
+// File helpers and the exception text helper that Copy uses.
 using System;
 using System.Collections.Generic;
 using System.IO;

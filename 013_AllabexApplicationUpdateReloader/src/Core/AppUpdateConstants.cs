@@ -1,4 +1,4 @@
-// Written for this build from the callers in Copy.cs: names shared by the main application and the reloader.
+// Names shared by the main application and the reloader.
 namespace Allabex.ApplicationUpdate.Core
 {
     public static class AppUpdateConstants

@@ -1,7 +1,7 @@
-// Written for this build from the callers in Copy.cs (CheckFramework40, which nothing calls).
-// Downloading and installing .NET Framework 4.0 is not part of this build, on Windows or elsewhere:
-// RequestUpdates40 reports framework 4 as present (this process runs on the 4.x runtime, on Mono too),
-// and UpdateFramework throws PlatformNotSupportedException, which Copy logs before it stops.
+// The .NET Framework 4.0 check of Copy.CheckFramework40, which nothing calls. It downloads and
+// installs nothing, on Windows or elsewhere: RequestUpdates40 reports framework 4 as present (this
+// process runs on the 4.x runtime, on Mono too), and UpdateFramework throws
+// PlatformNotSupportedException, which Copy logs before it stops.
 using System;
 using Allabex.WCF.Common;
 using Allabex.WCF.UpdateService.Common;
@@ -67,7 +67,7 @@ namespace Allabex.ApplicationUpdate.Core
         public string Name { get; }
         public InstalledFramework4 IsInstalledFramework4 { get; private set; }
 
-#pragma warning disable CS0067 // raised by a download/installation this build does not have
+#pragma warning disable CS0067 // never raised: nothing is downloaded or installed
         public event EventHandler<StreamProgressEventArgs> DownloadProgress;
         public event EventHandler InstallStart;
         public event EventHandler<CheckFrameworkArgs> UpdateComplete;
@@ -84,7 +84,7 @@ namespace Allabex.ApplicationUpdate.Core
 
         public void UpdateFramework(CheckFrameworkArgs args)
         {
-            m_result = new CheckFrameworkResult { Message = $"{Name}: download and installation are not part of this build." };
+            m_result = new CheckFrameworkResult { Message = $"{Name}: download and installation are not supported." };
             throw new PlatformNotSupportedException(m_result.Message);
         }
 

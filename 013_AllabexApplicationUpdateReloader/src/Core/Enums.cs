@@ -1,4 +1,4 @@
-// Written for this build from the callers in Copy.cs: the small enums and event args the worker uses.
+// The small enums and event args the worker uses.
 namespace Allabex.ApplicationUpdate.Core
 {
     /// <summary>Тип элемента файловой системы (см. Copy.GetFileAttribute).</summary>

@@ -1,6 +1,6 @@
-// Written for this build from the callers in Copy.cs: removes/creates the native image of the
-// application's executable with ngen.exe of the running framework. Windows only: elsewhere (Mono)
-// there is no ngen.exe, and both calls only write to the log that they did nothing.
+// Removes/creates the native image of the application's executable with ngen.exe of the running
+// framework. Windows only: elsewhere (Mono) there is no ngen.exe, and both calls only write to the
+// log that they did nothing.
 using System;
 using System.Diagnostics;
 using System.IO;

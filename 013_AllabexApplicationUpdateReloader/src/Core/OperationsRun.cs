@@ -1,5 +1,5 @@
-// Written for this build from the callers in Copy.cs: the update set (files to delete, to keep,
-// not to archive) read from UpdateSet.xml in the application folder.
+// The update set (files to delete, to keep, not to archive) read from UpdateSet.xml in the
+// application folder.
 using System.Collections.Generic;
 using System.IO;
 using System.Xml.Serialization;

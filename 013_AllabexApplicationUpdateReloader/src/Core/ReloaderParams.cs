@@ -1,5 +1,5 @@
-// Written for this build from the callers in Copy.cs: the parameters the main application hands
-// the reloader (BinaryFormatter over the named or anonymous pipe, see Copy.LoadInputParams).
+// The parameters the main application hands the reloader (BinaryFormatter over the named or
+// anonymous pipe, see Copy.LoadInputParams).
 using System;
 using System.IO;
 using Microsoft.Win32;
@@ -47,8 +47,8 @@ namespace Allabex.ApplicationUpdate.Core
 
         /// <summary>
         /// Установлен ли .NET Framework 4.7.2 или новее (release 461808 в реестре).
-        /// Off Windows there is no such registry key: the Mono runtime this build runs on serves the
-        /// 4.x profile, so the answer is true.
+        /// Off Windows there is no such registry key: the Mono runtime serves the 4.x profile, so the
+        /// answer is true.
         /// </summary>
         public static bool IsFramework472()
         {

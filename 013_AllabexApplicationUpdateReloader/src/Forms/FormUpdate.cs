@@ -1,4 +1,4 @@
-// Written for this build from its callers (UpdateFormHost, Copy's events): the update dialog.
+// The update dialog that UpdateFormHost shows, driven by Copy's events.
 // It runs Copy.Start on a worker thread once shown and shows what Copy reports; after a failed
 // copy it offers the rollback (RestoreArchive while archiving, RestoreApp while assembling).
 // Closes with OK when Copy closes it, Abort when Copy aborts, Cancel when the user closes it.

@@ -1,5 +1,5 @@
-// Written for this build from the callers in Copy.cs (CreateLogger, Log): the update log, kept by NLog
-// when the main application passes a log file, else by a plain file beside the reloader (update.log).
+// The update log of Copy.CreateLogger and Copy.Log, kept by NLog when the main application passes a
+// log file, else by a plain file beside the reloader (update.log).
 using System;
 using System.IO;
 using System.Text;

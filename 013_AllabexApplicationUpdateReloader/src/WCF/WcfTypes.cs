@@ -1,5 +1,5 @@
-// Written for this build from the callers in Copy.cs: the few update-service types the reloader's
-// parameters carry. No service is called from the reloader.
+// The few update-service types the reloader's parameters carry. No service is called from the
+// reloader.
 using System;
 
 namespace Allabex.WCF.Common

@@ -5,7 +5,7 @@ using System.Threading.Tasks;
 namespace Allabex.Utilities
 {
     /// <summary>
-    /// Absent from the first commit; written for PerformanceAnalyzer.Stop.
+    /// File helpers of PerformanceAnalyzer.Stop.
     /// </summary>
     public static class FileExtensions
     {

@@ -4,7 +4,7 @@ using System.Xml.Serialization;
 namespace Allabex.Utilities.Serialization
 {
     /// <summary>
-    /// Absent from the first commit; written for PerformanceAnalyzer.Stop.
+    /// Writes an object to an XML file (PerformanceAnalyzer.Stop).
     /// </summary>
     public static class XmlSerializationUtils
     {

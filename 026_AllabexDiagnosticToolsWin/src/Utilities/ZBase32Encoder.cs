@@ -4,7 +4,7 @@ namespace Allabex.Utilities
 {
     /// <summary>
     /// z-base-32: 5 bits per character, most significant bit first, no padding.
-    /// Absent from the first commit; written for Runtime's hash names.
+    /// Runtime names its hashes with it.
     /// </summary>
     public class ZBase32Encoder
     {

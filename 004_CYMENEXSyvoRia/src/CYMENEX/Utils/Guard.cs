@@ -1,8 +1,8 @@
 using System;
 
 namespace CYMENEX.Utils {
-	// Argument checks called by the spreadsheet (004), rich-text (017), utils (040) and editors (045) files; the library that
-	// holds the original is not part of this tree. 017, 040 and 045 compile this file as a link.
+	// Argument checks called by the spreadsheet (004), rich-text (017), utils (040) and editors (045) files.
+	// 017, 040 and 045 compile this file as a link.
 	internal static class Guard {
 		public static void ArgumentNotNull(object value, string name) {
 			if (value == null)

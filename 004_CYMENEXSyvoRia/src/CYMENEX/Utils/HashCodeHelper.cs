@@ -1,6 +1,6 @@
 namespace CYMENEX.Utils {
-	// Hash combining called by the spreadsheet (004), rich-text (017) and utils (040) files; the library
-	// that holds the original is not part of this tree. 017 and 040 compile this file as a link.
+	// Hash combining called by the spreadsheet (004), rich-text (017) and utils (040) files.
+	// 017 and 040 compile this file as a link.
 	internal static class HashCodeHelper {
 		public static int Calculate(params int[] values) {
 			unchecked {

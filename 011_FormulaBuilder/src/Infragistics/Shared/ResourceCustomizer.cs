@@ -1,5 +1,5 @@
-// Absent from the first commit (it belongs to the shared library): the per-assembly holder of
-// customized resource strings. The part only creates one, so it carries no members here.
+// The per-assembly holder of customized resource strings. The part only creates one, so it
+// carries no members.
 namespace Infragistics.Shared
 {
 	public class ResourceCustomizer

@@ -1,5 +1,4 @@
-// Absent from the first commit (it belongs to the calc engine): the function a formula builder
-// lists. The part only passes it on, so it carries no members here.
+// A function the formula builder lists. The part only passes it on, so it carries no members.
 namespace Infragistics.Win.CalcEngine
 {
 	public class UltraCalcFunction
