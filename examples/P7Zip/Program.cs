@@ -56,7 +56,13 @@ for (uint i = 0; i < numMethods; i++)
 }
 Console.WriteLine($"{methods.Count} methods: {string.Join(", ", methods)}");
 
-// The archive: formats that claim its extension first, then all the others.
+// The archive: formats that claim its extension first, then all the others. A missing file leaves
+// InMultiStreamWrapper without a stream to read, so it is reported before any handler opens it.
+if (!File.Exists(archivePath))
+{
+    Console.Error.WriteLine($"{archivePath}: no such file");
+    return 1;
+}
 var extension = Path.GetExtension(archivePath).TrimStart('.');
 foreach (var format in formats.OrderBy(f => f.FindExtension(extension) >= 0 ? 0 : 1))
 {
