@@ -136,7 +136,7 @@ public sealed class ServiceProcessManager : IServiceProcessManager, IDisposable
                 return false;
             }
             process.EnableRaisingEvents = true;
-            process.Exited += (_, _) => ServiceStateChanged?.Invoke(this, false);
+            process.Exited += OnChildExited;
             _childProcess = process;
             ServiceStateChanged?.Invoke(this, true);
             return true;
@@ -155,6 +155,8 @@ public sealed class ServiceProcessManager : IServiceProcessManager, IDisposable
         _childProcess = null;
         if (process == null)
             return;
+        // Reported here, on the caller's thread, so a restart's "running" always comes after it.
+        process.Exited -= OnChildExited;
         try
         {
             if (!process.HasExited)
@@ -167,7 +169,10 @@ public sealed class ServiceProcessManager : IServiceProcessManager, IDisposable
         {
         }
         process.Dispose();
+        ServiceStateChanged?.Invoke(this, false);
     }
+
+    private void OnChildExited(object? sender, EventArgs e) => ServiceStateChanged?.Invoke(this, false);
 
     private void OnControllerStateChanged(object? sender, SystemServiceState state)
     {
