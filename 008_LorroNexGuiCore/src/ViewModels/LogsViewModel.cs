@@ -24,6 +24,7 @@ public partial class LogsViewModel : ObservableObject, IDisposable
     private string _selectedLogLevel = "All";
 
     [ObservableProperty]
+    [NotifyCanExecuteChangedFor(nameof(ExportLogsCommand))]
     private bool _isLoading;
 
     [ObservableProperty]
