@@ -19,6 +19,8 @@ public static class RestApi
     {
         var state = app.Services.GetRequiredService<CoordinationState>();
 
+        app.MapGet("/health", () => new { status = "healthy", timestamp = DateTime.UtcNow });
+
         app.MapGet("/api/v1/derp-servers", () => new
         {
             servers = state.Settings.DerpServers.Select(d => new
