@@ -117,7 +117,8 @@ public class NodeApiController : ControllerBase
     }
 
     /// <summary>
-    /// Registers first when the node has no token yet (or another server is named), then connects.
+    /// Registers first when the node has no token yet (or another server is named), then starts the
+    /// node, which also brings the tunnel up after a user's disconnect.
     /// </summary>
     [HttpPost(LocalApiRoutes.Connect)]
     public async Task<IActionResult> Connect([FromBody] RegisterRequestDto? request)
@@ -130,8 +131,12 @@ public class NodeApiController : ControllerBase
                               !string.Equals(serverUrl.TrimEnd('/'), cfg.Control.ServerUrl.TrimEnd('/'), StringComparison.OrdinalIgnoreCase);
             if (!string.IsNullOrEmpty(serverUrl) && (string.IsNullOrEmpty(cfg.Control.NodeToken) || otherServer))
             {
-                // An authorized registration brings the tunnel up by itself.
                 await _nodeManager.RegisterAsync(serverUrl, request?.NetworkId, request?.NetworkCode, request?.UserToken);
+            }
+
+            if (_nodeManager.RegistrationStatus == NodeRegistrationStatus.Pending)
+            {
+                WaitForApprovalInBackground();
             }
             else
             {
@@ -179,6 +184,11 @@ public class NodeApiController : ControllerBase
             else
             {
                 await _nodeManager.RegisterAsync(request.ServerUrl.Trim(), request.NetworkId, request.NetworkCode, request.UserToken);
+            }
+
+            if (_nodeManager.RegistrationStatus == NodeRegistrationStatus.Pending)
+            {
+                WaitForApprovalInBackground();
             }
 
             return Ok(RegistrationResult(_nodeManager.RegistrationStatus != NodeRegistrationStatus.Rejected, null, null));
@@ -326,6 +336,22 @@ public class NodeApiController : ControllerBase
         }
 
         return Ok(new { path, publicKey = Convert.ToBase64String(publicKey) });
+    }
+
+    /// <summary>
+    /// A pending node waits inside StartAsync for an admin's approval and then connects. That wait
+    /// goes on in the service, so the route answers with the pending state at once; a wait already
+    /// running is left to itself.
+    /// </summary>
+    private void WaitForApprovalInBackground()
+    {
+        if (_nodeManager.IsStarting)
+        {
+            return;
+        }
+
+        _ = _nodeManager.StartAsync().ContinueWith(
+            t => Log.Warning(t.Exception, "[LocalApi] Waiting for approval failed"), TaskContinuationOptions.OnlyOnFaulted);
     }
 
     private object OperationResult(bool success, string message) =>

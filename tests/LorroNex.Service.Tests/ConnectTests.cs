@@ -24,7 +24,61 @@ public class ConnectTests
     public ConnectTests(ITestOutputHelper output) => _output = output;
 
     [SkippableFact]
-    public async Task RegisterConnectStatus_AgainstCoordinationStandIn()
+    public Task RegisterConnectStatus_AgainstCoordinationStandIn() => WithServiceAsync(async (client, serverUrl) =>
+    {
+        var registered = await client.PostAsJsonAsync(LocalApiRoutes.Register, new { serverUrl, networkCode = "open" });
+        var registration = await registered.Content.ReadFromJsonAsync<JsonElement>();
+        Assert.True(registration.GetProperty("success").GetBoolean(), registration.ToString());
+
+        var connected = await client.PostAsJsonAsync(LocalApiRoutes.Connect, new { });
+        var connect = await connected.Content.ReadFromJsonAsync<JsonElement>();
+        Assert.True(connect.GetProperty("success").GetBoolean(), connect.ToString());
+
+        var status = await WaitForStateAsync(client, "connected");
+        Assert.Equal("connected", status.GetProperty("state").GetString());
+        Assert.StartsWith("100.64.0.", status.GetProperty("virtualIp").GetString());
+        Assert.Equal("Authorized", status.GetProperty("registrationStatus").GetString());
+    });
+
+    [SkippableFact]
+    public Task ConnectAfterUnregister_BringsTheTunnelUp() => WithServiceAsync(async (client, serverUrl) =>
+    {
+        await client.PostAsJsonAsync(LocalApiRoutes.Connect, new { serverUrl, networkCode = "open" });
+        await client.PostAsJsonAsync(LocalApiRoutes.Disconnect, new { });
+        await client.PostAsJsonAsync(LocalApiRoutes.Unregister, new { });
+
+        await client.PostAsJsonAsync(LocalApiRoutes.Connect, new { networkCode = "open" });
+        Assert.Equal("connected", (await WaitForStateAsync(client, "connected")).GetProperty("state").GetString());
+    });
+
+    /// <summary>
+    /// The route answers with the pending state at once; once the stand-in's admin approves, the
+    /// service connects by itself.
+    /// </summary>
+    [SkippableFact]
+    public Task ConnectOnApprovalNetwork_AnswersPendingThenConnectsOnApproval() => WithServiceAsync(async (client, serverUrl) =>
+    {
+        var connected = await client.PostAsJsonAsync(LocalApiRoutes.Connect, new { serverUrl, networkCode = "approval" });
+        var connect = await connected.Content.ReadFromJsonAsync<JsonElement>();
+        Assert.Equal("pending", connect.GetProperty("snapshot").GetProperty("state").GetString());
+
+        var config = await client.GetFromJsonAsync<JsonElement>(LocalApiRoutes.ClientConfig);
+        using var admin = new HttpClient(new SocketsHttpHandler { UseProxy = false }) { BaseAddress = new Uri(serverUrl) };
+        var login = await (await admin.PostAsJsonAsync("/api/v1/auth/login", new { email = "admin@example.com", password = "admin" }))
+            .Content.ReadFromJsonAsync<JsonElement>();
+        admin.DefaultRequestHeaders.Authorization = new("Bearer", login.GetProperty("token").GetString());
+        var networkId = config.GetProperty("network").GetProperty("networkId").GetString();
+        var serverNodeId = config.GetProperty("node").GetProperty("serverNodeId").GetString();
+        (await admin.PostAsync($"/api/v1/networks/{networkId}/nodes/{serverNodeId}/approve", null)).EnsureSuccessStatusCode();
+
+        Assert.Equal("connected", (await WaitForStateAsync(client, "connected")).GetProperty("state").GetString());
+    });
+
+    /// <summary>
+    /// Runs <paramref name="test"/> against a service in a network namespace of its own and the
+    /// stand-in on the host side of the veth pair.
+    /// </summary>
+    private async Task WithServiceAsync(Func<HttpClient, string, Task> test)
     {
         Skip.IfNot(OperatingSystem.IsLinux() && Environment.UserName == "root" && File.Exists("/dev/net/tun"),
             "needs root and /dev/net/tun (userspace WireGuard in a network namespace)");
@@ -47,26 +101,7 @@ public class ConnectTests
             server = StartServer(serverUrl);
             service = new ServiceProcess(ns, new Dictionary<string, string> { ["LORRONEX_LOCAL_API_BIND"] = NsIp });
             using var client = await service.ConnectAsync(NsIp);
-
-            var registered = await client.PostAsJsonAsync(LocalApiRoutes.Register, new { serverUrl, networkCode = "open" });
-            var registration = await registered.Content.ReadFromJsonAsync<JsonElement>();
-            Assert.True(registration.GetProperty("success").GetBoolean(), registration.ToString());
-
-            var connected = await client.PostAsJsonAsync(LocalApiRoutes.Connect, new { });
-            var connect = await connected.Content.ReadFromJsonAsync<JsonElement>();
-            Assert.True(connect.GetProperty("success").GetBoolean(), connect.ToString());
-
-            JsonElement status = default;
-            for (var deadline = DateTime.UtcNow.AddSeconds(60); DateTime.UtcNow < deadline; await Task.Delay(500))
-            {
-                status = await client.GetFromJsonAsync<JsonElement>(LocalApiRoutes.Status);
-                if (status.GetProperty("state").GetString() == "connected") break;
-            }
-
-            _output.WriteLine(status.ToString());
-            Assert.Equal("connected", status.GetProperty("state").GetString());
-            Assert.StartsWith("100.64.0.", status.GetProperty("virtualIp").GetString());
-            Assert.Equal("Authorized", status.GetProperty("registrationStatus").GetString());
+            await test(client, serverUrl);
         }
         finally
         {
@@ -79,6 +114,20 @@ public class ConnectTests
         }
     }
 
+    /// <summary>The status once it reaches <paramref name="state"/>, or the last one after 60 s.</summary>
+    private async Task<JsonElement> WaitForStateAsync(HttpClient client, string state)
+    {
+        JsonElement status = default;
+        for (var deadline = DateTime.UtcNow.AddSeconds(60); DateTime.UtcNow < deadline; await Task.Delay(500))
+        {
+            status = await client.GetFromJsonAsync<JsonElement>(LocalApiRoutes.Status);
+            if (status.GetProperty("state").GetString() == state) break;
+        }
+
+        _output.WriteLine(status.ToString());
+        return status;
+    }
+
     private static Process StartServer(string url)
     {
         var psi = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet")
@@ -86,7 +135,9 @@ public class ConnectTests
             RedirectStandardOutput = true,
             RedirectStandardError = true
         };
-        foreach (var arg in new[] { ServiceProcess.Dll("ServerDll"), "--urls", url, "--Networks:0:JoinCode=open", "--Networks:0:Cidr=100.64.0.0/24" })
+        foreach (var arg in new[] { ServiceProcess.Dll("ServerDll"), "--urls", url, "--Networks:0:JoinCode=open", "--Networks:0:Cidr=100.64.0.0/24",
+                     "--Networks:1:JoinCode=approval", "--Networks:1:Cidr=100.64.1.0/24", "--Networks:1:NeedsApproval=true",
+                     "--Users:0:Email=admin@example.com", "--Users:0:Password=admin", "--Users:0:Role=admin", "--Users:0:Networks:0=approval" })
         {
             psi.ArgumentList.Add(arg);
         }
