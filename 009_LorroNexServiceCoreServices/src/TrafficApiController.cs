@@ -149,6 +149,8 @@ public class TrafficApiController : ControllerBase
             }
         }
 
+        var (_, directPeers, derpPeers) = NetworkApiController.CountPeerPaths(_serviceProvider);
+
         // On the fallback path the packet counts stay at the middleware value or zero, because
         // interface stats carry none.
         return Ok(new
@@ -161,6 +163,8 @@ public class TrafficApiController : ControllerBase
             totalPacketsReceived,
             totalPeers,
             onlinePeers,
+            directPeers,
+            derpPeers,
             // For backward compatibility
             currentSendRate = 0,
             currentReceiveRate = 0
