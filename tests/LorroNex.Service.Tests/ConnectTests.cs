@@ -46,6 +46,8 @@ public class ConnectTests
         await client.PostAsJsonAsync(LocalApiRoutes.Connect, new { serverUrl, networkCode = "open" });
         await client.PostAsJsonAsync(LocalApiRoutes.Disconnect, new { });
         await client.PostAsJsonAsync(LocalApiRoutes.Unregister, new { });
+        var unregistered = await client.GetFromJsonAsync<JsonElement>(LocalApiRoutes.Status);
+        Assert.Equal("NotRegistered", unregistered.GetProperty("registrationStatus").GetString());
 
         await client.PostAsJsonAsync(LocalApiRoutes.Connect, new { networkCode = "open" });
         Assert.Equal("connected", (await WaitForStateAsync(client, "connected")).GetProperty("state").GetString());

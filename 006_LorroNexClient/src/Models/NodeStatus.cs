@@ -35,14 +35,14 @@ public enum NodeStatus
 public static class NodeStatusExtensions
 {
     /// <summary>
-    /// 客户端状态 → 协议状态：Active/Approved/Registered 视为 Authorized，Disabled/DisabledWaiting/Suspended
-    /// 视为 Offline（仍在网络中），AuthExpired 视为 Unspecified（需要重新注册）。
+    /// 客户端状态 → 协议状态：Active/Approved/Registered 视为 Authorized，DisabledWaiting/Suspended
+    /// 视为 Offline（仍在网络中），Disabled/AuthExpired 视为 Unspecified（需要重新注册）。
     /// </summary>
     public static LorroNex.Coordination.V1.NodeStatus ToProto(this NodeStatus status) => status switch
     {
         NodeStatus.Active or NodeStatus.Approved or NodeStatus.Registered => LorroNex.Coordination.V1.NodeStatus.Authorized,
-        NodeStatus.Disabled or NodeStatus.DisabledWaiting or NodeStatus.Suspended => LorroNex.Coordination.V1.NodeStatus.Offline,
-        NodeStatus.AuthExpired => LorroNex.Coordination.V1.NodeStatus.Unspecified,
+        NodeStatus.DisabledWaiting or NodeStatus.Suspended => LorroNex.Coordination.V1.NodeStatus.Offline,
+        NodeStatus.Disabled or NodeStatus.AuthExpired => LorroNex.Coordination.V1.NodeStatus.Unspecified,
         _ => (LorroNex.Coordination.V1.NodeStatus)(int)status
     };
 }

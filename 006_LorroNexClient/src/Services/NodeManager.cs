@@ -187,14 +187,15 @@ namespace LorroNex.Client.Services
                 return;
             }
 
-            // Persistence runs in the background and the caller does not await it. canonical is
-            // captured before the task starts, so the task writes the status as it was at call
-            // time. _lastPersistedStatus is updated only after a save succeeds or the config
-            // already matches, so a failed save is retried on the next call.
+            // Persistence runs in the background and the caller does not await it. The task reads
+            // the status again when it runs, so of two quick transitions the later one is written
+            // last whichever task runs first. _lastPersistedStatus is updated only after a save
+            // succeeds or the config already matches, so a failed save is retried on the next call.
             _ = System.Threading.Tasks.Task.Run(async () =>
             {
                 try
                 {
+                    canonical = NodeRegistrationStatusMapper.ToDomainString(RegistrationStatus);
                     var cfg = _configService.Config;
                     // Even a forced call skips the disk write when the config already holds this
                     // string. It only brings the cache into line.
@@ -1041,6 +1042,7 @@ namespace LorroNex.Client.Services
             {
                 Interlocked.Exchange(ref _preserveIntentOnNextStop, 1);
                 await StopAsync();
+                SetStatus(NodeStatus.Disabled);
                 Log.Information("[UnregisterAsync] Phase4: StopAsync completed after unregister");
             }
             else
