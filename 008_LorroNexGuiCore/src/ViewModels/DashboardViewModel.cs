@@ -293,6 +293,8 @@ public partial class DashboardViewModel : ObservableObject
         OnlinePeers = dashboard.OnlinePeers;
         FormattedBytesSent = FormatBytes(dashboard.TotalBytesSent);
         FormattedBytesReceived = FormatBytes(dashboard.TotalBytesReceived);
+        // The uptime is measured against the clock, so each refresh shows it anew.
+        OnPropertyChanged(nameof(FormattedConnectedDuration));
     }
 
     public void UpdatePeers(List<PeerInfo> peers)

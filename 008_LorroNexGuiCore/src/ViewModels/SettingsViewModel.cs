@@ -91,7 +91,10 @@ public partial class SettingsViewModel : ObservableObject, IDisposable
         await _guiSettings.LoadAsync().ConfigureAwait(true);
         ReadSettings();
         if (_systemServiceController != null)
-            IsAlwaysOn = await Task.Run(_systemServiceController.QueryStatePublic).ConfigureAwait(true);
+        {
+            await Task.Run(_systemServiceController.QueryStatePublic).ConfigureAwait(true);
+            IsAlwaysOn = _systemServiceController.IsInstalled;
+        }
     }
 
     public void SetSystemServiceController(ISystemServiceController? controller)
@@ -179,7 +182,7 @@ public partial class SettingsViewModel : ObservableObject, IDisposable
                 ? await controller.UninstallAsync().ConfigureAwait(true)
                 : await controller.EnsureInstalledAndRunningAsync(_serviceProcessManager.ServiceExePath).ConfigureAwait(true);
             if (!ok)
-                StatusMessage = _serviceProcessManager.LastStartError ?? controller.ServiceName;
+                StatusMessage = string.Format(LocalizationService.Instance.T("Common_Failed"), _serviceProcessManager.LastStartError ?? controller.ServiceName);
             IsAlwaysOn = controller.IsInstalled;
         }
         finally

@@ -1982,7 +1982,7 @@ public partial class ShellViewModel : ObservableObject
                 && ConnectionState == ConnectionState.Disconnected
                 && !string.IsNullOrWhiteSpace(RegisterServerUrl)
                 && !string.IsNullOrWhiteSpace(RegisterNetworkIdOrCode)
-                && ConnectCommand.CanExecute(null))
+                && !IsConnecting && !IsDisconnecting && !IsWaitingForApproval && !IsRegistering)
             {
                 _logger?.LogInformation("[AutoConnect] node registered, auto-up on startup. IsRegistered={IsRegistered}, State={State}",
                     IsRegistered, ConnectionState);
