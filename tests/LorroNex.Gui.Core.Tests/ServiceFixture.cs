@@ -27,10 +27,13 @@ public sealed class ServiceFixture : IDisposable
         DataDir = Path.Combine(Root, "data");
         Directory.CreateDirectory(DataDir);
         Environment.SetEnvironmentVariable("LORRONEX_DATA_DIR", DataDir);
-        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Root, "config"));
+        // Created here: for a missing folder GetFolderPath(ApplicationData) returns "", and the GUI
+        // falls back to ~/.lorronex.
+        var configDir = Directory.CreateDirectory(Path.Combine(Root, "config")).FullName;
+        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", configDir);
 
         ServerUrl = $"http://127.0.0.1:{FreePort()}";
-        _server = Start(Dll("ServerDll"), null, null,
+        _server = Start(Dll("ServerDll"), false, null, null,
             "--urls", ServerUrl,
             "--Networks:0:Id=" + NetworkId, "--Networks:0:JoinCode=" + JoinCode, "--Networks:0:Cidr=100.64.7.0/24");
 
@@ -39,7 +42,9 @@ public sealed class ServiceFixture : IDisposable
         // does not collide with ours.
         File.WriteAllText(Path.Combine(DataDir, "config.yaml"),
             $"api:\n  local_api_port: {ApiPort}\nnetwork:\n  interface_name: lnxguitest\n  listen_port: {FreePort()}\n");
-        _service = Start(Dll("ServiceDll"), DataDir, _serviceOutput);
+        // From its apphost: under "dotnet" the GUI would not find it running
+        // (ServiceProcessManager.IsServiceRunning looks for the service's process name).
+        _service = Start(Dll("ServiceDll"), true, DataDir, _serviceOutput);
 
         using var http = new HttpClient { Timeout = TimeSpan.FromSeconds(2) };
         for (var deadline = DateTime.UtcNow.AddSeconds(60); ; Thread.Sleep(250))
@@ -87,15 +92,19 @@ public sealed class ServiceFixture : IDisposable
         return port;
     }
 
-    private static Process Start(string dll, string? dataDir, StringBuilder? output, params string[] args)
+    private static Process Start(string dll, bool appHost, string? dataDir, StringBuilder? output, params string[] args)
     {
-        var start = new ProcessStartInfo(Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet")
+        var dotnet = Environment.GetEnvironmentVariable("DOTNET_HOST_PATH") ?? "dotnet";
+        var start = new ProcessStartInfo(appHost ? Path.ChangeExtension(dll, OperatingSystem.IsWindows() ? ".exe" : null) : dotnet)
         {
             RedirectStandardOutput = true,
             RedirectStandardError = true,
             WorkingDirectory = Path.GetDirectoryName(dll)!
         };
-        start.ArgumentList.Add(dll);
+        if (!appHost)
+            start.ArgumentList.Add(dll);
+        else if (Path.IsPathRooted(dotnet))
+            start.Environment["DOTNET_ROOT"] = Path.GetDirectoryName(dotnet);
         foreach (var arg in args)
             start.ArgumentList.Add(arg);
         if (dataDir != null)

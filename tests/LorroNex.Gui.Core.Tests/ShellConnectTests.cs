@@ -55,4 +55,69 @@ public sealed class ShellConnectTests(ServiceFixture service)
             await subscription.StopAsync(CancellationToken.None);
         }
     }
+
+    [Fact]
+    public async Task A_node_registered_earlier_and_disconnected_is_connected_at_the_next_start()
+    {
+        if (ServiceFixture.TunMissing is { } reason)
+        {
+            Console.WriteLine("Skipped: " + reason);
+            return;
+        }
+
+        // A first start: server and code saved on the Settings page, which connects; then the user
+        // disconnects and closes the GUI.
+        await RunShellAsync(async shell =>
+        {
+            await shell.InitializeAsync();
+            shell.Settings.ServerUrl = service.ServerUrl;
+            shell.Settings.NetworkIdOrCode = ServiceFixture.JoinCode;
+            await shell.Settings.SaveCommand.ExecuteAsync(null);
+            await WaitForAsync(shell, ConnectionState.Connected);
+            await shell.DisconnectCommand.ExecuteAsync(null);
+            await WaitForAsync(shell, ConnectionState.Disconnected);
+        });
+
+        // The next start reads the saved settings and connects on its own.
+        await RunShellAsync(async shell =>
+        {
+            Assert.Equal(service.ServerUrl, shell.RegisterServerUrl);
+            Assert.Equal(ServiceFixture.JoinCode, shell.RegisterNetworkIdOrCode);
+            await shell.InitializeAsync();
+            await WaitForAsync(shell, ConnectionState.Connected);
+        });
+    }
+
+    /// <summary>As the app starts: the GUI settings are loaded before the shell is built.</summary>
+    private async Task RunShellAsync(Func<ShellViewModel, Task> run)
+    {
+        await using var provider = new Microsoft.Extensions.DependencyInjection.ServiceCollection().AddGuiCore().BuildServiceProvider();
+        await provider.GetRequiredService<IGuiSettingsService>().LoadAsync();
+        var subscription = provider.GetRequiredService<StatusSubscriptionService>();
+        await subscription.StartAsync(CancellationToken.None);
+        var shell = provider.GetRequiredService<ShellViewModel>();
+        try
+        {
+            await run(shell);
+        }
+        catch (Exception ex) when (ex is not Xunit.Sdk.XunitException)
+        {
+            throw new Exception($"Shell: {shell.StatusText} / {shell.ErrorMessage}\nService:\n{service.ServiceOutput}", ex);
+        }
+        finally
+        {
+            await shell.DisconnectCommand.ExecuteAsync(null);
+            await shell.ShutdownAsync();
+            await subscription.StopAsync(CancellationToken.None);
+        }
+    }
+
+    private static async Task WaitForAsync(ShellViewModel shell, ConnectionState state)
+    {
+        for (var deadline = DateTime.UtcNow.AddSeconds(60); shell.ConnectionState != state; await Task.Delay(250))
+        {
+            if (DateTime.UtcNow >= deadline)
+                throw new TimeoutException($"Still {shell.ConnectionState} after 60 s, waiting for {state}");
+        }
+    }
 }
