@@ -1941,7 +1941,10 @@ public partial class ShellViewModel : ObservableObject
                     if (!IsServiceRunning)
                     {
                         StatusText = LocalizationService.Instance.T("Status_Connecting");
-                        var started = await _serviceProcessManager.StartServiceAsync(_shutdownCts.Token);
+                        // A child process counts as started once its API answers, within 30 s as
+                        // on the connect path; the refresh below then reads its status.
+                        var started = await _serviceProcessManager.StartServiceAsync(_shutdownCts.Token)
+                            && await WaitForLocalApiAsync(TimeSpan.FromSeconds(30));
                         IsServiceRunning = started;
                         if (!started)
                             StatusText = LocalizationService.Instance.T("Status_ServiceUnavailable");
