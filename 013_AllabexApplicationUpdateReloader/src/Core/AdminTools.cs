@@ -8,35 +8,28 @@ namespace Allabex.ApplicationUpdate.Core
 {
     public static class AdminTools
     {
-        /// <summary>Файлы каталога (с подкаталогами при recursive); пустой список, если каталога нет.</summary>
+        /// <summary>Файлы каталога без подкаталогов (recursive не учитывается); пустой список, если каталога нет.</summary>
         public static List<string> GetFile(string dir, bool recursive)
         {
             if (!Directory.Exists(dir)) return new List<string>();
-            return Directory.GetFiles(dir, "*", recursive ? SearchOption.AllDirectories : SearchOption.TopDirectoryOnly).ToList();
+            return Directory.GetFiles(dir).ToList();
         }
     }
 
     public static class PathHelper
     {
-        /// <summary>Удаляет файл, если он есть, сняв атрибут "только чтение"; false, если удалить не удалось.</summary>
-        public static bool DeleteFile(string file)
+        /// <summary>Удаляет файл, если он есть; ошибки удаления пропускаются.</summary>
+        public static void DeleteFile(string file)
         {
             try
             {
-                if (File.Exists(file))
-                {
-                    File.SetAttributes(file, FileAttributes.Normal);
-                    File.Delete(file);
-                }
-                return true;
+                if (File.Exists(file)) File.Delete(file);
             }
             catch (IOException)
             {
-                return false;
             }
             catch (UnauthorizedAccessException)
             {
-                return false;
             }
         }
     }
@@ -44,14 +37,6 @@ namespace Allabex.ApplicationUpdate.Core
     public static class ExceptionExtensions
     {
         /// <summary>Сообщения и стек исключения вместе со всеми вложенными исключениями.</summary>
-        public static string GetExceptionStackTrace(this Exception exception)
-        {
-            var lines = new List<string>();
-            for (var e = exception; e != null; e = e.InnerException)
-            {
-                lines.Add($"{e.GetType()}: {e.Message}{Environment.NewLine}{e.StackTrace}");
-            }
-            return string.Join(Environment.NewLine + "---" + Environment.NewLine, lines);
-        }
+        public static string GetExceptionStackTrace(this Exception exception) => exception.ToString();
     }
 }

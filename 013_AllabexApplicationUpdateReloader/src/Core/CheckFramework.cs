@@ -1,6 +1,6 @@
 // The .NET Framework 4.0 check of Copy.CheckFramework40, which nothing calls. It downloads and
-// installs nothing, on Windows or elsewhere: RequestUpdates40 reports framework 4 as present (this
-// process runs on the 4.x runtime, on Mono too), and UpdateFramework throws
+// installs nothing, on Windows or elsewhere: RequestUpdates40 always reports framework 4 as present
+// (this process runs on the 4.x runtime, on Mono too), and UpdateFramework throws
 // PlatformNotSupportedException, which Copy logs before it stops.
 using System;
 using Allabex.WCF.Common;
@@ -17,18 +17,12 @@ namespace Allabex.ApplicationUpdate.Core
         NoNeedIns_FullPlusRedist = NoNeed_Full | NoNeed_Redist
     }
 
+    /// <summary>Устанавливаемый продукт; его файл, адрес и MD5 не читаются: ничего не загружается.</summary>
     public class ProductInfo
     {
         public ProductInfo(string fileName, string url, string md5)
         {
-            FileName = fileName;
-            Url = url;
-            Md5 = md5;
         }
-
-        public string FileName { get; }
-        public string Url { get; }
-        public string Md5 { get; }
     }
 
     public class CheckFrameworkArgs : EventArgs
@@ -57,8 +51,6 @@ namespace Allabex.ApplicationUpdate.Core
 
     public class CheckFramework
     {
-        private CheckFrameworkResult m_result = new CheckFrameworkResult();
-
         public CheckFramework(string name)
         {
             Name = name;
@@ -76,18 +68,15 @@ namespace Allabex.ApplicationUpdate.Core
         /// <summary>Что из .NET Framework 4.0 уже установлено; false - пользователь отказался от установки.</summary>
         public bool RequestUpdates40(string appName, out InstalledFramework4 flags)
         {
-            flags = IsInstalledFramework4 = Environment.Version.Major >= 4
-                ? InstalledFramework4.NoNeedIns_FullPlusRedist
-                : InstalledFramework4.NoIns_None;
+            flags = IsInstalledFramework4 = InstalledFramework4.NoNeedIns_FullPlusRedist;
             return true;
         }
 
         public void UpdateFramework(CheckFrameworkArgs args)
         {
-            m_result = new CheckFrameworkResult { Message = $"{Name}: download and installation are not supported." };
-            throw new PlatformNotSupportedException(m_result.Message);
+            throw new PlatformNotSupportedException($"{Name}: download and installation are not supported.");
         }
 
-        public CheckFrameworkResult GetResult() => m_result;
+        public CheckFrameworkResult GetResult() => new CheckFrameworkResult();
     }
 }

@@ -28,7 +28,7 @@ namespace Allabex.ApplicationUpdate.Core
 
     public class OperationsRun
     {
-        public const string UpdateSetFileName = "UpdateSet.xml";
+        private const string UpdateSetFileName = "UpdateSet.xml";
 
         public UpdateSetXml UpdateSetXml { get; private set; }
 

@@ -7,7 +7,6 @@ using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 using Allabex.ApplicationUpdate.Core;
-using Allabex.WCF.Common;
 
 namespace Allabex.ApplicationUpdate.Reloader.Forms
 {
@@ -16,7 +15,6 @@ namespace Allabex.ApplicationUpdate.Reloader.Forms
         private readonly Copy m_copy;
         private readonly ListBox listProtocol = new ListBox { Dock = DockStyle.Fill, HorizontalScrollbar = true };
         private readonly Label labelStage = new Label { Dock = DockStyle.Top, Height = 24 };
-        private readonly ProgressBar progressBar = new ProgressBar { Dock = DockStyle.Top, Height = 16 };
         private readonly Button buttonRollBack = new Button { Text = "Откатить", Enabled = false, Width = 100 };
         private readonly Button buttonClose = new Button { Text = "Закрыть", Enabled = false, Width = 100 };
 
@@ -32,7 +30,6 @@ namespace Allabex.ApplicationUpdate.Reloader.Forms
             buttons.Controls.Add(buttonClose);
             buttons.Controls.Add(buttonRollBack);
             Controls.Add(listProtocol);
-            Controls.Add(progressBar);
             Controls.Add(labelStage);
             Controls.Add(buttons);
 
@@ -68,7 +65,6 @@ namespace Allabex.ApplicationUpdate.Reloader.Forms
             });
             copy.NormForm += sizeform => Ui(() => WindowState = FormWindowState.Normal);
             copy.EventCloseForm += () => Ui(() => DialogResult = DialogResult.OK);
-            copy.DownloadProgress += (s, e) => Ui(() => ShowProgress(e));
             copy.NgenEvent += (visibleButton, text) => Ui(() => labelStage.Text = text);
             copy.ChangeUpdateStageEvent += args => Ui(() => labelStage.Text = $"{args.Stage} {args.Message}");
         }
@@ -94,11 +90,6 @@ namespace Allabex.ApplicationUpdate.Reloader.Forms
         private void AddLine(string text)
         {
             listProtocol.TopIndex = listProtocol.Items.Add(text ?? string.Empty);
-        }
-
-        private void ShowProgress(StreamProgressEventArgs e)
-        {
-            if (e.Length > 0) progressBar.Value = (int)Math.Min(100, e.Position * 100 / e.Length);
         }
     }
 }

@@ -16,7 +16,7 @@ namespace Allabex.ApplicationUpdate.Logger
             Enabled = enabled;
         }
 
-        public bool Enabled { get; }
+        private bool Enabled { get; }
 
         /// <summary>Запись журнала (с временем).</summary>
         public void WriteEntry(string text)

@@ -7,8 +7,6 @@ namespace Allabex.WCF.Common
     /// <summary>Ход чтения потока (загрузки).</summary>
     public class StreamProgressEventArgs : EventArgs
     {
-        public long Position { get; set; }
-        public long Length { get; set; }
     }
 
     [Serializable]
