@@ -1,8 +1,8 @@
 // Stand-in for JinnServerService of the Allabex.Security.Signing library, the client of an outside
 // crypto server that signs XML and message text. No such server or library exists in this build,
-// so this stand-in keeps the settings its callers set and signs
-// nothing: SignText throws. The ESMV client signs only for a target configured with SignDocument
-// or SignMessage, so signing stays off unless a configuration turns it on.
+// so this stand-in keeps the settings its callers set and signs nothing: SignText throws. The
+// ESMV client signs only for a target configured with SignDocument or SignMessage, so signing
+// stays off unless a configuration turns it on.
 using System.Text;
 
 namespace Allabex.Security.Signing
@@ -10,7 +10,6 @@ namespace Allabex.Security.Signing
     public class JinnServerService
     {
         private bool m_prepared;
-        private string? m_signUrl;
 
         public Encoding SigningDbTextEncoding { get; set; } = Encoding.UTF8;
 
@@ -25,14 +24,11 @@ namespace Allabex.Security.Signing
 
         /// <summary>
         /// Takes the connection parameters: proxy (IWebProxy or null), an unused slot, the crypto
-        /// server URL and its timeout.
+        /// server URL and its timeout. With no crypto server, it only marks the service prepared.
         /// </summary>
         public void Prepare(object?[] parameters)
         {
-            m_signUrl = parameters.OfType<string>().FirstOrDefault();
             m_prepared = true;
-            if (BaseParams.IsDebug)
-                BaseParams.LogInfoFormat?.Invoke("Signing prepared for {0} (stand-in: no crypto server)", new object[] { m_signUrl ?? "" });
         }
 
         /// <summary>
@@ -55,10 +51,8 @@ namespace Allabex.Security.Signing
         /// </summary>
         public string SignText(string text)
         {
-            var exception = new NotSupportedException(
-                $"No crypto server in this build: Allabex.Security.Signing is a stand-in that signs nothing (sign URL '{m_signUrl}'). Turn SignDocument/SignMessage off for the target.");
-            BaseParams.LogError?.Invoke(exception.Message, exception);
-            throw exception;
+            throw new NotSupportedException(
+                "No crypto server in this build: Allabex.Security.Signing is a stand-in that signs nothing. Turn SignDocument/SignMessage off for the target.");
         }
     }
 

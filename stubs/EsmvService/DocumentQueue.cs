@@ -10,7 +10,6 @@ namespace EsmvService
     /// </summary>
     public class DocumentQueue
     {
-        private const string ACCEPTED_STATUS_CODE = "0";
         private readonly List<transferDocumentRequestType> m_documents = new List<transferDocumentRequestType>();
         private readonly ILogger<DocumentQueue> m_logger;
 
@@ -25,14 +24,12 @@ namespace EsmvService
             transferDocumentHeaderType? header = document?.header;
             if (header == null || string.IsNullOrEmpty(header.packageId) || string.IsNullOrEmpty(header.targetSystemId))
                 throw new EsmvFaultException("ValidationError", "InvalidHeader", "The header must name the package id and the target system");
-            if (document!.document == null)
-                throw new EsmvFaultException("ValidationError", "NoDocument", $"Package {header.packageId} holds no document");
 
             lock (m_documents)
             {
                 if (m_documents.Any(d => d.header.packageId == header.packageId))
                     throw new EsmvFaultException("ValidationError", "DuplicatePackage", $"Package {header.packageId} is already queued");
-                m_documents.Add(document);
+                m_documents.Add(document!);
             }
 
             m_logger.LogInformation("Queued package {packageId} ({documentType}) from {sender} for {target}", header.packageId, header.documentType, header.senderSystemId, header.targetSystemId);
@@ -41,7 +38,7 @@ namespace EsmvService
                 transferDocumentResponse1 = new transferDocumentReceiptType
                 {
                     packageId = header.packageId,
-                    status = new statusType { statusCode = ACCEPTED_STATUS_CODE, statusMessage = "Queued for " + header.targetSystemId },
+                    status = new statusType { statusCode = StatusResult.SUCCESS_STATUS_CODE, statusMessage = "Queued for " + header.targetSystemId },
                 }
             };
         }
@@ -52,14 +49,10 @@ namespace EsmvService
         /// </summary>
         public getMessagesResponse GetMessages(getMessagesRequest request)
         {
-            if (request.getMessagesRequest1?.Items == null)
-                throw new EsmvFaultException("ValidationError", "NoFilter", "The request names no target system, queue or sender");
             MessagesRequest filter = request.ToDto();
             if (!string.IsNullOrEmpty(filter.QueueName))
                 throw new EsmvFaultException("ValidationError", "UnknownQueue", $"Queue '{filter.QueueName}' is unknown: documents are queued per target system");
             HeaderInfo wanted = filter.HeaderInfo;
-            if (string.IsNullOrEmpty(wanted.TargetId))
-                throw new EsmvFaultException("ValidationError", "NoTarget", "The request must name the target system");
 
             transferDocumentRequestType[] found;
             lock (m_documents)

@@ -2,7 +2,6 @@
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
-using System.Xml;
 using Allabex.Esmv.Client.Clients;
 
 namespace EsmvService
@@ -14,20 +13,20 @@ namespace EsmvService
     /// </summary>
     public static class EsmvServiceApp
     {
-        public const string GET_MESSAGES_PATH = "/MessageDeliveryService";
-        public const string TRANSFER_DOCUMENT_PATH = "/transferDocumentService";
+        private const string GET_MESSAGES_PATH = "/MessageDeliveryService";
+        private const string TRANSFER_DOCUMENT_PATH = "/transferDocumentService";
 
         public static WebApplication Build(string[] args)
         {
             WebApplicationBuilder builder = WebApplication.CreateBuilder(args);
             builder.Services.AddSingleton<DocumentQueue>();
             WebApplication app = builder.Build();
-            app.MapPost(GET_MESSAGES_PATH, context => HandleAsync(context, "getMessages", "ackMessages"));
-            app.MapPost(TRANSFER_DOCUMENT_PATH, context => HandleAsync(context, "transferDocument"));
+            app.MapPost(GET_MESSAGES_PATH, context => HandleAsync(context));
+            app.MapPost(TRANSFER_DOCUMENT_PATH, context => HandleAsync(context));
             return app;
         }
 
-        private static async Task HandleAsync(HttpContext context, params string[] actions)
+        private static async Task HandleAsync(HttpContext context)
         {
             DocumentQueue queue = context.RequestServices.GetRequiredService<DocumentQueue>();
             string action = context.Request.Headers["SOAPAction"].ToString().Trim('"');
@@ -39,16 +38,11 @@ namespace EsmvService
             bool isFault = false;
             try
             {
-                if (!actions.Contains(action))
-                    throw new EsmvFaultException("ValidationError", "UnknownAction", $"Operation '{action}' is not served at {context.Request.Path}");
-
-                using XmlReader reader = XmlReader.Create(body);
-                using Message request = Message.CreateMessage(reader, int.MaxValue, MessageVersion.Soap11);
                 object result = action switch
                 {
-                    "getMessages" => queue.GetMessages(Read<getMessagesRequest>(request, action)),
-                    "ackMessages" => queue.Ack(Read<ackMessagesRequest>(request, action)),
-                    _ => queue.Transfer(Read<transferDocumentRequest>(request, action)),
+                    "getMessages" => queue.GetMessages(Read<getMessagesRequest>(body, action)),
+                    "ackMessages" => queue.Ack(Read<ackMessagesRequest>(body, action)),
+                    _ => queue.Transfer(Read<transferDocumentRequest>(body, action)),
                 };
                 using Message reply = TypedMessageConverter.Create(result.GetType(), null, new XmlSerializerFormatAttribute())
                     .ToMessage(result, MessageVersion.Soap11);
@@ -58,20 +52,16 @@ namespace EsmvService
             {
                 (replyText, isFault) = (EsmvFault.GetFaultText(ex.RootName, ex.Fault), true);
             }
-            catch (Exception ex) when (ex is XmlException or InvalidOperationException or CommunicationException)
-            {
-                // A request the service cannot read.
-                (replyText, isFault) = (EsmvFault.GetFaultText("ESMVException", new ESMVFault { errorcode = "BadRequest", errortext = ex.Message }), true);
-            }
 
             context.Response.StatusCode = isFault ? StatusCodes.Status500InternalServerError : StatusCodes.Status200OK;
             context.Response.ContentType = "text/xml; charset=utf-8";
             await context.Response.WriteAsync(replyText, context.RequestAborted);
         }
 
-        private static T Read<T>(Message request, string action)
+        private static T Read<T>(Stream body, string action) where T : class
         {
-            return (T)TypedMessageConverter.Create(typeof(T), action, new XmlSerializerFormatAttribute()).FromMessage(request);
+            MessageConverter.GetMessageData(body, action, out T? request, out _);
+            return request!;
         }
     }
 }

@@ -173,7 +173,7 @@ namespace Allabex.Esmv.Client.Tests
                 return Task.FromResult(new TransferResponse
                 {
                     Results = messagesResponse.TransferDocuments
-                        .Select(d => new StatusResult { HeaderInfo = d.HeaderInfo, StatusCode = "0", StatusMessage = "Accepted" })
+                        .Select(d => new StatusResult { HeaderInfo = d.HeaderInfo, StatusCode = StatusResult.SUCCESS_STATUS_CODE, StatusMessage = "Accepted" })
                         .ToList(),
                 });
             }
