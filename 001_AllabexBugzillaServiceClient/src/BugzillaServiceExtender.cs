@@ -21,7 +21,7 @@ namespace Allabex.BugzillaService.Client
             services.Configure<BugzillaServiceSettings>(sectionConfigInstance);
             // Read once at registration time, so later configuration reloads do not change the
             // base address or timeout.
-            var configInstance = sectionConfigInstance.Get<BugzillaServiceSettings>();
+            var configInstance = sectionConfigInstance.Get<BugzillaServiceSettings>() ?? new BugzillaServiceSettings();
             services.AddHttpClient<HttpBugzillaServiceClient>(
                     (sp, client) =>
                     {
