@@ -77,9 +77,9 @@ public partial class DiagnosticsPage : UserControl
             grid.Children.Add(badge);
             Grid.SetRow(badge, 0);
             Grid.SetColumn(badge, 2);
-            // The badge colour and its text both come from IsUnavailable, each through its own
-            // application-level converter.
-            badge.Bind(Border.BackgroundProperty, new Binding("IsUnavailable")
+            // The badge colour and its text both come from the negation of IsUnavailable, each
+            // through its own application-level converter.
+            badge.Bind(Border.BackgroundProperty, new Binding("!IsUnavailable")
             {
                 Converter = FindConverter("BoolToGreenRed")
             });
@@ -91,7 +91,7 @@ public partial class DiagnosticsPage : UserControl
                 Foreground = Brushes.White
             };
             badge.Child = badgeText;
-            badgeText.Bind(TextBlock.TextProperty, new Binding("IsUnavailable")
+            badgeText.Bind(TextBlock.TextProperty, new Binding("!IsUnavailable")
             {
                 Converter = FindConverter("BoolToOnOff")
             });
