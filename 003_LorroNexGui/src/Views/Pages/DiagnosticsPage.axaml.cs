@@ -19,6 +19,7 @@ public partial class DiagnosticsPage : UserControl
     {
         InitializeComponent();
         DataContextChanged += OnDataContextChanged;
+        Loaded += OnDataContextChanged;
         Unloaded += OnUnloaded;
     }
 
