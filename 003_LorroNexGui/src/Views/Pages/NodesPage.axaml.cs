@@ -18,9 +18,14 @@ public partial class NodesPage : UserControl
     {
         InitializeComponent();
         SubscribeVisibility();
-        // Detaching disposes the visibility subscription, so it is re-created on each attach; the
-        // null check inside prevents a second one.
-        AttachedToVisualTree += (_, _) => SubscribeVisibility();
+        // Detaching disposes the visibility subscription, so it is re-created on each attach; an
+        // existing one is replaced so the first callback sees the current DataContext.
+        AttachedToVisualTree += (_, _) =>
+        {
+            _isVisibleSubscription?.Dispose();
+            _isVisibleSubscription = null;
+            SubscribeVisibility();
+        };
         DetachedFromVisualTree += (_, _) => OnVisualTreeDetached();
         Unloaded += (_, _) => OnVisualTreeDetached();
     }
