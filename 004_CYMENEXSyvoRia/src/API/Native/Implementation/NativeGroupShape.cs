@@ -200,8 +200,12 @@ namespace CYMENEX.SyvoRia.API.Native.Implementation {
 					nativeZOrder = new NativeGroupShape((GroupShape)drawing, Worksheet);
 					break;
 			}
-			if (nativeZOrder != null)
-				children.Insert(e.Index, nativeZOrder);
+			if (nativeZOrder != null) {
+				int position = 0;
+				while (position < children.Count && children[position].ModelDrawing.IndexInCollection < e.Index)
+					position++;
+				children.Insert(position, nativeZOrder);
+			}
 		}
 		void OnDrawingRemoved(object sender, DrawingObjectsCollectionChangedEventArgs e) {
 			if (children == null)
