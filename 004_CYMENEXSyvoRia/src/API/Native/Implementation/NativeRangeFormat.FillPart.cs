@@ -49,11 +49,11 @@ namespace CYMENEX.SyvoRia.API.Native.Implementation {
 		public PatternType PatternType {
 			get { 
 				CheckValid();
-				return patternType.GetValue();
+				return (PatternType)patternType.GetValue();
 			}
 			set {
 				CheckValid();
-				patternType.SetValue(value);
+				patternType.SetValue((XlPatternType)value);
 			}
 		}
 		public FillType FillType {
