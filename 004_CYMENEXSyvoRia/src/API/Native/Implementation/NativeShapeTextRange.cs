@@ -702,6 +702,15 @@ namespace CYMENEX.SyvoRia.API.Native.Implementation {
                 // the new text replaces everything.
                 ClearTextLink(modelShapeText);
                 List<ChangeInfo> forChange = GetChangeInfo(addBefore);
+                // A range that starts on a break and runs into the next paragraph gets an empty
+                // run at the end of the first paragraph, so the text goes where the break was.
+                if (forChange.Count > 1 && forChange[0].RunIndices.Count == 0) {
+                    DrawingTextParagraph firstParagraph = paragraphs[forChange[0].ParagraphIndex];
+                    DrawingTextRun slotRun = new DrawingTextRun(DocumentModel);
+                    slotRun.RunProperties.CopyFrom(firstParagraph.EndRunProperties);
+                    forChange[0].RunIndices.Add(firstParagraph.Runs.Count);
+                    firstParagraph.Runs.Add(slotRun);
+                }
                 // Removes every affected run except the first one. That run is kept as the slot
                 // that UpdateText overwrites.
                 RemoveChangedRuns(forChange);
