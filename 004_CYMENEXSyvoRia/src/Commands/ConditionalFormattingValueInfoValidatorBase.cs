@@ -227,9 +227,10 @@ namespace CYMENEX.SyvoRia.Commands
 
         protected virtual IModelErrorInfo CompareValuesCore(ConditionalFormattingValueInfo info1, ConditionalFormattingValueInfo info2)
         {
-            // Comparison happens only between points of the same non-formula type. A non-numeric
-            // value counts as 0, so a min of 5 against a non-numeric max reports an error.
-            if (info1.Type != ConditionalFormattingValueObjectType.Formula && info1.Type == info2.Type)
+            // Comparison happens only between points of the same non-formula type whose values are
+            // not formulas. A non-numeric value counts as 0, so a min of 5 against a non-numeric
+            // max reports an error.
+            if (info1.Type != ConditionalFormattingValueObjectType.Formula && info1.Type == info2.Type && !info1.IsFormula && !info2.IsFormula)
             {
                 double v1 = info1.Value.IsNumeric ? info1.Value.NumericValue : 0;
                 double v2 = info2.Value.IsNumeric ? info2.Value.NumericValue : 0;
