@@ -42,6 +42,8 @@ namespace CYMENEX.SyvoRia.Commands {
             // This can only turn Enabled off and never re-enables what the base state disabled.
             if (ActiveSheet == null || ActiveSheet.ReadOnly)
                 state.Enabled = false;
+            else
+                base.ApplyActiveSheetProtection(state, option);
         }
     }
     #endregion
