@@ -13,7 +13,7 @@ namespace CYMENEX.SyvoRia.Commands {
         delegate CellRange ExtendRange(CellRange range);
         /// <summary>
         /// One helper per direction, built on first use and shared by every instance. Each helper
-        /// keeps TopLeft/BottomRight as scratch values for a single growth step.
+        /// uses per-thread TopLeft/BottomRight scratch values for a single growth step.
         /// </summary>
         static readonly LazyDictionary<ExtendDirection, ExtendSortRangeBase> extendHelpersTable = new LazyDictionary<ExtendDirection, ExtendSortRangeBase>(CreateExtendHelpersTable);
         static Dictionary<ExtendDirection, ExtendSortRangeBase> CreateExtendHelpersTable() {
@@ -147,8 +147,12 @@ namespace CYMENEX.SyvoRia.Commands {
         /// Prepare* must set both TopLeft and BottomRight before GetExtendedRange reads them.
         /// </summary>
         abstract class ExtendSortRangeBase {
-            protected CellPosition TopLeft { get; set; }
-            protected CellPosition BottomRight { get; set; }
+            [ThreadStatic]
+            static CellPosition topLeft;
+            [ThreadStatic]
+            static CellPosition bottomRight;
+            protected CellPosition TopLeft { get { return topLeft; } set { topLeft = value; } }
+            protected CellPosition BottomRight { get { return bottomRight; } set { bottomRight = value; } }
             protected virtual int GetStartIndex(CellRange range) {
                 return 0;
             }
