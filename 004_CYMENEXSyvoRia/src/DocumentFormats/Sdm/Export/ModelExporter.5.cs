@@ -459,15 +459,15 @@ namespace CYMENEX.SyvoRia.DocumentFormats.Sdm.Export {
 			writer.Write(currentIndex);
 			writer.Write(unmodifiedIndex);
 			writer.Write(count);
-			IHistoryWriter writer = this;
+			IHistoryWriter historyWriter = this;
 			for (int i = startIndex; i < history.Count; i++) {
 				HistoryItem item = history[i];
-				int typeCode = writer.GetTypeCode(item);
+				int typeCode = historyWriter.GetTypeCode(item);
 				this.writer.Write(typeCode);
 				// A type code of -1 means the item type has no code. Only the code is written for
 				// it, with no body.
 				if (typeCode >= 0)
-					item.Write(writer);
+					item.Write(historyWriter);
 			}
 		}
 		private void ExportHistoryObjects() {
