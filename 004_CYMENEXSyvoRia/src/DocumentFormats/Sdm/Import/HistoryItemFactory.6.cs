@@ -295,7 +295,9 @@ namespace CYMENEX.SyvoRia.DocumentFormats.Sdm.Import {
 			string methodName = reader.ReadString();
 			object targetObject = reader.GetObject(targetObjectId);
 			Type targetObjectType = targetObject.GetType();
-			MethodInfo methodInfo = targetObjectType.GetMethod(methodName, BindingFlags.Public | BindingFlags.Static | BindingFlags.Instance | BindingFlags.NonPublic, null, new Type[] { typeof(T) }, null);
+			MethodInfo methodInfo = targetObjectType.GetMethod(methodName, BindingFlags.Public | BindingFlags.Instance | BindingFlags.NonPublic, null, new Type[] { typeof(T) }, null);
+			if (methodInfo == null || methodInfo.ReturnType != typeof(void) || methodInfo.DeclaringType == null || methodInfo.DeclaringType.Namespace == null || !methodInfo.DeclaringType.Namespace.StartsWith("CYMENEX.", StringComparison.Ordinal))
+				throw new ArgumentException("Unsupported history action method.");
 			return (Action<T>)Delegate.CreateDelegate(typeof(Action<T>), targetObject, methodInfo);
 		}
 
