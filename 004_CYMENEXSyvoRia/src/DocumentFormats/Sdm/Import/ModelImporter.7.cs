@@ -585,23 +585,24 @@ namespace CYMENEX.SyvoRia.DocumentFormats.Sdm.Import {
 
             ImportVolatileReferencesCollection(collection.VolatileReferencesCollection);
             ImportSharedAndArrayFormulaReferencesCollection(collection.SharedAndArrayFormulaReferencesCollection);
-            ImportRemovedStaticReferences(collection.RemovedStaticReferences);
+            ImportRemovedStaticReferences(collection);
         }
         /// <summary>
-        /// The list is replaced by a new local instance, so the wrappers read here never reach the
-        /// parameter passed in. The bytes are still consumed, which keeps the stream position
-        /// correct.
+        /// The wrappers read here go into a new list that replaces the collection's removed
+        /// references (which may be null). The bytes are consumed in stream order, which keeps the
+        /// stream position correct.
         /// </summary>
-        void ImportRemovedStaticReferences(List<RemovedReferenceWrapper> list) {
+        void ImportRemovedStaticReferences(ReferencesCollection collection) {
             bool hasList = reader.ReadBoolean();
             if (!hasList)
                 return;
-            list = new List<RemovedReferenceWrapper>();
+            List<RemovedReferenceWrapper> list = new List<RemovedReferenceWrapper>();
             int count = reader.ReadInt32();
             for (int i = 0; i < count; i++) {
                 var wrapper = ReadRemovedReferenceWrapper();
                 list.Add(wrapper);
             }
+            collection.RemovedStaticReferences = list;
         }
         RemovedReferenceWrapper ReadRemovedReferenceWrapper() {
             var rect = ReadRegionBounds();
