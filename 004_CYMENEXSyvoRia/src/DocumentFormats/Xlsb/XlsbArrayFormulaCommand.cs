@@ -49,7 +49,7 @@ namespace CYMENEX.SyvoRia.DocumentFormats.Xlsb {
 					// Calculate-always is set on the host formula info registered in the
 					// collection, not on a per-cell copy.
 					FormulaInfo formulaInfo = cell.Worksheet.ArrayFormulas.GetByCellPosition(cell.Position).HostFormulaInfo; 
-					cell.ApplyFormulaCore(new ArrayFormula(range, modelExpression));
+					cell.ApplyFormulaCore(arrayFormula);
 					if (this.CalculateAlways) {
 						formulaInfo.CalculateAlways = true;
 						if (cell.Worksheet.Workbook.CalculationChain.Enabled)
