@@ -108,7 +108,7 @@ namespace CYMENEX.SyvoRia.DocumentFormats.Xlsb {
 			// Two flag bytes plus four padding bytes make 6, then the caption size is added when a
 			// caption is present.
 			int size = 6;
-			if(caption != null) size += caption.Size;
+			if(!string.IsNullOrEmpty(Caption)) size += caption.Size;
 			return size;
 		}
 	}
