@@ -80,8 +80,7 @@ namespace CYMENEX.SyvoRia.DocumentFormats.Xlsb {
             writer.Write(itemType);
             writer.Write(GetFlags());
             writer.Write(CacheItemIndex);
-            // Presence follows DisplayName, while GetSize follows a non-empty Name. A displayed
-            // empty name is written, but its size is not counted.
+            // Presence follows DisplayName, and GetSize follows the same flag.
             if(DisplayName)
                 name.Write(writer);
         }
@@ -116,7 +115,7 @@ namespace CYMENEX.SyvoRia.DocumentFormats.Xlsb {
         /// 1 type byte + 2 flag bytes + 4-byte cache index = 7.
         /// </summary>
         protected override int GetSize() {
-            return 7 + (!string.IsNullOrEmpty(Name) ? name.Size : 0);
+            return 7 + (DisplayName ? name.Size : 0);
         }
     }
 }
