@@ -114,7 +114,7 @@ namespace CYMENEX.SyvoRia.DocumentFormats.Xlsb {
 			// The file stores A1 style as set, so R1C1 is its negation.
 			contentBuilder.DocumentModel.Properties.UseR1C1ReferenceStyle = !refA1;
 			options.SetIterationsEnabledCore(iter);
-			options.SetPrecisionAsDisplayedCore(fullPrec);
+			options.SetPrecisionAsDisplayedCore(!fullPrec);
 			options.RecalculateBeforeSaving = saveRecalc;
 			options.EnableMultiThreading = mtrEnabled;
 
