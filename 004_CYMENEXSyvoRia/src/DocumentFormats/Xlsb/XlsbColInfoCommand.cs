@@ -29,9 +29,9 @@ namespace CYMENEX.SyvoRia.DocumentFormats.Xlsb {
 			this.Hidden = ((flags & 1) > 0);
 			this.CustomWidth = ((flags & 2) > 0);
 			this.BestFit = ((flags & 4) > 0);
-			// Outline level is the 3 bits above bit 8, giving 0 to 7; bit 11 marks collapsed.
+			// Outline level is the 3 bits above bit 8, giving 0 to 7; bit 12 marks collapsed.
 			this.OutlineLevel = (flags >> 8) & 7;
-			this.Collapsed = ((flags & 0x800) > 0);
+			this.Collapsed = ((flags & 0x1000) > 0);
 		}
 		public override XlsbCommandReturnCode Execute(XlsbContentBuilder contentBuilder) {
 			Worksheet worksheet = contentBuilder.CurrentWorksheet;
@@ -104,7 +104,7 @@ namespace CYMENEX.SyvoRia.DocumentFormats.Xlsb {
 		}
 		bool IsNotDefault() {
 			// Format index 15 is the value treated as the default column format here.
-			return this.CustomWidth || this.FormatIndex != 15 || this.Hidden || this.BestFit || this.Collapsed;
+			return this.CustomWidth || this.FormatIndex != 15 || this.Hidden || this.BestFit || this.Collapsed || this.OutlineLevel != 0;
 		}
 		protected override void WriteCore(BinaryWriter writer) {
 			writer.Write(this.FirstColumn);
@@ -116,7 +116,7 @@ namespace CYMENEX.SyvoRia.DocumentFormats.Xlsb {
 			if (this.CustomWidth) flags |= 2;
 			if (this.BestFit) flags |= 4;
 			flags |= (UInt16)(this.OutlineLevel << 8);
-			if (this.Collapsed) flags |= 0x800;
+			if (this.Collapsed) flags |= 0x1000;
 			writer.Write(flags);
 		}
 		protected override int GetSize() {
