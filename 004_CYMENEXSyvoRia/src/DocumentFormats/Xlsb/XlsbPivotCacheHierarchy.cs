@@ -744,10 +744,11 @@ namespace CYMENEX.SyvoRia.DocumentFormats.Xlsb {
 		}
 
 		protected override int GetSize() {
-			// 5 = 4-byte Id + 1 flag byte. The parent's size is added even when WriteCore skips
-			// writing the parent.
+			// 5 = 4-byte Id + 1 flag byte. The parent's size is added only when WriteCore writes
+			// the parent.
 			const int headerSize = 5;
-			return headerSize + name.Size + uniqueParent.Size + uniqueName.Size + caption.Size;
+			int parentSize = string.IsNullOrEmpty(UniqueParent) ? 0 : uniqueParent.Size;
+			return headerSize + name.Size + parentSize + uniqueName.Size + caption.Size;
 		}
 	}
 	#endregion
