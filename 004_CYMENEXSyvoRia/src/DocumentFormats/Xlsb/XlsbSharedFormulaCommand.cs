@@ -59,7 +59,8 @@ namespace CYMENEX.SyvoRia.DocumentFormats.Xlsb {
 			// no formula when its own record was read; it is cleared so the next shared formula
 			// does not inherit it.
 			if (contentBuilder.IsCaclulateAlwaysLastFormula) {
-				cell.FormulaInfo.CalculateAlways = true;
+				if (cell.FormulaInfo != null)
+					cell.FormulaInfo.CalculateAlways = true;
 				if (cell.Worksheet.Workbook.CalculationChain.Enabled)
 					cell.Worksheet.Workbook.RecalculateAfterLoad = true;
 				else if (cell.HasFormula && cell.Formula.IsVolatile())
