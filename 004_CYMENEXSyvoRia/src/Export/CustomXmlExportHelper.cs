@@ -37,9 +37,9 @@ namespace CYMENEX.SyvoRia.Export {
 #pragma warning disable BDA4002 // Resources should be disposed. Properties will be disposed when CustomXmlData storage is being disposed.
             entry.Properties = new BinaryWriter(stream);
 
-            // BinaryWriter.Write(string) puts a length prefix before the UTF-8 bytes, so the
-            // stream is not plain XML text.
-            entry.Properties.Write(xmlProperties);
+            // Writing the characters puts the UTF-8 bytes with no length prefix, so the
+            // stream is plain XML text.
+            entry.Properties.Write(xmlProperties.ToCharArray());
 #pragma warning restore BDA4002 // Resources should be disposed. Properties will be disposed when CustomXmlData storage is being disposed.
         }
     }
