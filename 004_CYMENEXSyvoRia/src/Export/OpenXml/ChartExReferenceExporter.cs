@@ -43,8 +43,7 @@ namespace CYMENEX.SyvoRia.Export.OpenXml
 			for(int i = 0; i < series.Count; i++)
 			{
 				ChartTextRef chartTextRef = series[i].Text as ChartTextRef;
-				if(chartTextRef != null)
-					list.Add(chartTextRef);
+				list.Add(chartTextRef);
 			}
 			for(int j = 0; j < data.Count; j++)
 				ProcessRefsVerticallyCore(list, data[j].Dimensions, j);
@@ -74,7 +73,7 @@ namespace CYMENEX.SyvoRia.Export.OpenXml
 			string name2 = ProcessNumericDimensionRef(chartExDataDimensionBase2.NameReference);
 			// The series title reuses the name already made for the value dimension's name
 			// reference when there is one, so both point to the same defined name instead of two.
-			if(seriesNameRefs.Count != 0)
+			if(seriesIndex < seriesNameRefs.Count)
 				ProcessSeriesName(seriesNameRefs[seriesIndex], name2);
 			string data = ProcessNumericDimensionRef(chartExDataDimensionBase2.DataReference);
 			if(!string.IsNullOrEmpty(data))
