@@ -140,9 +140,11 @@ namespace CYMENEX.SyvoRia.Export.Pdf {
 			if (server != null)
 				server.RaiseDocumentPropertiesChanged(true, false);
 			documentModel.SetPrintLayoutManager();
-			// Sized for every workbook sheet, which also covers the longest possible print
-			// sequence.
-			return new DocumentLayout(documentModel, documentModel.SheetOrderCollection.Count);
+			// Sized for every workbook sheet, or for the print sequence when that is longer.
+			int layoutCount = documentModel.SheetOrderCollection.Count;
+			if (HasSpecificSheetsToPrint)
+				layoutCount = Math.Max(layoutCount, server.PrintSheetSequence.Count);
+			return new DocumentLayout(documentModel, layoutCount);
 		}
 		protected IEnumerable<PrintSheetInfo> GetPrintSheetSequence(SheetOrderCollection sheets) {
 			if (HasSpecificSheetsToPrint) {
