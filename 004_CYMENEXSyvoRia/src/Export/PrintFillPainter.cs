@@ -59,9 +59,12 @@ namespace CYMENEX.SyvoRia.Export {
                 if (!DXColor.IsTransparentOrEmpty(color))
                     graphics.FillRectangle(color, fillBounds);
             }
-            else
-                using (DXBrush brush = GetHatchBrush(fill))
-                    graphics.FillRectangle(brush, fillBounds);
+            else {
+                DXBrush brush = GetHatchBrush(fill);
+                graphics.FillRectangle(brush, fillBounds);
+                if (brush is DXHatchBrush)
+                    brush.Dispose();
+            }
         }
         DXBrush GetHatchBrush(LayoutCellPatternFill fill) {
             System.Drawing.Drawing2D.HatchStyle hatchStyle;
