@@ -80,9 +80,9 @@ namespace CYMENEX.SyvoRia.Export.Xls {
 				case OutlineCompoundType.Double:
 					return VmlLineStyle.ThinThin;
 				case OutlineCompoundType.ThickThin:
-					return VmlLineStyle.ThinThick;
+					return VmlLineStyle.ThickThin;
 				case OutlineCompoundType.ThinThick:
-					return VmlLineStyle.ThinThin;
+					return VmlLineStyle.ThinThick;
 				case OutlineCompoundType.Triple:
 					return VmlLineStyle.ThinThinThin;
 				default:
