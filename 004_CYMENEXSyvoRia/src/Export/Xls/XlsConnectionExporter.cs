@@ -44,7 +44,16 @@ namespace CYMENEX.SyvoRia.Export.Xls
                 WriteStringSegments(author.DbQuery.OdbcCount, connection.DatabaseProperties.ConnectionString);
             if (author.DbQuery.Web)
             {
-                WriteStringSegments(author.DbQuery.QueryCount, connection.WebProperties.URL);
+                string url = connection.WebProperties.URL;
+                if (!string.IsNullOrEmpty(url))
+                    WriteStringSegments(author.DbQuery.QueryCount, url);
+                else
+                {
+                    // QueryCount then comes from the SQL command, and the reader still expects
+                    // that many URL segments, so empty ones are written.
+                    for (int i = 0; i < author.DbQuery.QueryCount; i++)
+                        WriteStringSegments(1, string.Empty);
+                }
                 if (author.DbQuery.WebCount > 0)
                     WriteStringSegments(author.DbQuery.WebCount, connection.WebProperties.WebPost);
             }
@@ -111,7 +120,8 @@ namespace CYMENEX.SyvoRia.Export.Xls
                 bool hasURL = !string.IsNullOrEmpty(connection.WebProperties.URL);
                 bool hasWebPost = !string.IsNullOrEmpty(connection.WebProperties.WebPost);
                 // The Web flag is set whenever web properties exist, even with an empty URL. In
-                // that case QueryCount stays as it was, so an empty URL writes no segments.
+                // that case QueryCount stays as it was, so an empty URL is written as that many
+                // empty segments (none when there is no SQL command).
                 dbQuery.Web = true;
                 if (hasURL)
                     dbQuery.QueryCount = (short)Math.Ceiling(connection.WebProperties.URL.Length / (double)maxStringSegmentSize);
