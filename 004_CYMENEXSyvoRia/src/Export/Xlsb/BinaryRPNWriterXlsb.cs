@@ -408,8 +408,8 @@ namespace CYMENEX.SyvoRia.Export.Xlsb {
                 WriterExtra.Write(System.Text.Encoding.Unicode.GetBytes(thing.ColumnStart));
                 WriterExtra.Write((byte)0);
                 WriterExtra.Write((ushort)2);
-                WriterExtra.Write((ushort)thing.ColumnEnd.Length);
-                WriterExtra.Write(System.Text.Encoding.Unicode.GetBytes(thing.ColumnEnd));
+                WriterExtra.Write((ushort)(notlonely ? thing.ColumnEnd : thing.ColumnStart).Length);
+                WriterExtra.Write(System.Text.Encoding.Unicode.GetBytes(notlonely ? thing.ColumnEnd : thing.ColumnStart));
             }
         }
     }
