@@ -358,17 +358,17 @@ namespace CYMENEX.SyvoRia.Export.Xlsb {
 					DisplayFolder = extendedProps.DisplayFolder
 				};
 				BeginCommand(beginPvcdCalcMem14Command);
-				// The set is written if either list has items. The counts are then read from both
-				// lists, so the other one must not be null at that point.
+				// The set is written if either list has items. A missing list is then written as
+				// an empty one.
 				if ((extendedProps.SXTupleSetHeader != null && extendedProps.SXTupleSetHeader.Count > 0) ||
 					(extendedProps.SXTupleSetRows != null && extendedProps.SXTupleSetRows.Count > 0)) {
 					XlsbBeginSXTupleSetCommand sXTupleSetCommand = new XlsbBeginSXTupleSetCommand() {
-						HeaderItemsCount = extendedProps.SXTupleSetHeader.Count,
-						RowsCount = extendedProps.SXTupleSetRows.Count
+						HeaderItemsCount = extendedProps.SXTupleSetHeader == null ? 0 : extendedProps.SXTupleSetHeader.Count,
+						RowsCount = extendedProps.SXTupleSetRows == null ? 0 : extendedProps.SXTupleSetRows.Count
 					};
                     BeginCommand(sXTupleSetCommand);
-					WriteSXTupleSetHeader(extendedProps.SXTupleSetHeader);
-					WriteSXTupleSetRow(extendedProps.SXTupleSetRows);
+					WriteSXTupleSetHeader(extendedProps.SXTupleSetHeader ?? new List<SxTupleSetItem>());
+					WriteSXTupleSetRow(extendedProps.SXTupleSetRows ?? new List<SxTupleSetRow>());
 					EndCommand();
 				}
 				EndCommand();
