@@ -315,9 +315,8 @@ namespace CYMENEX.SyvoRia.Export.Xlsb
 							sxName.Index = pnames[sxName.Index];
 						}
 					}
-					// This replaces the field's stored name list and mutates its expression. As a
-					// result, exporting changes the model, and WritePNames later writes this
-					// rebuilt list.
+					// This replaces the field's stored name list. As a result, exporting changes
+					// the model, and WritePNames later writes this rebuilt list.
 					field.PNames.Clear();
 					for (int i = 0; i < pnames.Count; i++) {
 						field.PNames.Add(new PivotCacheFieldName
@@ -330,6 +329,12 @@ namespace CYMENEX.SyvoRia.Export.Xlsb
 					// This must run after the token indices are rewritten, so the binary formula
 					// matches the name list written by WritePNames.
 					command.FormulaData = Exporter.RPNContextXlsb.ExpressionToBinary(field.Expression);
+					// The original item ids are put back so the expression keeps referring to items.
+					foreach (IParsedThing token in field.Expression) {
+						ParsedThingSxName sxName = token as ParsedThingSxName;
+						if (sxName != null)
+							sxName.Index = indices[sxName.Index];
+					}
 				}
 			}
 
@@ -925,10 +930,10 @@ namespace CYMENEX.SyvoRia.Export.Xlsb
 				BeginCommand(new XlsbBeginTupleCacheEntriesCommand() { Count = entries.Count });
 
 				// These replace the shared-item command objects with tuple-cache variants, so the
-				// same visitor methods emit tuple-cache records here. Boolean and date-time
-				// commands are not replaced, so those keep whatever PrepareItemCachedCommands last
-				// set. If no shared or group items were written earlier, those fields may still be
-				// unset.
+				// same visitor methods emit tuple-cache records here. Boolean, date-time and
+				// additional commands are not replaced, so those come fresh from
+				// PrepareItemCachedCommands.
+				PrepareItemCachedCommands();
 				missingItemCachedCommand = new XlsbTupleCacheItemMissingCommand();
 				numberItemCachedCommand = new XlsbTupleCacheItemNumberCommand();
 				stringItemCachedCommand = new XlsbTupleCacheItemStringCommand();
