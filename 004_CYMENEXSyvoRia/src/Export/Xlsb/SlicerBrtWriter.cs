@@ -25,9 +25,8 @@ namespace CYMENEX.SyvoRia.Export.Xlsb
         protected override void WriteContentCore()
         {
             BeginCommand(new XlsbBeginSlicersCommand());
-            // One command is reused for all slicers. Caption and style are set only when present,
-            // so a slicer without them keeps the previous slicer's caption and style flags and
-            // values.
+            // One command is reused for all slicers. Caption and style flags are cleared for each
+            // slicer and set only when present.
             var command = new XlsbBeginSlicerCommand();
             foreach (var slicer in ActiveSlicers)
                 WriteSlicer(slicer, command);
@@ -38,6 +37,7 @@ namespace CYMENEX.SyvoRia.Export.Xlsb
         {
             command.SlicerName = slicer.Name;
             command.SlicerCacheName = slicer.Cache.Name;
+            command.HasCaption = false;
             if (!string.IsNullOrEmpty(slicer.Caption))
             {
                 command.HasCaption = true;
@@ -46,6 +46,7 @@ namespace CYMENEX.SyvoRia.Export.Xlsb
             command.StartSlicerItemIndex = slicer.StartItem;
             command.ColumnCount = slicer.ColumnCount;
             command.CaptionVisible = slicer.ShowCaption;
+            command.HasStyle = false;
             if (!string.IsNullOrEmpty(slicer.StyleName))
             {
                 command.HasStyle = true;
