@@ -230,7 +230,7 @@ namespace CYMENEX.SyvoRia.Export.Xlsb {
 			bool isStyleFormat = format is CellStyleFormat;
 			// Cell style XFs carry 65535 as their parent index because they have no parent style;
 			// only cell XFs point at a cell style.
-			command.StyleIndex = isStyleFormat ? 65535 : (format as CellFormat).StyleIndex;
+			command.StyleIndex = isStyleFormat ? 65535 : exportStyleSheet.CellStyleIndexTable[(format as CellFormat).StyleIndex];
 			command.NumberFormatIndex = exportStyleSheet.GetNumberFormatId(CellFormatExportHelper.GetActualNumberFormatIndex(format));
 			command.FontIndex = exportStyleSheet.GetFontIndex(CellFormatExportHelper.GetActualFontIndex(format));
 			command.FillIndex = exportStyleSheet.FillInfoHelper.GetFillId(format);
