@@ -336,8 +336,8 @@ namespace CYMENEX.SyvoRia.Export.Xlsb {
 			command.FullCalcOnLoad = calculationOptions.FullCalculationOnLoad;
 			command.RefA1 = !DocumentModel.Properties.UseR1C1ReferenceStyle;
 			command.Iter = calculationOptions.IterationsEnabled;
-			// The model value PrecisionAsDisplayed is copied directly into FullPrec.
-			command.FullPrec = calculationOptions.PrecisionAsDisplayed;
+			// FullPrec is the inverse of the model value PrecisionAsDisplayed.
+			command.FullPrec = !calculationOptions.PrecisionAsDisplayed;
 			command.SaveRecalc = calculationOptions.RecalculateBeforeSaving;
 			command.MTREnabled = calculationOptions.EnableMultiThreading;
 			// Tracks whether a count was given, independently of whether multithreading is on.
