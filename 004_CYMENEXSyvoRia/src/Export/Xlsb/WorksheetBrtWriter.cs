@@ -1583,6 +1583,7 @@ namespace CYMENEX.SyvoRia.Export.Xlsb {
 							firstColSpanPartIndex = curPartIndex;
 						}
 					}
+					command.BrtColSpans.Add(BrtColSpan.FromColumns(firstColumnIndexInPart, row.LastColumnIndex));
 				}
 				command.ColSpanNumber = command.BrtColSpans.Count;
 			}
