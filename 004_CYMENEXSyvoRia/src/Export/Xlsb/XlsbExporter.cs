@@ -644,12 +644,12 @@ namespace CYMENEX.SyvoRia.Export.Xlsb {
             Builder.UsedContentTypes.Add("xml", XmlContentType);
             if (ShouldAddVmlContentType())
                 Builder.UsedContentTypes.Add("vml", VmlDrawingContentType);
-            // Both branches use the key "data"; if both apply, the second Add throws on a
-            // duplicate key.
+            // Both branches use the key "data"; if both apply, the data model content type is
+            // kept for the extension.
             if (ShouldExportCustomData())
                 Builder.UsedContentTypes.Add("data", BinaryContentType);
             if (ShouldExportDataModel())
-                Builder.UsedContentTypes.Add("data", DataModelContentType);
+                Builder.UsedContentTypes["data"] = DataModelContentType;
         }
 
         protected internal override string PopulateSheetTables(InternalSheetBase sheet) {
