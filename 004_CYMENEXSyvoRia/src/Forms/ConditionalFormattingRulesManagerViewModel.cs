@@ -334,7 +334,7 @@ namespace CYMENEX.SyvoRia.Forms {
             char rangeDelimiter = ',';
             string format = GetReferenceFormat();
             // For "A1:B2,C3" on a non-initial sheet "Sheet2", this gives
-            // "=Sheet2!A1:B2,Sheet2!C3". On the initial sheet it gives "=A1:B2,C3".
+            // "='Sheet2'!A1:B2,'Sheet2'!C3". On the initial sheet it gives "=A1:B2,C3".
             string[] references = reference.Split(rangeDelimiter);
             foreach (string currentReference in references)
                 result += string.Format(format, currentReference) + rangeDelimiter;
@@ -347,7 +347,7 @@ namespace CYMENEX.SyvoRia.Forms {
             // Sheet-qualifies the parts only on other sheets, because TrySetReference parses them
             // relative to the active sheet.
             if (!CurrentSheetIsInitial)
-                format = string.Format("{0}!{1}", CurrentRuleSourceSheet.Name, format);
+                format = ("'" + CurrentRuleSourceSheet.Name.Replace("'", "''") + "'").Replace("{", "{{").Replace("}", "}}") + "!" + format;
             return format;
         }
     }
