@@ -89,7 +89,7 @@ namespace CYMENEX.SyvoRia.Forms {
             // PasteSpecialCommand.
             PasteSpecialCommand command = control.CreateCommand(SpreadsheetCommandId.ShowPasteSpecialForm) as PasteSpecialCommand;
             if (command != null)
-                command.PasteContentLocal(new ModelPasteSpecialOptions(GetPasteSpecialFlags()));
+                command.PasteContentLocal(new ModelPasteSpecialOptions(GetPasteSpecialFlags()) { SkipBlanks = skipBlanks });
         }
     }
 }
