@@ -30,9 +30,11 @@ namespace CYMENEX.SyvoRia.Forms {
                     return;
                 calculatedItem = value;
                 OnPropertyChanged("CalculatedItem");
-                // Only move-up is notified here, so move-down and delete states are not refreshed
+                // Move-up, move-down and delete states are refreshed
                 // by selection changes.
                 OnPropertyChanged("MoveUpEnabled");
+                OnPropertyChanged("MoveDownEnabled");
+                OnPropertyChanged("DeleteEnabled");
             }
         }
         #endregion
