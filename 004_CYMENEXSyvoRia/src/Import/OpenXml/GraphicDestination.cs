@@ -172,6 +172,7 @@ namespace CYMENEX.SyvoRia.Import.OpenXml {
 	public class AlternateContentDestination : ElementDestination<SpreadsheetMLBaseImporter> {
 		readonly AlternateContentSupportedElementDestination parentDestination;
 		bool hasProcessedChoice;
+		int pushedChoiceCount;
 		/// <summary>
 		/// The table stays empty because every child is dispatched by ProcessCurrentElement.
 		/// </summary>
@@ -208,11 +209,14 @@ namespace CYMENEX.SyvoRia.Import.OpenXml {
 						if (!choiceNamespaces.ContainsKey(rPrefix))
 							choiceNamespaces.Add(rPrefix, reader.LookupNamespace(rPrefix)); 
 					}
-					// The table is pushed even if the check below rejects it. It is popped when
-					// the AlternateContent element closes.
+					// The table is pushed before the check below and popped again if the check
+					// rejects it. Otherwise it is counted and popped when the AlternateContent element closes.
 					Importer.ChoiceNamespacesStack.Push(choiceNamespaces);
-					if (!parentDestination.CheckSupportedNamespaces(choiceNamespaces.Values))
+					if (!parentDestination.CheckSupportedNamespaces(choiceNamespaces.Values)) {
+						Importer.ChoiceNamespacesStack.Pop();
 						return new EmptyDestination<SpreadsheetMLBaseImporter>(Importer);
+					}
+					pushedChoiceCount++;
 					// Set only after the namespace check passes. A Choice with unsupported
 					// namespaces leaves a later Choice or the Fallback free to be read.
 					hasProcessedChoice = true;
@@ -228,9 +232,9 @@ namespace CYMENEX.SyvoRia.Import.OpenXml {
 		}
 		public override void ProcessElementClose(XmlReader reader) {
 			parentDestination.AlternateContentClose();
-			// The count guard covers blocks that pushed nothing, such as a Choice without Requires
-			// or a block with only a Fallback.
-			if (Importer.ChoiceNamespacesStack.Count > 0)
+			// Only the tables this block pushed are popped, so a block that pushed nothing (a
+			// rejected Choice, a Choice without Requires, only a Fallback) leaves outer tables alone.
+			for (; pushedChoiceCount > 0; pushedChoiceCount--)
 				Importer.ChoiceNamespacesStack.Pop();
 			parentDestination.IsAlternateContentProcessing = false;
 		}
