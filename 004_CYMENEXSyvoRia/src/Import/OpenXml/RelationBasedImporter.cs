@@ -1442,6 +1442,8 @@ namespace CYMENEX.SyvoRia.Import.OpenXml
         {
             string relationFileName = Path.GetDirectoryName(fileName) + "/_rels/" + Path.GetFileName(fileName) + ".rels";
             DocumentRelationsStack.Push(GetRelations(relationFileName));
+            PackageImages.Clear();
+            PackageFileStreams.Clear();
             try
             {
                 foreach (OpenXmlRelation relation in DocumentRelations)
@@ -1458,6 +1460,8 @@ namespace CYMENEX.SyvoRia.Import.OpenXml
             }
             finally
             {
+                PackageImages.Clear();
+                PackageFileStreams.Clear();
                 DocumentRelationsStack.Pop();
             }
         }
