@@ -106,9 +106,9 @@ namespace CYMENEX.SyvoRia.Import.OpenXml {
 			if(!layout.HasValue)
 				Importer.ThrowInvalidFile();
 			series.SetLayoutCore((int)layout.Value);
-			// Layout is set before this check because the check reads it back; waterfall series
+			// Layout is set before this check because the check reads it back; box-and-whisker series
 			// start with the mean marker visible.
-			if(series.Layout == SeriesExLayout.Waterfall)
+			if(series.Layout == SeriesExLayout.BoxWhisker)
 				series.LayoutProperties.SetElementVisibilityCore((int)ChartExVisibility.MeanMarker);
 			bool hidden = Importer.GetOnOffValue(reader, "hidden", false);
 			series.SetHiddenCore(hidden);
