@@ -249,7 +249,7 @@ namespace CYMENEX.SyvoRia.Import.Xls {
 			reader.Seek(2, System.IO.SeekOrigin.Current);
 		}
 		protected override IDrawingObject BuildCore() {
-			if(pictureData == null) return GetPictureRectangle();
+			if(pictureData == null || (imageFormat != BIFF5ImageFormat.Bitmap && imageFormat != BIFF5ImageFormat.Metafile)) return GetPictureRectangle();
 			Picture picture = new Picture(DObject);
 			picture.BeginUpdate();
 			FillContent.Execute(ContentBuilder, picture.ShapeProperties);
