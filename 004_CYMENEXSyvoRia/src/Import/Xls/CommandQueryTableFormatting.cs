@@ -143,7 +143,6 @@ namespace CYMENEX.SyvoRia.Import.Xls {
                     CellPosition firstCell = new CellPosition(range.Range.First.Column, range.Range.First.Row + 1);
                     sortState.SortRange = new CellRange(contentBuilder.CurrentWorksheet, firstCell, range.Range.Last);
                 }
-                sortState.SortRange = new CellRange(contentBuilder.CurrentWorksheet, range.Range.First, range.Range.Last);
                 sortState.SortByColumns = false;
                 sortState.SortMethod = SortMethod.None;
                 contentBuilder.QueryTableSortStates.Add(TableId, sortState);
