@@ -333,9 +333,10 @@ namespace CYMENEX.SyvoRia.Import.Xls {
 		static void SetupAnchor(DrawingTextBodyProperties bodyProperties, VmlShape vmlShape) {
 			if (!vmlShape.HasClientData)
 				bodyProperties.Anchor = DrawingTextAnchoringType.Top;
-			// Runs even when client data is absent and then overrides the Top default set just
-			// above.
-			SetupAnchorCore(bodyProperties, vmlShape.ClientData.TextVAlign);
+			// Runs only when client data is present, so the Top default set just above is
+			// kept.
+			else
+				SetupAnchorCore(bodyProperties, vmlShape.ClientData.TextVAlign);
 		}
 	}
 	#endregion ModelShapeTextHelper
