@@ -65,9 +65,9 @@ namespace CYMENEX.SyvoRia.Import.Xls {
 			OfficeDrawingIntPropertyBase intProp = OfficeArtPropertiesHelper.GetPropertyByType(properties, propType) as OfficeDrawingIntPropertyBase;
 			if (intProp != null) {
 				crc32.Add(intProp.Value);
-				// Bytes are hashed only when the data extends strictly past start + count;
+				// Bytes are hashed only when the data reaches at least start + count;
 				// otherwise just the length is added.
-				if (intProp.Value > start + count)
+				if (intProp.Value >= start + count)
 					crc32.Add(intProp.ComplexData, start, count);
 			}
 			else
