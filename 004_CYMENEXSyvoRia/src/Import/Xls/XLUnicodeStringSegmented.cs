@@ -29,14 +29,16 @@ namespace CYMENEX.SyvoRia.Import.Xls
 			List<string> result = new List<string>();
 			int cch = reader.ReadInt32();
 			XLUnicodeString res = new XLUnicodeString();
+			StringBuilder strBuilder = new StringBuilder();
 			while (cch > 0)
 			{
 				res.ReadData(reader);
 				cch -= res.Value.Length;
-				result.AddRange(res.Value.Split(','));
+				strBuilder.Append(res.Value);
 				res.Value = String.Empty;
 			}
 			if (cch != 0) throw new System.ArgumentException("Unacceptable string format");
+			result.AddRange(strBuilder.ToString().Split(','));
 			return result;
 		}
 
