@@ -203,7 +203,7 @@ public class XlsBiff2CommandFormula : XlsBiff2CommandCellBase, IXlsFormulaBuilde
                 ArrayFormula af = new ArrayFormula(range, expression);
                 cell.Worksheet.ArrayFormulas.AddWithoutNotifications(af);
                 FormulaInfo formula = cell.Worksheet.ArrayFormulas.GetByCellPosition(cell.Position).HostFormulaInfo;
-                cell.ApplyFormulaCore(new ArrayFormula(range, expression));
+                cell.ApplyFormulaCore(af);
                 contentBuilder.ValidCountOfFormulas++;
             }
             else {
