@@ -186,9 +186,9 @@ namespace CYMENEX.SyvoRia.Import.Xls {
 			byte flags = reader.ReadByte();
 			XFIndex = flags & 0x3f;
 			IsLocked = (flags & 0x40) != 0;
-			// Bit 0x40 sets both IsLocked and FormulaIsHidden, so the two flags always carry the
-			// same value after this read.
-			FormulaIsHidden = (flags & 0x40) != 0;
+			// Bit 0x40 sets IsLocked and bit 0x80 sets FormulaIsHidden, so the two flags are read
+			// independently.
+			FormulaIsHidden = (flags & 0x80) != 0;
 			flags = reader.ReadByte();
 			FormatIndex = flags & 0x3f;
 			FontIndex = (flags & 0xc0) >> 6;
