@@ -264,10 +264,14 @@ namespace CYMENEX.SyvoRia.Import.Xls {
 			XLUnicodeStringSegmented.Write(writer, ConnectionName ?? string.Empty);
 			XLUnicodeStringSegmented.Write(writer, ConnectionDescription ?? string.Empty);
 			XLUnicodeStringSegmented.Write(writer, SingleSignOnId ?? string.Empty);
-			// Table names are written only when the list has entries, but flag bit 2 is also set
-			// by an empty list when TablesOnlyHtml is true.
-			if (TableNames != null && TableNames.Count > 0)
-				XLUnicodeStringSegmented.WriteCommaSeparatedList(writer, TableNames);
+			// Table names are written under the same condition that sets flag bit 2, including
+			// an empty list when TablesOnlyHtml is true, which is written as an empty string.
+			if (TableNames != null && (TableNames.Count > 0 || TablesOnlyHtml)) {
+				if (TableNames.Count > 0)
+					XLUnicodeStringSegmented.WriteCommaSeparatedList(writer, TableNames);
+				else
+					XLUnicodeStringSegmented.Write(writer, string.Empty);
+			}
 			if (QueryParams != null)
 				QueryParams.Write(writer);
 			if (Data != null)
@@ -318,7 +322,7 @@ namespace CYMENEX.SyvoRia.Import.Xls {
 				DConnStringSequence.GetSize(ServerCommand) +
 				DConnStringSequence.GetSize(SqlSav) +
 				DConnStringSequence.GetSize(EditWebPage) +
-				XLUnicodeStringSegmented.GetSize(TableNames);
+				(TableNames != null && TableNames.Count == 0 && TablesOnlyHtml ? sizeof(int) : XLUnicodeStringSegmented.GetSize(TableNames));
 			int sizeProperty = Properties.GetSize();
 			int sizeQueryParams = QueryParams?.GetSize() ?? 0;
 			int sizeData = Data?.GetSize() ?? 0;
