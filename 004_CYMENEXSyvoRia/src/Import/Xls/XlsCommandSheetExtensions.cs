@@ -19,10 +19,11 @@ namespace CYMENEX.SyvoRia.Import.Xls {
 			// Only the low seven bits hold the colour index, so the upper bits are masked off
 			// before the range check.
 			int value = reader.ReadInt32() & 0x7F;
-			// Indexes outside 8..63, or not valid in the palette, leave Color at its previous
-			// value.
+			// Indexes outside 8..63, or not valid in the palette, reset Color to empty.
 			if ((value >= 8) && (value <= 63) && contentBuilder.DocumentModel.StyleSheet.Palette.IsValidColorIndex(value))
 				Color = contentBuilder.DocumentModel.StyleSheet.Palette[value];
+			else
+				Color = System.Drawing.Color.Empty;
 			// Records of type 40 carry 20 further bytes that are skipped so the reader ends at the
 			// record boundary.
 			if (recordType == 40)
