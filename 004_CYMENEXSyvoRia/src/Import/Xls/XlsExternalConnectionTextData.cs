@@ -181,7 +181,7 @@ namespace CYMENEX.SyvoRia.Import.Xls
 			textImportProperties.CustomDelimeter = this.custom;
 			textImportProperties.ConsecutiveDelimeters = this.consecutive;
 			textImportProperties.StringQualifier = this.textDelimiter;
-			if (codePage > 2)
+			if ((ushort)codePage > 2)
 				textImportProperties.CustomCharacterSet = (ushort)(codePage);
 			else
 				textImportProperties.CustomCharacterSet = 1252;
