@@ -50,7 +50,7 @@ namespace CYMENEX.SyvoRia.Import.Xls {
 				AddTextRun(contentBuilder, text.Substring(runBeginIndex, textLength - runBeginIndex), lastFontIndex);
 			// A trailing newline adds one more newline run, which opens an empty final paragraph
 			// whose end-run properties use the last font.
-			if (text.Substring(textLength - 1, 1) == NewLine)
+			if (textLength > 0 && text.Substring(textLength - 1, 1) == NewLine)
 				AddTextRun(contentBuilder, NewLine, lastFontIndex);
 		}
 
