@@ -79,7 +79,7 @@ namespace CYMENEX.SyvoRia.Import.Xlsb {
                 int row1 = (int)reader.ReadUInt32();
                 int row2 = (int)reader.ReadUInt32();
 
-                var range = new CellRangeInfo(new CellPosition(row1, column1), new CellPosition(row2, column2));
+                var range = new CellRangeInfo(new CellPosition(column1, row1), new CellPosition(column2, row2));
                 if (range.IsValid())
                     thing.Ranges.Add(range);
             }
