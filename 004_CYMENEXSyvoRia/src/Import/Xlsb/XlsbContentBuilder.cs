@@ -298,7 +298,7 @@ namespace CYMENEX.SyvoRia.Import.Xlsb {
                     break;
                 case SheetType.ChartSheet:
                     if (!Importer.DocumentModel.DocumentCapabilities.ChartsAllowed)
-                        return;
+                        break;
                     Chartsheet chartsheet = Importer.DocumentModel.CreateChartsheet(sheetId, name);
                     chartsheet.VisibleState = visibleState;
                     sheetIndex = Importer.DocumentModel.Chartsheets.Add(chartsheet);
