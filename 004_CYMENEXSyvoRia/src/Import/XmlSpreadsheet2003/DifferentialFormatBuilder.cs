@@ -98,6 +98,8 @@ namespace CYMENEX.SyvoRia.Import.XmlSpreadsheet2003 {
 			// ignored.
 			foreach (string propertyText in propertiesText) {
 				string[] pair = propertyText.Split(':');
+				if (pair.Length < 2)
+					continue;
 				string propertyName = pair[0].Trim();
 				string value = pair[1].Trim();
 				switch (propertyName) {
