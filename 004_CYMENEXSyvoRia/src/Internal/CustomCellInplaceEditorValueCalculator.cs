@@ -73,7 +73,7 @@ namespace CYMENEX.SyvoRia.Internal {
 			while (enumerator.MoveNext()) {
 				ICell cell = enumerator.Current as ICell;
 				// Cells holding an empty value add nothing.
-				if (cell != null && cell.Value == CYMENEX.SyvoRia.Model.VariantValue.Empty)
+				if (cell == null || cell.Value == CYMENEX.SyvoRia.Model.VariantValue.Empty)
 					continue;
 				values.Add(cell.Text);
 			}
