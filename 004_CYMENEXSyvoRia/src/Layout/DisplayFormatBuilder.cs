@@ -116,6 +116,7 @@ namespace CYMENEX.SyvoRia.Layout {
                 return result;
             }
             float scaleFactor = useScaleFactor ? page.ScaleFactor : 1;
+            Position = box.GetCellPosition(page);
             CalculateCellTextProperties(result, cell, font, skinColorProvider, errorTextProvider, calculateForEmptyText, scaleFactor);
             return result;
         }
