@@ -130,6 +130,8 @@ namespace CYMENEX.SyvoRia.Layout.Engine {
 					currentRange = null;
 					rangesIndex++;
 				}
+				while (currentRange == null && rangesIndex < ranges.Count && cell.ColumnIndex > ranges[rangesIndex].RightColumnIndex)
+					rangesIndex++;
 				if (currentRange == null && rangesIndex < ranges.Count) {
 					CellRange range = ranges[rangesIndex];
 					if (cell.ColumnIndex >= range.LeftColumnIndex && cell.ColumnIndex <= range.RightColumnIndex)
