@@ -68,14 +68,14 @@ namespace CYMENEX.SyvoRia.Layout.Engine {
 			StringBuilder sb = new StringBuilder();
 			bool cursiveScriptFound = false;
 			foreach (char ch in text) {
-				// U+200B to U+200D are dropped only until a character at or above 0x6000 appears;
+				// U+200B to U+200D are dropped only until a character at or above 0x0600 appears;
 				// after that they are kept.
 				if (!cursiveScriptFound && ch >= 0x200B && ch <= 0x200D)
 				{
 					continue;
 				}
 				sb.Append(ch);
-				cursiveScriptFound |= ch >= 0x6000;
+				cursiveScriptFound |= ch >= 0x0600;
 			}
 			return sb.ToString();
 		}
