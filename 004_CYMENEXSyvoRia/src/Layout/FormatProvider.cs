@@ -132,9 +132,9 @@ namespace CYMENEX.SyvoRia.Layout {
             return IsMerged;
         }
         public CellFormatBase TryGetCellFormat(CellFormatCache cache) {
-            // Index 0 is treated as "no format" and returns null. The default of -1 is not 0, so
-            // it goes to the cache.
-            return cellFormatIndex != 0 ? cache[cellFormatIndex] : null;
+            // The default of -1 is treated as "no format" and returns null. Index 0 is a real
+            // format, so it goes to the cache.
+            return cellFormatIndex != DefaultCellFormatIndex ? cache[cellFormatIndex] : null;
         }
         public VariantValue GetCellValue(Worksheet sheet, CellPosition position) {
             // The sheet is only queried when HasCell is set, so providers built only from columns
