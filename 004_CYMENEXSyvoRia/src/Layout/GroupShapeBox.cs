@@ -64,7 +64,7 @@ namespace CYMENEX.SyvoRia.Layout {
 						InnerDrawingBoxes.Add(index, drawingBox);
 				}
 			}
-			return drawingBox.CreateShifted(this.CurrentOffsetX, this.CurrentOffsetY);
+			return drawingBox != null ? drawingBox.CreateShifted(this.CurrentOffsetX, this.CurrentOffsetY) : null;
 		}
 		public override void Visit(IDrawingBoxVisitor visitor) {
 			visitor.Visit(this);
@@ -98,16 +98,17 @@ namespace CYMENEX.SyvoRia.Layout {
 			}
 		}
 		/// <summary>
-		/// Every cached inner box is replaced by a shifted copy and the old shape boxes are
-		/// disposed, so only one generation is kept.
+		/// Every cached inner box is copied unshifted into the new box's own cache and the old shape
+		/// boxes are disposed, so only one generation is kept.
 		/// </summary>
 		internal override DrawingBox CreateShifted(int offsetX, int offsetY) {
 			GroupShapeBox shiftedGroupShapeBox = base.CreateShifted(offsetX, offsetY) as GroupShapeBox;
 			if (HasInnerDrawingBoxes) {
 				Dictionary<int, DrawingBox> oldDictionary = innerDrawingBoxes;
 				innerDrawingBoxes = new Dictionary<int, DrawingBox>();
+				shiftedGroupShapeBox.innerDrawingBoxes = new Dictionary<int, DrawingBox>();
 				foreach (KeyValuePair<int, DrawingBox> item in oldDictionary)
-					innerDrawingBoxes.Add(item.Key, item.Value.CreateShifted(offsetX, offsetY));
+					shiftedGroupShapeBox.innerDrawingBoxes.Add(item.Key, item.Value.CreateShifted(0, 0));
 				foreach (DrawingBox drawingBox in oldDictionary.Values) {
 					ShapeBoxBase boxBase = drawingBox as ShapeBoxBase;
 					if (boxBase == null)
