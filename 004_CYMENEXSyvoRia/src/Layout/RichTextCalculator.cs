@@ -155,6 +155,7 @@ namespace CYMENEX.SyvoRia.Layout
             base.Reset();
             ActualCellFont = null;
             LineBoundsController = null;
+            FontSizeCalculator = null;
         }
     }
     #endregion
