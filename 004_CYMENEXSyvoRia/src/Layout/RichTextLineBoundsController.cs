@@ -301,7 +301,7 @@ namespace CYMENEX.SyvoRia.Layout {
 			return textBounds.Location;
 		}
 		public override RectangleF GetUnderlineBounds(RectangleF lineBounds, RectangleF textBounds, float position, float thickness) {
-			return new RectangleF(textBounds.X, position, textBounds.Width, thickness);
+			return new RectangleF(textBounds.X, lineBounds.Y + position, textBounds.Width, thickness);
 		}
 		public override int CalculateColumnWidth(Size textAreaSize, int fontHeight) {
 			return RotatedTextUtils.GetMaxRotatedWidth(fontHeight, textAreaSize.Height, TextRotation);
