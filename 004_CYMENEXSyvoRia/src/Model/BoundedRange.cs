@@ -905,7 +905,8 @@ namespace CYMENEX.SyvoRia.Model {
 				// adjusted by that row before the data row is computed.
 				if (IsEmptyRange) {
 					CellRange dataRange = GetDataRange();
-					if (dataRange.TopRowIndex == insertingRange.TopRowIndex)
+					int dataTopRowIndex = dataRange != null ? dataRange.TopRowIndex : TopRowIndex;
+					if (dataTopRowIndex == insertingRange.TopRowIndex)
 						insertingRange = insertingRange.GetResized(0, 0, 0, 1);
 					else
 						insertingRange = insertingRange.GetResized(0, -1, 0, 0);
