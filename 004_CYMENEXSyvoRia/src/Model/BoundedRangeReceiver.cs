@@ -466,7 +466,7 @@ namespace CYMENEX.SyvoRia.Model {
 		}
 		void ChangeBoundedRangeValue(int inDataSourceRowIndex, PropertyDescriptor property) {
 			int inDataSourceColumnIndex = sourceProperties.IndexOf(property);
-			if (columnCount <= inDataSourceColumnIndex)
+			if (inDataSourceColumnIndex < 0 || columnCount <= inDataSourceColumnIndex)
 				return;
 			object item = dataSourceAsBindingList[inDataSourceRowIndex];
 			if (item == null)
@@ -1130,6 +1130,7 @@ namespace CYMENEX.SyvoRia.Model {
 					ChangeDataSourceItemValueCore(item, newValue, sourceProperty);
 				} catch {
 					editableItem.CancelEdit();
+					throw;
 				}
 				editableItem.EndEdit();
 			} else ChangeDataSourceItemValueCore(item, newValue, sourceProperty);
