@@ -29,8 +29,8 @@ namespace CYMENEX.SyvoRia.Model {
             result.Add(14, GetLocalizedName(CYMENEX.SyvoRia.Localization.SyvoRiaStringId.Caption_CellStyleEmphasis, 3));
             result.Add(15, GetLocalizedName(CYMENEX.SyvoRia.Localization.SyvoRiaStringId.Caption_CellStyleTitle));
             result.Add(16, GetLocalizedName(CYMENEX.SyvoRia.Localization.SyvoRiaStringId.Caption_CellStyleHeading, 1));
-            result.Add(17, GetLocalizedName(CYMENEX.SyvoRia.Localization.SyvoRiaStringId.Caption_CellStyleHeading2, 2));
-            result.Add(18, GetLocalizedName(CYMENEX.SyvoRia.Localization.SyvoRiaStringId.Caption_CellStyleHeading2, 3));
+            result.Add(17, GetLocalizedName(CYMENEX.SyvoRia.Localization.SyvoRiaStringId.Caption_CellStyleHeading, 2));
+            result.Add(18, GetLocalizedName(CYMENEX.SyvoRia.Localization.SyvoRiaStringId.Caption_CellStyleHeading, 3));
             result.Add(19, GetLocalizedName(CYMENEX.SyvoRia.Localization.SyvoRiaStringId.Caption_CellStyleHeading, 4));
             result.Add(20, GetLocalizedName(CYMENEX.SyvoRia.Localization.SyvoRiaStringId.Caption_CellStyleInput));
             result.Add(21, GetLocalizedName(CYMENEX.SyvoRia.Localization.SyvoRiaStringId.Caption_CellStyleOutput));
