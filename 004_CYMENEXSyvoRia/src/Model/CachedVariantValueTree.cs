@@ -83,13 +83,12 @@ namespace CYMENEX.SyvoRia.Model {
 					if (intersection.IsCellRange) {
 						if (intersection.CellRangeValue != null) {
 							CellRange intersectionRange = (CellRange)intersection.CellRangeValue;
-							// These positions are relative to the intersection, not to this.range.
-							// They agree with the other lists only when the intersection starts at
-							// the range's top-left corner.
+							// Positions inside the intersection are shifted back to be relative to
+							// this.range, matching the other lists.
 							for (int i = 0; i < intersectionRange.Width; i++) {
 								for (int j = 0; j < intersectionRange.Height; j++) {
 									if (intersectionRange.GetCellValueRelativeInRange(i, j).IsEmpty)
-										emptyValues.Add(new ColumnRowIndexes(i, j));
+										emptyValues.Add(new ColumnRowIndexes(i + intersectionRange.LeftColumnIndex - this.range.LeftColumnIndex, j + intersectionRange.TopRowIndex - this.range.TopRowIndex));
 								}
 							}
 						}
@@ -161,11 +160,10 @@ namespace CYMENEX.SyvoRia.Model {
 					ColumnRowIndexes pos = new ColumnRowIndexes(cell.Position.Column - this.range.TopLeft.Column, cell.Position.Row - this.range.TopLeft.Row);
 					switch (cellValue.Type) {
 						case VariantValueType.Numeric:
-							// The key is the stored cell value, whereas the type test uses the
-							// calculated value. Both must be numeric for the tree to hold numbers.
-							if (numericTree.Search(cell.Value).Count == 0)
+							// The key is the calculated value, the same value the type test uses.
+							if (numericTree.Search(cellValue).Count == 0)
 								++valuesCount;
-							numericTree.Insert(cell.Value, pos);
+							numericTree.Insert(cellValue, pos);
 							break;
 						case VariantValueType.SharedString:
 						case VariantValueType.InlineText:
@@ -380,7 +378,7 @@ namespace CYMENEX.SyvoRia.Model {
 		}
 
 		/// <summary>
-		/// The two lists are combined without removing duplicates. Merge reuses the first result's
+		/// The two lists are combined without removing duplicates. Merge copies the first result's
 		/// list.
 		/// </summary>
 		public CachedVariantValueTreeSearchResult GetLessOrEqualValuesCellsList(VariantValue value) {
@@ -417,9 +415,8 @@ namespace CYMENEX.SyvoRia.Model {
 		public bool IsOrdered { get; set; }
 
 		public static CachedVariantValueTreeSearchResult Merge(CachedVariantValueTreeSearchResult item1, CachedVariantValueTreeSearchResult item2) {
-			// Appends into item1's IndicesList in place, so item1 is changed and must not be
-			// reused afterwards.
-			CachedVariantValueTreeSearchResult result = new CachedVariantValueTreeSearchResult(item1.IndicesList);
+			// Copies item1's IndicesList before appending, so neither input is changed.
+			CachedVariantValueTreeSearchResult result = new CachedVariantValueTreeSearchResult(new List<ColumnRowIndexes>(item1.IndicesList));
 			result.IndicesList.AddRange(item2.IndicesList);
 			if (item1.EmptyValuesIndicesList == null)
 				result.EmptyValuesIndicesList = item2.EmptyValuesIndicesList;
