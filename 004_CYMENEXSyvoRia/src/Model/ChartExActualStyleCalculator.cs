@@ -39,9 +39,9 @@ namespace CYMENEX.SyvoRia.Model {
 			ThemeFontSchemePart themeFonts = GetThemeFonts(entry.FontReferenceIdx, DocumentModel.OfficeTheme.FontScheme);
 			if (themeFonts != null) {
 				string latinTypeface = result.Latin.Typeface;
-				// An empty typeface or one starting with "+mn" is taken to defer to the theme. Any
+				// An empty typeface or one starting with "+mn" or "+mj" is taken to defer to the theme. Any
 				// other name is an explicit choice and is kept.
-				if (string.IsNullOrEmpty(latinTypeface) || latinTypeface.StartsWith("+mn")) {
+				if (string.IsNullOrEmpty(latinTypeface) || latinTypeface.StartsWith("+mn") || latinTypeface.StartsWith("+mj")) {
 					result.Latin.CopyFrom(themeFonts.Latin);
 					// The typeface is looked up by the result's language, so it can differ from
 					// the base typeface copied from the theme part on the line above.
