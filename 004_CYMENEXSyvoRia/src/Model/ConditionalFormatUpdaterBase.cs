@@ -98,7 +98,7 @@ namespace CYMENEX.SyvoRia.Model {
 			// Reached only when at least one of the two is painted, so only the painted rule's
 			// object is read.
 			bool showValues = CalculateShowValues(iconSetCF, dataBarCF, isIconSetPainted, isDataBarPainted);
-			return new PaintedConditionalFormattingsInfo(iconSetIndex, dataBarIndex, showValues);
+			return new PaintedConditionalFormattingsInfo(isIconSetPainted ? iconSetIndex : -1, isDataBarPainted ? dataBarIndex : -1, showValues);
 		}
 		delegate bool EvaluateCF<T>(T formatting);
 		bool IsPainted<T>(int index, EvaluateCF<T> evaluate, out T result) where T : class {
