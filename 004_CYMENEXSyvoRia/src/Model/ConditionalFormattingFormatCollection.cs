@@ -9,9 +9,8 @@ namespace CYMENEX.SyvoRia.Model {
 			this.storage = new Dictionary<int, ConditionalFormattingFormatAccumulator>();
 		}
 		int CalculateHash(ICell cell) {
-			// Only the low 8 bits of the column are kept, so columns 256 apart in the same row
-			// share a key; a null cell maps to key 0.
-			return cell != null ? cell.RowIndex << 14 | (cell.ColumnIndex & 0xFF) : 0;
+			// The column fills the 14 bits below the row; a null cell maps to key 0.
+			return cell != null ? cell.RowIndex << 14 | (cell.ColumnIndex & 0x3FFF) : 0;
 		}
 		public ConditionalFormattingFormatAccumulator this[ICell cell] {
 			get {
