@@ -65,6 +65,8 @@ namespace CYMENEX.SyvoRia.Model {
 				info.AddNonShiftedRange(updateRange);
 			}
 			processableRange = processableRange.GetSubColumnRange(leftPoint, rightPoint);
+			if (removableRange.Includes(processableRange))
+				return;
 			ProcessRangeShiftUpCore(removableRange, processableRange, info);
 		}
 		static void ProcessRangeShiftUpCore(CellRange removableRange, CellRange processableRange, RangeNotificationInfo info) {
@@ -138,6 +140,8 @@ namespace CYMENEX.SyvoRia.Model {
 				info.AddNonShiftedRange(updateRange);
 			}
 			processableRange = processableRange.GetSubRowRange(topPoint, bottomPoint);
+			if (removableRange.Includes(processableRange))
+				return;
 			ProcessRangeShiftLeftCore(removableRange, processableRange, info);
 		}
 		static void ProcessRangeShiftLeftCore(CellRange removableRange, CellRange processableRange, RangeNotificationInfo info) {
