@@ -39,8 +39,8 @@ namespace CYMENEX.SyvoRia.Model {
 			return new ConnectionsCollection(documentModelPart);
 		}
 		public override Connection GetCloneItem(Connection item, IDocumentModelPart documentModelPart) {
-			// The name is not copied, so a clone has a null Name.
-			Connection result = new Connection();
+			// Name is set here because Connection.CopyFrom does not copy it.
+			Connection result = new Connection() { Name = item.Name };
 			result.CopyFrom(item);
 			return result;
 		}
