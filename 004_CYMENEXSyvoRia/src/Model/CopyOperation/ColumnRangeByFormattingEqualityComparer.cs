@@ -19,7 +19,7 @@ namespace CYMENEX.SyvoRia.Model.CopyOperation {
         }
 
         public int GetHashCode(IColumnRange obj) {
-            return obj.StartIndex ^ obj.EndIndex ^ obj.FormatIndex;
+            return obj.StartIndex ^ obj.EndIndex;
         }
     }
 }
