@@ -18,7 +18,8 @@ namespace CYMENEX.SyvoRia.Model.CopyOperation {
 				return;
 			thing.TableId = newTableId;
 			// Marks a change only when the id actually differs.
-			FormulaChanged = originalTableId != newTableId;
+			if(originalTableId != newTableId)
+				FormulaChanged = true;
 		}
 	}
 	#endregion
