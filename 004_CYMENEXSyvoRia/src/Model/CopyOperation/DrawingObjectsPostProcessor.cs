@@ -73,11 +73,12 @@ namespace CYMENEX.SyvoRia.Model.CopyOperation {
 		void RestoreGroupConnections(IEnumerable<IDrawingObject> drawings, Dictionary<int, int> translationTable) {
 			foreach (ConnectionShape connection in drawings.OfType<ConnectionShape>()) {
 				ConnectionShapeContainer container = connection.Container as ConnectionShapeContainer;
-				if (container != null)
+				if (container != null) {
 					container.TranslateConnectionIds(translationTable);
-				// These calls are outside the null check on container.
-				container.RegisterStartConnection();
-				container.RegisterEndConnection();
+					// These calls are inside the null check on container.
+					container.RegisterStartConnection();
+					container.RegisterEndConnection();
+				}
 			}
 		}
 		Dictionary<int, RangeCopyConnectionInfo> Translate(Dictionary<int, RangeCopyConnectionInfo> connections, Dictionary<int, int> translationTable) {
