@@ -16,12 +16,12 @@ namespace CYMENEX.SyvoRia.Model.CopyOperation {
 			if (this.IntersectsTableOrMergedCells(targetMergedRange))
 				return;
 			if (rangeInfo.IntersectionType == SourceRangeIntersectsTargetRangeType.WithOffset_Case2OrEquals && rangeInfo.SourceRange.Includes(sourceMergedRange)) {
-				bool sourceRangeIncludesTargetMergedRange = rangeInfo.SourceRange.Includes(sourceMergedRange);
-				bool targetBigRangeIntersectsSourceMergedRange = !rangeInfo.TargetBigRange.Intersects(sourceMergedRange);
+				bool sourceRangeIncludesTargetMergedRange = rangeInfo.SourceRange.Includes(targetMergedRange);
+				bool targetBigRangeIntersectsSourceMergedRange = rangeInfo.TargetBigRange.Intersects(sourceMergedRange);
 				bool mustUnmerge = sourceRangeIncludesTargetMergedRange ||
 					!rangeInfo.TargetBigRange.Intersects(sourceMergedRange);
-				// When the whole merged range sits inside the source, it is unmerged first; if the
-				// target does not overlap the old range, no new merge follows here.
+				// When the target merged range sits inside the source, or the target does not overlap
+				// the old range, the old range is unmerged first; in the latter case no new merge follows.
 				if (mustUnmerge) {
 					this.RangeCopy.UnmergeWholeMergedRangesInTargetRange(sourceMergedRange);
 					if (!targetBigRangeIntersectsSourceMergedRange)
