@@ -261,18 +261,18 @@ namespace CYMENEX.SyvoRia.Model
 		}
 
 		/// <summary>
-		/// The || short-circuits, so once corners[0] shifts, corners[1] is not checked or shifted.
+		/// Both corners are checked and shifted independently, even when corners[0] shifts.
 		/// This needs two corners. With none, the index throws.
 		/// </summary>
 		public bool OnRangeInsert(RegionBounds extendedRegion, Axis axis, int shift)
 		{
-			return corners[0].OnRangeInsert(extendedRegion, axis, shift) ||
+			return corners[0].OnRangeInsert(extendedRegion, axis, shift) |
 				   corners[1].OnRangeInsert(extendedRegion, axis, shift);
 		}
 
 		public bool OnRangeRemove(RegionBounds extendedRegion, Axis axis, int shift)
 		{
-			return corners[0].OnRangeRemove(extendedRegion, axis, shift) ||
+			return corners[0].OnRangeRemove(extendedRegion, axis, shift) |
 				   corners[1].OnRangeRemove(extendedRegion, axis, shift);
 		}
 		/// <summary>
