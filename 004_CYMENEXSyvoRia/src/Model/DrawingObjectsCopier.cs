@@ -86,7 +86,8 @@ namespace CYMENEX.SyvoRia.Model {
             // object.
             FormControlProperties properties = new FormControlProperties(targetSheet.Workbook);
             FormControlBase newObject = CreateFormControl(formControl.FormControlType, CreateDrawingObject(), properties);
-            newObject.CopyFrom(formControl);
+            if (newObject != null)
+                newObject.CopyFrom(formControl);
             targetObject = newObject;
         }
         public void Visit(SmartArtDiagram smartArt) {
