@@ -162,7 +162,14 @@ namespace CYMENEX.SyvoRia.Model {
 				return;
 			}
 			bool dynamicArrayDetected = false;
-			Dimension loopResult = CalculateDimension(definedName.Expression, out dynamicArrayDetected);
+			Dimension loopResult;
+			context.DefinedNameProcessingStack.Push(definedName);
+			try {
+				loopResult = CalculateDimension(definedName.Expression, out dynamicArrayDetected);
+			}
+			finally {
+				context.DefinedNameProcessingStack.Pop();
+			}
 			// Detection inside the name leaves isDetected set, so nothing is pushed and the outer
 			// walk stops as well.
 			if(dynamicArrayDetected)
