@@ -78,14 +78,15 @@ namespace CYMENEX.SyvoRia.Model.External {
 
             // Absolute
             if (DoesStartWithVolume(fileName)) {
-                // Prefixes match case-insensitively, and the +1 also drops the separator after the
-                // folder: startup "C:\S" and "C:\S\a.xlsx" store "a.xlsx".
-                if (!String.IsNullOrEmpty(options.StartupPath) && fileName.StartsWith(options.StartupPath, StringComparison.InvariantCultureIgnoreCase))
-                    return new ExternalWorkbookPath(fileName.Remove(0, options.StartupPath.Length + 1), ExternalWorkbookPathType.Startup);
-                else if (!String.IsNullOrEmpty(options.AltStartupPath) && fileName.StartsWith(options.AltStartupPath, StringComparison.InvariantCultureIgnoreCase))
-                    return new ExternalWorkbookPath(fileName.Remove(0, options.AltStartupPath.Length + 1), ExternalWorkbookPathType.AlternativeStartup);
-                else if (!String.IsNullOrEmpty(options.LibraryPath) && fileName.StartsWith(options.LibraryPath, StringComparison.InvariantCultureIgnoreCase))
-                    return new ExternalWorkbookPath(fileName.Remove(0, options.LibraryPath.Length + 1), ExternalWorkbookPathType.Library);
+                // Prefixes match case-insensitively at a folder boundary, and the separator after
+                // the folder is dropped too: startup "C:\S" and "C:\S\a.xlsx" store "a.xlsx".
+                int prefixLength;
+                if ((prefixLength = GetFolderPrefixLength(fileName, options.StartupPath)) > 0)
+                    return new ExternalWorkbookPath(fileName.Remove(0, prefixLength), ExternalWorkbookPathType.Startup);
+                else if ((prefixLength = GetFolderPrefixLength(fileName, options.AltStartupPath)) > 0)
+                    return new ExternalWorkbookPath(fileName.Remove(0, prefixLength), ExternalWorkbookPathType.AlternativeStartup);
+                else if ((prefixLength = GetFolderPrefixLength(fileName, options.LibraryPath)) > 0)
+                    return new ExternalWorkbookPath(fileName.Remove(0, prefixLength), ExternalWorkbookPathType.Library);
                 else
                     return new ExternalWorkbookPath(fileName, ExternalWorkbookPathType.Absolute);
             }
@@ -216,6 +217,17 @@ namespace CYMENEX.SyvoRia.Model.External {
 
         public static bool DoesStartWithModelUNC(string path) {
             return path.Length >= 2 && path.StartsWith(@"\\");
+        }
+
+        static int GetFolderPrefixLength(string fileName, string folder) {
+            if (String.IsNullOrEmpty(folder) || !fileName.StartsWith(folder, StringComparison.InvariantCultureIgnoreCase))
+                return 0;
+            char last = folder[folder.Length - 1];
+            if (last == AbsoluteSeparatorChar || last == RelativeSeparatorChar)
+                return folder.Length;
+            if (fileName.Length > folder.Length && fileName[folder.Length] == AbsoluteSeparatorChar)
+                return folder.Length + 1;
+            return 0;
         }
 
         #endregion
