@@ -214,7 +214,7 @@ namespace CYMENEX.SyvoRia.Model
 					Dependents.MergeWith(list); 
 		}
 		public void AddDependents(ChainPrecedentHashSet hashSet) { 
-			if (Dependents == null)
+			if (Dependents == null || Dependents.Count == 0)
 				Dependents = new ChainPrecedentList(hashSet);
 			else
 				if (!Dependents[0].AllowsMerging)
