@@ -153,12 +153,12 @@ namespace CYMENEX.SyvoRia.Model {
 		}
 		#region Equality
 		public override int GetHashCode() {
-			return HashCodeHelper.Calculate(RightValue.GetHashCode(), ConditionRange.GetHashCode(), BinaryOperator == null ? 0 : BinaryOperator.GetHashCode(), (int)Priority);
+			return HashCodeHelper.Calculate(RightValue.GetHashCode(), ConditionRange == null ? 0 : ConditionRange.GetHashCode(), BinaryOperator == null ? 0 : BinaryOperator.GetHashCode(), (int)Priority);
 		}
 		public override bool Equals(object obj) {
 			FunctionCalculationCondition objSource = obj as FunctionCalculationCondition;
 			if (objSource != null)
-				return RightValue.Equals(objSource.RightValue) && ConditionRange.Equals(objSource.ConditionRange) && BinaryOperator == objSource.BinaryOperator && Priority == objSource.Priority;
+				return RightValue.Equals(objSource.RightValue) && object.Equals(ConditionRange, objSource.ConditionRange) && BinaryOperator == objSource.BinaryOperator && Priority == objSource.Priority;
 			return false;
 		}
 		#endregion
