@@ -29,9 +29,9 @@ namespace CYMENEX.SyvoRia.Model
 				return end_dateArg;
 			if (start_dateArg.IsError)
 				return start_dateArg;
-			// The difference is truncated toward zero, so time parts drop: 10.75 minus 3.5 gives
+			// Each date is truncated toward zero before subtracting, so time parts drop: 10.75 minus 3.5 gives
 			// 7, and the reverse gives -7.
-			return (double)(int)(end_dateArg.NumericValue - start_dateArg.NumericValue);
+			return (double)((int)end_dateArg.NumericValue - (int)start_dateArg.NumericValue);
 		}
 		/// <summary>
 		/// Dates are taken by plain numeric coercion.
