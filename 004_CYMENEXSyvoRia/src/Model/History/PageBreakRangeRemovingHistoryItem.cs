@@ -33,9 +33,9 @@ namespace CYMENEX.SyvoRia.Model.History
             {
                 if (items[i] >= Start && items[i] <= End)
                     items.RemoveAt(i);
-                // After a removal, this index may be past the end of the list, or may point at an
-                // entry that was already moved.
-                if (items.Count > i && items[i] > End)
+                // After a removal the index is not checked again, as it may be past the end of the
+                // list, or may point at an entry that was already moved.
+                else if (items.Count > i && items[i] > End)
                     items[i] -= count;
             }
         }
