@@ -65,9 +65,9 @@ namespace CYMENEX.SyvoRia.Model.History
         public override void WriteObjects(IHistoryWriter writer, bool undone)
         {
             base.WriteObjects(writer, undone);
-            // This registers the items here rather than writing them, as is done in Register.
+            // This writes the items that were registered in Register.
             foreach (PivotItem item in items)
-                writer.RegisterObject(item);
+                writer.WriteObject(item);
         }
 
         public override void Write(IHistoryWriter writer)
