@@ -324,11 +324,11 @@ namespace CYMENEX.SyvoRia.Model.History {
 			: base(worksheet, cell, oldValue, newValue) {
 		}
 		protected override void UndoCore() {
+			Workbook.AffectedItemsRepository.Add(new CellContentSnapshot(ICell));
 			((ICellBase)ICell).AssignValueCore(OldValue);
 		}
 		protected override void RedoCore() {
-			// The snapshot is taken before the value changes. Execute does the same; undo takes
-			// none.
+			// The snapshot is taken before the value changes. Execute and undo do the same.
 			Workbook.AffectedItemsRepository.Add(new CellContentSnapshot(ICell));
 			((ICellBase)ICell).AssignValueCore(NewValue);
 		}
@@ -583,8 +583,8 @@ namespace CYMENEX.SyvoRia.Model.History {
 			if (worksheet == null || removedRegions == null)
 				return;
 			foreach (var removed in removedRegions)
-				Worksheet.MergedCells.AddCore(removed.ToCellRange(worksheet));
-			Worksheet.WebRanges.ChangeRange(range);
+				worksheet.MergedCells.AddCore(removed.ToCellRange(worksheet));
+			worksheet.WebRanges.ChangeRange(range);
 			// Cleared so the regions are only restored once per redo.
 			removedRegions = null;
 		}
