@@ -72,9 +72,9 @@ namespace CYMENEX.SyvoRia.Model
 
         void ProcessVerticalVectorEdgeCell(int columnIndex, int rowIndex, int prevToColumnIndex, int nextToColumntIndex, int adjacentToRowIndex, Action<IActualBorderInfo, IActualBorderInfo, IActualBorderInfo, IActualBorderInfo> processBorders)
         {
-            // Only this one row is loaded here, because the column formats were loaded by the
-            // caller.
-            PopulateRowFormatIndexes(rowIndex, rowIndex);
+            // Only this row and its neighbour row are loaded here, because the column formats were
+            // loaded by the caller.
+            PopulateRowFormatIndexes(rowIndex, adjacentToRowIndex);
             IActualBorderInfo actualInfo = GetActualInfo(columnIndex, rowIndex);
             IActualBorderInfo adjacentLeftCellInfo = columnIndex != prevToColumnIndex ? GetActualInfo(prevToColumnIndex, rowIndex) : null;
             IActualBorderInfo adjacentRightCellInfo = columnIndex != nextToColumntIndex ? GetActualInfo(nextToColumntIndex, rowIndex) : null;
@@ -152,7 +152,7 @@ namespace CYMENEX.SyvoRia.Model
         /// </summary>
         void ProcessHorizontalVectorEdgeCell(int columnIndex, int rowIndex, int prevToRowIndex, int nextToRowIndex, int adjacentToColumnIndex, Action<IActualBorderInfo, IActualBorderInfo, IActualBorderInfo, IActualBorderInfo> processBorders)
         {
-            PopulateColumnFormatIndexes(columnIndex, columnIndex);
+            PopulateColumnFormatIndexes(columnIndex, adjacentToColumnIndex);
             IActualBorderInfo actualInfo = GetActualInfo(columnIndex, rowIndex);
             IActualBorderInfo adjacentTopCellInfo = rowIndex != prevToRowIndex ? GetActualInfo(columnIndex, prevToRowIndex) : null;
             IActualBorderInfo adjacentBottomCellInfo = rowIndex != nextToRowIndex ? GetActualInfo(columnIndex, nextToRowIndex) : null;
