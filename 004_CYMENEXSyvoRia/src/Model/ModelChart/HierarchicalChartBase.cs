@@ -117,7 +117,7 @@ namespace CYMENEX.SyvoRia.Model.ModelChart {
 		void SetupDataLabelsFontCore(LabelAppearance labelAppearance, DrawingTextParagraphCollection paragraphs, bool isAuto, string bodyFontName, float defaultFontSize) {
 			// Default text properties ignore the paragraphs entirely. The non-default branch
 			// assumes at least one paragraph exists.
-			if (isAuto) {
+			if (isAuto || paragraphs.Count == 0) {
 				labelAppearance.Font.Bold = false;
 				labelAppearance.Font.Italic = false;
 				labelAppearance.Font.Name = bodyFontName;
