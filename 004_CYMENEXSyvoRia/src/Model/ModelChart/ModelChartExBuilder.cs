@@ -151,9 +151,9 @@ namespace CYMENEX.SyvoRia.Model.ModelChart {
 			}
 		}
 		CYMENEX.Charts.Model.LegendPosition GetLegendPosition(SidePosition position, PositionAlign align) {
-			// A right legend with centered alignment maps to the top-right position; any other
+			// A right legend with minimum alignment maps to the top-right position; any other
 			// right alignment maps to plain right. An unknown side also falls back to right.
-			if (align == PositionAlign.Center && position == SidePosition.Right)
+			if (align == PositionAlign.Min && position == SidePosition.Right)
 				return CYMENEX.Charts.Model.LegendPosition.TopRight;
 			switch (position) {
 				case SidePosition.Top:
@@ -285,9 +285,11 @@ namespace CYMENEX.SyvoRia.Model.ModelChart {
 		CYMENEX.Charts.Model.AxisPosition GetAxisPosition(AxisEx axis) {
 			if (SpreadsheetChart.Layout == SeriesExLayout.ParetoLine && SpreadsheetChart.Axes.IndexOf(axis) == 2)
 				return CYMENEX.Charts.Model.AxisPosition.Right;
-			// Value axes are placed at the bottom and category axes at the left, which is the
-			// layout a funnel and other horizontal extended charts draw.
-			return axis.AxisType == AxisExType.Value ? CYMENEX.Charts.Model.AxisPosition.Bottom : CYMENEX.Charts.Model.AxisPosition.Left;
+			// A funnel places value axes at the bottom and category axes at the left; other
+			// extended charts place value axes at the left and category axes at the bottom.
+			if (SpreadsheetChart.Layout == SeriesExLayout.Funnel)
+				return axis.AxisType == AxisExType.Value ? CYMENEX.Charts.Model.AxisPosition.Bottom : CYMENEX.Charts.Model.AxisPosition.Left;
+			return axis.AxisType == AxisExType.Value ? CYMENEX.Charts.Model.AxisPosition.Left : CYMENEX.Charts.Model.AxisPosition.Bottom;
 		}
 		SpreadsheetAxisLabelOverlappingOptions GetOverlappingOptions(AxisEx axis) {
 			if (axis.AxisType == AxisExType.Value)
