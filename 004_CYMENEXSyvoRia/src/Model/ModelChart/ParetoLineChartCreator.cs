@@ -42,7 +42,7 @@ namespace CYMENEX.SyvoRia.Model.ModelChart {
 			return series.Layout != SeriesExLayout.ParetoLine ? base.CreateSeriesValues(series) : null;
 		}
 		protected override void SetupSeriesDataMembers(SeriesModel modelSeries, SeriesEx series, ChartDataReference arguments, ChartDataReference values) {
-			modelSeries.ArgumentScaleType = ArgumentScaleType.Numeric;
+			modelSeries.ArgumentScaleType = ArgumentScaleType.Qualitative;
 			modelSeries.ValueScaleType = ValueScaleType.Numeric;
 			if (series.Layout == SeriesExLayout.ParetoLine) {
 				// The line reuses the data source built for the column series. This depends on the
