@@ -238,7 +238,7 @@ namespace CYMENEX.SyvoRia.Model.ModelChart {
                     // row has created nothing yet. Rows (A,X) then (A,Y) give one A with children
                     // X and Y. Rows (A,X) then (B,X) create a second X under B. A row that fully
                     // repeats the previous path creates nothing, so its value is not used.
-                    if (parentItems.TryGetValue(h, out pParentItemData) && pParentItemData.Item2.Argument == displayValue && currentItem == null)
+                    if (parentItems.TryGetValue(h, out pParentItemData) && pParentItemData.Item2.Argument == displayValue && currentItem == null && IsChildOfParentAt(h, totalIndex, pParentItemData.Item2))
                         continue;
                     SunburstDataItem item = CreateDataItem(displayValue);
                     currentItem = item;
@@ -274,6 +274,14 @@ namespace CYMENEX.SyvoRia.Model.ModelChart {
             if(currentItem != null)
                 currentItem.Value = GetValue(totalIndex);
             return rootItem;
+        }
+        /// <summary>
+        /// True when the item hangs off the parent this row would use at the given level, or when
+        /// no parent exists above that level.
+        /// </summary>
+        bool IsChildOfParentAt(int level, int rowIndex, SunburstDataItem item) {
+            Tuple<int, SunburstDataItem> parent = level > 0 ? FindParentData(level - 1, rowIndex) : null;
+            return parent == null || (parent.Item2.Children != null && parent.Item2.Children.Contains(item));
         }
         /// <summary>
         /// Searches from the given level toward level 0. An item created by the same row wins at
