@@ -213,8 +213,9 @@ namespace CYMENEX.SyvoRia.Model {
 				// totals are not plotted as data.
 				if (tables != null && tables.Count > 0) {
 					Table resultTable = tables[0];
-					if (resultTable.HasTotalsRow)
-						range = resultTable.Range.GetSubRowRange(resultTable.Range.TopRowIndex, resultTable.Range.BottomRowIndex - 1);
+					int totalsRowIndex = resultTable.Range.BottomRowIndex;
+					if (resultTable.HasTotalsRow && range.TopLeft.Row < totalsRowIndex && range.BottomRight.Row >= totalsRowIndex)
+						range = new CellRange(worksheet, range.TopLeft, new CellPosition(range.BottomRight.Column, totalsRowIndex - 1));
 				}
 			}
 			return range;
