@@ -562,7 +562,7 @@ namespace CYMENEX.SyvoRia.Model.NumberFormatting {
 		public override NumberFormatDesignator Designator { get { return NumberFormatDesignator.Minute; } }
 		protected override double GetTimeElapsed(double value) {
 			// Days to minutes: 0.5 days -> 720.
-			return value * 24 * 60;
+			return TimeSpanHelper.FromDays(value).TotalMinutes;
 		}
 		protected override int GetTime(DateTime time) {
 			return time.Minute;
@@ -586,7 +586,7 @@ namespace CYMENEX.SyvoRia.Model.NumberFormatting {
 		public NumberFormatSeconds(int count, bool elapsed) : base(count, elapsed) { }
 		public override NumberFormatDesignator Designator { get { return NumberFormatDesignator.Second; } }
 		protected override double GetTimeElapsed(double value) {
-			return value * 24 * 60 * 60;
+			return TimeSpanHelper.FromDays(value).TotalSeconds;
 		}
 		protected override int GetTime(DateTime time) {
 			return time.Second;
