@@ -724,7 +724,7 @@ namespace CYMENEX.SyvoRia.Model.NumberFormatting {
         /// </summary>
         string GetShortDatePattern(CultureInfo culture) {
             string pattern = culture.DateTimeFormat.ShortDatePattern;
-            CultureInfo specificCulture = new CultureInfo(culture.Name);
+            CultureInfo specificCulture = new CultureInfo(culture.Name, false);
             if (pattern != specificCulture.DateTimeFormat.ShortDatePattern)
                 return pattern; // User set Regional Settings
 
