@@ -1298,7 +1298,8 @@ namespace CYMENEX.SyvoRia.Model.NumberFormatting {
                 // This undoes the scaling left over from reading the denominator digits. For
                 // "/16", 16000 / (100*10) = 16. For "/100", the two '0's pass through
                 // OnDigitZero5, so 10000 / (10*10) = 100.
-                parserContext.divisor /= (parserContext.divisorPow * 10);
+                if (parserContext.divisorPow > 0)
+                    parserContext.divisor /= (parserContext.divisorPow * 10);
                 parserContext.part = TryCreateLocaleBasedFormat(parserContext);
                 if (parserContext.part == null)
                     parserContext.part = new NumericNumberFormatFractionExcplicit(parserContext.elements, parserContext.locale,
