@@ -81,11 +81,19 @@ namespace CYMENEX.SyvoRia.Model.NumberFormatting
         Tuple<DoubleRepresentation, int> CalculateExponent(double numericValue)
         {
             DoubleRepresentation valueEx = new DoubleRepresentation(Math.Abs(numericValue), 0, 0);
-            // Integer division truncates toward zero, so the exponent becomes a multiple of
-            // IntegerCount: with 3, an exponent of 4 gives 3 and -4 gives -3.
+            // The exponent is rounded down to a multiple of IntegerCount: with 3, an exponent of
+            // 4 gives 3 and -4 gives -6.
             int exp = valueEx.Exponent / IntegerCount * IntegerCount;
+            if (valueEx.Exponent < exp)
+                exp -= IntegerCount;
             valueEx.Exponent -= exp;
-            return new Tuple<DoubleRepresentation, int>(valueEx.Round(DecimalCount), exp);
+            DoubleRepresentation rounded = valueEx.Round(DecimalCount);
+            if (rounded.Exponent >= IntegerCount)
+            {
+                rounded.Exponent -= IntegerCount;
+                exp += IntegerCount;
+            }
+            return new Tuple<DoubleRepresentation, int>(rounded, exp);
         }
 
         public override VariantValue Round(VariantValue value, WorkbookDataContext context)
