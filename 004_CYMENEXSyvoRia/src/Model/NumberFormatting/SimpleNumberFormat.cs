@@ -36,14 +36,14 @@ namespace CYMENEX.SyvoRia.Model.NumberFormatting
 
         public NumberFormatDisplayLocaleId Locale { [DebuggerStepThrough]get { return locale; } }
         /// <summary>
-        /// True only for a numeric-type format in which no element carries any DateMask designator
+        /// True only for a date-time-type format in which no element carries any DateMask designator
         /// bit.
         /// </summary>
         public bool IsTimeFormat
         {
             get
             {
-                if (Type != NumberFormatType.Numeric)
+                if (Type != NumberFormatType.DateTime)
                     return false;
                 NumberFormatDesignator mask = NumberFormatDesignator.DateMask;
                 return TrueForAll(x => (x.Designator & mask) == 0);
