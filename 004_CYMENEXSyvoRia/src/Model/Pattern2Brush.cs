@@ -69,10 +69,10 @@ namespace CYMENEX.SyvoRia.Model {
 				DXGraphicsPathBuilder path = new DXGraphicsPathBuilder(DXFillMode.Alternate);
 				path.AddRectangle(bounds);
 				DXPathGradientBrush pathGradientBrush = new DXPathGradientBrush(path.GetPathData());
-				// Only the first two stops are used here. A path fill with a single stop still
-				// asks for stop 1.
+				// Only the first two stops are used here. A path fill with a single stop uses
+				// that stop for both colors.
 				pathGradientBrush.CenterColor = GetStopColor(documentModel, stops, 0);
-				pathGradientBrush.SurroundColors = new System.Drawing.Color[] { GetStopColor(documentModel, stops, 1) };
+				pathGradientBrush.SurroundColors = new System.Drawing.Color[] { GetStopColor(documentModel, stops, Math.Min(1, stops.Count - 1)) };
 				// The center sits at the middle of the convergence rectangle, whose edges are
 				// fractions of the bounds. With Left 0.2 and Right 0.6 on a 100-wide cell starting
 				// at x 10, the center x is 10 + 100 * 0.8 / 2 = 50.
