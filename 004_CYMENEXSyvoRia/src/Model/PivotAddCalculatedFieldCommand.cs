@@ -28,9 +28,11 @@ namespace CYMENEX.SyvoRia.Model {
 			// The constructors without a name leave it null, so a name is generated here. Without
 			// the naming service the command throws instead of reporting through the error
 			// handler.
-			if (string.IsNullOrEmpty(name))
+			if (string.IsNullOrEmpty(name)) {
 				if (!CreateName())
 					throw new InvalidOperationException("Name for the Pivot Calculated Field can not be assigned: service is missing.");
+			} else if (IsNameAlreadyExist(name))
+				CreateName();
 			// The cache field is added first. Then each table whose Cache is this cache, including
 			// this table, gets its own pivot field.
 			CreateCalculatedPivotCacheField();
