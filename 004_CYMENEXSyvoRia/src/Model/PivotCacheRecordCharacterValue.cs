@@ -43,7 +43,7 @@ namespace CYMENEX.SyvoRia.Model {
 		}
 		protected override int InitFromBinaryCore(byte[] array, int position) {
 			int bytesCount;
-			this.value = ReadString(array, position, out bytesCount);
+			this.Value = ReadString(array, position, out bytesCount);
 			return bytesCount;
 		}
 		public override void Visit(IPivotCacheRecordValueVisitor visitor) {
