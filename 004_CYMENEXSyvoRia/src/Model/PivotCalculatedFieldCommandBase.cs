@@ -27,7 +27,7 @@ namespace CYMENEX.SyvoRia.Model {
 		}
 		/// <summary>
 		/// Breadth-first walk over calculated fields reachable from this formula. Reaching any
-		/// calculated field a second time counts as circular.
+		/// calculated field that leads back to the field being defined counts as circular.
 		/// </summary>
 		protected override bool ExpressionHasCircularReferences() {
 			HashSet<int> fieldsUsed = new HashSet<int>();
@@ -48,10 +48,10 @@ namespace CYMENEX.SyvoRia.Model {
 				foreach (int refIndex in calcRefIndices) {
 					// Non-calculated fields are not followed, because they hold no formula.
 					if (PivotTable.Cache.CacheFields[refIndex].IsCalculated) {
-						if (fieldsUsed.Contains(refIndex))
+						if (refIndex == fieldIndex)
 							return true;
-						fieldsUsed.Add(refIndex);
-						checkList.Add(refIndex);
+						if (fieldsUsed.Add(refIndex))
+							checkList.Add(refIndex);
 					}
 				}
 				i++;
