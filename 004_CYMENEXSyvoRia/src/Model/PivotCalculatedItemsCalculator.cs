@@ -229,6 +229,7 @@ namespace CYMENEX.SyvoRia.Model {
 								return null;
 							if (isCalculatedFieldIndex)
 								affectedKeyPositions.Add(keyPosition);
+							keyField = value;
 						}
 						else
 							keyField = value;
