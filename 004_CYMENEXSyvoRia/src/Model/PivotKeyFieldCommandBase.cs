@@ -116,7 +116,8 @@ namespace CYMENEX.SyvoRia.Model
         protected void RemoveSortingByDataFields()
         {
             foreach (PivotField field in this.PivotTable.Fields)
-                RemoveSortingByDataField(field);
+                if (field.HasSortingByDataField)
+                    RemoveSortingByDataField(field);
         }
 
         protected void RemoveSortingByDataField(PivotField field)
