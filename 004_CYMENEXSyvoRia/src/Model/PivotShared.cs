@@ -67,14 +67,14 @@ namespace CYMENEX.SyvoRia.Model {
 					yield return new PivotLabelFilterAutoFilterValue(values[i], i, visibilityData, dataContext);
 		}
 		/// <summary>
-		/// This sums the numeric label values rather than counting them, and non-numeric labels add
+		/// This counts the numeric label values, and non-numeric labels add
 		/// nothing; with no numeric labels it returns 0.
 		/// </summary>
 		public double GetNumericValuesCount() {
 			double sum = 0;
 			foreach (VariantValue autofilterValue in GetValuesEnumerable()) {
 				if (autofilterValue.IsNumeric)
-					sum += autofilterValue.NumericValue;
+					sum++;
 			}
 			return sum;
 		}
@@ -114,8 +114,8 @@ namespace CYMENEX.SyvoRia.Model {
 			}
 		}
 		/// <summary>
-		/// This counts every filtered-in total, numeric or not, rather than summing them as the
-		/// label provider does.
+		/// This counts every filtered-in total, numeric or not, rather than only the numeric ones as
+		/// the label provider does.
 		/// </summary>
 		public double GetNumericValuesCount() {
 			int result = 0;
