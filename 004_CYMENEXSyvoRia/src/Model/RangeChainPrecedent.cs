@@ -107,7 +107,7 @@ namespace CYMENEX.SyvoRia.Model {
 			foreach (ICellBase cellBase in Range.GetExistingCellsEnumerable()) {
 				ICell cell = cellBase as ICell;
 				if (cell != null && cell.HasFormula)
-					cell.FormulaInfo.ClearMarkUpForRecalculationFlagCalcChain();
+					cell.FormulaInfo.MarkUpForRecalculationCalcChain();
 			}
 		}
 		/// <summary>
