@@ -441,7 +441,7 @@ namespace CYMENEX.SyvoRia.Model {
 		public void EndNew(int itemIndex) {
 			if (this.addNewRowIndex >= 0 && this.addNewRowIndex == itemIndex) {
 				this.addNewRowIndex = -1;
-				RaiseListChanged(new ListChangedEventArgs(ListChangedType.ItemAdded, itemIndex));
+				RaiseListChanged(new ListChangedEventArgs(ListChangedType.ItemChanged, itemIndex));
 			}
 		}
 		#endregion
@@ -457,8 +457,8 @@ namespace CYMENEX.SyvoRia.Model {
 				addNewRowIndex = index;
 				// Inserting a row invalidates any applied sort order.
 				ResetSorting();
-				// The ItemAdded event is raised here and again from EndNew for the same index once
-				// the new row is committed.
+				// The ItemAdded event is raised here; EndNew raises ItemChanged for the same index
+				// once the new row is committed.
 				OnListChanged(new ListChangedEventArgs(ListChangedType.ItemAdded, index));
 				return GetRow(index);
 			}
