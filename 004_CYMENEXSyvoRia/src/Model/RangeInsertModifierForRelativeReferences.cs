@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using CYMENEX.SyvoRia.Utils.Trees;
 #pragma warning disable 1591
 
@@ -15,13 +16,16 @@ namespace CYMENEX.SyvoRia.Model
 		{ }
 
 		/// <summary>
-		/// An entry is resized while the search is still running, and its parent is condensed right
-		/// away, so the tree changes during enumeration.
+		/// Matching entries are collected first; then each is resized and its parent is condensed right
+		/// away.
 		/// </summary>
 		public void OnRangeInsert(DefinedNameRelativeReferencesTree tree)
 		{
-			foreach (Entry<RelativeReferenceValue> entry in 
+			var entries = new List<Entry<RelativeReferenceValue>>();
+			foreach (Entry<RelativeReferenceValue> found in 
 				tree.SearchAllEntriesEnumerable(new Rectangle(ExtendedRegion), IntersectionCheckResult.Contacts))
+				entries.Add(found);
+			foreach (Entry<RelativeReferenceValue> entry in entries)
 			{
 				if (ProcessEntry(entry))
 				{
