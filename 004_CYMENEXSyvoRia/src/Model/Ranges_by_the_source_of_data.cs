@@ -191,6 +191,7 @@ namespace CYMENEX.SyvoRia.Model {
 		}
 		public DataBoundTable(BoundedRangeReceiver boundedRange, Table table) : base(boundedRange) {
 			this.table = table;
+			this.hasTotalsRow = table.HasTotalsRow;
 			if(!HasHeader) SetRangeHeader();
 			SubscribeTableEvents();
 		}
