@@ -236,7 +236,7 @@ namespace CYMENEX.SyvoRia.Model {
 			return volatileReferences;
 		}
 		/// <summary>
-		/// Registration is false here, unlike the array-formula unregister, which passes true.
+		/// Registration is false here, as in the array-formula unregister.
 		/// Volatile entries are dropped whenever the formula had any, regardless of
 		/// volatileReferencesEnabled.
 		/// </summary>
@@ -300,12 +300,12 @@ namespace CYMENEX.SyvoRia.Model {
 			}
 		}
 		/// <summary>
-		/// Passes registration = true to the visitor, the same as registration does, and never
+		/// Passes registration = false to the visitor, unlike registration, and never
 		/// marks cells for recalculation.
 		/// </summary>
 		bool UnregisterArrayFormulaReferences(ArrayFormula formula) {
 			bool volatileReferences = false;
-			List<CellrangeReferenceWrapper> staticReferences = GetStaticReferences(formula.Cell, true);
+			List<CellrangeReferenceWrapper> staticReferences = GetStaticReferences(formula.Cell, false);
 			volatileReferences = this.staticReferencesVisitor.VolatileReferences;
 			if (staticReferences != null && staticReferences.Count > 0) {
 				foreach (CellrangeReferenceWrapper refer in staticReferences)
