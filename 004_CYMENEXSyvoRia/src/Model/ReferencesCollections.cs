@@ -197,9 +197,8 @@ namespace CYMENEX.SyvoRia.Model {
 			else
 				dependentList = new ChainPrecedentListWithCrossing(cell);
 			// Cells inside the range get dependentList, which carries the crossing marking when
-			// crossing is on. The value stored in the tree is a separate plain list built from the
-			// same cell.
-			tree.Insert(rectangle, new RelativeReferenceValue(new ChainPrecedentList(cell), corners));
+			// crossing is on. The value stored in the tree holds the same list.
+			tree.Insert(rectangle, new RelativeReferenceValue(dependentList, corners));
 			// When no range is given, it is rebuilt from the rectangle on the sheet found by id.
 			if (range == null)
 				range = rectangle.ToCellRange(this.Workbook.GetSheetById(sheetId));
