@@ -104,7 +104,7 @@ namespace CYMENEX.SyvoRia.Model {
 			var canRemoveResult = CanRemove(selectedSheets.Count);
 			if(canRemoveResult != null)
 				return canRemoveResult;
-			this.removeHelper.UseNotification = false;
+			this.removeHelper.UseNotification = true;
 			foreach (var i in selectedSheets) {
 				i.Visit(this.removeHelper);
 				if (this.removeHelper.Result != null)
