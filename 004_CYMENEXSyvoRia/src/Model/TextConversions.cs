@@ -57,8 +57,10 @@ namespace CYMENEX.SyvoRia.Model {
 			}
 		}
 		public void Clear() {
-			this.textToVariantValueConversions.Clear();
-			this.textToNumericConversions.Clear();
+			lock(textToNumericLocker) {
+				this.textToVariantValueConversions.Clear();
+				this.textToNumericConversions.Clear();
+			}
 		}
 	}
 	#endregion
