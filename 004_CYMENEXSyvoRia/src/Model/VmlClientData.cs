@@ -234,13 +234,18 @@ namespace CYMENEX.SyvoRia.Model
 
 		/// <summary>
 		/// The anchor is copied before packedValues. Setting Anchor pushes the current flags into
-		/// the new anchor, and the later copy of the bits does not reach it. Formulas are cloned
+		/// the new anchor, so the placement flags are set again from the source after the bits are
+		/// copied. Formulas are cloned
 		/// and set through the Core setters, so copying records no history and shares no expression
 		/// with the source.
 		/// </summary>
 		public void CopyFrom(VmlClientData source) {
 			CopyAnchor(source.Anchor);
 			this.packedValues = source.packedValues;
+			this.MoveWithCells = source.MoveWithCells;
+			this.SizeWithCells = source.SizeWithCells;
+			this.LockAspectRatio = source.LockAspectRatio;
+			this.checkedState = source.checkedState;
 			this.Row = source.Row;
 			this.Column = source.Column;
 			this.ObjectType = source.ObjectType;
