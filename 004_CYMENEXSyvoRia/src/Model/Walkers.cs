@@ -93,15 +93,21 @@ namespace CYMENEX.SyvoRia.Model {
 		public RemovedNoShiftDataValidationRPNVisitor(InsertRemoveRangeNotificationContextBase notificationContext, WorkbookDataContext dataContext) : base(notificationContext, dataContext) { }
 		public override CellRangeBase ProcessCellRange(CellRange range) {
 			CellRange intersection = range.IntersectionWith(NotificationContext.Range).CellRangeValue as CellRange;
-			// Splits the range into the part above and the part below the deleted block.
+			// Splits the range into the parts above, below and beside the deleted block.
 			if (intersection != null && range.Includes(intersection)) {
-				CellRange firstRange = new CellRange(range.Worksheet, range.TopLeft, new CellPosition(intersection.BottomRight.Column, intersection.TopLeft.Row - 1));
-				CellRange secondRange = new CellRange(range.Worksheet, new CellPosition(intersection.TopLeft.Column, intersection.BottomRight.Row + 1), range.BottomRight);
 				List<CellRangeBase> result = new List<CellRangeBase>();
-				if (!intersection.TopLeft.EqualsPosition(range.TopLeft))
+				if (intersection.TopLeft.Row > range.TopLeft.Row) {
+					CellRange firstRange = new CellRange(range.Worksheet, range.TopLeft, new CellPosition(range.BottomRight.Column, intersection.TopLeft.Row - 1));
 					result.Add(firstRange);
-				if (!intersection.BottomRight.EqualsPosition(range.BottomRight))
+				}
+				if (intersection.BottomRight.Row < range.BottomRight.Row) {
+					CellRange secondRange = new CellRange(range.Worksheet, new CellPosition(range.TopLeft.Column, intersection.BottomRight.Row + 1), range.BottomRight);
 					result.Add(secondRange);
+				}
+				if (intersection.TopLeft.Column > range.TopLeft.Column)
+					result.Add(new CellRange(range.Worksheet, new CellPosition(range.TopLeft.Column, intersection.TopLeft.Row), new CellPosition(intersection.TopLeft.Column - 1, intersection.BottomRight.Row)));
+				if (intersection.BottomRight.Column < range.BottomRight.Column)
+					result.Add(new CellRange(range.Worksheet, new CellPosition(intersection.BottomRight.Column + 1, intersection.TopLeft.Row), new CellPosition(range.BottomRight.Column, intersection.BottomRight.Row)));
 				// The deleted block matched the whole range.
 				if (result.Count == 0)
 					return null;
