@@ -31,8 +31,6 @@ namespace CYMENEX.SyvoRia.Model {
             if (def.IsExternalReference)
                 return;
             IWorksheet? startSheet = def.GetSheetStart(DataContext);
-            if (sheetContainsDNWithSameName)
-                return;
             // An unresolved start sheet, or a sheet-scoped name whose sheet differs from the
             // referenced one, leaves the formula unaffected.
             if (startSheet == null || definedName.ScopedSheetId >= 0 && startSheet.SheetId != definedName.ScopedSheetId)
