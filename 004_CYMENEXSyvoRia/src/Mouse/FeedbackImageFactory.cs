@@ -111,6 +111,8 @@ namespace CYMENEX.SyvoRia.Mouse {
 		public void Visit(FormControlBox value) {
 			FormControlBase control = value.FormControl;
 			Services.IFormControlImageService imageService = control.DocumentModel.GetService<Services.IFormControlImageService>();
+			if (imageService == null)
+				return;
 			Drawing.DXImage image = imageService.GetImage(control, value.Bounds);
 			// If the service gives no image, the form control gets the generic placeholder
 			// instead.
