@@ -88,10 +88,11 @@ namespace CYMENEX.SyvoRia.Mouse {
 		protected internal abstract IPortableCursor CalculateMouseCursor();
 		#region OnMouseMove
 		public override void OnMouseMove(PortableMouseEventArgs e) {
-			currentHitTestResult = CalculateHitTest(new Point(e.X, e.Y));
-			// On a miss the field is left null and the existing feedback stays drawn.
-			if (currentHitTestResult == null)
+			SpreadsheetHitTestResult hitTestResult = CalculateHitTest(new Point(e.X, e.Y));
+			// On a miss the last hit test is kept and the existing feedback stays drawn.
+			if (hitTestResult == null)
 				return;
+			currentHitTestResult = hitTestResult;
 			UpdateObjectProperties();
 
 			// Hiding before showing redraws the feedback at the new position instead of stacking
