@@ -26,10 +26,11 @@ namespace CYMENEX.SyvoRia.PrintLayoutEngine {
 			innerTable.Add(defaultItem, 0);
 		}
 		/// <summary>
-		/// Only the lookup table is cleared; the stored objects list keeps its items.
+		/// Clears both the lookup table and the stored objects list.
 		/// </summary>
 		public void Clear() {
 			innerTable.Clear();
+			cacheObjects.Clear();
 		}
 	}
 	#endregion
