@@ -32,14 +32,16 @@ namespace CYMENEX.SyvoRia.PrintLayoutEngine
 		public int TwoPixelsPadding { get; set; }
 		public int FourPixelsPadding { get; set; }
 		/// <summary>
-		/// Only the caches are emptied. Digit widths and paddings are left as they are.
+		/// Only the display caches are emptied and re-seeded with their Empty entries. Border thicknesses, digit widths and paddings are left as they are.
 		/// </summary>
 		public void Clear()
 		{
 			fontCache.Clear();
+			fontCache.AddItem(CachedDisplayFont.Empty);
 			fillCache.Clear();
+			fillCache.AddItem(CachedDisplayFill.Empty);
 			formatCache.Clear();
-			lineThicknessCache.Clear();
+			formatCache.AddItem(CachedDisplayFormat.Empty);
 		}
 	}
 }
