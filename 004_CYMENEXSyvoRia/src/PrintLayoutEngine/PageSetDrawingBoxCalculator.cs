@@ -40,16 +40,18 @@ namespace CYMENEX.SyvoRia.PrintLayoutEngine {
 		}
 		/// <summary>
 		/// Orders the two points so that From is top-left and To is bottom-right even when the
-		/// anchors are swapped. Each Max reads the Min already written, which still gives the
-		/// larger value because Min(a, b) &lt;= Max(a, b).
+		/// anchors are swapped. Each Max reads the original values, because the Min is only
+		/// written after the Max has been taken.
 		/// </summary>
 		public static GridPoint[] CalculateGridPoints(AnchorPoint anchorFrom, PreliminaryPageSetGrid gridColumns, PreliminaryPageSetGrid gridRows, AnchorPoint anchorTo) {
 			GridPoint pointFrom = CreateGridPoint(anchorFrom, gridColumns, gridRows);
 			GridPoint pointTo = CreateGridPoint(anchorTo, gridColumns, gridRows);
-			pointFrom.Column = Math.Min(pointFrom.Column, pointTo.Column);
+			int minColumn = Math.Min(pointFrom.Column, pointTo.Column);
 			pointTo.Column = Math.Max(pointFrom.Column, pointTo.Column);
-			pointFrom.Row = Math.Min(pointFrom.Row, pointTo.Row);
+			pointFrom.Column = minColumn;
+			int minRow = Math.Min(pointFrom.Row, pointTo.Row);
 			pointTo.Row = Math.Max(pointFrom.Row, pointTo.Row);
+			pointFrom.Row = minRow;
 			return new GridPoint[] { pointFrom, pointTo };
 		}
 		/// <summary>
@@ -194,6 +196,8 @@ namespace CYMENEX.SyvoRia.PrintLayoutEngine {
 			else {
 				PageGrid fromGrid = grid.GetLastGridByModelIndex(from);
 				int fromIndex = fromGrid.CalculateExactOrFarItem(from);
+				if (fromIndex < 0)
+					fromIndex = fromGrid.ActualLastIndex;
 				int currentOffsetPoint = fromGrid[fromIndex].Near + topLeftOffset;
 				int parentOffsetPoint = fromGrid[gridOffset].Near;
 				return currentOffsetPoint - parentOffsetPoint;
@@ -217,6 +221,8 @@ namespace CYMENEX.SyvoRia.PrintLayoutEngine {
 				toIndex = toGrid.ActualLastIndex;
 			PageGrid fromGrid = grids.GetLastGridByModelIndex(from);
 			int fromIndex = fromGrid.CalculateExactOrFarItem(from);
+			if (fromIndex < 0)
+				fromIndex = fromGrid.ActualLastIndex;
 			int length = toGrid[toIndex].Near - fromGrid[fromIndex].Near;
 			return Math.Abs(length);
 		}
