@@ -28,7 +28,7 @@ namespace CYMENEX.SyvoRia.PrintLayoutEngine {
 			this.layout = layout;
 			this.cache = cache;
 			displayFormatBuilder = new DisplayFormatBuilder();
-			Init(-1, 0);
+			Init(-1, -1);
 		}
 		protected PreliminaryDocumentLayout Layout { get { return layout; } }
 		protected Page Page { get { return page; } }
@@ -104,7 +104,7 @@ namespace CYMENEX.SyvoRia.PrintLayoutEngine {
 			PreliminaryPageRowInfo rowInfo = new PreliminaryPageRowInfo();
 			rowInfo.GridRowIndex = gridRowIndex;
 			rowInfo.LastCellIndex = content.SingleBoxes.Count - 1;
-			// A negative grid row index comes from the initial Init(-1, 0) or from a row that is
+			// A negative grid row index comes from the initial Init(-1, -1) or from a row that is
 			// not on the grid, and is not recorded.
 			if (rowInfo.GridRowIndex >= 0)
 				layout.SingleBoxRowInfos.Add(rowInfo);
