@@ -116,9 +116,9 @@ namespace CYMENEX.SyvoRia.PrintLayoutEngine {
 		}
 		PageGridInterval CreatePageGridIntervalCore(PageGrid grid, int firstModelIndex, int lastModelIndex, int pageGridIndex) {
 			int firstIndex = grid.TryCalculateExactOrFarActualItem(firstModelIndex);
-			// A non-positive index from the lookup means the model index is not found, so the
+			// A negative index from the lookup means the model index is not found, so the
 			// interval is treated as empty.
-			if (firstIndex <= 0)
+			if (firstIndex < 0)
 				return PageGridInterval.Empty;
 			PageGridItem firstItem = grid[firstIndex];
 			// The first actual item lies past the interval end, which means none of its columns or
@@ -126,7 +126,7 @@ namespace CYMENEX.SyvoRia.PrintLayoutEngine {
 			if (firstItem.ModelIndex > lastModelIndex)
 				return PageGridInterval.Empty;
 			int lastIndex = grid.TryCalculateExactOrNearActualItem(lastModelIndex);
-			if (lastIndex <= 0)
+			if (lastIndex < 0)
 				return PageGridInterval.Empty;
 			PageGridItem lastItem = grid[lastIndex];
 			// The model size runs from the near edge of the first item to the far edge of the last
