@@ -73,18 +73,20 @@ namespace CYMENEX.SyvoRia.PrintLayoutEngine {
     }
     /// <summary>
     /// Also fills the gaps before, between and after the cells with the row format (HasCell false),
-    /// so a styled row covers 0..Right without holes.
+    /// so a styled row covers Left..Right without holes.
     /// </summary>
     public class RowCellsFormatWithRowBuilder : RowCellsFormatBuilder {
+        int left;
+        public int Left { get { return left; } set { left = value; } }
         int right;
         public int Right { get { return right; } set { right = value; } }
         protected override void Setup(RowCellsFormat format, ICell firstCell) {
             int firstColumnIndex = firstCell.ColumnIndex;
             int firstFormatIndex = firstCell.FormatIndex;
-            if (firstColumnIndex > 0) {
-                // Cells before the first one get the row format from column 0, not from the left
-                // edge of the print area, e.g. a first cell at column 3 adds a range of 0..2.
-                format.Add(CreateFormat(0, firstColumnIndex - 1, RowFormatIndex, false));
+            if (firstColumnIndex > left) {
+                // Cells before the first one get the row format from the left edge of the print
+                // area, e.g. a first cell at column 3 with a left edge of 0 adds a range of 0..2.
+                format.Add(CreateFormat(left, firstColumnIndex - 1, RowFormatIndex, false));
                 ProcessCellProperties(firstColumnIndex, firstColumnIndex, firstFormatIndex);
             } else
                 ProcessCellProperties(firstColumnIndex, firstColumnIndex, firstFormatIndex);
@@ -124,6 +126,7 @@ namespace CYMENEX.SyvoRia.PrintLayoutEngine {
                 VisibleRowCellsEnumerator enumerator = new VisibleRowCellsEnumerator(row, left, right);
                 enumerator.HasCustomRowFormat = true;
                 if (enumerator.MoveNext()) {
+                    this.rowBuilder.Left = left;
                     this.rowBuilder.Right = right;
                     return this.rowBuilder.Build(enumerator, rowIndex, formatIndex);
                 }
