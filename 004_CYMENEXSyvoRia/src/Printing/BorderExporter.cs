@@ -109,8 +109,8 @@ namespace CYMENEX.SyvoRia.Printing {
 			RectangleF containerBounds = borderContainer.Rect;
 			float left = Math.Min(brickBounds.Left, 0);
 			float top = Math.Min(brickBounds.Top, 0);
-			float right = Math.Min(brickBounds.Right, containerBounds.Right);
-			float bottom = Math.Min(brickBounds.Bottom, containerBounds.Bottom);
+			float right = Math.Min(brickBounds.Right, containerBounds.Width);
+			float bottom = Math.Min(brickBounds.Bottom, containerBounds.Height);
 			offset = new PointF(left, top);
 			return new RectangleF(brickBounds.Left - left, brickBounds.Top - top, right - brickBounds.Left + left, bottom - brickBounds.Top + top);
 		}
