@@ -25,8 +25,8 @@ namespace CYMENEX.SyvoRia.Printing {
 			if (angle > 90)
 				angle = 180 - angle;
 			// The longest segment at this angle inside the box is limited by whichever side the
-			// ray hits first. That depends on whether tan(angle) is larger than width/height.
-			return Math.Tan(RotatedTextHelper.GetAngleInRadians(angle)) > width / height ? CalculateHypotenuse(height, 90 - angle) : CalculateHypotenuse(width, angle);
+			// ray hits first. That depends on whether tan(angle) is larger than height/width.
+			return Math.Tan(RotatedTextHelper.GetAngleInRadians(angle)) > height / width ? CalculateHypotenuse(height, 90 - angle) : CalculateHypotenuse(width, angle);
 		}
 		private static int CalculateHypotenuse(float cathetus, float angle) {
 			// The hypotenuse is the cathetus times the square root of 1 + tan^2. For example,
