@@ -99,7 +99,8 @@ namespace CYMENEX.SyvoRia.TileLayout {
 						width = columnWidthCalculator.CalculateColumnWidth(sheet, columnIndex, cachedMaxDigitWidth, cachedMaxDigitWidthInPixels);
 					// Scaling is applied before the hidden test, so a width that scales down to 0
 					// counts as hidden too.
-					width = (int)(width * scalingFactor);
+					if (sheet.Workbook.CompatibilityOptions.EnhancedColumnWidth)
+						width = (int)(width * scalingFactor);
 					if (width > 0) {
 						tile[itemIndex++] = new GridItem(columnIndex, width);
 						tileExtent += width;
