@@ -463,7 +463,7 @@ namespace CYMENEX.SyvoRia.TileLayout {
 		}
 		int GetFirstStopIfTrueCFIndex(IList<ConditionalFormatting> conditionFormattings, LayoutTileCell tileCell, PrecalculatedFormattingKey formatKey, CellPosition cellPosition) {
 			int conditionFormattingsCount = conditionFormattings.Count;
-			for (int i = 0; i < conditionFormattingsCount - 1; i++) {
+			for (int i = 0; i < conditionFormattingsCount; i++) {
 				ConditionalFormatting cf = conditionFormattings[i];
 				if (cf.StopIfTrue && ApplyConditionalFormattingForCell(cf, tileCell, formatKey, cellPosition))
 					return i;
