@@ -159,7 +159,7 @@ namespace CYMENEX.SyvoRia.TileLayout
                 }
                 else
                 {
-                    if (InTile >= gridItems[Tile].Count)
+                    if (!(Tile == gridItems.TileOffsets.Count - 1 && gridItems[Tile] == null) && InTile >= gridItems[Tile].Count)
                     {
                         InTile -= gridItems[Tile].Count;
                         Tile++;
