@@ -119,8 +119,11 @@ namespace CYMENEX.SyvoRia.TileLayout {
             int endCellY = this.tileY == this.LastCell.TileY ? this.LastCell.TileCellY : this.tileGridRows.Count - 1;
             int endCellX = this.tileX == this.LastCell.TileX ? this.LastCell.TileCellX : tileGridColumns.Count - 1;
             var tile = this.Layout.GetTile(tileY, tileX);
-            if (tile == null)
+            if (tile == null) {
+                this.inTileOffsetX = this.tileGridColumns.GetExtent(startCellX, endCellX);
+                this.inTileOffsetY = this.tileGridRows.GetExtent(startCellY, endCellY);
                 return;
+            }
             this.inTileOffsetY = 0;
             for (int gridY = startCellY; gridY <= endCellY; gridY++) {
                 this.gridRow = this.tileGridRows[gridY];
@@ -182,6 +185,8 @@ namespace CYMENEX.SyvoRia.TileLayout {
         /// tile origins, not from the clipped first cell.
         /// </summary>
         public void ForEachTileRange(Action<LayoutTileRange, CellRange, CellPosition, Rectangle, LayoutTile> action) {
+            if (this.FirstCell.IsEmpty || this.LastCell.IsEmpty)
+                return;
             HashSet<LayoutTileRange> processedRanges = new HashSet<LayoutTileRange>();
             // Tile-relative range bounds need the origin of the whole first tile. That origin lies
             // before PageBounds by the extent of the cells hidden ahead of FirstCell. For example,
