@@ -210,6 +210,7 @@ namespace CYMENEX.SyvoRia.TileLayout.Print {
                 string text = stringBuilder.ToString();
                 currentPart.TextRuns.Add(CreateTextRun(text));
                 stringBuilder.Clear();
+                pageModifiers.Clear();
             }
         }
         /// <summary>
