@@ -171,11 +171,13 @@ namespace CYMENEX.SyvoRia.TileLayout {
 		}
 		CellRange GetMergedCell(IEnumerator<CellRange> mergedCells, Cell cell) {
 			// This relies on the ranges being sorted by left column and the cells coming in
-			// ascending column order. The enumerator moves forward at most once per cell and never
-			// goes back, so a range left of the cell is skipped and one starting right of it
-			// yields null.
-			if (mergedCells.Current == null || !(mergedCells.Current.RightColumnIndex >= cell.ColumnIndex || mergedCells.MoveNext())
-				|| mergedCells.Current.LeftColumnIndex > cell.ColumnIndex)
+			// ascending column order. The enumerator never goes back: every range ending left of
+			// the cell is skipped, and one starting right of it yields null.
+			while (mergedCells.Current != null && mergedCells.Current.RightColumnIndex < cell.ColumnIndex) {
+				if (!mergedCells.MoveNext())
+					return null;
+			}
+			if (mergedCells.Current == null || mergedCells.Current.LeftColumnIndex > cell.ColumnIndex)
 				return null;
 			else
 				return mergedCells.Current;
