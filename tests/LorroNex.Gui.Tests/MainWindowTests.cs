@@ -1,8 +1,12 @@
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
 using Avalonia.Threading;
 using Avalonia.VisualTree;
 using LorroNex.Gui.Core.Extensions;
+using LorroNex.Gui.Core.Services;
 using LorroNex.Gui.Core.ViewModels;
 using LorroNex.Gui.Views;
 using LorroNex.Gui.Views.Pages;
@@ -57,6 +61,67 @@ public class MainWindowTests
         finally
         {
             AppServices.Root = null;
+        }
+    }
+
+    /// <summary>
+    /// Nodes opened before the background warm-up keeps its list fresh: the page is created
+    /// visible, so only its attach starts the auto-refresh. The service's local API is a listener
+    /// on this machine that answers the node list (its host name counts the requests) and nothing
+    /// else; the shell's own load on navigation is the first request.
+    /// </summary>
+    [AvaloniaFact]
+    public async Task NodesPageOpenedFirstRefreshesTheNodeList()
+    {
+        var root = Directory.CreateTempSubdirectory("lorronex-gui-nodes-").FullName;
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        using var listener = new HttpListener();
+        listener.Prefixes.Add($"http://127.0.0.1:{port}/");
+        listener.Start();
+        var served = 0;
+        _ = Task.Run(async () =>
+        {
+            while (listener.IsListening)
+            {
+                var context = await listener.GetContextAsync();
+                var isNodes = context.Request.Url!.AbsolutePath == "/api/nodes";
+                var body = Encoding.UTF8.GetBytes(isNodes ? $"[{{\"nodeId\":\"n1\",\"hostname\":\"node{Interlocked.Increment(ref served)}\"}}]" : "{}");
+                context.Response.StatusCode = isNodes ? 200 : 404;
+                context.Response.ContentType = "application/json";
+                await context.Response.OutputStream.WriteAsync(body);
+                context.Response.Close();
+            }
+        });
+        File.WriteAllText(Path.Combine(root, LocalApiService.PortFileName), port.ToString());
+        File.WriteAllText(Path.Combine(root, LocalApiService.TokenFileName), "token");
+        Environment.SetEnvironmentVariable("LORRONEX_DATA_DIR", root);
+        Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(root, "config"));
+        var services = new ServiceCollection();
+        services.AddGuiCore();
+        using var provider = services.BuildServiceProvider();
+        AppServices.Root = provider;
+        try
+        {
+            var shell = provider.GetRequiredService<ShellViewModel>();
+            var window = new MainWindow { DataContext = shell };
+            window.Show();
+            Dispatcher.UIThread.RunJobs();
+            shell.NavigateCommand.Execute("Nodes");
+            for (var deadline = DateTime.UtcNow.AddSeconds(10); shell.Nodes.Nodes.FirstOrDefault()?.Hostname is null or "node1" && DateTime.UtcNow < deadline; await Task.Delay(50))
+                Dispatcher.UIThread.RunJobs();
+
+            Assert.Equal("node2", Assert.Single(shell.Nodes.Nodes).Hostname);
+            window.Close();
+        }
+        finally
+        {
+            AppServices.Root = null;
+            Environment.SetEnvironmentVariable("LORRONEX_DATA_DIR", null);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", null);
+            try { Directory.Delete(root, recursive: true); } catch (IOException) { }
         }
     }
 }
