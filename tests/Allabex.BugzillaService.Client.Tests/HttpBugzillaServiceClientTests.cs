@@ -1,11 +1,17 @@
 using System;
 using System.Net;
 using System.Net.Http;
+using System.Net.Security;
 using System.Net.Sockets;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Threading.Tasks;
 using Allabex.BugzillaService.Client;
 using Allabex.Services.Common.Exceptions;
+using Allabex.Services.Common.Proxy;
+using Allabex.Services.Common.SslPolicy;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
 using Xunit;
 
 namespace Allabex.BugzillaService.Client.Tests
@@ -54,6 +60,29 @@ namespace Allabex.BugzillaService.Client.Tests
             var ex = Assert.IsType<RequestException>(error);
             Assert.Contains("404", ex.Message);
             Assert.Contains("no bug 7", ex.Message);
+        }
+    
+
+        [Fact]
+        public void WithoutItsSectionTheRegisteredClientUsesTheFallbackAddress()
+        {
+            var services = new ServiceCollection();
+            services.AddSingleton<IServerCertificateValidator, AcceptingValidator>();
+            services.AddSingleton(new ProxyProvider(null));
+            services.AddHttpBugzillaServiceClient(new ConfigurationBuilder().Build());
+            using var provider = services.BuildServiceProvider();
+            var client = provider.GetRequiredService<HttpBugzillaServiceClient>();
+            Assert.Equal("https://service.example:5445/bugzilla/", client.BaseAddress);
+        }
+
+        private sealed class AcceptingValidator : IServerCertificateValidator
+        {
+            public void AddTrustServerCertificates(string url)
+            {
+            }
+
+            public Func<HttpRequestMessage, X509Certificate2, X509Chain, SslPolicyErrors, bool> ServerCertificateValidationCallback =>
+                (request, certificate, chain, errors) => errors == SslPolicyErrors.None;
         }
     }
 }
