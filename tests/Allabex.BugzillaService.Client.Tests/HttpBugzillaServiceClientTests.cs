@@ -61,7 +61,6 @@ namespace Allabex.BugzillaService.Client.Tests
             Assert.Contains("404", ex.Message);
             Assert.Contains("no bug 7", ex.Message);
         }
-    
 
         [Fact]
         public void WithoutItsSectionTheRegisteredClientUsesTheFallbackAddress()

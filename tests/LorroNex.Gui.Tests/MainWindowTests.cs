@@ -1,5 +1,4 @@
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using Avalonia.Controls;
 using Avalonia.Headless.XUnit;
@@ -74,10 +73,7 @@ public class MainWindowTests
     public async Task NodesPageOpenedFirstRefreshesTheNodeList()
     {
         var root = Directory.CreateTempSubdirectory("lorronex-gui-nodes-").FullName;
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
+        var port = RestartServiceTests.FreePort();
         using var listener = new HttpListener();
         listener.Prefixes.Add($"http://127.0.0.1:{port}/");
         listener.Start();

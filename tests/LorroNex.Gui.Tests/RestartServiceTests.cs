@@ -69,7 +69,7 @@ public class RestartServiceTests
         throw new TimeoutException("No service answered with a new token");
     }
 
-    private static int FreePort()
+    internal static int FreePort()
     {
         var listener = new TcpListener(IPAddress.Loopback, 0);
         listener.Start();
