@@ -181,7 +181,10 @@ namespace CYMENEX.SyvoRia.TileLayout.View
 			Pane mainPane = null;
 			List<Pane> panes = new List<Pane>();
 			if (xDim.FrozenExtent > 0 && yDim.FrozenExtent > 0)
+			{
+				panePosition &= ~PanePosition.TopLeft;
 				panes.Add(new Pane(new Rectangle(xDim.HeadingsExtent, yDim.HeadingsExtent, xDim.FrozenExtent, yDim.FrozenExtent), new CellRange(Sheet, xDim.FirstFrozenModelIndex, yDim.FirstFrozenModelIndex, xDim.LastFrozenModelIndex, yDim.LastFrozenModelIndex), new LayoutPosition(yDim.FirstFrozen, xDim.FirstFrozen), new LayoutPosition(yDim.LastFrozen, xDim.LastFrozen), PanePosition.TopLeft));
+			}
 			if (xDim.UnfrozenExtent > 0 && yDim.FrozenExtent > 0)
 			{
 				PanePosition tmpPosition = PanePosition.TopRight;
