@@ -56,11 +56,13 @@ namespace CYMENEX.SyvoRia.TileLayout
 
                     LayoutTile tile = layout.GetTile(tileY, tileX);
 
-                    // Tiles that are not built yet are skipped, but their column extent is also
-                    // skipped. Tiles to their right in the same row then get the offset of the
-                    // missing tile.
+                    // Tiles that are not built yet are skipped, but their column extent still
+                    // counts, so tiles to their right in the same row keep their own offset.
                     if (tile == null)
+                    {
+                        tileOffsetX += columnTile.Extent;
                         continue;
+                    }
 
                     foreach (boxRefT newBox in getBoxes(tile))
                     {
