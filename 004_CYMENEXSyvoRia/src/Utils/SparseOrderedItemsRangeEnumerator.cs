@@ -21,7 +21,7 @@ namespace CYMENEX.SyvoRia.Utils {
 		}
 		protected override int ValidateActualLastIndex(int farItemIndex, int actualLastIndex) {
 			// The search can land one past the far bound; step back so the range stays inside it.
-			if (CreateComparable(farItemIndex).CompareTo(Items[actualLastIndex]) > 0)
+			if (actualLastIndex >= Items.Count || CreateComparable(farItemIndex).CompareTo(Items[actualLastIndex]) > 0)
 				return actualLastIndex - 1;
 			return actualLastIndex;
 		}
