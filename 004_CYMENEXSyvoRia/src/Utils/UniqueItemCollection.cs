@@ -29,6 +29,10 @@ namespace CYMENEX.SyvoRia.Utils {
         protected override void OnItemRemoved(int index, T item) {
             base.OnItemRemoved(index, item);
             innerDictionary.Remove(item);
+            List<T> keys = new List<T>(innerDictionary.Keys);
+            foreach (T key in keys)
+                if (innerDictionary[key] > index)
+                    innerDictionary[key] = innerDictionary[key] - 1;
         }
         /// <summary>
         /// Removes the key before the action and adds it again afterwards, because the action may
@@ -56,14 +60,10 @@ namespace CYMENEX.SyvoRia.Utils {
             return Add(item);
         }
         /// <summary>
-        /// The first lookup is done without the lock and may race with writers; the check is
-        /// repeated inside the lock before Add.
+        /// The lookup and the Add are both done inside the lock.
         /// </summary>
         internal int AddIfNotAlreadyAddedThreadSafe(T item) {
             int index = -1;
-            if (innerDictionary.TryGetValue(item, out index))
-                return index;
-
             lock (locker) {
                 if (!innerDictionary.TryGetValue(item, out index))
                     index = Add(item);
