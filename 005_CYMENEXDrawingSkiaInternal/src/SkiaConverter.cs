@@ -1130,10 +1130,10 @@ namespace CYMENEX.Drawing.Skia.Internal
 		private static float GetRadiusForPathGradientShader( DXGraphicsPathData path, PointF center )
 		{
 			RectangleF bounds = path.GetBounds( );
-			float leftTopDistance = GeometryUtils.GetDistance( bounds.Top, bounds.Left, center.X, center.Y );
-			float rightTopDistance = GeometryUtils.GetDistance( bounds.Top, bounds.Right, center.X, center.Y );
-			float leftBottomDistance = GeometryUtils.GetDistance( bounds.Bottom, bounds.Left, center.X, center.Y );
-			float rightBottomDistance = GeometryUtils.GetDistance( bounds.Bottom, bounds.Right, center.X, center.Y );
+			float leftTopDistance = GeometryUtils.GetDistance( bounds.Left, bounds.Top, center.X, center.Y );
+			float rightTopDistance = GeometryUtils.GetDistance( bounds.Right, bounds.Top, center.X, center.Y );
+			float leftBottomDistance = GeometryUtils.GetDistance( bounds.Left, bounds.Bottom, center.X, center.Y );
+			float rightBottomDistance = GeometryUtils.GetDistance( bounds.Right, bounds.Bottom, center.X, center.Y );
 			return Math.Max( leftTopDistance,
 				Math.Max( rightTopDistance, Math.Max( leftBottomDistance, rightBottomDistance ) ) );
 		}
