@@ -16,7 +16,7 @@ namespace CYMENEX.Drawing.Skia.Internal {
 		/// Bit masks over the OS/2 Unicode range words; a font counts as complex script or CJK when
 		/// any masked bit is set.
 		/// </summary>
-		const int ComplexScriptUnicodeRanges = 0x1400;
+		const int ComplexScriptUnicodeRanges = 0x2800;
 		const int CjkUnicodeRanges2 = 0x28C00000;
 		const int CjkUnicodeRanges3 = 0x2;
 		public static SfntHheaTable GetHHeaTable(this SKTypeface typeface) {
