@@ -445,12 +445,14 @@ namespace CYMENEX.Drawing.Skia.Internal
 
         public void DrawLines(DXPen dxPen, PointF[] points)
         {
-            DrawPath(dxPen, SkiaConverter.CreateSKPath(points, false));
+            using (SKPath path = SkiaConverter.CreateSKPath(points, false))
+                DrawPath(dxPen, path);
         }
 
         public void DrawLines(DXPen dxPen, Point[] points)
         {
-            DrawPath(dxPen, SkiaConverter.CreateSKPath(points, false));
+            using (SKPath path = SkiaConverter.CreateSKPath(points, false))
+                DrawPath(dxPen, path);
         }
 
         private void DrawPath(DXPen pen, SKPath path)
