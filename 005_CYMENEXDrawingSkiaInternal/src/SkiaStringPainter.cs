@@ -80,9 +80,9 @@ internal abstract class SkiaStringPainter
             if (!textOriginBaseLine)
                 firstLineY += emAscent;
 
-            // The first visible line may not be line 0, so y is moved back to where line 0 would
-            // lie; the loop itself adds the spacing for each line.
-            float y = firstLineY - emLineSpacing * visibleLines.FirstLineIndex;
+            // The first visible line may not be line 0, so y is moved down to that line's position;
+            // the loop itself adds the spacing for each following line.
+            float y = firstLineY + emLineSpacing * visibleLines.FirstLineIndex;
 
             // The paint's typeface is saved so it can be restored after each fallback run, even
             // when drawing throws.
