@@ -114,7 +114,7 @@ public sealed class DiagnosticsService : IDiagnosticsService
         }
 
         var command = OperatingSystem.IsWindows() ? "tracert" : "traceroute";
-        var args = $"-h 10 {target}";
+        var args = OperatingSystem.IsWindows() ? $"-h 10 {target}" : $"-m 10 {target}";
         try
         {
             var output = await RunProcessAsync(command, args, TimeSpan.FromSeconds(30), ct);
