@@ -109,9 +109,9 @@ public sealed class UpdateService : IUpdateService
                 return await _installer(info);
 
             // Default behaviour: validate the download URL and download the payload.
-            // If the hosting environment does not provide an installer, we treat
-            // a valid + reachable URL whose payload matches the manifest SHA-256
-            // as success so the caller can proceed to orchestrate the actual swap.
+            // If the hosting environment does not provide an installer, a valid +
+            // reachable URL whose payload matches the manifest SHA-256 is still
+            // reported as a failure, since nothing is installed or kept.
             if (string.IsNullOrEmpty(info.DownloadUrl) ||
                 !info.DownloadUrl.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
             {
@@ -143,9 +143,8 @@ public sealed class UpdateService : IUpdateService
 
             Log.Information("UpdateService: downloaded {Bytes} bytes for version {Version} (no installer bound)",
                 content.Length, info.Version);
-            // Success here means only a verified download. Nothing is installed, hence
-            // RequiresRestart.
-            return new UpdateResult(true, null, RequiresRestart: true, PreviousVersion: CurrentVersion);
+            // The download is verified but nothing is installed or kept, so this is not a success.
+            return new UpdateResult(false, "no installer bound; payload was not installed", PreviousVersion: CurrentVersion);
         }
         catch (Exception ex)
         {
