@@ -111,7 +111,7 @@ public sealed class WindowsExitNodePlatform : IPlatformAdapter, IPlatformRouter,
 
         // 备份原 DNS（InterfaceIndex + IPv4 地址列表）
         var query = await _invoker.RunAsync(
-            "powershell -NoProfile -Command \"Get-DnsClientServerAddress -AddressFamily IPv4 | Where-Object { $_.ServerAddresses } | ConvertTo-Json -Compress\"").ConfigureAwait(false);
+            "powershell -NoProfile -Command \"Get-NetAdapter | Where-Object { $_.Status -eq 'Up' -and -not $_.Virtual } | Get-DnsClientServerAddress -AddressFamily IPv4 | ConvertTo-Json -Compress\"").ConfigureAwait(false);
         // Empty output is stored as "[]", which restore parses as an empty array and then does
         // nothing with.
         _originalDnsJson = string.IsNullOrWhiteSpace(query.StdOut) ? "[]" : query.StdOut.Trim();
