@@ -40,6 +40,11 @@ internal class KcpSession
     /// Fragment buffer for reassembly.
     /// </summary>
     public Dictionary<uint, byte[]> Fragments { get; } = new();
+    
+    /// <summary>
+    /// Sequence numbers of segments whose message was already delivered.
+    /// </summary>
+    public HashSet<uint> Delivered { get; } = new();
 }
 
 /// <summary>
@@ -65,6 +70,7 @@ public class KcpTransport : IKcpTransport, IDisposable
     private const int InitialCongestionWindow = 10;
     private const int MinCongestionWindow = 2;
     private const int MaxCongestionWindow = 1000;
+    private const int DeliveredWindow = 16384; // delivered sequences remembered per session
     
     // Reliability tracking
     private readonly ConcurrentDictionary<string, KcpSession> _sessions = new();
@@ -646,8 +652,15 @@ public class KcpTransport : IKcpTransport, IDisposable
         
         lock (session)
         {
-            // Store fragment
-            session.Fragments[fragmentIndex] = payload;
+            // Segment belongs to a message that was already delivered
+            if (session.Delivered.Contains(seq))
+            {
+                return null;
+            }
+            
+            // Store fragment keyed by its sequence number
+            session.Fragments[seq] = payload;
+            var firstSeq = seq - fragmentIndex;
             
             // Check if we have all fragments
             if (session.Fragments.Count >= fragmentCount && fragmentCount > 0)
@@ -658,7 +671,7 @@ public class KcpTransport : IKcpTransport, IDisposable
                 
                 for (uint i = 0; i < fragmentCount; i++)
                 {
-                    if (!session.Fragments.TryGetValue(i, out var fragment))
+                    if (!session.Fragments.TryGetValue(firstSeq + i, out var fragment))
                     {
                         return null; // Missing fragment
                     }
@@ -668,7 +681,22 @@ public class KcpTransport : IKcpTransport, IDisposable
                     offset += copySize;
                 }
                 
-                session.Fragments.Clear();
+                for (uint i = 0; i < fragmentCount; i++)
+                {
+                    session.Fragments.Remove(firstSeq + i);
+                    session.Delivered.Add(firstSeq + i);
+                }
+                
+                // Forget sequences (and fragments of messages never completed) far behind this
+                // one, so the records of a long session stay bounded
+                if (session.Delivered.Count > 2 * DeliveredWindow)
+                {
+                    session.Delivered.RemoveWhere(s => (int)(seq - s) > DeliveredWindow);
+                    foreach (var stale in session.Fragments.Keys.Where(s => (int)(seq - s) > DeliveredWindow).ToList())
+                    {
+                        session.Fragments.Remove(stale);
+                    }
+                }
                 return result;
             }
         }
