@@ -23,6 +23,8 @@ public class NetworkChangeDetector : INetworkChangeDetector, IDisposable
     private Timer? _debounceTimer;
     private Timer? _externalNotifyTimer;
     private readonly object _debounceLock = new();
+    // Serialises detection passes so they compare against and replace one baseline in turn.
+    private readonly object _detectLock = new();
     /// <summary>
     /// MinValue makes the first event after start run detection at once rather than wait for the
     /// debounce timer.
@@ -354,6 +356,7 @@ public class NetworkChangeDetector : INetworkChangeDetector, IDisposable
 
     private void DetectAndNotifyChanges()
     {
+        Monitor.Enter(_detectLock);
         try
         {
             var currentState = GetCurrentState();
@@ -478,6 +481,10 @@ public class NetworkChangeDetector : INetworkChangeDetector, IDisposable
         catch (Exception ex)
         {
             _logger.Debug(ex, "Error detecting network changes");
+        }
+        finally
+        {
+            Monitor.Exit(_detectLock);
         }
     }
 
