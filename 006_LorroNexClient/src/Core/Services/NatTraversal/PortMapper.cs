@@ -20,6 +20,9 @@ public class PortMapper : IPortMapper, IDisposable
     private bool _disposed;
     private bool? _upnpAvailable;
     private bool? _natPmpAvailable;
+    private string? _upnpLocation;
+    private string? _upnpControlUrl;
+    private string _upnpServiceType = "WANIPConnection";
 
     public event EventHandler<PortMappingEventArgs>? MappingChanged;
 
@@ -303,6 +306,7 @@ public class PortMapper : IPortMapper, IDisposable
                         var ip = ExtractIpFromUrl(locationMatch);
                         if (ip != null)
                         {
+                            _upnpLocation = locationMatch;
                             _logger.Debug("Discovered UPnP gateway at {Gateway}", ip);
                             return ip;
                         }
@@ -418,7 +422,7 @@ public class PortMapper : IPortMapper, IDisposable
             using var httpClient = new HttpClient { Timeout = TimeSpan.FromSeconds(3) };
             // WANIPConn1 is tried first, and WANPPPConn1 only when the first gives no parseable
             // address. Success also sets _externalIp.
-            var url = $"http://{gateway}:49152/upnp/control/WANIPConn1";
+            var url = await GetUpnpControlUrlAsync(httpClient, "WANIPConnection") ?? $"http://{gateway}:49152/upnp/control/WANIPConn1";
 
             var soapBody = BuildUpnpGetExternalIpSoap();
             var content = new StringContent(soapBody, Encoding.UTF8, "text/xml");
@@ -432,13 +436,14 @@ public class PortMapper : IPortMapper, IDisposable
                 if (externalIp != null)
                 {
                     _externalIp = externalIp;
+                    _upnpControlUrl = url;
                     return true;
                 }
             }
 
             // 尝试备用 URL
-            url = $"http://{gateway}:49152/upnp/control/WANPPPConn1";
-            content = new StringContent(soapBody, Encoding.UTF8, "text/xml");
+            url = await GetUpnpControlUrlAsync(httpClient, "WANPPPConnection") ?? $"http://{gateway}:49152/upnp/control/WANPPPConn1";
+            content = new StringContent(soapBody.Replace("WANIPConnection:1", "WANPPPConnection:1"), Encoding.UTF8, "text/xml");
             content.Headers.Add("SOAPAction", "\"urn:schemas-upnp-org:service:WANPPPConnection:1#GetExternalIPAddress\"");
 
             response = await httpClient.PostAsync(url, content);
@@ -449,6 +454,8 @@ public class PortMapper : IPortMapper, IDisposable
                 if (externalIp != null)
                 {
                     _externalIp = externalIp;
+                    _upnpControlUrl = url;
+                    _upnpServiceType = "WANPPPConnection";
                     return true;
                 }
             }
@@ -475,11 +482,12 @@ public class PortMapper : IPortMapper, IDisposable
         {
             var gatewayIp = _gatewayEndpoint.Address;
             using var httpClient = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
-            var url = $"http://{gatewayIp}:49152/upnp/control/WANIPConn1";
+            var url = _upnpControlUrl ?? $"http://{gatewayIp}:49152/upnp/control/WANIPConn1";
 
-            var soapBody = BuildUpnpAddPortMappingSoap(internalPort, externalPort, protocol, internalIp, description);
+            var soapBody = BuildUpnpAddPortMappingSoap(internalPort, externalPort, protocol, internalIp, description)
+                .Replace("service:WANIPConnection:1", $"service:{_upnpServiceType}:1");
             var content = new StringContent(soapBody, Encoding.UTF8, "text/xml");
-            content.Headers.Add("SOAPAction", "\"urn:schemas-upnp-org:service:WANIPConnection:1#AddPortMapping\"");
+            content.Headers.Add("SOAPAction", $"\"urn:schemas-upnp-org:service:{_upnpServiceType}:1#AddPortMapping\"");
 
             var response = await httpClient.PostAsync(url, content);
 
@@ -510,11 +518,12 @@ public class PortMapper : IPortMapper, IDisposable
         {
             var gatewayIp = _gatewayEndpoint.Address;
             using var httpClient = new HttpClient { Timeout = TimeSpan.FromSeconds(5) };
-            var url = $"http://{gatewayIp}:49152/upnp/control/WANIPConn1";
+            var url = _upnpControlUrl ?? $"http://{gatewayIp}:49152/upnp/control/WANIPConn1";
 
-            var soapBody = BuildUpnpDeletePortMappingSoap(externalPort, protocol);
+            var soapBody = BuildUpnpDeletePortMappingSoap(externalPort, protocol)
+                .Replace("service:WANIPConnection:1", $"service:{_upnpServiceType}:1");
             var content = new StringContent(soapBody, Encoding.UTF8, "text/xml");
-            content.Headers.Add("SOAPAction", "\"urn:schemas-upnp-org:service:WANIPConnection:1#DeletePortMapping\"");
+            content.Headers.Add("SOAPAction", $"\"urn:schemas-upnp-org:service:{_upnpServiceType}:1#DeletePortMapping\"");
 
             var response = await httpClient.PostAsync(url, content);
 
@@ -528,6 +537,33 @@ public class PortMapper : IPortMapper, IDisposable
         {
             _logger.Debug(ex, "UPnP port unmapping failed for {ExternalPort}/{Protocol}", externalPort, protocol);
             return false;
+        }
+    }
+
+    private async Task<string?> GetUpnpControlUrlAsync(HttpClient httpClient, string serviceType)
+    {
+        if (_upnpLocation == null) return null;
+
+        try
+        {
+            var descriptionXml = await httpClient.GetStringAsync(_upnpLocation);
+            var typeIndex = descriptionXml.IndexOf($"urn:schemas-upnp-org:service:{serviceType}:1", StringComparison.OrdinalIgnoreCase);
+            if (typeIndex < 0) return null;
+
+            const string startTag = "<controlURL>";
+            var startIndex = descriptionXml.IndexOf(startTag, typeIndex, StringComparison.OrdinalIgnoreCase);
+            if (startIndex < 0) return null;
+
+            startIndex += startTag.Length;
+            var endIndex = descriptionXml.IndexOf("</controlURL>", startIndex, StringComparison.OrdinalIgnoreCase);
+            if (endIndex < 0) return null;
+
+            return new Uri(new Uri(_upnpLocation), descriptionXml[startIndex..endIndex].Trim()).ToString();
+        }
+        catch (Exception ex)
+        {
+            _logger.Debug(ex, "[PortMapper] Failed to read UPnP device description");
+            return null;
         }
     }
 
@@ -725,8 +761,9 @@ public class PortMapper : IPortMapper, IDisposable
             request[1] = opCode; // OpCode
             request[2] = 0;
             request[3] = 0;
-            request[4] = 0; // Internal Port = 0
-            request[5] = 0;
+            var internalPort = _mappings.TryGetValue($"{externalPort}/{protocol}", out var mapping) ? mapping.InternalPort : 0;
+            request[4] = (byte)(internalPort >> 8); // Internal Port
+            request[5] = (byte)(internalPort);
             request[6] = (byte)(externalPort >> 8);
             request[7] = (byte)(externalPort);
             request[8] = 0;
