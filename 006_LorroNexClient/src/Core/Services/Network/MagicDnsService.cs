@@ -1917,7 +1917,7 @@ namespace LorroNex.Client.Core.Services.Network
                         {
                             var originalDns = stdout1.Split('\n', StringSplitOptions.RemoveEmptyEntries)
                                 .Select(s => s.Trim())
-                                .Where(s => !string.IsNullOrEmpty(s) && s != "There aren't any DNS servers set")
+                                .Where(s => IPAddress.TryParse(s, out _))
                                 .ToList();
                             lock (_macOSOriginalDns)
                             {
@@ -1931,7 +1931,7 @@ namespace LorroNex.Client.Core.Services.Network
                         {
                             var originalSearch = stdout2.Split('\n', StringSplitOptions.RemoveEmptyEntries)
                                 .Select(s => s.Trim())
-                                .Where(s => !string.IsNullOrEmpty(s) && s != "There aren't any search domains set")
+                                .Where(s => Uri.CheckHostName(s) == UriHostNameType.Dns)
                                 .ToList();
                             lock (_macOSOriginalSearchDomains)
                             {
@@ -1958,13 +1958,17 @@ namespace LorroNex.Client.Core.Services.Network
                         var safeService = ProcessHelper.SanitizeForShell(service);
                         List<string>? originalDns = null;
                         List<string>? originalSearch = null;
+                        bool captured;
                         lock (_macOSOriginalDns)
                         {
-                            _macOSOriginalDns.TryGetValue(service, out originalDns);
-                            _macOSOriginalSearchDomains.TryGetValue(service, out originalSearch);
+                            var hasDns = _macOSOriginalDns.TryGetValue(service, out originalDns);
+                            var hasSearch = _macOSOriginalSearchDomains.TryGetValue(service, out originalSearch);
+                            captured = hasDns || hasSearch;
                         }
+                        if (!captured)
+                            continue;
 
-                        // With nothing captured for a service, its DNS is set to "empty", which
+                        // With an empty captured list for a service, its DNS is set to "empty", which
                         // clears manual servers.
                         if (originalDns != null && originalDns.Count > 0)
                         {
@@ -2052,6 +2056,7 @@ namespace LorroNex.Client.Core.Services.Network
             try
             {
                 var systemDnsServers = await GetSystemDnsServersAsync();
+                systemDnsServers = systemDnsServers.Where(IsUsableUpstream).ToList();
                 // The list is cleared and refilled inside one lock, so readers that take the lock
                 // never see it half-filled.
                 lock (_upstreamDnsServers)
@@ -2307,6 +2312,7 @@ namespace LorroNex.Client.Core.Services.Network
                 catch (Exception ex2)
                 {
                     Log.Warning(ex2, "Cannot start MagicDNS UDP server");
+                    throw;
                 }
             }
         }
@@ -2369,6 +2375,8 @@ namespace LorroNex.Client.Core.Services.Network
 
                     var queryData = result.Buffer;
                     var remoteEndpoint = result.RemoteEndPoint;
+                    if (!IPAddress.IsLoopback(remoteEndpoint.Address))
+                        continue;
 
                     // Capture client instance; on shutdown it is closed, discard result if SendAsync fails (avoid unhandled exceptions)
                     var capturedClient = client;
@@ -2484,7 +2492,7 @@ namespace LorroNex.Client.Core.Services.Network
             // Only the first question is looked at; any further questions are ignored.
             var hostname = ReadDnsName(queryData, ref offset);
             if (string.IsNullOrEmpty(hostname))
-                return null;
+                return BuildDnsResponseNoData(queryData);
 
             // QTYPE and QCLASS
             if (offset + 4 > queryData.Length)
@@ -2650,8 +2658,8 @@ namespace LorroNex.Client.Core.Services.Network
                 offset = pos;
 
             // A truncated or malformed name returns the labels read so far. A name that starts
-            // with a zero byte returns an empty string, and ProcessDnsQueryAsync sends no reply
-            // for it.
+            // with a zero byte returns an empty string, and ProcessDnsQueryAsync answers it with
+            // an empty NOERROR reply.
             return string.Join(".", parts);
         }
 
