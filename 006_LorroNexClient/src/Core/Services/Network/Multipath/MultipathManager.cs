@@ -15,6 +15,8 @@ public class MultipathManager : NetworkComponentBase
     private readonly ConnectionQualityMonitor _qualityMonitor;
     private readonly ConcurrentDictionary<string, MultipathSession> _sessions = new();
     private readonly ConcurrentDictionary<string, ActivePath> _activePaths = new();
+    // Consecutive Bad quality evaluations per path id, kept apart from the send failure count.
+    private readonly ConcurrentDictionary<string, int> _badQualityTicks = new();
     private readonly Serilog.ILogger _logger;
     private Timer? _pathEvaluationTimer;
     private bool _disposed;
@@ -358,6 +360,7 @@ public class MultipathManager : NetworkComponentBase
             path.IncrementBytesSent(bytesSent);
             path.IncrementPacketsSent();
             path.LastUsed = DateTime.UtcNow;
+            path.ConsecutiveFailures = 0;
 
             results.Add(new PathSendResult
             {
@@ -504,10 +507,14 @@ public class MultipathManager : NetworkComponentBase
                         // Starting from zero, the fourth Bad evaluation pushes the counter past 3
                         // and closes the path (about 40 s at a 10 s interval). The close raises
                         // PathFailed.
-                        if (Interlocked.Increment(ref path._consecutiveFailuresField) > 3)
+                        if (_badQualityTicks.AddOrUpdate(path.PathId, 1, (_, n) => n + 1) > 3)
                         {
                             ClosePath(path.PathId, "Quality degraded below threshold");
                         }
+                    }
+                    else
+                    {
+                        _badQualityTicks.TryRemove(path.PathId, out _);
                     }
                 }
             }
@@ -526,6 +533,7 @@ public class MultipathManager : NetworkComponentBase
                     foreach (var path in session.Paths.Values)
                     {
                         _activePaths.TryRemove(path.PathId, out _);
+                        _badQualityTicks.TryRemove(path.PathId, out _);
                     }
                     _logger.Debug("Removed stale session for {DestinationNodeId}", sessionId);
                 }
@@ -555,6 +563,7 @@ public class MultipathManager : NetworkComponentBase
             _pathEvaluationTimer?.Dispose();
             _sessions.Clear();
             _activePaths.Clear();
+            _badQualityTicks.Clear();
         }
         
         _disposed = true;
