@@ -123,7 +123,13 @@ public class NetworkComponentOrchestrator : INetworkComponentOrchestrator
             await RegisterComponentAsync("MultipathManager", MultipathManager);
             _logger.Debug("MultipathManager initialized");
             
-            // Initialize Topology based on mode
+            // Initialize Topology based on mode; only the chosen topology stays registered.
+            _components.TryRemove("HubSpokeTopology", out _);
+            _components.TryRemove("HierarchicalNetwork", out _);
+            _components.TryRemove("FullMeshTopology", out _);
+            HubSpokeTopology = null;
+            HierarchicalNetwork = null;
+            FullMeshTopology = null;
             switch (topologyMode)
             {
                 case NetworkTopologyMode.HubSpoke:
