@@ -74,6 +74,9 @@ public class HierarchicalNetwork : NetworkComponentBase
             JoinedAt = DateTime.UtcNow
         };
         _nodes[nodeId] = node;
+        // A repeated Initialize for the same region must not list the local node twice.
+        if (!region.NodeIds.Contains(nodeId))
+            region.AddNodeId(nodeId);
 
         _logger.Information("Initialized hierarchical network: Node={NodeId}, Region={RegionId}, Tier={Tier}",
             nodeId, regionId, tier);
