@@ -552,25 +552,25 @@ public class PrometheusMetricsService : NetworkComponentBase
         sb.AppendLine($"lorronex_errors_total {snapshot.TotalErrors}");
 
         sb.AppendLine("# TYPE lorronex_connection_latency_ms gauge");
-        sb.AppendLine($"lorronex_connection_latency_ms {snapshot.AverageLatency:F2}");
+        sb.AppendLine(FormattableString.Invariant($"lorronex_connection_latency_ms {snapshot.AverageLatency:F2}"));
 
         sb.AppendLine("# TYPE lorronex_connection_quality gauge");
-        sb.AppendLine($"lorronex_connection_quality {snapshot.AverageQuality:F2}");
+        sb.AppendLine(FormattableString.Invariant($"lorronex_connection_quality {snapshot.AverageQuality:F2}"));
 
         sb.AppendLine("# TYPE lorronex_active_connections gauge");
         sb.AppendLine($"lorronex_active_connections {snapshot.ActiveConnections}");
 
         sb.AppendLine("# TYPE lorronex_path_score gauge");
-        sb.AppendLine($"lorronex_path_score {snapshot.AveragePathScore:F2}");
+        sb.AppendLine(FormattableString.Invariant($"lorronex_path_score {snapshot.AveragePathScore:F2}"));
 
         sb.AppendLine("# TYPE lorronex_memory_usage_bytes gauge");
         sb.AppendLine($"lorronex_memory_usage_bytes {snapshot.MemoryUsageBytes}");
 
         sb.AppendLine("# TYPE lorronex_cpu_usage_percent gauge");
-        sb.AppendLine($"lorronex_cpu_usage_percent {snapshot.CpuUsagePercent:F2}");
+        sb.AppendLine(FormattableString.Invariant($"lorronex_cpu_usage_percent {snapshot.CpuUsagePercent:F2}"));
 
         sb.AppendLine("# TYPE lorronex_uptime_seconds gauge");
-        sb.AppendLine($"lorronex_uptime_seconds {snapshot.UptimeSeconds:F2}");
+        sb.AppendLine(FormattableString.Invariant($"lorronex_uptime_seconds {snapshot.UptimeSeconds:F2}"));
 
         return sb.ToString();
     }
