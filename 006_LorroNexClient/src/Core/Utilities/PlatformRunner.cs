@@ -98,6 +98,8 @@ public static class PlatformRunner
         var sb = new System.Text.StringBuilder();
         // The executable is quoted like any other argument. The line runs on a fresh invoker with
         // its 30-second default unless a timeout is given.
+        if (CurrentShell == ShellKind.PowerShell)
+            sb.Append("& ");
         sb.Append(EscapeShellArg(executable));
         foreach (var arg in args)
         {
