@@ -61,7 +61,16 @@ public sealed class ProcessInvoker
             // block forever once a pipe buffer fills.
             var outTask = proc.StandardOutput.ReadToEndAsync(cts.Token);
             var errTask = proc.StandardError.ReadToEndAsync(cts.Token);
-            await proc.WaitForExitAsync(cts.Token).ConfigureAwait(false);
+            try
+            {
+                await proc.WaitForExitAsync(cts.Token).ConfigureAwait(false);
+            }
+            catch (OperationCanceledException)
+            {
+                // Kill can throw if the process exits at the same moment; the timeout still stands.
+                try { proc.Kill(entireProcessTree: true); } catch { }
+                throw;
+            }
 
             StdOut = await outTask.ConfigureAwait(false);
             StdErr = await errTask.ConfigureAwait(false);
