@@ -74,30 +74,41 @@ internal sealed class CompiledRule
         // A null or empty list means "any address", because EvaluatePacket skips the address check
         // when the list is empty.
         if (string.IsNullOrEmpty(cidrText)) return [];
-        return cidrText
+        var compiled = cidrText
             .Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries)
             .Select(CompileCidr)
             .Where(c => c != null)
             .Cast<CompiledCidr>()
             .ToList();
+        if (compiled.Count == 0)
+        {
+            // Text with no usable entry must not widen to "any address": add matchers whose
+            // network bits lie outside the mask, so the AND + compare never succeeds.
+            compiled.Add(new CompiledCidr(Enumerable.Repeat((byte)0xFF, 4).ToArray(), new byte[4], false));
+            compiled.Add(new CompiledCidr(Enumerable.Repeat((byte)0xFF, 16).ToArray(), new byte[16], true));
+        }
+        return compiled;
     }
 
     // CIDR parsing + pre-masking vary per IP family:
     //   - IPv4/IPv6 → specific prefix length (0..32 or 0..128)
+    //   - Plain address without prefix → single host (/32 or /128)
     //   - Malformed input → null (skipped at compile time)
     private static CompiledCidr? CompileCidr(string cidr)
     {
         try
         {
             var parts = cidr.Split('/');
-            if (parts.Length != 2) return null;
+            if (parts.Length > 2) return null;
 
             if (!IPAddress.TryParse(parts[0], out var network)) return null;
-            if (!int.TryParse(parts[1], out var prefixLength)) return null;
+            int prefixLength = 0;
+            if (parts.Length == 2 && !int.TryParse(parts[1], out prefixLength)) return null;
 
             var networkBytes = network.GetAddressBytes();
             bool isIpv6 = networkBytes.Length == 16;
             int maxPrefix = isIpv6 ? 128 : 32;
+            if (parts.Length == 1) prefixLength = maxPrefix;
 
             if (prefixLength < 0 || prefixLength > maxPrefix) return null;
             // Defensive: should never happen, but CompiledCidr requires 4 or 16 bytes.
