@@ -61,7 +61,7 @@ namespace LorroNex.Client.Services.Derp
         // — at high PPS this stalled the pump and caused Windows WinTun
         // backpressure on all outbound IP traffic. Encouraging the pump to
         // drop fast (and do the work here in a dedicated loop) fixes that.
-        private readonly Channel<(string PeerPublicKey, byte[] Packet)> _sendChannel =
+        private Channel<(string PeerPublicKey, byte[] Packet)> _sendChannel =
             Channel.CreateBounded<(string, byte[])>(new BoundedChannelOptions(4096)
             {
                 SingleReader = true,   // Only our send loop reads
@@ -99,6 +99,13 @@ namespace LorroNex.Client.Services.Derp
                 // _isRunning is set before subscribing. Otherwise frames arriving right after the
                 // subscription would fail the running check in the handler and be dropped.
                 _cts = new CancellationTokenSource();
+                // A previous stop completed the old channel, so each start gets a fresh queue.
+                _sendChannel = Channel.CreateBounded<(string, byte[])>(new BoundedChannelOptions(4096)
+                {
+                    SingleReader = true,
+                    SingleWriter = false,
+                    FullMode = BoundedChannelFullMode.DropNewest
+                });
                 _isRunning = true;
 
                 // Subscribe to DERP packet received event
