@@ -1758,7 +1758,7 @@ public class DerpClient : IDerpClient, IAsyncDisposable, IDisposable
         var bestLatency = availableServers.Min(s => s.Latency);
         // Every server within 30 ms of the fastest stays a candidate, and one is picked at random.
         // Example: 40, 55 and 90 ms leave the first two.
-        var candidates = availableServers.Where(s => s.Latency <= bestLatency + 30).ToList();
+        var candidates = availableServers.Where(s => s.Latency <= (long)bestLatency + 30).ToList();
 
         var result = candidates[Random.Shared.Next(candidates.Count)];
         Log.Debug("Selected DERP server {ServerId} with latency {Latency}ms ({Candidates} candidates within {Tolerance}ms)",
@@ -1990,7 +1990,7 @@ public class DerpClient : IDerpClient, IAsyncDisposable, IDisposable
 
             // 1. 建立 WebSocket 连接
             Log.Information("[DIAG] Establishing WebSocket connection to {Uri}...", uri);
-            await ws.ConnectAsync(uri, _sharedWebSocketInvoker, conn.Cts.Token);
+            await ws.ConnectAsync(uri, _skipSslCertificateValidation ? null : _sharedWebSocketInvoker, conn.Cts.Token);
             Log.Debug("WebSocket connected: {Uri}, SubProtocol: {SubProtocol}",
                 uri, ws.SubProtocol ?? "(none)");
 
