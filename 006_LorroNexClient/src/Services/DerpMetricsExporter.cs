@@ -277,10 +277,10 @@ public class DerpMetricsExporter : IHostedService
             // Each line carries the same server label value, so a server's series can be joined on
             // it.
             builder.AppendLine($"derp_server_connected{{server=\"{safeServerId}\"}} {(isConnected ? 1 : 0)}");
-            builder.AppendLine($"derp_server_latency_avg_ms{{server=\"{safeServerId}\"}} {metrics.AverageLatencyMs:F2}");
-            builder.AppendLine($"derp_server_latency_last_ms{{server=\"{safeServerId}\"}} {metrics.LastLatencyMs:F2}");
-            builder.AppendLine($"derp_server_jitter_ms{{server=\"{safeServerId}\"}} {metrics.JitterMs:F2}");
-            builder.AppendLine($"derp_server_packet_loss_rate{{server=\"{safeServerId}\"}} {metrics.PacketLossRate:F4}");
+            builder.AppendLine(FormattableString.Invariant($"derp_server_latency_avg_ms{{server=\"{safeServerId}\"}} {metrics.AverageLatencyMs:F2}"));
+            builder.AppendLine(FormattableString.Invariant($"derp_server_latency_last_ms{{server=\"{safeServerId}\"}} {metrics.LastLatencyMs:F2}"));
+            builder.AppendLine(FormattableString.Invariant($"derp_server_jitter_ms{{server=\"{safeServerId}\"}} {metrics.JitterMs:F2}"));
+            builder.AppendLine(FormattableString.Invariant($"derp_server_packet_loss_rate{{server=\"{safeServerId}\"}} {metrics.PacketLossRate:F4}"));
             builder.AppendLine($"derp_server_quality_score{{server=\"{safeServerId}\"}} {metrics.GetConnectionQualityScore()}");
             builder.AppendLine($"derp_server_reconnect_count{{server=\"{safeServerId}\"}} {metrics.ReconnectCount}");
             builder.AppendLine($"derp_server_packets_sent{{server=\"{safeServerId}\"}} {metrics.PacketsSent}");
@@ -323,28 +323,28 @@ public class DerpMetricsExporter : IHostedService
 
         builder.AppendLine("# HELP derp_latency_ms Current latency in milliseconds");
         builder.AppendLine("# TYPE derp_latency_ms gauge");
-        builder.AppendLine($"derp_latency_ms {metrics.LastLatencyMs:F2}");
+        builder.AppendLine(FormattableString.Invariant($"derp_latency_ms {metrics.LastLatencyMs:F2}"));
 
         builder.AppendLine("# HELP derp_latency_avg_ms Average latency in milliseconds");
         builder.AppendLine("# TYPE derp_latency_avg_ms gauge");
-        builder.AppendLine($"derp_latency_avg_ms {metrics.AverageLatencyMs:F2}");
+        builder.AppendLine(FormattableString.Invariant($"derp_latency_avg_ms {metrics.AverageLatencyMs:F2}"));
 
         builder.AppendLine("# HELP derp_latency_min_ms Minimum latency in milliseconds");
         builder.AppendLine("# TYPE derp_latency_min_ms gauge");
-        builder.AppendLine($"derp_latency_min_ms {metrics.MinLatencyMs:F2}");
+        builder.AppendLine(FormattableString.Invariant($"derp_latency_min_ms {metrics.MinLatencyMs:F2}"));
 
         builder.AppendLine("# HELP derp_latency_max_ms Maximum latency in milliseconds");
         builder.AppendLine("# TYPE derp_latency_max_ms gauge");
-        builder.AppendLine($"derp_latency_max_ms {metrics.MaxLatencyMs:F2}");
+        builder.AppendLine(FormattableString.Invariant($"derp_latency_max_ms {metrics.MaxLatencyMs:F2}"));
 
         builder.AppendLine("# HELP derp_jitter_ms Jitter in milliseconds");
         builder.AppendLine("# TYPE derp_jitter_ms gauge");
-        builder.AppendLine($"derp_jitter_ms {metrics.JitterMs:F2}");
+        builder.AppendLine(FormattableString.Invariant($"derp_jitter_ms {metrics.JitterMs:F2}"));
 
         builder.AppendLine("# HELP derp_packet_loss_rate Packet loss rate (0-1)");
         builder.AppendLine("# TYPE derp_packet_loss_rate gauge");
         // Four decimals, so a loss rate of 0.01234 is exported as 0.0123.
-        builder.AppendLine($"derp_packet_loss_rate {metrics.PacketLossRate:F4}");
+        builder.AppendLine(FormattableString.Invariant($"derp_packet_loss_rate {metrics.PacketLossRate:F4}"));
 
         builder.AppendLine("# HELP derp_packets_sent_total Total packets sent");
         builder.AppendLine("# TYPE derp_packets_sent_total counter");
@@ -369,7 +369,7 @@ public class DerpMetricsExporter : IHostedService
         builder.AppendLine("# HELP derp_connection_duration_seconds Connection duration in seconds");
         builder.AppendLine("# TYPE derp_connection_duration_seconds gauge");
         // Fractional seconds to two decimals, so 90.5 s is exported as 90.50.
-        builder.AppendLine($"derp_connection_duration_seconds {metrics.ConnectionDuration.TotalSeconds:F2}");
+        builder.AppendLine(FormattableString.Invariant($"derp_connection_duration_seconds {metrics.ConnectionDuration.TotalSeconds:F2}"));
 
         builder.AppendLine("# HELP derp_reconnect_count_total Total reconnect count");
         builder.AppendLine("# TYPE derp_reconnect_count_total counter");
