@@ -41,6 +41,8 @@ public class FileSecureKeyStorage : ISecureKeyStorage, IDisposable
             // Storing the same node ID again replaces the previous file.
             var encryptedKey = EncryptWithAesGcm(key, _masterKey!);
             var filePath = GetKeyFilePath(nodeId);
+            if (File.Exists(filePath))
+                File.SetAttributes(filePath, FileAttributes.Normal);
             
             await File.WriteAllBytesAsync(filePath, encryptedKey, cancellationToken);
             // Permissions are applied after the write, and a failure there is only logged.
