@@ -81,9 +81,10 @@ public class HeartbeatStream : IAsyncDisposable
 
     /// <summary>
     /// Connection stale flag. When the server does not respond within the response
-    /// timeout period, the connection may be dead (e.g., server-side TCP idle timeout).
+    /// timeout period plus one send interval, the connection may be dead (e.g., server-side TCP
+    /// idle timeout).
     /// </summary>
-    public bool IsResponseStale => DateTime.UtcNow - _lastResponseReceived > _responseStaleThreshold;
+    public bool IsResponseStale => DateTime.UtcNow - _lastResponseReceived > _responseStaleThreshold + GetEffectiveHeartbeatInterval();
 
     public HeartbeatStream(
         AsyncDuplexStreamingCall<HeartbeatRequest, HeartbeatResponse> call,
@@ -248,8 +249,10 @@ public class HeartbeatStream : IAsyncDisposable
                 // Detect lack of server response (server-side connection idle timeout, e.g., TCP RST)
                 var sinceLastResponse = DateTime.UtcNow - _lastResponseReceived;
                 // _lastResponseReceived also starts at construction, so a server that never
-                // replies trips this 180 s after the object is created, not after the first write.
-                if (sinceLastResponse > _responseStaleThreshold)
+                // replies trips this once the threshold has passed since the object was created,
+                // not since the first write. The threshold allows one full send interval on top.
+                var responseThreshold = _responseStaleThreshold + GetEffectiveHeartbeatInterval();
+                if (sinceLastResponse > responseThreshold)
                 {
                     Log.Warning("Heartbeat response timeout: no response for {Seconds}s, connection may be lost",
                         (int)sinceLastResponse.TotalSeconds);
