@@ -514,6 +514,15 @@ public class LinuxKernelWireGuardService : BaseWireGuardService
 
             _relayCts = new CancellationTokenSource();
 
+            // Peers that already hold a relay socket get a new loop under the new token.
+            var relayToken = _relayCts.Token;
+            foreach (var kv in _peerRelaySockets)
+            {
+                var peerKey = kv.Key;
+                var peerSocket = kv.Value;
+                _ = Task.Run(() => DerpPeerRelayLoop(interfaceName, peerKey, peerSocket, relayToken), relayToken);
+            }
+
             Log.Information("DERP local relay system initialized for kernel WireGuard interface {InterfaceName}", interfaceName);
         }
         catch (Exception ex)
