@@ -292,13 +292,15 @@ public class LinuxSecureKeyStorage : ISecureKeyStorage
         var sb = new System.Text.StringBuilder();
         foreach (var c in input)
         {
-            // char.IsLetterOrDigit accepts any Unicode letter or digit, not only ASCII. IDs that
-            // differ only in removed characters, such as "node.1" and "node1", map to the same
-            // keyring entry. Their files stay separate because file names hash the raw ID.
+            // char.IsLetterOrDigit accepts any Unicode letter or digit, not only ASCII. When any
+            // character is removed, a hash of the raw ID is appended, so IDs such as "node.1" and
+            // "node1" keep separate keyring entries. File names hash the raw ID as well.
             if (char.IsLetterOrDigit(c) || c == '-' || c == '_')
                 sb.Append(c);
         }
-        return sb.ToString();
+        if (sb.Length == input.Length || sb.Length == 0)
+            return sb.ToString();
+        return sb.Append('-').Append(Convert.ToHexString(SHA256.HashData(System.Text.Encoding.UTF8.GetBytes(input)))).ToString();
     }
     
     // ==================== File Storage ====================
