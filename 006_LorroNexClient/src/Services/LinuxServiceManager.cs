@@ -70,9 +70,17 @@ public class LinuxServiceManager : IServiceManager
             // A setcap failure only logs, so installation continues either way.
             await ConfigureCapabilitiesAsync(exePath);
 
-            await ProcessHelper.RunAndCheckAsync("systemctl", "daemon-reload");
+            if (!await ProcessHelper.RunAndCheckAsync("systemctl", "daemon-reload"))
+            {
+                Log.Error("systemctl daemon-reload failed");
+                return false;
+            }
             // enable only links the unit for boot; it does not start it.
-            await ProcessHelper.RunAndCheckAsync("systemctl", $"enable {ServiceName}");
+            if (!await ProcessHelper.RunAndCheckAsync("systemctl", $"enable {ServiceName}"))
+            {
+                Log.Error("Failed to enable service");
+                return false;
+            }
 
             Log.Information("Service installed successfully");
             return true;
@@ -178,7 +186,8 @@ public class LinuxServiceManager : IServiceManager
         sb.AppendLine();
         sb.AppendLine("[Service]");
         sb.AppendLine("Type=simple");
-        sb.AppendLine($"ExecStart=\"{exePath}\" start");
+        // systemd expands %-specifiers inside quotes too, so a literal % is written as %%.
+        sb.AppendLine($"ExecStart=\"{exePath.Replace("%", "%%")}\" start");
         // Flush mesh routes on service stop — a safety net in case the process
         // is killed before it can clean up its own routes.
         sb.AppendLine("ExecStopPost=/bin/sh -c 'ip route flush table 51820 2>/dev/null; ip rule delete table 51820 2>/dev/null; true'");
