@@ -148,7 +148,7 @@ public class MacOSSecureKeyStorage : ISecureKeyStorage
             var processStart = new ProcessStartInfo
             {
                 FileName = "security",
-                Arguments = $"add-generic-password -s \"{_serviceName}\" -a \"{account}\" -w -U",
+                Arguments = $"add-generic-password -s \"{_serviceName}\" -a \"{account}\" -U -w",
                 RedirectStandardOutput = true,
                 RedirectStandardError = true,
                 RedirectStandardInput = true,
@@ -283,12 +283,15 @@ public class MacOSSecureKeyStorage : ISecureKeyStorage
         var sb = new System.Text.StringBuilder();
         foreach (var c in input)
         {
-            // Same rule as the Linux store: any Unicode letter or digit, plus '-' and '_'. IDs
-            // differing only in removed characters share one account.
+            // Same rule as the Linux store: any Unicode letter or digit, plus '-' and '_'. When
+            // any character is removed, a hash of the raw ID is appended, so IDs differing only in
+            // removed characters keep separate accounts.
             if (char.IsLetterOrDigit(c) || c == '-' || c == '_')
                 sb.Append(c);
         }
-        return sb.ToString();
+        if (sb.Length == input.Length || sb.Length == 0)
+            return sb.ToString();
+        return sb.Append('-').Append(Convert.ToHexString(SHA256.HashData(System.Text.Encoding.UTF8.GetBytes(input)))).ToString();
     }
     
     /// <summary>
