@@ -326,7 +326,7 @@ public class MessageProcessor : IAsyncDisposable
         // Cancelling first stops the loop without draining; call CompleteAsync beforehand to flush
         // queued messages.
         _cts.Cancel();
-        _messageChannel.Writer.Complete();
+        _messageChannel.Writer.TryComplete();
 
         try
         {
