@@ -21,6 +21,11 @@ public class NetworkManager : INetworkManager
     private ConcurrentDictionary<string, WireGuardPeer> _peers = new();
     private ConcurrentDictionary<string, EndpointQualityState> _endpointQuality = new();
     private ConcurrentDictionary<string, string> _endpointToPeerKey = new();
+    /// <summary>
+    /// Candidate endpoints the server last sent for each peer, keyed by public key. Reselection
+    /// only picks among the peer's own candidates.
+    /// </summary>
+    private readonly ConcurrentDictionary<string, string[]> _peerCandidateEndpoints = new();
     private string? _wsPeerKey;
     private string? _currentInterfaceName;
     private readonly SemaphoreSlim _interfaceLock = new(1, 1);
@@ -631,10 +636,12 @@ public class NetworkManager : INetworkManager
             allowedIps.Add("8000::/1");
         }
 
-        // This block does not look at which peer is being added, so with ExitNode.Enabled every
-        // peer gets the four halves. The Contains checks stop duplicates when the server-side
+        // With ExitNode.Enabled, only the peer matching the configured exit node ID or virtual IP
+        // gets the four halves. The Contains checks stop duplicates when the server-side
         // match above already added them.
-        if (_configService.Config.Network.ExitNode.Enabled)
+        if (_configService.Config.Network.ExitNode.Enabled
+            && ((!string.IsNullOrEmpty(localExitNodeId) && localExitNodeId == peerInfo.NodeId)
+                || (!string.IsNullOrEmpty(localExitNodeVip) && peerInfo.VirtualIp == localExitNodeVip)))
         {
             // Local intent: we are using an exit node → route all traffic via it (via tunnel)
             if (!allowedIps.Contains("0.0.0.0/1")) allowedIps.Add("0.0.0.0/1");
@@ -649,6 +656,8 @@ public class NetworkManager : INetworkManager
             PublicKey = peerInfo.PublicKey,
             AllowedIps = allowedIps
         };
+
+        _peerCandidateEndpoints[peerInfo.PublicKey] = peerInfo.Endpoints.ToArray();
 
         // Select best endpoint with intelligent quality-based selection
         // In relay-only mode we pin every peer to DERP and never install any
@@ -752,6 +761,7 @@ public class NetworkManager : INetworkManager
         // debounced.
         await _wireGuardService.RemovePeerAsync(_currentInterfaceName, publicKey);
         _peers.TryRemove(publicKey, out _);
+        _peerCandidateEndpoints.TryRemove(publicKey, out _);
 
         // Save peer state after removal
         await SavePeersStateAsync();
@@ -853,7 +863,9 @@ public class NetworkManager : INetworkManager
             allowedIps.Add("8000::/1");
         }
 
-        if (_configService.Config.Network.ExitNode.Enabled)
+        if (_configService.Config.Network.ExitNode.Enabled
+            && ((!string.IsNullOrEmpty(updLocalExitNodeId) && updLocalExitNodeId == peerInfo.NodeId)
+                || (!string.IsNullOrEmpty(updLocalExitNodeVip) && peerInfo.VirtualIp == updLocalExitNodeVip)))
         {
             // Local intent: we are using an exit node → route all traffic via it (via tunnel)
             if (!allowedIps.Contains("0.0.0.0/1")) allowedIps.Add("0.0.0.0/1");
@@ -868,6 +880,8 @@ public class NetworkManager : INetworkManager
             PublicKey = peerInfo.PublicKey,
             AllowedIps = allowedIps
         };
+
+        _peerCandidateEndpoints[peerInfo.PublicKey] = peerInfo.Endpoints.ToArray();
 
         // Apply the same endpoint selection used during initial setup.
         var bestEndpoint = IsRelayOnly ? null : SelectBestEndpoint(peerInfo.Endpoints, peerInfo.VirtualIp);
@@ -2346,6 +2360,7 @@ public class NetworkManager : INetworkManager
             {
                 var address = ExtractAddressFromEndpoint(kvp.Key);
                 if (string.IsNullOrEmpty(address)) return false;
+                if (!_peerCandidateEndpoints.TryGetValue(currentPeer.PublicKey, out var own) || !own.Contains(kvp.Key)) return false;
                 // A candidate on the same address but a different port is not treated as an
                 // alternative.
                 if (address == ExtractAddressFromEndpoint(currentPeer.Endpoint ?? "")) return false;
