@@ -13,7 +13,8 @@ namespace LorroNex.Client.Services;
 /// <summary>
 /// Polls peer last-seen times every 10 seconds. A peer silent for more than 5 minutes counts as
 /// offline. A partition is declared when at least half of the registered peers, and at least two,
-/// are offline. It ends once every peer that was still online at detection is online again.
+/// are offline. It ends once every peer that was still online at detection is online again and
+/// the offline peers no longer meet the partition condition.
 /// </summary>
 public class NetworkPartitionManager
 {
@@ -219,9 +220,15 @@ public class NetworkPartitionManager
             return false;
         }
 
-        // An empty snapshot satisfies All, so if no peer was online at detection the partition
-        // clears on the very next pass.
-        return _partitionPeers.All(nodeId => onlinePeers.Contains(nodeId));
+        // An empty snapshot satisfies All, so if no peer was online at detection only the
+        // offline check decides when the partition clears.
+        if (!_partitionPeers.All(nodeId => onlinePeers.Contains(nodeId)))
+        {
+            return false;
+        }
+
+        var offlinePeers = _lastSeenPeers.Keys.Where(nodeId => !onlinePeers.Contains(nodeId)).ToList();
+        return !CheckPartitionDetected(offlinePeers, onlinePeers);
     }
 
     private async Task HandlePartitionDetectedAsync(List<string> onlinePeers)
