@@ -277,7 +277,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
                                         // This path only sets the status. Cached VirtualIp,
                                         // VirtualIpv6 and ServerNodeId are not rewritten, and no
                                         // tunnel start or stop is triggered.
-                                        SetStatus(mapped);
+                                        SetStatus(UserWantsConnected ? mapped : NodeStatus.Offline);
                                         Log.Information("[SyncStatus] retry succeeded after token refresh, state: {Status} (cache not cleared)", mapped);
                                         return true;
                                     }
