@@ -252,10 +252,29 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
         var initTimeout = TimeSpan.FromSeconds(60);
         var stoppingToken = _cancellationTokenSource?.Token ?? CancellationToken.None;
         var delayCts = CancellationTokenSource.CreateLinkedTokenSource(stoppingToken);
+        var waitSw = Stopwatch.StartNew();
         try
         {
             var delayTask = Task.Delay(initTimeout, delayCts.Token);
             var completed = await Task.WhenAny(coreTask, delayTask).ConfigureAwait(false);
+            // The core start installs a new token source and cancels the old one itself; in that
+            // case the wait continues on the new source for the rest of the limit.
+            while (completed != coreTask
+                && stoppingToken.IsCancellationRequested
+                && _cancellationTokenSource is { IsCancellationRequested: false } currentCts
+                && currentCts.Token != stoppingToken)
+            {
+                stoppingToken = currentCts.Token;
+                delayCts.Dispose();
+                delayCts = CancellationTokenSource.CreateLinkedTokenSource(stoppingToken);
+                var remaining = initTimeout - waitSw.Elapsed;
+                if (remaining < TimeSpan.Zero)
+                {
+                    remaining = TimeSpan.Zero;
+                }
+                delayTask = Task.Delay(remaining, delayCts.Token);
+                completed = await Task.WhenAny(coreTask, delayTask).ConfigureAwait(false);
+            }
             if (completed != coreTask)
             {
                 // 若外部已通过 Disconnect() / StopAsync() 发出停止信号，这里按正常路径退出
