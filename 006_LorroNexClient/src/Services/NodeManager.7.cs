@@ -210,8 +210,8 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
         {
             Status = status,
             Enabled = enabled,
-            VirtualIp = ExtractString(payloadJson, "virtualIp"),
-            VirtualIpv6 = ExtractString(payloadJson, "virtualIpv6"),
+            VirtualIp = ExtractString(payloadJson, "virtualIp") ?? string.Empty,
+            VirtualIpv6 = ExtractString(payloadJson, "virtualIpv6") ?? string.Empty,
             OccurredAt = Timestamp.FromDateTime(DateTime.SpecifyKind(
                 ExtractDateTime(payloadJson, "changedAt", DateTime.UtcNow),
                 DateTimeKind.Utc)),
