@@ -260,6 +260,7 @@ public class OfflineMessageQueue : IAsyncDisposable
             var deduplicatedMessages = messagesToProcess
                 .Where(m => !_processedMessageIds.ContainsKey(m.MessageId))
                 .Where(m => !m.ExpiresAt.HasValue || m.ExpiresAt.Value >= DateTime.UtcNow)
+                .DistinctBy(m => m.MessageId)
                 .ToList();
 
             var skippedCount = messagesToProcess.Count - deduplicatedMessages.Count;
