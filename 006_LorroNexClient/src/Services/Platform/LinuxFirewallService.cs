@@ -606,17 +606,17 @@ public class LinuxFirewallService : IFirewallService
             await ExecuteIptablesAsync($"-N {ChainName}");
 
             // 允许 WireGuard UDP 端口
-            await ExecuteIptablesAsync($"-A INPUT -p udp --dport {listenPort} -j ACCEPT");
+            await ExecuteIptablesAsync($"-A {ChainName} -p udp --dport {listenPort} -j ACCEPT");
             await ExecuteIptablesAsync($"-A OUTPUT -p udp --sport {listenPort} -j ACCEPT");
 
             // 允许 ICMP
-            await ExecuteIptablesAsync("-A INPUT -p icmp --icmp-type echo-request -j ACCEPT");
+            await ExecuteIptablesAsync($"-A {ChainName} -p icmp --icmp-type echo-request -j ACCEPT");
             await ExecuteIptablesAsync("-A OUTPUT -p icmp --icmp-type echo-reply -j ACCEPT");
 
             // 允许 TUN 设备的进出与转发，并对离开本机的虚网流量做 MASQUERADE
             if (!string.IsNullOrEmpty(interfaceName))
             {
-                await ExecuteIptablesAsync($"-A INPUT -i {interfaceName} -j ACCEPT");
+                await ExecuteIptablesAsync($"-A {ChainName} -i {interfaceName} -j ACCEPT");
                 await ExecuteIptablesAsync($"-A OUTPUT -o {interfaceName} -j ACCEPT");
                 await ExecuteIptablesAsync($"-A FORWARD -i {interfaceName} -j ACCEPT");
                 await ExecuteIptablesAsync($"-A FORWARD -o {interfaceName} -j ACCEPT");
@@ -644,6 +644,8 @@ public class LinuxFirewallService : IFirewallService
         {
             // 移除链
             await ExecuteIptablesAsync($"-D INPUT -j {ChainName}");
+            await ExecuteIptablesAsync($"-D OUTPUT -p udp --sport {_lastListenPort} -j ACCEPT");
+            await ExecuteIptablesAsync("-D OUTPUT -p icmp --icmp-type echo-reply -j ACCEPT");
             await ExecuteIptablesAsync($"-F {ChainName}");
             // Only a successful -X counts as removal. -X needs the jump from INPUT deleted and the
             // chain flushed first, which is why those two steps come before it.
@@ -662,6 +664,9 @@ public class LinuxFirewallService : IFirewallService
             // 两个接口名都尝试移除（"lorronex" 与历史名称 "wg0"）
             foreach (var iface in new[] { NftTableName, "wg0" })
             {
+                await ExecuteIptablesAsync($"-D OUTPUT -o {iface} -j ACCEPT");
+                await ExecuteIptablesAsync($"-D FORWARD -i {iface} -j ACCEPT");
+                await ExecuteIptablesAsync($"-D FORWARD -o {iface} -j ACCEPT");
                 // The table-name constant is used as the interface name here, next to "wg0". Each
                 // -D removes one matching rule and fails quietly when there is none.
                 foreach (var cidr in cidrsToRemove)
