@@ -598,8 +598,10 @@ namespace LorroNex.Client.Services
                     }
 
                     var netmask = CidrToNetmask(prefix);
+                    var ifIndex = GetIpv4InterfaceIndex(wgInterface);
+                    var ifArg = ifIndex.HasValue ? $" IF {ifIndex.Value}" : string.Empty;
                     await RunProcessAsync("route",
-                        $"add {network} mask {netmask} {gateway} METRIC 10 IF {wgInterface}");
+                        $"add {network} mask {netmask} {gateway} METRIC 10{ifArg}");
 
                     Log.Information("Added Windows route: {Cidr} via {Gateway}", route.Cidr, gateway);
                 }
@@ -608,6 +610,13 @@ namespace LorroNex.Client.Services
                     Log.Warning(ex, "Failed to add Windows route: {Cidr}", route.Cidr);
                 }
             }
+        }
+
+        private static int? GetIpv4InterfaceIndex(string name)
+        {
+            var nic = System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces()
+                .FirstOrDefault(n => string.Equals(n.Name, name, StringComparison.OrdinalIgnoreCase));
+            return nic?.GetIPProperties().GetIPv4Properties()?.Index;
         }
 
         private async Task ApplyLinuxRoutesAsync()
