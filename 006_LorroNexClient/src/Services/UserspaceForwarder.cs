@@ -1,4 +1,5 @@
 using System.Collections.Concurrent;
+using System.Diagnostics.CodeAnalysis;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -210,9 +211,9 @@ public class UserspaceForwarder : IDisposable
             return;
         }
 
-        // Suppress LOOPBACK bounce - if packet destination is 127.0.0.1,
+        // Suppress LOOPBACK bounce - if packet destination is in 127.0.0.0/8,
         // drop it rather than trying to connect to localhost.
-        if (dstIpBytes[0] == 127 && dstIpBytes[1] == 0 && dstIpBytes[2] == 0 && dstIpBytes[3] == 1)
+        if (dstIpBytes[0] == 127)
         {
             // Loopback bounce - drop it silently
             return;
@@ -314,7 +315,14 @@ public class UserspaceForwarder : IDisposable
             {
                 if (_tcpConnections.TryGetValue(connKey, out var conn))
                 {
-                    conn.HandleFin(seqNum, ackNum, windowSize);
+                    // Deliver any data carried together with the FIN before handling the FIN itself
+                    int payloadStart = ipHeaderLength + dataOffset;
+                    int payloadLen = Math.Max(packet.Length - payloadStart, 0);
+                    var payload = payloadLen > 0 ? new byte[payloadLen] : Array.Empty<byte>();
+                    if (payloadLen > 0)
+                        Buffer.BlockCopy(packet, payloadStart, payload, 0, payloadLen);
+                    conn.HandleAck(seqNum, ackNum, windowSize, payload);
+                    conn.HandleFin(seqNum + (uint)payloadLen, ackNum, windowSize);
                     if (conn.IsClosed) _tcpConnections.TryRemove(connKey, out _);
                 }
             }
@@ -1005,6 +1013,7 @@ public class UserspaceForwarder : IDisposable
         private bool _peerHasWindowScale;       // Whether peer sent Window Scale option in SYN
         private bool _finSent;
         private bool _finReceived;
+        private bool _outboundSendShutdown;
         private bool _closed;
         private bool _clientAckReceived;
         private Task? _readTask;
@@ -1164,15 +1173,31 @@ public class UserspaceForwarder : IDisposable
         /// </summary>
         private async Task FlushPendingDataAsync()
         {
-            if (_outboundStream == null) return;
+            // Data queued while another caller held the lock was skipped by that caller; keep
+            // draining until nothing is left
+            while (await FlushPendingDataOnceAsync())
+            {
+                bool more;
+                lock (_lock) { more = _pendingData.Count > 0 || (_finReceived && !_outboundSendShutdown); }
+                if (!more || _closed) return;
+            }
+        }
+
+        /// <summary>
+        /// One drain of the pending queue; false when there is no stream, another flush holds the
+        /// lock, or a write failed.
+        /// </summary>
+        private async Task<bool> FlushPendingDataOnceAsync()
+        {
+            if (_outboundStream == null) return false;
 
             // Guard against two concurrent flush calls (e.g. duplicate ACK packets)
             // — only one flush loop should drain the Queue at a time
-            if (!await _flushLock.WaitAsync(0)) return;
+            if (!await _flushLock.WaitAsync(0)) return false;
 
             try
             {
-                while (_pendingData.TryDequeue(out var data))
+                while (TryDequeuePending(out var data))
                 {
                     try
                     {
@@ -1182,15 +1207,33 @@ public class UserspaceForwarder : IDisposable
                     {
                         Log.Debug(ex, "Failed to flush pending data to outbound");
                         CloseInternal();
-                        return;
+                        return false;
                     }
                 }
                 await _outboundStream.FlushAsync();
+
+                // Once the peer has sent FIN and all its data is written, half-close the outbound side
+                if (_finReceived && !_outboundSendShutdown)
+                {
+                    bool drained;
+                    lock (_lock) { drained = _pendingData.Count == 0; }
+                    if (drained)
+                    {
+                        _outboundSendShutdown = true;
+                        try { _outboundClient?.Client.Shutdown(SocketShutdown.Send); } catch (Exception ex) { Log.Debug(ex, "TcpProxyConnection: error shutting down outbound send"); }
+                    }
+                }
             }
             finally
             {
                 _flushLock.Release();
             }
+            return true;
+        }
+
+        private bool TryDequeuePending([MaybeNullWhen(false)] out byte[] data)
+        {
+            lock (_lock) { return _pendingData.TryDequeue(out data); }
         }
 
         /// <summary>
@@ -1245,6 +1288,8 @@ public class UserspaceForwarder : IDisposable
                         _forwarder.SendPacketToPeer(_peerPublicKey, fin);
                         _ourSeqNum++;
                         _finSent = true;
+                        // Both directions are finished once the peer has also sent FIN
+                        if (_finReceived) CloseInternal();
                     }
                 }
             }
@@ -1398,8 +1443,26 @@ public class UserspaceForwarder : IDisposable
                 _forwarder.AllocateIpId());
             _forwarder.SendPacketToPeer(_peerPublicKey, finAck);
 
-            // Cancel read task and close the outbound connection
-            CloseInternal();
+            // Close fully if we already sent our FIN; otherwise deliver queued data and
+            // half-close the outbound side so the server's reply is still relayed
+            bool bothClosed;
+            lock (_lock) { bothClosed = _finSent; }
+            if (bothClosed)
+            {
+                CloseInternal();
+            }
+            else if (_outboundConnected && !_closed)
+            {
+                _ = Task.Run(async () =>
+                {
+                    try { await FlushPendingDataAsync(); }
+                    catch (Exception ex)
+                    {
+                        Log.Debug(ex, "TCP write to outbound failed after FIN");
+                        CloseInternal();
+                    }
+                });
+            }
         }
 
         /// <summary>
