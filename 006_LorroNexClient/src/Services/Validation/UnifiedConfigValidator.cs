@@ -391,7 +391,10 @@ public class UnifiedConfigValidator : IUnifiedConfigValidator
 
         // Address errors do not stop the method, so a bad address and a bad prefix can both be
         // reported.
-        result.AddErrors(ValidateIpAddress(parts[0], fieldName));
+        if (!(IPAddress.TryParse(parts[0], out var netAddr) && netAddr.Equals(IPAddress.Any) && parts[1].Trim() == "0"))
+        {
+            result.AddErrors(ValidateIpAddress(parts[0], fieldName));
+        }
 
         if (!int.TryParse(parts[1], out int prefix))
         {
