@@ -289,9 +289,9 @@ public class WireGuardNETService : BaseWireGuardService
         startThread.Start();
 
         const int startTimeoutMs = 30000;
-        // Join blocks the calling thread. Worst case is 30 s, plus 5 s after Stop on timeout: 35 s
-        // in total.
-        if (!startThread.Join(startTimeoutMs))
+        // Join runs on a pool thread and is awaited. Worst case is 30 s, plus 5 s after Stop on
+        // timeout: 35 s in total.
+        if (!await Task.Run(() => startThread.Join(startTimeoutMs)))
         {
             Serilog.Log.Error("WireGuard.NET interface {InterfaceName} start timed out after 30 seconds, stopping device", interfaceName);
             try
@@ -304,7 +304,7 @@ public class WireGuardNETService : BaseWireGuardService
             }
             // Stop is expected to unblock StartAsync; the extra 5 s wait lets the worker exit
             // before the timeout is thrown.
-            startThread.Join(5000);
+            await Task.Run(() => startThread.Join(5000));
             throw new TimeoutException($"启动 WireGuard 接口 '{interfaceName}' 超时，请检查 TUN/TAP 驱动是否正常。");
         }
 
@@ -380,7 +380,7 @@ public class WireGuardNETService : BaseWireGuardService
             };
             restartThread.Start();
 
-            if (!restartThread.Join(30000))
+            if (!await Task.Run(() => restartThread.Join(30000)))
             {
                 try
                 {
@@ -390,7 +390,7 @@ public class WireGuardNETService : BaseWireGuardService
                 {
                     Serilog.Log.Debug(ex, "[WireGuardNET] Error stopping device after restart timeout");
                 }
-                restartThread.Join(5000);
+                await Task.Run(() => restartThread.Join(5000));
                 throw new TimeoutException($"重启 WireGuard 接口 '{interfaceName}' 超时");
             }
 
