@@ -113,8 +113,13 @@ public static class WireGuardServiceFactory
         {
             // Step 1: wg tool is required to manage kernel WireGuard devices
             var wgPath = FindWgTool();
-            // FindWgTool falls back to bare "wg", so its result is never empty.
-            if (string.IsNullOrEmpty(wgPath))
+            // FindWgTool falls back to bare "wg", so its result is never empty. That bare name
+            // counts only when a PATH directory holds it.
+            if (string.IsNullOrEmpty(wgPath)
+                || (!System.IO.File.Exists(wgPath)
+                    && !(Environment.GetEnvironmentVariable("PATH") ?? string.Empty)
+                        .Split(System.IO.Path.PathSeparator, StringSplitOptions.RemoveEmptyEntries)
+                        .Any(dir => System.IO.File.Exists(System.IO.Path.Combine(dir, wgPath)))))
             {
                 Serilog.Log.Debug("wg tool not found, kernel WireGuard not available");
                 return false;
