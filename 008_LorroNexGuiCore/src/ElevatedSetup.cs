@@ -196,6 +196,10 @@ internal static class ElevatedSetup
         var adminsSid = new SecurityIdentifier(WellKnownSidType.BuiltinAdministratorsSid, null);
         var usersSid = new SecurityIdentifier(WellKnownSidType.AuthenticatedUserSid, null);
 
+        // Administrators own the folder, so whoever created it first keeps no owner rights to
+        // rewrite the DACL.
+        sec.SetOwner(adminsSid);
+
         // ContainerInherit plus ObjectInherit carries these three ACEs down to the scripts, the
         // log and any subfolder.
         sec.AddAccessRule(new FileSystemAccessRule(
