@@ -282,8 +282,9 @@ public class LinuxSystemdServiceController : ISystemServiceController, IDisposab
     {
         // For example, /opt/gr/lorronex gives WorkingDirectory=/opt/gr. The fallback applies only
         // when GetDirectoryName returns null.
-        var workingDir = Path.GetDirectoryName(binPath) ?? "/tmp";
-        // The path is inserted verbatim. The closing quotes set the indentation stripped from each
+        var workingDir = (Path.GetDirectoryName(binPath) ?? "/tmp").Replace("%", "%%");
+        var execPath = "\"" + binPath.Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("%", "%%") + "\"";
+        // The path is quoted and escaped for systemd. The closing quotes set the indentation stripped from each
         // line. Restart=always relaunches the process 3 s after any exit, and
         // WantedBy=default.target makes enable start it with the user session.
         return $"""
@@ -294,7 +295,7 @@ public class LinuxSystemdServiceController : ISystemServiceController, IDisposab
 
             [Service]
             Type=simple
-            ExecStart={binPath}
+            ExecStart={execPath}
             WorkingDirectory={workingDir}
             Restart=always
             RestartSec=3
