@@ -217,7 +217,7 @@ public sealed class AclRuleStore
     {
         lock (_gate)
         {
-            var all = Load();
+            var all = LoadStrict();
             // Ids are 32 hex digits without hyphens, and every lookup compares them ignoring case.
             rule.Id = Guid.NewGuid().ToString("N");
             all.Add(rule);
@@ -230,7 +230,7 @@ public sealed class AclRuleStore
     {
         lock (_gate)
         {
-            var all = Load();
+            var all = LoadStrict();
             var existing = all.FirstOrDefault(r => string.Equals(r.Id, id, StringComparison.OrdinalIgnoreCase));
             if (existing == null)
             {
@@ -254,7 +254,7 @@ public sealed class AclRuleStore
     {
         lock (_gate)
         {
-            var all = Load();
+            var all = LoadStrict();
             // RemoveAll would also drop duplicate Ids; zero removed means the rule was not found.
             var removed = all.RemoveAll(r => string.Equals(r.Id, id, StringComparison.OrdinalIgnoreCase));
             if (removed == 0)
@@ -271,7 +271,7 @@ public sealed class AclRuleStore
     {
         lock (_gate)
         {
-            var all = Load();
+            var all = LoadStrict();
             var existing = all.FirstOrDefault(r => string.Equals(r.Id, id, StringComparison.OrdinalIgnoreCase));
             if (existing == null)
             {
@@ -304,6 +304,20 @@ public sealed class AclRuleStore
         {
             return [];
         }
+    }
+
+    /// <summary>
+    /// A missing file or a JSON null yields an empty list; read or parse errors are thrown.
+    /// </summary>
+    private List<AclRuleDto> LoadStrict()
+    {
+        if (!File.Exists(_filePath))
+        {
+            return [];
+        }
+
+        var json = File.ReadAllText(_filePath);
+        return JsonSerializer.Deserialize<List<AclRuleDto>>(json, JsonOptions) ?? [];
     }
 
     private void Save(List<AclRuleDto> rules)
