@@ -41,12 +41,16 @@ public class ExitNodeApiService : IExitNodeApiService
     public void SetAuthToken(string token)
     {
         _authToken = token;
-        // A null or empty token clears _authToken but leaves any earlier default header on the
+        // A null or empty token clears _authToken and any earlier default header on the
         // client.
         if (!string.IsNullOrEmpty(token))
         {
             _httpClient.DefaultRequestHeaders.Authorization = 
                 new AuthenticationHeaderValue("Bearer", token);
+        }
+        else
+        {
+            _httpClient.DefaultRequestHeaders.Authorization = null;
         }
     }
 
