@@ -33,7 +33,25 @@ public class FileKeyStoreService : IKeyStoreService
 
     public Task SavePrivateKeyAsync(string privateKey)
     {
-        File.WriteAllText(_keyFilePath, privateKey);
+        if (OperatingSystem.IsWindows())
+        {
+            File.WriteAllText(_keyFilePath, privateKey);
+        }
+        else
+        {
+            if (File.Exists(_keyFilePath))
+            {
+                File.SetUnixFileMode(_keyFilePath, UnixFileMode.UserRead | UnixFileMode.UserWrite);
+            }
+            var options = new FileStreamOptions
+            {
+                Mode = FileMode.Create,
+                Access = FileAccess.Write,
+                UnixCreateMode = UnixFileMode.UserRead | UnixFileMode.UserWrite
+            };
+            using var writer = new StreamWriter(_keyFilePath, options);
+            writer.Write(privateKey);
+        }
 
         // File is sensitive — keep it 0600 on Unix.
         if (!OperatingSystem.IsWindows())
