@@ -96,6 +96,7 @@ public class TrafficApiController : ControllerBase
                 // A peer with no matching interface entry still counts toward the total, but it
                 // adds no bytes and is never online.
                 totalPeers = peers.Count;
+                onlinePeers = 0;
                 foreach (var peer in peers)
                 {
                     var stat = interfaceStatus.Peers.FirstOrDefault(s => s.PublicKey == peer.PublicKey);
@@ -386,9 +387,11 @@ public class TrafficApiController : ControllerBase
     [HttpPost("traffic/rule-stats/reset")]
     public IActionResult ResetTrafficRuleStats()
     {
-        // This reset acts only on the DI-registered engine, not on the one
-        // NodeManager.GetTrafficRuleEngine returns.
-        var ruleEngine = _serviceProvider.GetService<ITrafficRuleEngine>();
+        // This reset acts on the same engine the stats endpoint reads: the one
+        // NodeManager.GetTrafficRuleEngine returns, else the DI-registered one.
+        var nodeManager = _serviceProvider.GetService<INodeManager>() as Client.Services.NodeManager;
+        var ruleEngine = nodeManager?.GetTrafficRuleEngine()
+            ?? _serviceProvider.GetService<ITrafficRuleEngine>();
 
         if (ruleEngine == null)
         {
