@@ -36,13 +36,17 @@ public class TrafficRuleApiService : ITrafficRuleApiService
     /// <param name="token">JWT 令牌</param>
     public void SetAuthToken(string token)
     {
-        // An empty or null token clears _authToken, so CreateRequest stops adding a header, but
-        // any default header set earlier stays on the client.
+        // An empty or null token clears _authToken, so CreateRequest stops adding a header, and
+        // also clears any default header set earlier on the client.
         _authToken = token;
         if (!string.IsNullOrEmpty(token))
         {
             _httpClient.DefaultRequestHeaders.Authorization = 
                 new System.Net.Http.Headers.AuthenticationHeaderValue("Bearer", token);
+        }
+        else
+        {
+            _httpClient.DefaultRequestHeaders.Authorization = null;
         }
     }
 
@@ -185,8 +189,12 @@ public class TrafficRuleApiService : ITrafficRuleApiService
     /// <inheritdoc />
     public async Task<TrafficRuleModel?> CreateTrafficRuleAsync(TrafficRuleCreateRequest request)
     {
+        var created = false;
         return await ExecuteWithRetryAsync(async () =>
         {
+            // Once the server has accepted the POST, later attempts do not send it again.
+            if (created)
+                return null;
             using var httpRequest = CreateRequest(HttpMethod.Post, "");
             // _jsonOptions writes camelCase names and drops null properties.
             var json = JsonSerializer.Serialize(request, _jsonOptions);
@@ -201,6 +209,7 @@ public class TrafficRuleApiService : ITrafficRuleApiService
                 return null;
             }
 
+            created = true;
             var responseContent = await response.Content.ReadAsStringAsync();
             var result = JsonSerializer.Deserialize<ApiResponse<TrafficRuleModel>>(
                 responseContent, _deserializeOptions);
