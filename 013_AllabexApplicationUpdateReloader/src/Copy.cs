@@ -723,6 +723,7 @@ namespace Allabex.ApplicationUpdate.Reloader
                 m_listDel = m_listDel.Distinct().ToList();
 
                 //копируем на удаление в backup
+                var backupFailed = false;
                 foreach (var file in m_listDel)
                 {
                     CopyOneFile(
@@ -733,12 +734,13 @@ namespace Allabex.ApplicationUpdate.Reloader
                         false, 
                         FILE_DELETE, 
                         out bool driverr);
-                    if (driverr) break;
+                    if (driverr) { backupFailed = true; break; }
                 }
 
                 //удаляем файлы из приложения
                 foreach (var file in m_listDel)
                 {
+                    if (backupFailed) break;
                     buildString.Append(DeleteOneFile(
                         Path.Combine(ReloaderConstants.ReloaderParams.AppInfo.AppPath, file),
                         true,
@@ -1294,7 +1296,7 @@ namespace Allabex.ApplicationUpdate.Reloader
             {
                 try
                 {
-                    if (KillProcess(((Process)sender).Id))
+                    if (((Process)sender).HasExited || KillProcess(((Process)sender).Id))
                     {
                         if (m_runCount > 1) return;
                         //Инициируем событие на показ формы
@@ -1516,6 +1518,7 @@ namespace Allabex.ApplicationUpdate.Reloader
                         if (File.Exists(toPath)) textFile = fileStatus;
                         Log($"{textFile} - {fileName}");
                         File.Copy(fromPath, toPath, true);
+                        error = false;
                         if (visible && EventCopyFile != null) EventCopyFile.Invoke($"{textFile} - {fileName}");
                     }
                     catch (UnauthorizedAccessException uoexception)
@@ -1898,7 +1901,7 @@ namespace Allabex.ApplicationUpdate.Reloader
                 Hashtable HTable = new Hashtable();
                 
                 var masksearch = namebase + "*";
-                var pathnames = Directory.GetFiles(patharchive, masksearch);
+                var pathnames = Directory.GetDirectories(patharchive, masksearch);
                 foreach (var fullpathName in pathnames)
                 {
                     var namefile = fullpathName.Replace(patharchive + Path.DirectorySeparatorChar, "");
@@ -1914,7 +1917,7 @@ namespace Allabex.ApplicationUpdate.Reloader
                     var nameDirectory = HTable[item].ToString();
                     if (System.IO.Directory.GetFiles(Path.Combine(patharchive, nameDirectory)).Length == 0) continue; //Пустой архив
 
-                    retpath = nameDirectory;
+                    retpath = Path.Combine(patharchive, nameDirectory);
                     break;
                 }
 
@@ -2178,10 +2181,10 @@ namespace Allabex.ApplicationUpdate.Reloader
             TargetFrameworkAttribute targetFrameworkAttribute = null;
             try
             {
-                targetFrameworkAttribute = (TargetFrameworkAttribute)Assembly
-                    .ReflectionOnlyLoad(executable)
-                    .GetCustomAttributes(typeof(TargetFrameworkAttribute), false)
-                    .First();
+                var attributeData = CustomAttributeData
+                    .GetCustomAttributes(Assembly.ReflectionOnlyLoadFrom(executable))
+                    .First(a => a.AttributeType.FullName == typeof(TargetFrameworkAttribute).FullName);
+                targetFrameworkAttribute = new TargetFrameworkAttribute((string)attributeData.ConstructorArguments[0].Value);
             }
             catch (Exception)
             {
@@ -2314,7 +2317,7 @@ namespace Allabex.ApplicationUpdate.Reloader
             catch (Exception ex)
             {
                 Log("Ошибка при вычислении удаляемых файлов.", ex);
-                return commonExist;
+                return new List<string>();
             }
         }
         #endregion
