@@ -72,7 +72,7 @@ public static class Blake2s
         {
             // 16-byte BLAKE2s output. A keyed call always builds a new digest bound to that key.
             digest = key != null ? new Blake2sDigest(key, 16, null, null) : new Blake2sDigest(128);
-            _tsDigest128 = digest;
+            if (key == null) _tsDigest128 = digest;
         }
         else
         {
@@ -80,7 +80,6 @@ public static class Blake2s
             if (key != null)
             {
                 digest = new Blake2sDigest(key, 16, null, null);
-                _tsDigest128 = digest;
             }
         }
         var output = GetOutput128();
