@@ -176,12 +176,6 @@ public class WireGuardHandshake : IDisposable
         {
             if (candidatePub is null || candidatePub.Length != 32) continue;
 
-            // Peer-based amplification defence: per-peer rate-limit
-            if (PeerRateLimiter != null && !PeerRateLimiter.AllowPublicKey(candidatePub))
-            {
-                continue;
-            }
-
             // Each candidate gets its own state, built with the handshake-wide preshared key.
             // Every non-matching state is disposed on all paths, and only the matched one is
             // returned, so the caller owns it.
@@ -195,6 +189,12 @@ public class WireGuardHandshake : IDisposable
                 if (remoteStatic is { Length: 32 } rs &&
                     CryptographicOperations.FixedTimeEquals(rs, candidatePub))
                 {
+                    // Peer-based amplification defence: per-peer rate-limit
+                    if (PeerRateLimiter != null && !PeerRateLimiter.AllowPublicKey(candidatePub))
+                    {
+                        candidate.Dispose();
+                        break;
+                    }
                     matched = candidate;
                     matchedPub = candidatePub;
                     timestamp = decrypted; // should equal TAI64N(12)
@@ -215,7 +215,7 @@ public class WireGuardHandshake : IDisposable
             }
         }
 
-        // Also reached when the list is empty or the rate limiter skipped every candidate.
+        // Also reached when the list is empty or the rate limiter refused the matched peer.
         if (matched is null || matchedPub is null)
         {
             throw new CryptographicException(
