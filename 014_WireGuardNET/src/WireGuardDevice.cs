@@ -3855,7 +3855,12 @@ public class WireGuardDevice : IDisposable
         _running = false;
         _stopping = true;
 
+        _keepaliveManager.SendKeepalive -= OnSendKeepalive;
         _keepaliveManager.Stop();
+        _handshakeManager.SendHandshakeMessage -= OnSendHandshakeMessage;
+        _handshakeManager.HandshakeTimedOut -= OnHandshakeTimedOut;
+        _handshakeManager.HandshakeRetryNeeded -= OnHandshakeRetryNeeded;
+        _handshakeManager.DerpFallbackNeeded -= OnDerpFallbackNeeded;
         _handshakeManager.Stop();
         _keyRotationManager.Stop();
         _connectionManager.Stop();
