@@ -729,13 +729,17 @@ public class PdfDocumentConverter : IDisposable
 			return false;
 		}
 		// Thread, URI and submit-form actions are always kept; embedded go-to actions are removed
-		// only for PDF/A-1; named actions are kept only for page navigation; every other action
-		// type is removed.
+		// only for PDF/A-1; go-to and remote go-to actions are kept; named actions are kept only
+		// for page navigation; every other action type is removed.
 		if (!(action is PdfThreadAction) && !(action is PdfUriAction) && !(action is PdfSubmitFormAction))
 		{
 			if (action is PdfEmbeddedGoToAction)
 			{
 				return targetCompatibility == PdfCompatibility.PDFA1;
+			}
+			if (action is PdfGoToAction || action is PdfRemoteGoToAction)
+			{
+				return false;
 			}
 			if (action is PdfNamedAction)
 			{
