@@ -301,9 +301,9 @@ namespace CacheManager.Tarantool
         private async Task<TResult> DoTrySpaceFunc<TResult>(
             Func<ISpace, Task<TResult>> spaceFunc, ISpace space)
         {
-            // An operation gets at most two attempts. After the first failure the entire area is
-            // truncated, dropping every entry in it, and then the operation runs again. A second
-            // failure propagates to the caller.
+            // An operation gets at most two attempts. After a first failure other than a server
+            // error (ArgumentException) the entire area is truncated, dropping every entry in it,
+            // and then the operation runs again. A second failure propagates to the caller.
             var retryCount = 0;
             while (true)
             {
@@ -313,7 +313,7 @@ namespace CacheManager.Tarantool
                 }
                 catch (Exception ex)
                 {
-                    if (retryCount >= 1)
+                    if (retryCount >= 1 || ex is ArgumentException)
                         throw;
 
                     Logger.LogError(
@@ -371,7 +371,7 @@ namespace CacheManager.Tarantool
                 }
                 catch (Exception ex)
                 {
-                    if (retryCount >= 1)
+                    if (retryCount >= 1 || ex is ArgumentException)
                         throw;
 
                     Logger.LogError(
