@@ -272,7 +272,7 @@ namespace CYMENEX.IxriVik.API.Layout {
 			}
 		}
 		public ParagraphFrameBoxCollection ParagraphFrames {
-			get { return textBoxContent.ParagraphFrames; }
+			get { return textBoxContent != null ? textBoxContent.ParagraphFrames : null; }
 		}
 		internal LayoutTextBoxContent TextBoxContent { get { return textBoxContent; } }
 		internal CYMENEX.IxriVik.Layout.DrawingObjectBox ModelDrawingBox { get { return (CYMENEX.IxriVik.Layout.DrawingObjectBox)ModelBox; } }
