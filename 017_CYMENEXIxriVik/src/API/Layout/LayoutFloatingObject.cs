@@ -52,7 +52,7 @@ namespace CYMENEX.IxriVik.API.Layout {
             get {
                 Transform2D transform2D = new DrawingObjectPropertiesAccessor(DrawingObjectRun.DrawingObject).Transform2D;
                 if (transform2D != null)
-                    return transform2D.Rotation / UnitsPerDegree;
+                    return transform2D.Rotation / (float)UnitsPerDegree;
                 return 0.0f;
             }
         }
