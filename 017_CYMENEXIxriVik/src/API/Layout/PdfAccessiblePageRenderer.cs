@@ -66,11 +66,14 @@ namespace CYMENEX.IxriVik.API.Layout {
 				ExportLineNumberingBox(row);
 				base.DefaultVisitRow(row);
 				EndParagraph(row);
-				// Only one pending inline drawing is exported after the row's paragraph closes, so
-				// its tag follows the paragraph rather than nesting inside it. Further pushes stay
-				// on the stack until later rows.
-				if (inlineDrawingObjects.Count > 0)
-					ExportInlineDrawingObjectBox(inlineDrawingObjects.Pop());
+				// All pending inline drawings are exported in row order after the row's paragraph
+				// closes, so their tags follow the paragraph rather than nesting inside it.
+				if (inlineDrawingObjects.Count > 0) {
+					InlineDrawingObjectBox[] pendingBoxes = inlineDrawingObjects.ToArray();
+					inlineDrawingObjects.Clear();
+					for (int i = pendingBoxes.Length - 1; i >= 0; i--)
+						ExportInlineDrawingObjectBox(pendingBoxes[i]);
+				}
 			}
 		}
 		void ExportLineNumberingBox(LayoutRow row) {
