@@ -42,7 +42,7 @@ namespace CYMENEX.IxriVik.API.Layout {
         protected internal override void VisitComment(LayoutComment comment) {
             int commentBoundaryRectangleRadius = PrintingDocumentExporter.GetCommentBoundaryRectangleRadius();
             CommentViewInfo commentViewInfo = comment.ModelComment;
-            if(commentViewInfo.IsWholeContentVisible) Exporter.CommentsWithCroppedContent++;
+            if(!commentViewInfo.IsWholeContentVisible) Exporter.CommentsWithCroppedContent++;
             Color backColor = DocumentModel.CommentColorer.GetColor(commentViewInfo.Comment);
             // The border colour is taken from the fill colour before the fill may become
             // transparent, so the border keeps the comment's colour.
@@ -53,7 +53,7 @@ namespace CYMENEX.IxriVik.API.Layout {
             base.VisitComment(comment);
             // Connector lines are drawn only for comments without a parent.
             if(commentViewInfo.Comment.ParentComment == null) Exporter.ExportCommentLines(commentViewInfo, commentBoundaryRectangleRadius, borderColor, PagePainter.Page.CommentsArea.Bounds);
-            if (commentViewInfo.IsWholeContentVisible) Exporter.ExportCommentMoreButton(commentViewInfo, commentBoundaryRectangleRadius);
+            if (!commentViewInfo.IsWholeContentVisible) Exporter.ExportCommentMoreButton(commentViewInfo, commentBoundaryRectangleRadius);
         }
         protected internal override void VisitRangePermissionHighlightAreaBox(RangePermissionHighlightAreaBox rangePermissionHighlightAreaBox) {
             // Do nothing
