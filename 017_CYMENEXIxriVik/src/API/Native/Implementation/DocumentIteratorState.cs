@@ -212,7 +212,7 @@ namespace CYMENEX.IxriVik.API.Native.Implementation {
 				if (sections[i].FirstParagraphIndex > currentParagraphIndex)
 					return new SectionIndex(i - 1);
 			}
-			return new SectionIndex(0);
+			return new SectionIndex(count - 1);
 		}
 		int ResetCurrentFieldIndex() {
 			int count = pieceTable.Fields.Count;
