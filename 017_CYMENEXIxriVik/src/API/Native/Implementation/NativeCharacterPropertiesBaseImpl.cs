@@ -410,13 +410,19 @@ namespace CYMENEX.IxriVik.API.Native.Implementation {
 		/// Reports whether any run actually changed, not merely whether the range was non-empty.
 		/// </summary>
 		protected override bool AssignCore(CharacterPropertiesBase value) {
-			return assignAccessor.SetValue(value);
+			bool result = assignAccessor.SetValue(value);
+			if (result)
+				ResetCachedValues();
+			return result;
 		}
 		/// <summary>
 		/// Returns false without touching the runs when the range is empty.
 		/// </summary>
 		protected override bool ResetAllUseCore() {
-			return resetAccessor.SetValue(true);
+			bool result = resetAccessor.SetValue(true);
+			if (result)
+				ResetCachedValues();
+			return result;
 		}
 		protected override bool ResetUseCore(CharacterFormattingOptions.Mask value) {
 			return resetMaskAccessor.SetValue(value);
