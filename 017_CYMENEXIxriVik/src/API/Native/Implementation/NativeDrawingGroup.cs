@@ -128,11 +128,12 @@ namespace CYMENEX.IxriVik.API.Native.Implementation {
 		}
 		RectangleF CalculateGroupBounds() {
 			RectangleF totalBounds = new RectangleF();
+			bool hasBounds = false;
 			foreach (NativeDrawingObject child in (System.Collections.Generic.IEnumerable<NestedShape>)InnerGroupItems) {
 				RectangleF childBounds = new RectangleF(child.ActualOffset, child.ActualSize);
 				// An empty starting rectangle would drag the union to the origin, so the first
 				// child's bounds replace it instead.
-				if (totalBounds.IsEmpty) totalBounds = childBounds;
+				if (!hasBounds) { totalBounds = childBounds; hasBounds = true; }
 				else totalBounds = RectangleF.Union(totalBounds, childBounds);
 			}
 			return totalBounds;
