@@ -390,7 +390,7 @@ namespace CYMENEX.IxriVik.API.Native.Implementation {
 			if(this.fillLazy.IsValueCreated)
 				this.fillLazy.Value.Dispose();
 			if(this.lineLazy.IsValueCreated)
-				this.lineLazy.Value.ReleaseModelObject();
+				this.lineLazy.Value?.ReleaseModelObject();
 			base.OnModelObjectReleased();
 		}
 
