@@ -22,8 +22,9 @@ namespace CYMENEX.IxriVik.API.Native.Implementation {
 			this.owner = owner;
 			drawingObject.Accept(this);
 			// Model objects with no wrapper, such as graphic frames, leave resultShape null, and
-			// this line then throws NullReferenceException.
-			this.resultShape.NativeParent = this.parent;
+			// null is then returned.
+			if(this.resultShape != null)
+				this.resultShape.NativeParent = this.parent;
 			return resultShape;
 		}
 		#region IDrawingObjectVisitor Members
