@@ -12,9 +12,9 @@ public class NativeRegexSearchBackward : NativeRegexSearch
     protected internal override NativeMatch NextMatch(Match match, DocumentRange range)
     {
         DocumentRange innerRange = match.GetRange();
-        // The next search runs from the range start up to the previous match's start, plus one;
-        // with a range starting at 10 and a match starting at 25, it spans 16 characters.
-        int nextLength = innerRange.Start.LogPosition - range.Start.LogPosition + 1;
+        // The next search runs from the range start up to the previous match's start;
+        // with a range starting at 10 and a match starting at 25, it spans 15 characters.
+        int nextLength = innerRange.Start.LogPosition - range.Start.LogPosition;
         DocumentRange nextRange = Document.CreateRange(range.Start, nextLength);
         return Match(nextRange);
     }
