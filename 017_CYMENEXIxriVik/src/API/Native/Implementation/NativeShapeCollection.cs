@@ -137,7 +137,7 @@ namespace CYMENEX.IxriVik.API.Native.Implementation {
 					RectangleF shapeRectangle = new RectangleF(drawingObject.Offset, drawingObject.Size);
 					// The first rectangle seeds the bounds, because a union with the default empty
 					// rectangle would pull in the origin.
-					if (shapeBounds.IsEmpty)
+					if (i == 0)
 						shapeBounds = shapeRectangle;
 					else
 						shapeBounds = RectangleF.Union(shapeBounds, shapeRectangle);
