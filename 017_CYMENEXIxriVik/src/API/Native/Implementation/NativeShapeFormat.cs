@@ -48,6 +48,7 @@ namespace CYMENEX.IxriVik.API.Native.Implementation {
 		}
 		void ReleaseTextBox() {
 			if(textBox != null) textBox.ReleaseModelObject();
+			textBox = null;
 		}
 	}
 	#endregion
