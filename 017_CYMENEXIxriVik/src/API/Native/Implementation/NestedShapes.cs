@@ -61,7 +61,7 @@ namespace CYMENEX.IxriVik.API.Native.Implementation {
 		}
 
 		IEnumerator IEnumerable.GetEnumerator() {
-			return ((IEnumerable<Shape>)this).GetEnumerator();
+			return ((IEnumerable<NestedShape>)this).GetEnumerator();
 		}
 		IEnumerator<NestedShape> IEnumerable<NestedShape>.GetEnumerator() {
 			Document.CheckValid();
