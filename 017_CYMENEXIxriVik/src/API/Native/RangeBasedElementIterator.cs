@@ -250,8 +250,8 @@ namespace CYMENEX.IxriVik.API.Native {
 			return startIndex != -1;
 		}
 		bool TryFindElementStartSequentIndex(out int startIndex) {
-			// Searching starts at the saved end index for both starts and ends.
-			startIndex = this.iteratorElements.FindIndex(prevElementEndIndex, element => element.IsStartNeeded);
+			// Searching starts at the saved start index.
+			startIndex = this.iteratorElements.FindIndex(prevElementStartIndex, element => element.IsStartNeeded);
 			return startIndex != -1;
 		}
 		/// <summary>
