@@ -212,7 +212,7 @@ internal class TextAnalysisCallbackHelper : ComCallableWrapperBase, IDWriteTextA
     int IDWriteTextAnalysisSinkCCW.SetLineBreakpoints(int textPosition, int textLength, DWRITE_LINE_BREAKPOINT[] lineBreakpoints)
     {
         // Element i - textPosition of the reported array belongs to character i of the whole text.
-        for (int i = textPosition; i < lineBreakpoints.Length; i++)
+        for (int i = textPosition; i < textPosition + lineBreakpoints.Length; i++)
             breakpoints[i] = lineBreakpoints[i - textPosition];
 
         return 0;
