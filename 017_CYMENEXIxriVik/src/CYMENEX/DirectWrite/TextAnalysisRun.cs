@@ -68,8 +68,8 @@ public class TextAnalysisRun : IDisposable
     /// </value>
     public bool IsNumberSubstituted
     {
-        // Derived from the substitution object, not from the isNumberSubstituted field.
-        get => numberSubstitution != null;
+        // True when this run holds a substitution object or was split from a run that did.
+        get => isNumberSubstituted || numberSubstitution != null;
     }
     /// <summary>
     /// Obtains an indicator of whether the text for this run is vertical.
@@ -120,7 +120,7 @@ public class TextAnalysisRun : IDisposable
         newRun.isSideways = isSideways;
         newRun.script = script;
         // The number substitution object is not passed on, so only this run disposes it.
-        newRun.isNumberSubstituted = isNumberSubstituted;
+        newRun.isNumberSubstituted = IsNumberSubstituted;
 
         return newRun;
     }
