@@ -129,15 +129,15 @@ namespace CYMENEX.RichEdit.Core.Accessibility {
             return pos + d;
         }
         /// <summary>
-        /// Applies the same offset search as ConvertModelPosition but subtracts the offset, so with
-        /// the entry ModelPos 10 and TextBuffPos 7, index 9 becomes 12.
+        /// Inverse of ConvertModelPosition: the offset of the last entry whose TextBuffPos is below
+        /// pos is subtracted, so with the entry ModelPos 10 and TextBuffPos 7, index 9 becomes 12.
         /// </summary>
         private int ConvertIndexPosition(int pos) {
             int d = 0;
             for (var i = 0; i < relativePositions.Count; i++) {
                 var n = relativePositions[i];
 
-                if (n.ModelPos >= pos)
+                if (n.TextBuffPos >= pos)
                     break;
 
                 d = n.TextBuffPos - n.ModelPos;
@@ -530,7 +530,7 @@ namespace CYMENEX.RichEdit.Core.Accessibility {
                     break;
                 case Endpoint.Both:
                     var num1 = Lines.Select((obj, index) => new { obj, index }).FirstOrDefault(n1 => n1.obj.startId == Start).index;
-                    var num2 = Lines.Select((obj, index) => new { obj, index }).FirstOrDefault(n1 => n1.obj.endId == End).index;
+                    var num2 = End == 0 ? -1 : Lines.Select((obj, index) => new { obj, index }).FirstOrDefault(n1 => n1.obj.endId == End).index;
 
                     if (num1 + count < Lines.Count && num2 + count < Lines.Count && num1 + count >= 0 && (num2 + count) >= 0) {
                         Start = Lines[num1 + count].startId;
@@ -584,7 +584,7 @@ namespace CYMENEX.RichEdit.Core.Accessibility {
                     break;
                 case Endpoint.Both:
                     if (Words.Count > 0) {
-                        var index = Words.Select((obj, index) => new { obj, index }).First(n1 => n1.obj.startId == Start && n1.obj.endId == End).index;
+                        var index = Words.Select((obj, index) => new { obj, index }).First(n1 => n1.obj.startId == Start).index;
 
                         if (count > 0 && index + count < Words.Count) {
                             Start = Words[index + count].startId;
