@@ -69,11 +69,12 @@ namespace CYMENEX.XtraPrinting.Native.RichText {
         readonly WebUriStreamProvider coreProvider = new WebUriStreamProvider();
         /// <summary>
         /// Returns a stream only when the mapped path gives a URI allowed by the static-resource
-        /// access settings. Otherwise returns null. The stream is then fetched with the original
-        /// uri, not the mapped one.
+        /// access settings. Otherwise returns null. The stream is then fetched with the mapped
+        /// uri, the same one that was checked.
         /// </summary>
         public System.IO.Stream GetStream(string uri) {
-            return UriCreator.CreateUri(UrlResolver.Instance.MapPath(uri, string.Empty), AccessSettings.StaticResources) != null ? this.coreProvider.GetStream(uri) : null;
+            string mappedUri = UrlResolver.Instance.MapPath(uri, string.Empty);
+            return UriCreator.CreateUri(mappedUri, AccessSettings.StaticResources) != null ? this.coreProvider.GetStream(mappedUri) : null;
         }
     }
 }
