@@ -252,7 +252,7 @@ namespace CYMENEX.IxriVik.Commands {
 						mergeModifier.Merge(result, itemProperties);
 					else
 						result = itemProperties;
-					firstSectionIndex = Algorithms.Min<SectionIndex>(DocumentModel.FindSectionIndex(itemStart.LogPosition), firstSectionIndex);
+					firstSectionIndex = (i == 0) ? DocumentModel.FindSectionIndex(itemStart.LogPosition) : Algorithms.Min<SectionIndex>(DocumentModel.FindSectionIndex(itemStart.LogPosition), firstSectionIndex);
 					lastSectionIndex = Algorithms.Max<SectionIndex>(DocumentModel.FindSectionIndex(itemEnd.LogPosition), lastSectionIndex);
 				}
 				result.ApplyType = CalculateApplyType(firstSectionIndex, lastSectionIndex);
