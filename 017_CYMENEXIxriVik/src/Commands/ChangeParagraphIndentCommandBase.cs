@@ -15,11 +15,10 @@ namespace CYMENEX.IxriVik.Commands {
 			CYMENEX.IxriVik.Model.Paragraph paragraph = start.PieceTable.Paragraphs[start.ParagraphIndex];
 			// Collects tabs over the start..end range before the nearest stops are looked up.
 			this.FillTabsList(start, end);
-			// Unlike the left-indent command, the default stop is searched from the left indent,
-			// not from the first-line indent.
-			int defaultTabPos = GetNearLeftDefaultTab(paragraph.LeftIndent);
+			// The default stop is searched from the first-line indent, like the custom stop.
+			int defaultTabPos = GetNearLeftDefaultTab(paragraph.FirstLineIndent);
 			int tabPos = GetNearLeftTab(paragraph.FirstLineIndent);
-			// Use the default tab stop (found from the left indent) when it lies right of the
+			// Use the default tab stop (found from the first-line indent) when it lies right of the
 			// nearest custom stop and not left of the left indent, or when the custom stop sits
 			// exactly on the left indent.
 			if (defaultTabPos > tabPos && defaultTabPos >= paragraph.LeftIndent || tabPos == paragraph.LeftIndent)
