@@ -111,20 +111,21 @@ namespace CYMENEX.IxriVik.Commands {
         protected internal abstract DrawingObjectHorizontalPositionType HorizontalPositionType { get; }
         protected internal abstract DrawingObjectVerticalPositionType VerticalPositionType { get; }
         /// <summary>
-        /// Every subclass shown returns Square. This override is not read by ChangeProperty, which
-        /// applies only the four position modifiers.
+        /// Every subclass shown returns Square. ChangeProperty applies it first, which also clears
+        /// the inline flag, and then the four position modifiers.
         /// </summary>
         protected internal abstract DrawingObjectTextWrapType TextWrapType { get; }
         /// <summary>
-        /// Applies four independent modifiers over the same start and end range. Each call's change
+        /// Applies five independent modifiers over the same start and end range. Each call's change
         /// actions are OR-ed into one result, so a change reported by any single step is passed on
         /// to the caller. If the modifiers stay separate, keep the OR accumulation; assigning each
         /// result instead would drop the change flags of the earlier steps.
         /// </summary>
         protected internal override DocumentModelChangeActions ChangeProperty(DocumentModelPosition start, DocumentModelPosition end, CYMENEX.Utils.Commands.ICommandUIState state) {
-            // Starting from None means the result reports only what the four modifier calls
+            // Starting from None means the result reports only what the five modifier calls
             // report.
             DocumentModelChangeActions changeActions = DocumentModelChangeActions.None;
+            changeActions |= ChangeFloatingObjectProperty(new FloatingObjectRunTextWrapTypeModifier(this.TextWrapType), start, end, state);
             // The alignment values are written before the position types. A subclass that changes
             // only one axis still has all four properties rewritten.
             changeActions |= ChangeFloatingObjectProperty(new FloatingObjectRunHorizontalPositionAlignmentModifier(this.HorizontalPositionAlignment), start, end, state);
