@@ -19,10 +19,10 @@ namespace CYMENEX.IxriVik.Commands {
 			history.Undo();
 		}
 		/// <summary>
-		/// Layout is rebuilt only from the run at the later end of the selection onward.
+		/// Layout is rebuilt only from the run at the earlier end of the selection onward.
 		/// </summary>
 		protected internal override void InvalidateDocumentLayout() {
-			DocumentModel.InvalidateDocumentLayoutFrom(DocumentModel.Selection.Interval.NormalizedEnd.RunIndex);
+			DocumentModel.InvalidateDocumentLayoutFrom(DocumentModel.Selection.Interval.NormalizedStart.RunIndex);
 		}
 	}
 	#endregion
