@@ -83,7 +83,7 @@ namespace CYMENEX.IxriVik.Commands.Internal {
         protected internal override Row MoveFromInnerIntoOuterTable(TableCellViewInfo innerSourceCellViewInfo, Column column, TableCellViewInfo innerFirstCellInTableRow, int caretX) {
             if (!InVerticalCell)
                 return base.MoveFromInnerIntoOuterTable(innerSourceCellViewInfo, column, innerFirstCellInTableRow, caretX);
-            int rowIndex = innerSourceCellViewInfo.GetLastRowIndex();
+            int rowIndex = innerSourceCellViewInfo.GetLastRowIndex() + 1;
             // The target is the row after the inner cell's last row, shifted by one more unless
             // the cell opens its table row.
             if (!innerSourceCellViewInfo.Cell.IsFirstCellInRow)
