@@ -44,7 +44,7 @@ namespace CYMENEX.IxriVik.Commands.Internal
 		}
 		protected internal override Row GetTargetLayoutRowInCell(RowCollection rows)
 		{
-			return rows.First;
+			return rows.Last;
 		}		
 		protected internal override bool ShouldObtainTargetPageViewInfo(int sourceRowIndex, int sourceRowCount)
 		{
