@@ -241,8 +241,8 @@ namespace CYMENEX.IxriVik.Commands {
 			CYMENEX.IxriVik.Model.RunInfo runInfo = DocumentModel.Selection.Interval;
 			CYMENEX.IxriVik.Model.Paragraph startParagraph = runInfo.Start.Paragraph;
 			CYMENEX.IxriVik.Model.Paragraph endParagraph = runInfo.End.Paragraph;
-			// True when the start and end paragraphs belong to different cells.
-			return startParagraph.GetCell() != endParagraph.GetCell();
+			// True when the start and end paragraphs belong to the same cell.
+			return startParagraph.GetCell() == endParagraph.GetCell();
 		}
 	}
 	public class CommentDeleteCoreCommand : DeleteCoreCommand {
