@@ -123,11 +123,10 @@ namespace CYMENEX.IxriVik.Commands {
 			if (ActivePieceTable.IsEndNote)
 				ShowFootnoteArea = false;
 			// Takes the first note at or after the position; if none follows, falls back to the
-			// last note. With an empty collection Last() throws, so callers need at least one
-			// note.
+			// last note. With an empty collection the result is null.
 			Note result = NoteCollection.GetNextNote(logPosition, true);
 			if (result == null)
-				result = NoteCollection.Last();
+				result = NoteCollection.LastOrDefault();
 			return result;
 		}
 	}
