@@ -56,8 +56,8 @@ namespace CYMENEX.IxriVik.Commands {
 			// a base character and its mark.
 			while (CanMoveToFollowingVisiblePosition(direction, pos, maxPosition)) {
 				DocumentLogPosition newLogPosition = direction ? GetNextVisibleLogPosition(pos) : GetPrevVisibleLogPosition(pos);
-				// The caret never reaches maxPosition; the loop stops one visible step short.
-				if (newLogPosition >= maxPosition) {
+				// The caret never moves past maxPosition.
+				if (newLogPosition > maxPosition) {
 					break;
 				}
 				pos.LogPosition = newLogPosition;
