@@ -21,7 +21,7 @@ namespace CYMENEX.IxriVik.Commands {
 		/// Static so the rotated bases can test for these directions without an instance.
 		/// </summary>
 		internal static bool CheckTextDirectionCore(TextDirection textDirection) {
-			return textDirection == TextDirection.LeftToRightTopToBottom || textDirection == TextDirection.TopToBottomRightToLeft;
+			return textDirection == TextDirection.LeftToRightTopToBottom;
 		}
 		/// <summary>
 		/// Own directions are tested first, then Rotate90, then Rotate270, and any other direction

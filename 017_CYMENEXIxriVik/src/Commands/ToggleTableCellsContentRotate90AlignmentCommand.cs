@@ -22,7 +22,7 @@ namespace CYMENEX.IxriVik.Commands {
 		/// below would take the direction.
 		/// </summary>
 		internal static bool CheckTextDirectionCore(TextDirection textDirection) {
-			return textDirection == TextDirection.LeftToRightBottomToTop || textDirection == TextDirection.TopToBottomLeftToRight;
+			return textDirection == TextDirection.TopToBottomRightToLeft || textDirection == TextDirection.LeftToRightBottomToTop || textDirection == TextDirection.TopToBottomLeftToRight;
 		}
 		protected override VerticalAlignment GetVerticalAlignment(TextDirection textDirection) {
 			if(CheckTextDirection(textDirection))
