@@ -251,8 +251,11 @@ namespace CYMENEX.IxriVik.Drawing {
                 // The measurer must be a GdiPlusFontInfoMeasurer; any other type throws an
                 // InvalidCastException here.
                 OUTLINETEXTMETRIC? otm = GetOutlineTextMetrics(((GdiPlusFontInfoMeasurer)gdiMeasurer).MeasureGraphics, out fontCharsetInfo);
-                // otm is read before HasValue is checked, so a font without outline metrics throws
-                // here.
+                // A font without outline metrics keeps the base calculation.
+                if (!otm.HasValue) {
+                    base.CalculateFontVerticalParameters(measurer, allowCjkCorrection);
+                    return;
+                }
                 Ascent = otm.Value.otmTextMetrics.tmAscent;
                 Descent = otm.Value.otmTextMetrics.tmDescent;
                 // Line spacing has no external leading: ascent plus descent only.
@@ -464,6 +467,14 @@ namespace CYMENEX.IxriVik.Drawing {
                 measurer.ReleaseCachedHdc();
                 measurer.Dispose();
                 measurer = null;
+            }
+            if (hdcGraphicsModifier != null) {
+                hdcGraphicsModifier.Dispose();
+                hdcGraphicsModifier = null;
+            }
+            if (hdcMeasureGraphics != null) {
+                hdcMeasureGraphics.Dispose();
+                hdcMeasureGraphics = null;
             }
             base.Dispose();
         }
