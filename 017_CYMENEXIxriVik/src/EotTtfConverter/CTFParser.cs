@@ -6,8 +6,8 @@ namespace CYMENEX.IxriVik.EotTtfConverter
 {
     /// <summary>
     /// Converts between plain sfnt table layout and a compact form where glyf travels as separate
-    /// data and code streams and loca is rebuilt on decode. Each instance keeps its table directory
-    /// between calls.
+    /// data and code streams and loca is rebuilt on decode. Each call rebuilds the table directory
+    /// from its input.
     /// </summary>
     class CTFParser
     {
@@ -68,8 +68,9 @@ namespace CYMENEX.IxriVik.EotTtfConverter
                 glyfTable.SetDataForDecode(data, code, maxpTable.SfntMaxpTable.NumGlyphs, headTable.SfntHeadTable.IndexToLocFormat);
                 glyfTable.Unpack();
                 // Replaces any loca entry with offsets built from the decoded glyphs.
+                if (!this.tableDirectory.ContainsKey(SfntTags.Loca))
+                    offsetTable.numTables++;
                 this.tableDirectory[SfntTags.Loca] = CtfTable.Create(SfntTags.Loca, glyfTable.GetLoca(), false);
-                offsetTable.numTables++;
             }
 
             // An entry with an all-zero tag is dropped along with its count.
@@ -274,6 +275,7 @@ namespace CYMENEX.IxriVik.EotTtfConverter
 
         void AddTables(int tablesCount, bool decode)
         {
+            this.tableDirectory.Clear();
             for (int i = 0; i < tablesCount; i++)
             {
                 SfntTag name = dataReader.ReadTag();
