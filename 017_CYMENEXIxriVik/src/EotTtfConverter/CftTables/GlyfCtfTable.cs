@@ -388,9 +388,9 @@ namespace CYMENEX.IxriVik.EotTtfConverter.CftTables {
 			int abs = Math.Abs(value);
 
 			if(value < 0) {
-				// Negative values from 250 to 755 use the three byte 0xFD form instead of the 0xFA
+				// Negative values of 250 or more use the three byte 0xFD form instead of the 0xFA
 				// prefix. Read255Short reads that as a signed short.
-				if(abs >= 250 && abs < 750 + 6) {
+				if(abs >= 250) {
 					writer.WriteByte(0xFD);
 					writer.WriteByte((byte)(value >> 8));
 					writer.WriteByte((byte)(value & 0xff));
