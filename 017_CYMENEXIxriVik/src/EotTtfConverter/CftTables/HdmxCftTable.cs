@@ -51,6 +51,8 @@ namespace CYMENEX.IxriVik.EotTtfConverter.CftTables {
 					int magnitudeValue = reader.ReadByte() - gnw;
 					WriteMagnitudeValue(bitWriter, magnitudeValue);
 				}
+				for (int pad = numGlyphs + 2; pad < recordSize; pad++)
+					reader.ReadByte();
 			}
 			// All size and max-width pairs are written together ahead of the bit stream, which is
 			// the layout Unpack reads back with ReadPixelPerEmList.
@@ -137,6 +139,8 @@ namespace CYMENEX.IxriVik.EotTtfConverter.CftTables {
 					// unchanged.
 					writer.WriteByte((byte)value);
 				}
+				for (int pad = numGlyphs + 2; pad < recordSize; pad++)
+					writer.WriteByte(0);
 			}
 		}
 		/// <summary>
