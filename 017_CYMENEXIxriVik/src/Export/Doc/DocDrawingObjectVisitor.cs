@@ -37,9 +37,9 @@ namespace CYMENEX.IxriVik.Export.Doc {
 		int shapeIdentifier;
 		/// <summary>
 		/// Start value for generated OLE ids. Each generated id takes the next number, so the first
-		/// is "_1400014000". The counter belongs to this visitor instance.
+		/// is "_1400014000". The counter is shared by all visitor instances.
 		/// </summary>
-		int counter = 1400014000;
+		static int counter = 1400014000;
 		
 		public DocDrawingObjectVisitor(IDocDrawingObjectsExporter exporter, DrawingObjectContainerRun run) {
 			this.exporter = exporter;
@@ -157,7 +157,7 @@ namespace CYMENEX.IxriVik.Export.Doc {
 			return result;
 		}
 		string GenerateOleObjectId() {
-			return String.Format("_{0}", this.counter++);
+			return String.Format("_{0}", counter++);
 		}
 		void AppendOleShapeTextBoxWithEmbeddedContent(OfficeArtShapeContainer container, ModelPicture embeddedObject, IEmbeddedObjectContent embeddedObjectContent) {
 			ProxyOleShapeTextBox oleShapeWithEmbeddedContent = new ProxyOleShapeTextBox(embeddedObject, embeddedObjectContent);
@@ -478,6 +478,8 @@ namespace CYMENEX.IxriVik.Export.Doc {
 		/// connector can be looked up in the shared map.
 		/// </summary>
 		void AfterExportChildItems() {
+			if (this.isGroupMember)
+				return;
 			for (int i = 0; i < connectors.Count; i++)
 				RegisterConnectionRule(connectors[i]);
 		}
