@@ -7,7 +7,7 @@ namespace CYMENEX.IxriVik.Export.Html {
 	/// <summary>
 	/// These are the fragments written by the HTML export. The first five are delimiters for
 	/// building markup, e.g. OpenTag + TagIsClose + Body + CloseTag gives "&lt;/body&gt;". Values
-	/// are written as they stand, such as "para" and "&amp;nbsp".
+	/// are written as they stand, such as "p" and "&amp;nbsp".
 	/// </summary>
 	public static class HtmlKeywords {
 		public static readonly string OpenTag = "<";
@@ -21,7 +21,7 @@ namespace CYMENEX.IxriVik.Export.Html {
 		public static readonly string Underline = "underline";
 		public static readonly string Italic = "italic";
 		public static readonly string Bold = "bold";
-		public static readonly string Paragraph = "para";
+		public static readonly string Paragraph = "p";
 		public static readonly string Code = "code";
 		public static readonly string NonBreakingSpace = "&nbsp";
 		public static readonly string ParagraphAlignment = "align";
