@@ -88,9 +88,9 @@ namespace CYMENEX.IxriVik.Export.OpenDocument {
 			this.WriteHelper.WritePageRefFieldAttributes(targetBookmarkRef);
 		}
 		/// <summary>
-		/// Takes the third space-separated word of the field code. For code text "PAGEREF _Toc123
-		/// \h" the split gives the field name at index 0, an empty string at index 1 from the
-		/// leading-space gap, and the bookmark at index 2. Fewer than three parts gives an empty
+		/// Takes the third space-separated word of the field code. For code text " PAGEREF
+		/// _Toc123 \h" the split gives an empty string at index 0 from the leading space, the field
+		/// name at index 1, and the bookmark at index 2. Fewer than three parts gives an empty
 		/// reference.
 		/// </summary>
 		string GetTargetBookmarkRef(RunIndex index) {
@@ -101,7 +101,7 @@ namespace CYMENEX.IxriVik.Export.OpenDocument {
 			}
 			String refText = bookmarkRefBuilder.ToString();
 			// Split on a single space keeps empty entries, so repeated spaces shift the index.
-			String[] splittedRef = refText.Trim().Split(' ');
+			String[] splittedRef = refText.Split(' ');
 			string result = string.Empty;
 			if (splittedRef.Length >= 3)
 				result = splittedRef[2];
