@@ -32,6 +32,10 @@ namespace CYMENEX.IxriVik.Export.OpenDocument {
 		/// exported as separate elements until the counter drops back.
 		/// </summary>
 		private bool isNestingAvailable = true;
+		/// <summary>
+		/// Value of the counter right after the unsupported field's code start that turned nesting off.
+		/// </summary>
+		private int nestingDisabledCounter = 0;
 		public bool FieldClosed {
 			get { return !CurrentState.IsInsideField; }
 		}
@@ -103,6 +107,7 @@ namespace CYMENEX.IxriVik.Export.OpenDocument {
 				// Unknown field types are written as expressions, and further code starts are
 				// ignored until the code ends.
 				isNestingAvailable = false;
+				nestingDisabledCounter = nestedFieldsInFieldCodeCounter;
 				newState.FieldExporter = new OpenDocumentExpressionFieldExporter(this);
 			}
 			SwitchToNextState(newState);
@@ -110,8 +115,8 @@ namespace CYMENEX.IxriVik.Export.OpenDocument {
 		public virtual void ExportFieldCodeEndRun() {
 			nestedFieldsInFieldCodeCounter--;
 			// Code ends of fields nested in an unsupported field's code are swallowed; only the
-			// outermost one resets nesting and ends the code.
-			if (!isNestingAvailable && nestedFieldsInFieldCodeCounter > 0)
+			// unsupported field's own one resets nesting and ends the code.
+			if (!isNestingAvailable && nestedFieldsInFieldCodeCounter >= nestingDisabledCounter)
 				return;
 			isNestingAvailable = true;
 			ExportFieldCodeEndRunCore();
