@@ -301,9 +301,9 @@ namespace CYMENEX.IxriVik.Export.OpenXml {
 			int twips = UnitConverter.ModelUnitsToTwips(modelUnits);
 			// One twip is 1/1440 inch and one EMU is 1/914400 inch, so one twip is 635 EMU; 91440
 			// / 144 is the same ratio. For example, 1440 twips gives 1440 * 91440 / 144 = 914400
-			// EMU. The product is computed in int before dividing, so twips above about 23485
+			// EMU. The product is computed in long before dividing, so large twips values do not
 			// overflow.
-			return twips * 91440 / 144;
+			return (int)((long)twips * 91440 / 144);
 		}
 		#endregion
 		/// <summary>
