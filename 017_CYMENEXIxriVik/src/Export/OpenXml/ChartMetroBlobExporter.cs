@@ -39,7 +39,7 @@ namespace CYMENEX.IxriVik.Export.OpenXml {
 			table.Add("/drs/e2oDoc.xml", GraphicFrameDocContentType);
 		}
 		protected internal override void AddCompressedPackages() {
-			AddCompressedPackageContent(@"drs\e2oDoc.xml", MainDocumentContentType, ExportDocumentContent());
+			AddCompressedPackageContent(@"drs\e2oDoc.xml", GraphicFrameDocContentType, ExportDocumentContent());
 			AddCompressedPackageContent(@"drs\downrev.xml", DownRevContentType, ExportDownRevContent());
 			AddCompressedPackageContent(@"_rels\.rels", "application/vnd.openxmlformats-package.relationships+xml", ExportPackageRelations());
 			// The content-types entry is added after the three parts before it; the override table
