@@ -345,8 +345,8 @@ namespace CYMENEX.IxriVik.Export.Rtf {
 		}
 		protected override Size GetDesiredPictureSize() {
 			// The picture size comes from the original size in model units, while the desired size
-			// comes from the image's twip size run through the unit converter.
-			return UnitConverter.ModelUnitsToTwips(Image.SizeInTwips);
+			// comes from the image's twip size.
+			return Image.SizeInTwips;
 		}
 		protected override SizeF GetPictureScale() {
 			RelativeRect rect = new RelativeRect(RectangleOffset.LeftOffset, RectangleOffset.TopOffset, RectangleOffset.RightOffset, RectangleOffset.BottomOffset);
