@@ -118,7 +118,7 @@ namespace CYMENEX.IxriVik.Export.WordML {
 			});
 		}
 		void WriteAngle(DrawingGradientFill gradientFill) {
-			if (gradientFill.Angle == 0)
+			if (GetAngle(gradientFill.Angle) == "0")
 				return;
 			WriteAttributeCore(() => Exporter.WriteAttributeString("angle", GetAngle(gradientFill.Angle)));
 		}
