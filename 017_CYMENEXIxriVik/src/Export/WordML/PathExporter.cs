@@ -36,7 +36,7 @@ namespace CYMENEX.IxriVik.Export.WordML {
 			}
 		}
 		void ProcessCoordSize(SizeF size) {
-			Exporter.WriteAttributeString("coordsize", $"{UnitConverter.ModelUnitsToTwipsF(size.Width)},{UnitConverter.ModelUnitsToTwipsF(size.Height)}");
+			Exporter.WriteAttributeString("coordsize", string.Format(CultureInfo.InvariantCulture, "{0},{1}", UnitConverter.ModelUnitsToTwipsF(size.Width), UnitConverter.ModelUnitsToTwipsF(size.Height)));
 		}
 		void ProcessPath(ShapeProperties shapeProperties) {
 			List<IOfficeDrawingProperty> properties = new List<IOfficeDrawingProperty>();
@@ -87,7 +87,7 @@ namespace CYMENEX.IxriVik.Export.WordML {
 								Debug.Assert(false);
 								return;
 							}
-							pathBuilder.Append(GetPathValue(points[currentPointIndex].X.Value) + "," + GetPathValue(points[currentPointIndex].Y.Value));
+							pathBuilder.Append((j > 0 ? "," : "") + GetPathValue(points[currentPointIndex].X.Value) + "," + GetPathValue(points[currentPointIndex].Y.Value));
 							currentPointIndex++;
 						}
 						break;
