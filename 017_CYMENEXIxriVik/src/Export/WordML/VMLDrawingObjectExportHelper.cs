@@ -151,7 +151,7 @@ namespace CYMENEX.IxriVik.Export.WordML {
 					writer.WriteStartElement("Relationship");
 					try {
 						writer.WriteAttributeString("Id", "rId1");
-						writer.WriteAttributeString("Type", OpenXmlExporter.ActiveXControlBinaryContentType);
+						writer.WriteAttributeString("Type", "http://schemas.microsoft.com/office/2006/relationships/activeXControlBinary");
 						// Only the file name is used as the target, since the relationships file
 						// sits in a _rels folder beside the .bin part, e.g. "activeX3.bin".
 						writer.WriteAttributeString("Target", Path.GetFileName(binFileName));
