@@ -262,7 +262,7 @@ namespace CYMENEX.IxriVik.Export.WordML
             ProcessStyle(canvas);
             ProcessAltText(canvas);
             ProcessCoordOriginInEmu(canvas.Offset.X, canvas.Offset.Y);
-            ProcessCoordSize(canvas.Size.Width, canvas.Size.Height);
+            ProcessCoordSizeInEmu(canvas.Size.Width, canvas.Size.Height);
             ProcessAllowInCell();
             ProcessAllowOverlap();
             ProcessButton();
@@ -491,7 +491,7 @@ namespace CYMENEX.IxriVik.Export.WordML
         void ProcessCoordOriginInEmu(float offsetXInModelUnit, float offsetYInModelUnit) {
             // The origin is left out only when both coordinates are zero.
             if (offsetXInModelUnit != 0 || offsetYInModelUnit != 0)
-                Exporter.WriteAttributeString("coordorigin", $"{UnitConverter.ModelUnitsToEmuF(offsetXInModelUnit)},{UnitConverter.ModelUnitsToEmuF(offsetYInModelUnit)}");
+                Exporter.WriteAttributeString("coordorigin", $"{UnitConverter.ModelUnitsToEmuF(offsetXInModelUnit).ToString(System.Globalization.CultureInfo.InvariantCulture)},{UnitConverter.ModelUnitsToEmuF(offsetYInModelUnit).ToString(System.Globalization.CultureInfo.InvariantCulture)}");
         }
         void ProcessCoordSize(GroupShapeProperties groupShapeProperties) {
             ProcessCoordSizeInEmu(groupShapeProperties.ChildTransform2D.Cx, groupShapeProperties.ChildTransform2D.Cy);
@@ -503,7 +503,7 @@ namespace CYMENEX.IxriVik.Export.WordML
             // The size is written unless both dimensions are zero, so a zero width with a nonzero
             // height is still written.
             if (width != 0 || height != 0)
-                Exporter.WriteAttributeString("coordsize", $"{width},{height}");
+                Exporter.WriteAttributeString("coordsize", $"{width.ToString(System.Globalization.CultureInfo.InvariantCulture)},{height.ToString(System.Globalization.CultureInfo.InvariantCulture)}");
         }
 
         void ProcessAllowInCell() {
