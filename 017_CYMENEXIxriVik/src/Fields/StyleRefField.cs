@@ -33,7 +33,7 @@ namespace CYMENEX.IxriVik.Fields {
 		}
 
 		public override string GetValue(LineFormatter formatter, DocumentModel documentModel) {
-			if (formatter != null)
+			if (formatter == null)
 				return string.Empty;
 			PieceTable mainPieceTable = documentModel.MainPieceTable;
 			// A paragraph style wins over a character style with the same name.
@@ -247,7 +247,7 @@ namespace CYMENEX.IxriVik.Fields {
 			if (sourcePieceTable.IsComment) {
 				CommentContentType commentContentType = sourcePieceTable.ContentType as CommentContentType;
 				if (commentContentType != null)
-					return sourcePieceTable.FindParagraph(commentContentType.ReferenceComment.Start);
+					return sourcePieceTable.DocumentModel.MainPieceTable.FindParagraph(commentContentType.ReferenceComment.Start);
 			}
 			if (sourcePieceTable.IsTextBox) {
 				ShapeTextBoxContentType shapeTextBoxContentType = sourcePieceTable.ContentType as ShapeTextBoxContentType;
