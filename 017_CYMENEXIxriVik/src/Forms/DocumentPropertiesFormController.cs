@@ -634,7 +634,7 @@ namespace CYMENEX.IxriVik.Forms {
 					// Negative or fractional input fails the unsigned parse and falls through to
 					// double, so "-5" and "2.5" both become doubles. Both parsers use the current
 					// culture.
-					if (uint.TryParse(text, out uintValue))
+					if (uint.TryParse(text, out uintValue) && uintValue <= int.MaxValue)
 						return (int)uintValue;
 					double doubleValue;
 					if (double.TryParse(text, out doubleValue))
