@@ -186,10 +186,12 @@ namespace CYMENEX.IxriVik.Forms {
             else
                 ctrl.RemoveSwitch("h");
 
-            // At 9, no \o switch is written and any existing one is kept. A value of 3 writes
+            // At 9, no \o switch is written and any existing one is removed. A value of 3 writes
             // "1-3".
             if (MaxLevelsValue != 9)
                 ctrl.SetSwitch("o", String.Format("1-{0}", MaxLevelsValue));
+            else
+                ctrl.RemoveSwitch("o");
 
             ctrl.ApplyDeferredActions();
         }
