@@ -341,8 +341,9 @@ namespace CYMENEX.IxriVik.Import.Doc {
 		}
 		public void ApplyProperties(CellMargins destination, DocumentModelUnitConverter unitConverter) {
 			// The conversion runs once, before the sides, so every selected side gets the same
-			// value. The result is written back into WidthUnit, which then holds model units
-			// rather than twips.
+			// value. WidthUnit holds model units while the sides are set, and its twips value is
+			// put back afterwards.
+			var originalValue = WidthUnit.Value;
 			if (WidthUnit.Type == WidthUnitType.ModelUnits)
 				WidthUnit.Value = unitConverter.TwipsToModelUnits(WidthUnit.Value);
 			if ((CellBorders & DocTableCellBorders.Bottom) == DocTableCellBorders.Bottom)
@@ -353,6 +354,7 @@ namespace CYMENEX.IxriVik.Import.Doc {
 				ApplyPropertiesCore(destination.Right);
 			if ((CellBorders & DocTableCellBorders.Top) == DocTableCellBorders.Top)
 				ApplyPropertiesCore(destination.Top);
+			WidthUnit.Value = originalValue;
 		}
 		/// <summary>
 		/// Type and Value are set inside one update so the margin never sees the new type paired
@@ -373,7 +375,7 @@ namespace CYMENEX.IxriVik.Import.Doc {
 			result.cellBorders = this.cellBorders;
 			result.endIndex = this.endIndex;
 			result.startIndex = this.startIndex;
-			result.widthUnit = this.widthUnit;
+			result.widthUnit = WidthUnitOperand.NonNegativeFromByteArray(this.widthUnit.GetBytes(), 0);
 			return result;
 		}
 	}
