@@ -329,6 +329,8 @@ namespace CYMENEX.IxriVik.Import.Doc
 		public override void Execute(DocPropertyContainer propertyContainer, BinaryReader dataStreamReader) {
 			// The Setted flag records that the left edge came from the file, so a value of zero
 			// can be told apart from one never given.
+			if (propertyContainer.TableRowInfo == null)
+				propertyContainer.TableRowInfo = TableRowInfo.CreateDefault(propertyContainer.DocumentModel);
 			propertyContainer.TableRowInfo.RowLeft = propertyContainer.UnitConverter.TwipsToModelUnits(Value);
 			propertyContainer.TableRowInfo.RowLeftSetted = true;
 		}
