@@ -31,7 +31,8 @@ namespace CYMENEX.IxriVik.Import.Doc {
 		/// </summary>
 		public void Write(System.IO.BinaryWriter writer) {
 			writer.Write(Opcode);
-			// Only the opcode and the color bytes are written, with no length byte in between.
+			// The opcode is followed by a length byte and then the color bytes.
+			writer.Write((byte)(colors.Count * 4));
 			for (int i = 0; i < colors.Count; i++)
 				writer.Write(colors[i].GetBytes());
 		}
