@@ -152,6 +152,7 @@ namespace CYMENEX.IxriVik.Import.Doc {
 		}
 		public void ResetCurrentField() {
 			shapeField = false;
+			controlField = false;
 			embeddedObject = false;
 			objectId = null;
 			objectType = string.Empty;
