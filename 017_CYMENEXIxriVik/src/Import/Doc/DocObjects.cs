@@ -36,15 +36,15 @@ namespace CYMENEX.IxriVik.Import.Doc {
 			IEnumerable<int> innerNotesPosition = contentIterator.NotesIterator.GetInnerNoteObjectsPosition(objectInfo.Position, objectInfo.Position + objectInfo.Text.Length);
 			int currentPosition = 0;
 			foreach (int innerPosition in innerNotesPosition) {
-				int length = innerPosition - objectInfo.Position;
+				int length = innerPosition - objectInfo.Position - currentPosition;
 				string text = objectInfo.Text.Substring(currentPosition, length);
-				yield return new DocObjectInfo(currentPosition, text);
+				yield return new DocObjectInfo(objectInfo.Position + currentPosition, text);
 				currentPosition += length;
 			}
 			if (currentPosition == 0)
 				yield return objectInfo;
 			else
-				yield return new DocObjectInfo(currentPosition, objectInfo.Text.Substring(currentPosition));
+				yield return new DocObjectInfo(objectInfo.Position + currentPosition, objectInfo.Text.Substring(currentPosition));
 		}
 		IList<DocObjectInfo> SplitByUnsupportedCharacters() {
 			List<DocObjectInfo> result = new List<DocObjectInfo>();
@@ -61,8 +61,8 @@ namespace CYMENEX.IxriVik.Import.Doc {
 							result.Add(new DocObjectInfo(currentPosition, part.ToString()));
 						// Clears the buffer so the next part starts empty.
 						part.Length = 0;
-						currentPosition = i + 1;
-						result.Add(new DocObjectInfo(currentPosition, TextCodes.OptionalHyphen.ToString()));
+						currentPosition = position + i + 1;
+						result.Add(new DocObjectInfo(position + i, TextCodes.OptionalHyphen.ToString()));
 						break;
 					case '\n':
 					case '\r':
@@ -81,8 +81,8 @@ namespace CYMENEX.IxriVik.Import.Doc {
 						if (part.Length > 0)
 							result.Add(new DocObjectInfo(currentPosition, part.ToString()));
 						part.Length = 0;
-						currentPosition = i + 1;
-						result.Add(new DocObjectInfo(currentPosition, TextCodes.NonBreakingHyphen.ToString()));
+						currentPosition = position + i + 1;
+						result.Add(new DocObjectInfo(position + i, TextCodes.NonBreakingHyphen.ToString()));
 						break;
 						default:
 							part.Append(c);
