@@ -370,6 +370,7 @@ namespace CYMENEX.IxriVik.Import.Doc
         protected void CreatedDocumentCutomPropertiesInfo()
         {
             // Id 1 is the code page; custom properties take ids 2, 3 and so on, in Names order.
+            this.customPropertiesInfoList.Clear();
             int id = 1;
             int currentOffset = this.GetOffsetAfterNames(this.GetOffsetBeforeNames());
             // The code page entry declares UTF-8 because every string in this section is written
@@ -408,7 +409,8 @@ namespace CYMENEX.IxriVik.Import.Doc
             if (this.ShouldCustomPropertiesExport())
             {
                 this.CreatedDocumentCutomPropertiesInfo();
-                writer.Write(this.customPropertiesInfoList[this.customPropertiesInfoList.Count - 1].Offset);
+                DocumentCustomPropertiesInfo last = this.customPropertiesInfoList[this.customPropertiesInfoList.Count - 1];
+                writer.Write(last.Offset + last.GetSize());
                 // Writes the table count, then the dictionary as id 0 at the offset just after the
                 // table. The offsets computed earlier assume exactly this layout.
                 writer.Write(this.GetCustomPropertiesCommonCount());
