@@ -119,7 +119,7 @@ namespace CYMENEX.IxriVik.Import.Doc {
 		/// field holds the last one, but both remain in Items.
 		/// </summary>
 		protected virtual bool TryRead(BinaryReader reader, OfficeArtRecordHeader header) {
-			if (header.TypeCode == (int)OfficeArtRecordType.OfficeArtFDGGBlock) {
+			if (header.TypeCode == (int)OfficeArtRecordType.OfficeArtFDG) {
 				drawingData = OfficeArtFileDrawingRecord.FromStream(reader, header);
 				Items.Add(drawingData);
 				return true;
