@@ -46,7 +46,7 @@ namespace CYMENEX.IxriVik.Import.Html {
 		protected internal override void DeleteOldOpenTag() {
 			base.DeleteOldOpenTag();
 			// Only closing the outermost list ends the list import.
-			if (Importer.Position.LevelIndex <= 0)
+			if (Importer.Position.LevelIndex < 0)
 				Importer.NumberingListImportHelper.EndImportList();
 		}
 		#endregion
