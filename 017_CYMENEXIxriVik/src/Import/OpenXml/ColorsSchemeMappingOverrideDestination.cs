@@ -54,18 +54,18 @@ namespace CYMENEX.IxriVik.Import.OpenXml {
 			lock (translationTable) {
 				// Each slot's current mapping is passed as the default, so a slot changes only
 				// when its attribute resolves. For example, bg1="dk1" sets Background1 to Dark1.
-				translationTable[SchemeColorValues.Background1] = Importer.GetEnumValue<ThemeColorIndex>(reader, "bg1", themeColorIndexTable, translationTable[SchemeColorValues.Background1]);
-				translationTable[SchemeColorValues.Background2] = Importer.GetEnumValue<ThemeColorIndex>(reader, "bg2", themeColorIndexTable, translationTable[SchemeColorValues.Background2]);
-				translationTable[SchemeColorValues.Text1] = Importer.GetEnumValue<ThemeColorIndex>(reader, "tx1", themeColorIndexTable, translationTable[SchemeColorValues.Text1]);
-				translationTable[SchemeColorValues.Text2] = Importer.GetEnumValue<ThemeColorIndex>(reader, "tx2", themeColorIndexTable, translationTable[SchemeColorValues.Text2]);
-				translationTable[SchemeColorValues.Accent1] = Importer.GetEnumValue<ThemeColorIndex>(reader, "accent1", themeColorIndexTable, translationTable[SchemeColorValues.Accent1]);
-				translationTable[SchemeColorValues.Accent2] = Importer.GetEnumValue<ThemeColorIndex>(reader, "accent2", themeColorIndexTable, translationTable[SchemeColorValues.Accent2]);
-				translationTable[SchemeColorValues.Accent3] = Importer.GetEnumValue<ThemeColorIndex>(reader, "accent3", themeColorIndexTable, translationTable[SchemeColorValues.Accent3]);
-				translationTable[SchemeColorValues.Accent4] = Importer.GetEnumValue<ThemeColorIndex>(reader, "accent4", themeColorIndexTable, translationTable[SchemeColorValues.Accent4]);
-				translationTable[SchemeColorValues.Accent5] = Importer.GetEnumValue<ThemeColorIndex>(reader, "accent5", themeColorIndexTable, translationTable[SchemeColorValues.Accent5]);
-				translationTable[SchemeColorValues.Accent6] = Importer.GetEnumValue<ThemeColorIndex>(reader, "accent6", themeColorIndexTable, translationTable[SchemeColorValues.Accent6]);
-				translationTable[SchemeColorValues.Hyperlink] = Importer.GetEnumValue<ThemeColorIndex>(reader, "hlink", themeColorIndexTable, translationTable[SchemeColorValues.Hyperlink]);
-				translationTable[SchemeColorValues.FollowingHyperlink] = Importer.GetEnumValue<ThemeColorIndex>(reader, "folHlink", themeColorIndexTable, translationTable[SchemeColorValues.FollowingHyperlink]);
+				translationTable[SchemeColorValues.Background1] = Importer.GetEnumValue<ThemeColorIndex>(reader, "bg1", themeColorIndexTable.Value, translationTable[SchemeColorValues.Background1]);
+				translationTable[SchemeColorValues.Background2] = Importer.GetEnumValue<ThemeColorIndex>(reader, "bg2", themeColorIndexTable.Value, translationTable[SchemeColorValues.Background2]);
+				translationTable[SchemeColorValues.Text1] = Importer.GetEnumValue<ThemeColorIndex>(reader, "tx1", themeColorIndexTable.Value, translationTable[SchemeColorValues.Text1]);
+				translationTable[SchemeColorValues.Text2] = Importer.GetEnumValue<ThemeColorIndex>(reader, "tx2", themeColorIndexTable.Value, translationTable[SchemeColorValues.Text2]);
+				translationTable[SchemeColorValues.Accent1] = Importer.GetEnumValue<ThemeColorIndex>(reader, "accent1", themeColorIndexTable.Value, translationTable[SchemeColorValues.Accent1]);
+				translationTable[SchemeColorValues.Accent2] = Importer.GetEnumValue<ThemeColorIndex>(reader, "accent2", themeColorIndexTable.Value, translationTable[SchemeColorValues.Accent2]);
+				translationTable[SchemeColorValues.Accent3] = Importer.GetEnumValue<ThemeColorIndex>(reader, "accent3", themeColorIndexTable.Value, translationTable[SchemeColorValues.Accent3]);
+				translationTable[SchemeColorValues.Accent4] = Importer.GetEnumValue<ThemeColorIndex>(reader, "accent4", themeColorIndexTable.Value, translationTable[SchemeColorValues.Accent4]);
+				translationTable[SchemeColorValues.Accent5] = Importer.GetEnumValue<ThemeColorIndex>(reader, "accent5", themeColorIndexTable.Value, translationTable[SchemeColorValues.Accent5]);
+				translationTable[SchemeColorValues.Accent6] = Importer.GetEnumValue<ThemeColorIndex>(reader, "accent6", themeColorIndexTable.Value, translationTable[SchemeColorValues.Accent6]);
+				translationTable[SchemeColorValues.Hyperlink] = Importer.GetEnumValue<ThemeColorIndex>(reader, "hlink", themeColorIndexTable.Value, translationTable[SchemeColorValues.Hyperlink]);
+				translationTable[SchemeColorValues.FollowingHyperlink] = Importer.GetEnumValue<ThemeColorIndex>(reader, "folHlink", themeColorIndexTable.Value, translationTable[SchemeColorValues.FollowingHyperlink]);
 			}
 		}
 	}
