@@ -89,11 +89,13 @@ namespace CYMENEX.IxriVik.Import.OpenXml {
 		/// </summary>
 		public override void ProcessElementClose(XmlReader reader) {
 			ContentControlBase contentControl = Importer.CurrentStructuredDocTag.ContentControl;
-			contentControl.Index = Importer.PieceTable.ContentControlList.Count;
-			if (DocumentModel.DocumentCapabilities.ContentControlsAllowed)
-				Importer.PieceTable.ContentControlList.Add(contentControl);
+			if (contentControl != null) {
+				contentControl.Index = Importer.PieceTable.ContentControlList.Count;
+				if (DocumentModel.DocumentCapabilities.ContentControlsAllowed)
+					Importer.PieceTable.ContentControlList.Add(contentControl);
+			}
 			Importer.StructuredDocumentTags.Pop();
-			if (Importer.CurrentStructuredDocTag != null)
+			if (contentControl != null && Importer.CurrentStructuredDocTag != null)
 				contentControl.Parent = Importer.CurrentStructuredDocTag.ContentControl;
 			base.ProcessElementClose(reader);
 		}
@@ -284,9 +286,11 @@ namespace CYMENEX.IxriVik.Import.OpenXml {
 			Destination handlerDestination = null;
 			while (handler == null && Importer.DestinationStack.Count > 0) {
 				handlerDestination = Importer.DestinationStack.Peek();
-				// A destination that is not an ElementDestination makes the null-conditional yield
-				// null rather than false, so it stays on the stack and the loop ends without a
-				// handler; only a failed table lookup pops and keeps searching outward.
+				// A destination that is not an ElementDestination stays on the stack and ends the
+				// loop without a handler; only a failed table lookup pops and keeps searching
+				// outward.
+				if (!(handlerDestination is ElementDestination))
+					break;
 				if ((handlerDestination as ElementDestination)?.ElementHandlerTable.TryGetValue(localName, out handler) == false)
 					removedDestinations.Push(Importer.DestinationStack.Pop());
 			}
