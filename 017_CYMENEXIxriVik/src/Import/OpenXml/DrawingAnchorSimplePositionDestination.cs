@@ -30,12 +30,12 @@ namespace CYMENEX.IxriVik.Import.OpenXml {
 				Importer.ThrowInvalidFile();
 			drawingObjectContainerProperties.HorizontalOffset = DocumentModel.UnitConverter.EmuToModelUnits(x);
 			drawingObjectContainerProperties.VerticalOffset = DocumentModel.UnitConverter.EmuToModelUnits(y);
-			// A simple position is an offset from the page's top-left corner, so the types and
-			// alignments are forced to match and to override earlier values.
+			// A simple position is an offset from the page's top-left corner, so the types are
+			// forced to match and the alignments are cleared, overriding earlier values.
 			drawingObjectContainerProperties.HorizontalPositionType = DrawingObjectHorizontalPositionType.Page;
 			drawingObjectContainerProperties.VerticalPositionType = DrawingObjectVerticalPositionType.Page;
-			drawingObjectContainerProperties.HorizontalPositionAlignment = DrawingObjectHorizontalPositionAlignment.Left;
-			drawingObjectContainerProperties.VerticalPositionAlignment = DrawingObjectVerticalPositionAlignment.Top;
+			drawingObjectContainerProperties.HorizontalPositionAlignment = DrawingObjectHorizontalPositionAlignment.None;
+			drawingObjectContainerProperties.VerticalPositionAlignment = DrawingObjectVerticalPositionAlignment.None;
 		}
 	}
 	#endregion
