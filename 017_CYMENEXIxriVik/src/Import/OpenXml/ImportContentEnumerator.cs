@@ -22,6 +22,7 @@ namespace CYMENEX.IxriVik.Import.OpenXml {
 		readonly bool leaveOpen;
 		XmlReader reader;
 		int destinationCount;
+		bool finished;
 		T currentItem;
 		public ImportContentEnumerator(OpenXmlStreamTextImporter importer, Func<T> getCurrentItem, Stream stream, bool leaveOpen) {
 			Guard.ArgumentNotNull(importer, "importer");
@@ -35,6 +36,25 @@ namespace CYMENEX.IxriVik.Import.OpenXml {
 		public T Current { get { return currentItem; } }
 		object IEnumerator.Current { get { return Current; } }
 		public void Dispose() {
+			try {
+				if (reader != null) {
+					try {
+						if (!finished) {
+							finished = true;
+							importer.EndImportContent(reader, destinationCount);
+							importer.EndImportMainDocument();
+						}
+					}
+					finally {
+						((IDisposable)reader).Dispose();
+						reader = null;
+					}
+				}
+			}
+			finally {
+				if (!leaveOpen)
+					stream.Dispose();
+			}
 		}
 		public bool MoveNext() {
 			// The first call opens the reader and starts the main document; destinationCount is
@@ -49,6 +69,7 @@ namespace CYMENEX.IxriVik.Import.OpenXml {
 			// default(T) would also stop the enumeration.
 			bool result = object.Equals(currentItem, default(T));
 			if (result) {
+				finished = true;
 				importer.EndImportContent(reader, destinationCount);
 				importer.EndImportMainDocument();
 			}

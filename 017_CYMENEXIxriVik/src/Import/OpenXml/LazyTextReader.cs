@@ -118,6 +118,13 @@ namespace CYMENEX.IxriVik.Import.OpenXml {
 			}
 			return null;
 		}
+		protected override void Dispose(bool disposing) {
+			// The text provider is disposed with the reader, so an enumeration stopped early
+			// still releases what it holds.
+			if (disposing)
+				textProvider.Dispose();
+			base.Dispose(disposing);
+		}
 	}
 	#endregion
 }
