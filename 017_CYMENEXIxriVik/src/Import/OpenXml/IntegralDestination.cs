@@ -120,8 +120,8 @@ namespace CYMENEX.IxriVik.Import.OpenXml {
 			this.integralMathObject = integralMathObject;
 		}
 		public override void ProcessElementOpen(XmlReader reader) {
-			// A missing val attribute passes false as the default to GetOnOffValue.
-			SetHidden(Importer.GetOnOffValue(reader, "val", Importer.WordProcessingMathNamespaceConst, false));
+			// A missing val attribute passes true as the default to GetOnOffValue.
+			SetHidden(Importer.GetOnOffValue(reader, "val", Importer.WordProcessingMathNamespaceConst, true));
 		}
 	}
 	#endregion
