@@ -215,10 +215,13 @@ namespace CYMENEX.IxriVik.Import.OpenXml {
 			string valueStr = reader.Value;
 			if (!string.IsNullOrEmpty(valueStr)) {
 				uint value;
+				int signedValue;
 				// Parsed as unsigned and then cast, so values above int.MaxValue wrap: 4294967295
-				// becomes -1. Negative text such as -5 fails the parse.
+				// becomes -1. Negative text such as -5 is parsed as a signed value instead.
 				if (uint.TryParse(valueStr, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out value))
 					Action((int)value);
+				else if (int.TryParse(valueStr, System.Globalization.NumberStyles.Integer, System.Globalization.CultureInfo.InvariantCulture, out signedValue))
+					Action(signedValue);
 			}
 			return true;
 		}
