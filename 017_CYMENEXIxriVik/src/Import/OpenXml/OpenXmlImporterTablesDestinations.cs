@@ -14,10 +14,10 @@ namespace CYMENEX.IxriVik.Import.OpenXml {
 	public abstract class TableCellPropertiesDestinationBase : TablePropertiesBaseDestination<TableCellProperties> {
 		#region Fields
 		/// <summary>
-		/// Static, so one flag is shared by every instance of this type and its subtypes. The
+		/// Per instance, so each tcPr has its own flag. The
 		/// constructor clears it, the hMerge handler sets it, and ProcessElementClose reads it.
 		/// </summary>
-		static bool hMergePresent;
+		bool hMergePresent;
 		readonly TableCellProperties cellProperties;
 		#endregion
 		protected static ElementHandlerTable CreateElementHandlerTable() {
@@ -74,7 +74,7 @@ namespace CYMENEX.IxriVik.Import.OpenXml {
 		/// holds an hMerge element.
 		/// </summary>
 		protected static Destination OnTableCellHorizontalMerge(WordProcessingMLBaseImporter importer, XmlReader reader) {
-			hMergePresent = true;
+			GetThis(importer).hMergePresent = true;
 			return new TableCellHorizontalMergingStateDestination(importer, GetProperties(importer));
 		}
 		protected static Destination OnTableCellFitText(WordProcessingMLBaseImporter importer, XmlReader reader) {
@@ -123,11 +123,17 @@ namespace CYMENEX.IxriVik.Import.OpenXml {
 		}
 		public override void ProcessElementClose(XmlReader reader) {
 			// Without hMerge, the importer's current merging state is cleared so that a horizontal
-			// merge from an earlier cell does not carry over to this cell.
-			if(!hMergePresent)
+			// merge from an earlier cell does not carry over to this cell. A tcPr nested in a
+			// tracked change leaves the state of its cell alone.
+			if(!hMergePresent && ResetsCellMergingState)
 			Importer.CurrentCellMergingState = MergingState.None;
 			Properties.EndInit();
 		}
+		/// <summary>
+		/// Only a cell's own tcPr clears the importer's merging state; see
+		/// TableCellPropertiesDestination.
+		/// </summary>
+		protected virtual bool ResetsCellMergingState { get { return false; } }
 	}
 	#endregion
 	#region TableCellPropertiesDestination
@@ -186,6 +192,7 @@ namespace CYMENEX.IxriVik.Import.OpenXml {
 		protected TableCell Cell { get { return TableCellDestination.Cell; } }
 		#endregion
 		protected internal override ElementHandlerTable ElementHandlerTable { get { return handlerTable; } }
+		protected override bool ResetsCellMergingState { get { return true; } }
 	}
 	#endregion
 	#region TablePropertiesDestinationBase
