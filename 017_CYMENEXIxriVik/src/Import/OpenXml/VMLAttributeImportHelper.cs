@@ -382,10 +382,10 @@ namespace CYMENEX.IxriVik.Import.OpenXml {
 			values.CoordOriginY = VmlShape.CoordOrigin.Y;
 			values.Width = VmlShape.CoordSize.X;
 			values.Height = VmlShape.CoordSize.Y;
-			// Center is the midpoint of size and origin. For example, coordsize 21600 with origin
+			// Center is the origin plus half the size. For example, coordsize 21600 with origin
 			// 0 gives 10800.
-			values.CenterX = (VmlShape.CoordSize.X + VmlShape.CoordOrigin.X) / 2;
-			values.CenterY = (VmlShape.CoordSize.Y + VmlShape.CoordOrigin.Y) / 2;
+			values.CenterX = VmlShape.CoordOrigin.X + VmlShape.CoordSize.X / 2;
+			values.CenterY = VmlShape.CoordOrigin.Y + VmlShape.CoordSize.Y / 2;
 			values.PixelLineWidth = unitConverter.ModelUnitsToPixels(VmlShape.StrokeWeight);
 			values.EmuWidth = unitConverter.ModelUnitsToEmuF(size.Width);
 			values.EmuHeight = unitConverter.ModelUnitsToEmuF(size.Height);
