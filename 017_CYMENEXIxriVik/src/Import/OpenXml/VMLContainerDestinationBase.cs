@@ -119,6 +119,8 @@ namespace CYMENEX.IxriVik.Import.OpenXml {
 				return false;
 			if (ActiveX?.Content == null)
 				return false;
+			if (RootDrawingObject == null || RootDrawingObject.Type != DrawingObjectType.Picture)
+				return false;
 			return true;
 		}
 		/// <summary>
