@@ -56,7 +56,7 @@ namespace CYMENEX.IxriVik.Import.OpenXml {
 			// finishing produced.
 			vmlContainerDestinationBase.IsInline = IsInlineShape(vmlShape);
 			vmlContainerDestinationBase.FinishShape(vmlShape, containerShape);
-			if (containerShape.Type == DrawingObjectType.Canvas)
+			if (containerShape.Type == DrawingObjectType.Canvas && propertySourceShape != null)
 				ApplyChildTransform();
 		}
 		/// <summary>
