@@ -357,14 +357,16 @@ namespace CYMENEX.IxriVik.Import.OpenXml {
          return DrawingObjectVerticalPositionType.Paragraph;
       }
       DrawingTextAnchoringType GetDrawingTextAnchoringType(string value) {
-         // Comparison ignores case. Compound values such as "middle-center" fall to the default,
-         // Top.
+         // Comparison ignores case. Compound values such as "middle-center" keep their vertical
+         // part. Unknown values fall to the default, Top.
          switch (value.ToUpper()) {
             case "TOP":
                return DrawingTextAnchoringType.Top;
             case "MIDDLE":
+            case "MIDDLE-CENTER":
                return DrawingTextAnchoringType.Center;
             case "BOTTOM":
+            case "BOTTOM-CENTER":
                return DrawingTextAnchoringType.Bottom;
             default:
                return DrawingTextAnchoringType.Top;
