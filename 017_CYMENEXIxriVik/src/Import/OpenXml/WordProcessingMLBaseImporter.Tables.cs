@@ -410,11 +410,11 @@ namespace CYMENEX.IxriVik.Import.OpenXml
 			// Relations of any other type are ignored.
 			foreach (OpenXmlRelation relation in relations) {
 				switch (relation.Type) {
-					// The embedded data package is resolved against the document root folder with
+					// The embedded data package is resolved against the chart's folder with
 					// a plain stream. Colors and style are resolved against the chart's folder
 					// with seekable streams.
 					case "http://schemas.openxmlformats.org/officeDocument/2006/relationships/package":
-						package.Add("data", LookupPackageFileStreamByRelationId(importer, relation.Id, importer.DocumentRootFolder));
+						package.Add("data", LookupPackageFileStreamByRelationId(importer, relation.Id, chartFileRoot));
 						break;
 					case "http://schemas.microsoft.com/office/2011/relationships/chartColorStyle":
 						package.Add("colors", LookupPackageFileSeekableStreamByRelationId(importer, relation.Id, chartFileRoot));
