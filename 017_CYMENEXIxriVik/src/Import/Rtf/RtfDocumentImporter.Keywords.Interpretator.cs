@@ -84,13 +84,12 @@ namespace CYMENEX.IxriVik.Import.Rtf {
 			}
 		}
 		/// <summary>
-		/// Parameters that map to None, including unmapped ones, store nothing, so an earlier wrap
-		/// type stays.
+		/// Unmapped parameters store nothing, so an earlier wrap type stays.
 		/// </summary>
 		static void OnShapeWrapTextTypeKeyword(RtfImporter importer, int parameterValue, bool hasParameter) {
 			if (hasParameter) {
 				CYMENEX.IxriVik.Model.DrawingObjectTextWrapType parameterValueToText = ConvertDrawingObjectTextWrapType(parameterValue);
-				if (parameterValueToText == CYMENEX.IxriVik.Model.DrawingObjectTextWrapType.None)
+				if (parameterValueToText == CYMENEX.IxriVik.Model.DrawingObjectTextWrapType.None && !RtfDrawingKeywords.DrawingObjectTextWrapTypeTable.Value.ContainsValue(parameterValue))
 					return;
 				GetThis(importer).ShapeProperties.AddProperty(RtfDrawingKeywords.ShapeWrapTextType, (int)parameterValueToText);
 			}
