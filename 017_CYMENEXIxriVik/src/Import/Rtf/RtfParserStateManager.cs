@@ -64,9 +64,9 @@ namespace CYMENEX.IxriVik.Import.Rtf {
 			Guard.ArgumentNotNull(value, "Destination");
 			if (!Object.ReferenceEquals(value.PieceTable, destination.PieceTable) && updatePieceTableInfo) {
 				if (pieceTables.Count > 0) {
-					pieceTables.Pop();
+					RtfPieceTableInfo previousPieceTableInfo = pieceTables.Pop();
 					RtfPieceTableInfo pieceTableInfo = new RtfPieceTableInfo(Importer, value.PieceTable);
-					pieceTableInfo.Position.RtfFormattingInfo.UnicodeCharacterByteCount = PieceTableInfo.Position.RtfFormattingInfo.UnicodeCharacterByteCount;
+					pieceTableInfo.Position.RtfFormattingInfo.UnicodeCharacterByteCount = previousPieceTableInfo.Position.RtfFormattingInfo.UnicodeCharacterByteCount;
 					pieceTables.Push(pieceTableInfo);
 					Importer.ApplyDefaultFont(false);
 				}
