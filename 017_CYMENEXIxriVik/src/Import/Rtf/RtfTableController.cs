@@ -41,8 +41,9 @@ namespace CYMENEX.IxriVik.Import.Rtf {
 			else if (nestedTables < 0)
 				PopParentTable(nestedTables);
 			else {
+				RtfTableCell parentCell = CurrentTable.ParentCell;
 				FinishTable();
-				CreateCurrentTable();
+				CreateCurrentTable(parentCell);
 			}
 		}
 		/// <summary>
@@ -72,10 +73,12 @@ namespace CYMENEX.IxriVik.Import.Rtf {
 			}
 		}
 		protected internal virtual void CreateCurrentTable() {
-			this.currentTable = new RtfTable(reader.Importer);
 			// This must be read before StartNewRow replaces the current cell. At this point it is
 			// still the outer cell, or null for a top-level table.
-			RtfTableCell parentCell = RowController.CellController.CurrentCell;
+			CreateCurrentTable(RowController.CellController.CurrentCell);
+		}
+		void CreateCurrentTable(RtfTableCell parentCell) {
+			this.currentTable = new RtfTable(reader.Importer);
 			currentTable.ParentCell = parentCell;
 			if (parentCell != null) {
 				RtfTableCollection currentTables;
