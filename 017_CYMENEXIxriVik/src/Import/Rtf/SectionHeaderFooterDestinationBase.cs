@@ -14,6 +14,7 @@ namespace CYMENEX.IxriVik.Import.Rtf {
 		protected Section Section { get { return section; } }
 		public override void FinalizePieceTableCreation() {
 			base.FinalizePieceTableCreation();
+			RemoveEmptyHeaderFooter();
 		}
 		/// <summary>
 		/// Subclasses decide when a header or footer counts as empty and remove it.
