@@ -9,7 +9,7 @@ namespace CYMENEX.IxriVik.Import.Rtf {
 		#region TranslationTables
 		static KeywordTranslatorTable CreateFieldKeywords() {
 			KeywordTranslatorTable table = new KeywordTranslatorTable();
-			table.Add("msprePr", new TranslateKeywordHandler(OnSPreProperties));
+			table.Add("msPrePr", new TranslateKeywordHandler(OnSPreProperties));
 			table.Add("msub", new TranslateKeywordHandler(OnSub));
 			table.Add("msup", new TranslateKeywordHandler(OnSup));
 			table.Add("me", new TranslateKeywordHandler(OnBaseElement));
