@@ -43,7 +43,7 @@ namespace CYMENEX.IxriVik.Internal {
 		/// not even the deletion fallback.
 		/// </summary>
 		public override void CreateRevision(ImportInputPositionBase position) {
-			if (!IsValidBookmark(PieceTable))
+			if (BookmarkInfo == null || !IsValidBookmark(PieceTable))
 				return;
 			base.CreateRevision(position);
 		}
