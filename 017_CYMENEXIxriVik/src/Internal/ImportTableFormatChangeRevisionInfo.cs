@@ -31,7 +31,8 @@ namespace CYMENEX.IxriVik.Internal {
 		/// The comparison is against the table of the cell at the position.
 		/// </summary>
 		protected override bool ShouldCreateRevision(ImportInputPositionBase position) {
-			return !revision.AreFormatsEqual(GetCurrentCell(position).Table);
+			Table table = GetCurrentCell(position)?.Table;
+			return table != null && !revision.AreFormatsEqual(table);
 		}
 	}
 }
