@@ -82,12 +82,12 @@ namespace CYMENEX.IxriVik.Internal {
 				// Object revisions are checked before bookmark revisions at each run. The run does
 				// not advance after a hit, so several revisions at one run come out on successive
 				// calls.
-				IRevisionInfo objectRevisionInfo = ObjectRevisionIterator.GetRevisionInfo(Position, true);
+				IRevisionInfo objectRevisionInfo = ObjectRevisionIterator.GetRevisionInfo(Position, CanJoin);
 				if (objectRevisionInfo != null) {
 					Current = objectRevisionInfo;
 					return true;
 				}
-				IRevisionInfo bookmarkRevisionInfo = BookmarkRevisionIterator.GetRevisionInfo(Position, true);
+				IRevisionInfo bookmarkRevisionInfo = BookmarkRevisionIterator.GetRevisionInfo(Position, CanJoin);
 				if (bookmarkRevisionInfo != null) {
 					Current = bookmarkRevisionInfo;
 					return true;
@@ -101,6 +101,7 @@ namespace CYMENEX.IxriVik.Internal {
 		}
 		public void Reset(DocumentLogPosition logPosition) {
 			Position = new RevisionIteratorPosition(PieceTable, logPosition);
+			IsFinished = false;
 			ResetCore();
 		}
 		public void Reset() {
