@@ -7,9 +7,9 @@ namespace CYMENEX.IxriVik.Internal {
 		Area previousCheckedArea;
 		protected TableCellMergeSplitRevisionIteratorBase(PieceTable pieceTable)
 			: base(pieceTable) {
-			// The empty area covers only row 0, column 0, which at the start has not been
-			// reported; that cell is still examined because no revision exists yet.
-			this.previousCheckedArea = new Area(0, 0, 0, 0);
+			// The empty area covers no cell, since at the start nothing has been
+			// reported; every cell, including row 0, column 0, is examined.
+			this.previousCheckedArea = new Area(0, 0, -1, -1);
 		}
 		public IRevisionInfo GetRevisionInfo(RevisionIteratorPosition position, bool canJoin) {
 			if (position.TableCell == null || IsCheckedForward(position.TableCell))
