@@ -62,7 +62,7 @@ namespace CYMENEX.IxriVik.Layout
         {
             ContentControlComboBoxInplaceValueStorage result = new ContentControlComboBoxInplaceValueStorage();
             ListContentControl list = (ListContentControl)Control;
-            List<CYMENEX.IxriVik.Model.ContentControlListItem> values = list.Items;
+            List<CYMENEX.IxriVik.Model.ContentControlListItem> values = new List<CYMENEX.IxriVik.Model.ContentControlListItem>(list.Items);
             result.ContentControlComboBoxInplaceAllowedValues = values;
             if (values.Count == 0)
                 result.ContentControlComboBoxInplaceAllowedValues.Add(new CYMENEX.IxriVik.Model.ContentControlListItem(list, string.Empty, "(no entries)"));
