@@ -232,7 +232,7 @@ namespace CYMENEX.IxriVik.Layout.Engine {
 		}
 		bool ContainsColumnBreak(PageArea area) {
 			foreach (Column column in area.Columns) {
-				if (column.Rows.Last.Boxes.Last is ColumnBreakBox)
+				if (column.Rows.Last != null && column.Rows.Last.Boxes.Last is ColumnBreakBox)
 					return true;
 			}
 			return false;
