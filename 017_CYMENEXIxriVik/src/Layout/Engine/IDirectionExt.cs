@@ -122,8 +122,8 @@ namespace CYMENEX.IxriVik.Layout.Engine {
 				int jWidth = list[j].Width;
 				list[i] = new TextArea(startLoc, startLoc + jWidth);
 				list[j] = new TextArea(endLoc - iWidth, endLoc);
-				startLoc += jWidth + spaces[i];
-				endLoc -= iWidth + spaces[spaces.Length - 1 - i];
+				startLoc += jWidth + spaces[spaces.Length - 1 - i];
+				endLoc -= iWidth + spaces[i];
 			}
 			// With an odd count the middle area takes the position left between the two mirrored
 			// halves.
