@@ -40,7 +40,7 @@ namespace CYMENEX.IxriVik.Internal {
 		/// revision, not even the insertion fallback.
 		/// </summary>
 		public override void CreateRevision(ImportInputPositionBase position) {
-			if (!IsValidBookmark(PieceTable))
+			if (BookmarkInfo == null || !IsValidBookmark(PieceTable))
 				return;
 			base.CreateRevision(position);
 		}
