@@ -91,15 +91,12 @@ namespace CYMENEX.SyvoRia.Utils {
             return Add(item);
         }
         /// <summary>
-        /// Reads the name once so both lookups use the same key even if the item is renamed
-        /// meanwhile.
+        /// Reads the name once so the lookup uses it even if the item is renamed meanwhile. The
+        /// lookup and the Add are both done inside the lock.
         /// </summary>
         internal int AddIfNotAlreadyAddedThreadSafe(T item) {
             int index = -1;
             string name = item.Name;
-            if (innerDictionary.TryGetValue(name, out index))
-                return index;
-
             lock (locker) {
                 if (!innerDictionary.TryGetValue(name, out index))
                     index = Add(item);
