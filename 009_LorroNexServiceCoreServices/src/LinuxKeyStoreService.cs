@@ -86,7 +86,12 @@ public class LinuxKeyStoreService : IKeyStoreService
         Directory.CreateDirectory(Path.GetDirectoryName(encryptedPath)!);
 
         var encrypted = EncryptKey(privateKey);
-        File.WriteAllBytes(encryptedPath, encrypted);
+        // A new file is created 0600, so the key is not readable by others before the chmod.
+        var options = new FileStreamOptions { Mode = FileMode.Create, Access = FileAccess.Write };
+        if (!OperatingSystem.IsWindows())
+            options.UnixCreateMode = UnixFileMode.UserRead | UnixFileMode.UserWrite;
+        using (var stream = new FileStream(encryptedPath, options))
+            stream.Write(encrypted);
         SetFilePermissions(encryptedPath);
 
         // Delete legacy plaintext file if it exists
