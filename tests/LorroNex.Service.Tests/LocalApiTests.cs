@@ -77,6 +77,25 @@ public class LocalApiTests : IClassFixture<ServiceFixture>
     }
 
     [Fact]
+    public async Task AclRules_AddWhileTheRuleFileIsLocked_KeepsTheStoredRules()
+    {
+        var client = _fixture.Client;
+        var created = await client.PostAsJsonAsync(LocalApiRoutes.AclRules, new { name = "kept" });
+        created.EnsureSuccessStatusCode();
+        var id = (await created.Content.ReadFromJsonAsync<JsonElement>()).GetProperty("id").GetString();
+
+        // Another program (an editor, a backup) holds the rule file while a rule is added.
+        using (new FileStream(Path.Combine(_fixture.Service.DataDir, "acl-rules.json"), FileMode.Open, FileAccess.Read, FileShare.None))
+        {
+            await client.PostAsJsonAsync(LocalApiRoutes.AclRules, new { name = "added" });
+        }
+
+        var listed = await client.GetFromJsonAsync<JsonElement>(LocalApiRoutes.AclRules);
+        Assert.Contains(listed.EnumerateArray(), r => r.GetProperty("id").GetString() == id);
+        await client.DeleteAsync(LocalApiRoutes.AclRule(id!));
+    }
+
+    [Fact]
     public void SecondServiceOnSameDataDirectory_ExitsWithCode2()
     {
         using var second = ServiceProcess.Start(_fixture.Service.DataDir);
