@@ -35,6 +35,19 @@ namespace CacheManager.Tarantool.Tests
         }
 
         [Fact]
+        public async Task AddOfAnExistingKey_ReturnsFalseAndKeepsTheRegion()
+        {
+            using var handle = CreateAsyncHandle<string>("duplicates");
+
+            Assert.True(await handle.AddAsync(Item("a", "orders", "v1")));
+            Assert.True(await handle.AddAsync(Item("b", "orders", "v2")));
+            Assert.False(await handle.AddAsync(Item("a", "orders", "v3")));
+
+            Assert.Equal("v1", (await handle.GetCacheItemAsync("a", "orders")).Value);
+            Assert.Equal("v2", (await handle.GetCacheItemAsync("b", "orders")).Value);
+        }
+
+        [Fact]
         public void ClearRegion_EmptiesOnlyThatRegion_SyncHandleWithSerializedValues()
         {
             var part = new ConfigurationBuilderCachePart();
