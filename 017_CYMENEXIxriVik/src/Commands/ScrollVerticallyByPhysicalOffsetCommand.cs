@@ -133,12 +133,7 @@ namespace CYMENEX.IxriVik.Commands {
 			set { logicalOffset = value; }
 		}
 		[System.ComponentModel.DescriptionAttribute("Gets the scroll distance applied to the current document view.")]
-		public override int AbsolutePhysicalVerticalOffset {
-			get {
-				double layoutUnitsPerModelUnit = (double)DocumentModel.LayoutUnitConverter.DocumentsToLayoutUnits(150) / DocumentModel.UnitConverter.DocumentsToModelUnits(150);
-				return (int)Math.Round(LogicalOffset * layoutUnitsPerModelUnit * ActiveView.ZoomFactor);
-			}
-		}
+		public override int AbsolutePhysicalVerticalOffset { get { return (int)Math.Round((double)(DocumentModel.ToDocumentLayoutUnitConverter.ToLayoutUnits(LogicalOffset) * ActiveView.ZoomFactor)); } }
 		#endregion
 	}
 	#endregion

@@ -82,10 +82,9 @@ internal sealed class CompiledRule
             .ToList();
         if (compiled.Count == 0)
         {
-            // Text with no usable entry must not widen to "any address": add matchers whose
-            // network bits lie outside the mask, so the AND + compare never succeeds.
-            compiled.Add(new CompiledCidr(Enumerable.Repeat((byte)0xFF, 4).ToArray(), new byte[4], false));
-            compiled.Add(new CompiledCidr(Enumerable.Repeat((byte)0xFF, 16).ToArray(), new byte[16], true));
+            // Text with no usable entry must not widen to "any address": an empty matcher never
+            // matches.
+            compiled.Add(new CompiledCidr([], [], false));
         }
         return compiled;
     }

@@ -358,15 +358,13 @@ namespace CYMENEX.IxriVik.Import.OpenXml {
       }
       DrawingTextAnchoringType GetDrawingTextAnchoringType(string value) {
          // Comparison ignores case. Compound values such as "middle-center" keep their vertical
-         // part. Unknown values fall to the default, Top.
-         switch (value.ToUpper()) {
+         // part, the word before the first '-'. Unknown values fall to the default, Top.
+         switch (value.Split('-')[0].ToUpper()) {
             case "TOP":
                return DrawingTextAnchoringType.Top;
             case "MIDDLE":
-            case "MIDDLE-CENTER":
                return DrawingTextAnchoringType.Center;
             case "BOTTOM":
-            case "BOTTOM-CENTER":
                return DrawingTextAnchoringType.Bottom;
             default:
                return DrawingTextAnchoringType.Top;
