@@ -29,7 +29,7 @@ namespace CYMENEX.IxriVik.Layout.Engine {
 			int freeSpace = Direction.Distance(rowBounds.End(Direction), position) - totalWidth;
 			// A trailing stretchable box is left out of the leveling, so its min width and its
 			// count are removed from the totals the leveler divides by.
-			JustifyAlignmentFreeSpaceLeveler leveler = CreateFreeSpaceLeveler(freeSpace, totalSpaceWidth - spaceMinWidth, spacesCount - (lastSpaceIsStretchableBox ? 1 : 0));
+			JustifyAlignmentFreeSpaceLeveler leveler = CreateFreeSpaceLeveler(freeSpace, totalSpaceWidth - (lastSpaceIsStretchableBox ? spaceMinWidth : 0), spacesCount - (lastSpaceIsStretchableBox ? 1 : 0));
 			foreach(Box box in Direction.Iterate(boxes, from, to)) {
 				Rectangle boxBounds = box.Bounds;
 				int currentMinWidth = GetSpaceBoxMinWidth(box);
