@@ -47,7 +47,7 @@ namespace CYMENEX.IxriVik.Layout.Engine {
 			if (result < 0 && orphanedObjectIndex < 0)
 				return null;
 			// An orphaned-object point above row 0 overrides the chain result.
-			if (orphanedObjectIndex > 0)
+			if (orphanedObjectIndex > 0 || result < 0)
 				result = orphanedObjectIndex;
 			return CreateRollbackPosition(position.Page, position.Page, column, result);
 		}
