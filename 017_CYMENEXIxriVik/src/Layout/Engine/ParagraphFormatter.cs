@@ -176,7 +176,7 @@ namespace CYMENEX.IxriVik.Layout.Engine {
 			// and the remaining notes are left for the restarted pass.
 			while (!FootnoteController.EmptyFormattingQueue) {
 				InnerParagraphFormatResult result = MoveToNextColumn();
-				if (result.Status == InnerParagraphFormatStatus.ContinueAfterRestart)
+				if (result.Status == InnerParagraphFormatStatus.ContinueAfterRestart || result.Status == InnerParagraphFormatStatus.ColumnBalancingAborted)
 					return result;
 			}
 			// Endnotes are formatted only when the caller allows it. Any status other than Finish
