@@ -99,6 +99,7 @@ namespace CYMENEX.IxriVik.Layout.Engine {
 		/// rows yet.
 		/// </summary>
 		protected override void CalculateTextAreasCore(System.Collections.Generic.IList<ParagraphFrameBox> paragraphFrameItems, System.Collections.Generic.IList<DrawingObjectBox> floatingObjectItems, System.Collections.Generic.IList<FloatingTableBox> floatingTableItems, System.Drawing.Rectangle bounds, TextAreaCollectionEx result) {
+			base.CalculateTextAreasCore(paragraphFrameItems, floatingObjectItems, floatingTableItems, bounds, result);
 			if(RowsController.CommentHeadingSize.IsEmpty)
 				return;
 			if(bounds.Y > RowsController.CommentHeadingSize.Height || RowsController.CurrentColumn.Rows.Count > 0)
