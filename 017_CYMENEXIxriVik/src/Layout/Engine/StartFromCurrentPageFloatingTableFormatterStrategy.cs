@@ -269,10 +269,10 @@ namespace CYMENEX.IxriVik.Layout.Engine {
         Rectangle GetParentCellBounds() {
             Rectangle columnBounds = ParentFormatter.RowsController.CurrentColumn.Bounds;
             TableCell tableCell = Table.ParentCell;
-            int leftMargin = tableCell.GetActualLeftMargin().Value;
-            int rightMargin = tableCell.GetActualRightMargin().Value;
-            int topMargin = tableCell.GetActualTopMargin().Value;
-            int bottomMargin = tableCell.GetActualBottomMargin().Value;
+            int leftMargin = ToLayoutUnit(tableCell.GetActualLeftMargin().Value);
+            int rightMargin = ToLayoutUnit(tableCell.GetActualRightMargin().Value);
+            int topMargin = ToLayoutUnit(tableCell.GetActualTopMargin().Value);
+            int bottomMargin = ToLayoutUnit(tableCell.GetActualBottomMargin().Value);
             // For example, a column 600 wide with cell margins 10 and 15 gives a width of 575,
             // starting at X + 10.
             return new Rectangle(columnBounds.X + leftMargin, columnBounds.Y + topMargin, columnBounds.Width - leftMargin - rightMargin, columnBounds.Height - topMargin - bottomMargin);
