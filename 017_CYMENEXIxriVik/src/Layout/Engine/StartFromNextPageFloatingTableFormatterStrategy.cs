@@ -19,7 +19,7 @@ namespace CYMENEX.IxriVik.Layout.Engine {
         /// Relative offsets are measured from the client top of the table's first page, not from
         /// the parent row.
         /// </summary>
-        protected override int TopOffset { get { return Pages.First.ClientBounds.Y; } }
+        protected override int TopOffset { get { return ParentFormatter.PageController.CalculatePageClientBounds(ParentFormatter.PageAreaController.PageController.CurrentSection).Y; } }
 
         protected override int GetOriginY() {
             return GetSecondPageY();
