@@ -18,7 +18,7 @@ namespace CYMENEX.IxriVik.Layout.Engine {
 		public override FormatterState Type { get { return FormatterState.FloatingObject; } }
 		protected override bool CanUseBox { get { return true; } }
 		protected override bool IsTerminatorChar(char ch) {
-			return Iterator.IsFloatingObjectAnchorRun();
+			return !Iterator.IsFloatingObjectAnchorRun();
 		}
 		public override FormatResult ContinueFormat() {
 			// If this run lies past the last position that fits on the page, the anchor belongs on
