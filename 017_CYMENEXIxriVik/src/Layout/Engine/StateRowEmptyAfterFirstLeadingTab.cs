@@ -75,7 +75,7 @@ namespace CYMENEX.IxriVik.Layout.Engine {
 				Formatter.RollbackToLastTab();
 			}
 			// A row with no height yet has fitted nothing but the syllable, so it takes the last
-			// box's height and must fit the column before the row can end with a hyphen.
+			// box's height and must fit the column before the row can end.
 			if (CurrentRow.Height <= 0) {
 				SetCurrentRowHeightToLastBoxHeight();
 				CanFitCurrentRowToColumnResult canFit = RowsController.CanFitCurrentRowToColumn();
@@ -86,7 +86,7 @@ namespace CYMENEX.IxriVik.Layout.Engine {
 					return Formatter.RollbackToStartOfRow(canFit);
 				}
 			}
-			return EndRowWithHyphen(FormatterState.RowEmpty);
+			return EndRow(FormatterState.RowEmpty);
 		}
 	}
 	#endregion
