@@ -61,7 +61,7 @@ namespace CYMENEX.IxriVik.Layout.Engine {
 				return FormatResult.Success;
 			// Page and column breaks return without ending the row, so the break state can place
 			// its mark.
-			char currentChar = Iterator.CurrentChar;
+			char currentChar = Formatter.Iterator.CurrentChar;
 			if (currentChar == '\u000C') {
 				return FormatResult.Success;
 			}
