@@ -99,7 +99,7 @@ namespace CYMENEX.IxriVik.Layout.Export {
 			float[] widths = borderCalculator.GetLineWidthsInLayoutUnits(border.Style, borderWidth);
 			float actualWidth = borderCalculator.GetActualWidthInLayoutUnits(border.Style, borderWidth);
 			GraphicsPainterWrapper painterWrapper = new GraphicsPainterWrapper(Painter, HorizontalLinePainter, VerticalLinePainter, UnderlinePainter);
-			CYMENEX.IxriVik.Model.IColorProvider colorProvider = documentModel;
+			CYMENEX.IxriVik.Model.IColorProvider colorProvider = this.colorProvider ?? documentModel;
 			// The number of widths picks the painter. Three widths get the double painter, five
 			// get the triple painter, and any other count falls through to the single painter.
 			if (widths.Length == 3)
