@@ -17,8 +17,8 @@ namespace CYMENEX.IxriVik.Layout {
                 var y = CalculateAbsoluteFloatingObjectYCore(location.VerticalPositionType, location.Y - 1, placementInfo);
                 // When the frame would overrun the page bottom it is pulled up to end at the
                 // bottom, but never above zero. Example: bottom 1000, Y 900, height 200 gives 800.
-                if (location.Y + location.Height > placementInfo.PageBounds.Bottom)
-                    y = System.Math.Max(0, placementInfo.PageBounds.Bottom - location.Height);
+                if (y + unitConverter.ToLayoutUnits(location.Height) > placementInfo.PageBounds.Bottom)
+                    y = System.Math.Max(0, placementInfo.PageBounds.Bottom - unitConverter.ToLayoutUnits(location.Height));
                 return y;
             }
             var alignBounds = CalculateAlignBounds(location, placementInfo);
