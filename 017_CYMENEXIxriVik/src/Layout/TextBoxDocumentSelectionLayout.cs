@@ -52,6 +52,7 @@ namespace CYMENEX.IxriVik.Layout {
 				textBoxFrameSelection.DisplayTransform = drawingBox.CreateTransformUnsafe(); 
 				textBoxFrameSelection.HitTestTransform = drawingBox.CreateBackwardTransformUnsafe();
 				AddNestedItem(pageIndex, textBoxFrameSelection); 
+				this.textBoxFrameSelection = textBoxFrameSelection;
 				return;
 			}
 		}
