@@ -29,7 +29,7 @@ namespace CYMENEX.IxriVik.Menu
             AddMenuItem(menu, CYMENEX.IxriVik.Localization.IxriVikStringId.FindAndReplaceForm_BeginningOfLine, "^").BeginGroup = true;
             AddMenuItem(menu, CYMENEX.IxriVik.Localization.IxriVikStringId.FindAndReplaceForm_EndOfLine, "$");
             AddMenuItem(menu, CYMENEX.IxriVik.Localization.IxriVikStringId.FindAndReplaceForm_BeginningOfWord, "\\b");
-            AddMenuItem(menu, CYMENEX.IxriVik.Localization.IxriVikStringId.FindAndReplaceForm_EndOfWord, "\\B");
+            AddMenuItem(menu, CYMENEX.IxriVik.Localization.IxriVikStringId.FindAndReplaceForm_EndOfWord, "\\b");
             AddMenuItem(menu, CYMENEX.IxriVik.Localization.IxriVikStringId.FindAndReplaceForm_AnyOneCharacterInTheSet, "[ ]").BeginGroup = true;
             AddMenuItem(menu, CYMENEX.IxriVik.Localization.IxriVikStringId.FindAndReplaceForm_AnyOneCharacterNotInTheSet, "[^]");
             AddMenuItem(menu, CYMENEX.IxriVik.Localization.IxriVikStringId.FindAndReplaceForm_Or, "|");
