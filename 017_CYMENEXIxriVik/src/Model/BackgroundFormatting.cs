@@ -78,7 +78,7 @@ namespace CYMENEX.IxriVik.Model
 				EffectProperties.CopyFrom(value.EffectProperties);
 				// Uses the setter, so an equal fill is skipped and a different one goes into
 				// history.
-				Fill = value.Fill.CloneTo(DocumentModel);
+				Fill = value.Fill != null ? value.Fill.CloneTo(DocumentModel) : null;
 			}
 			finally {
 				DocumentModel.EndUpdate();
