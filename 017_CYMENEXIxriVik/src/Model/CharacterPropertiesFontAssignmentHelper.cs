@@ -23,9 +23,9 @@ namespace CYMENEX.IxriVik.Model {
 		public static void AssignFont(DocumentModel documentModel, CharacterFormattingBase characterProperties, DXFont font, bool forceAssignSameValues = true) {
 			if (forceAssignSameValues || characterProperties.FontName != font.Name)
 				characterProperties.FontName = font.Name;
-			// Rounds before doubling, using to-even rounding. For example, 10.5pt becomes 10 and
-			// then 20, not 21, while 11.5pt gives 24.
-			int doubleFontSize = (int)Math.Round(font.Size) * 2;
+			// Doubles before rounding, so half-point sizes are kept. For example, 10.5pt becomes 21,
+			// while 11.5pt gives 23.
+			int doubleFontSize = (int)Math.Round(font.Size * 2);
 			if (forceAssignSameValues || characterProperties.DoubleFontSize != doubleFontSize)
 				characterProperties.DoubleFontSize = doubleFontSize;
 			if (forceAssignSameValues || characterProperties.FontBold != font.Bold)
