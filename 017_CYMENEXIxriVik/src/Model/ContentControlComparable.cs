@@ -32,7 +32,7 @@ namespace CYMENEX.IxriVik.Model {
             else if (contentControl.StartRunIndex < this.runIndex)
                 return 1;
             else
-                return -1;
+                return 0;
         }
     }
 }
