@@ -75,10 +75,10 @@ namespace CYMENEX.IxriVik.Model {
 			var clone = (ContentControlDate)contentControlBase;
 			clone.Date = Date;
 			// Sets the format on the clone's own culture first. The next line then replaces that
-			// culture with the source's instance, so source and copy share one CultureInfo
-			// afterwards.
+			// culture with a separate copy of the source's culture, so source and copy do not
+			// share one CultureInfo afterwards.
 			clone.DateFormat = DateFormat;
-			clone.Culture = Culture;
+			clone.Culture = (CultureInfo)Culture.Clone();
 			clone.DateStorageFormat = DateStorageFormat;
 			clone.CalendarType = CalendarType;
 		}
