@@ -18,8 +18,8 @@ namespace CYMENEX.IxriVik.Model {
 			// Closing a group ends the copy manager's current group.
 			if (controlCopy.Type == ContentControlType.Group) copyManager.CurrentContentControlGroup = null;
 			var runIndex = targetPT.InsertContentControlEndRunCore(controlCopy, targetPos.ParagraphIndex, targetPos.LogPosition, false);
-			var newRun = targetPT.Runs[targetPos.RunIndex];
-			controlCopy.EndRunIndex = targetPos.RunIndex;
+			var newRun = targetPT.Runs[runIndex];
+			controlCopy.EndRunIndex = runIndex;
 			// Queued only after both run indexes are set.
 			copyManager.ContentControlsToUpdate.Add(controlCopy);
 			CopyCore(copyManager, newRun);
