@@ -22,7 +22,7 @@ namespace CYMENEX.IxriVik.Model {
             // Must be set before the copied contents are processed. Each
             // ContentControlGroupItem.Copy reads CurrentContentControlGroup as the parent of its
             // new item.
-            copyManager.CurrentContentControlGroup = this;
+            copyManager.CurrentContentControlGroup = newContentControl;
             this.CopyCore(newContentControl);
             return newContentControl;
         }
