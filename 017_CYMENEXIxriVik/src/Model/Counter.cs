@@ -26,10 +26,7 @@ public class Counter : INoteCounter {
 		items.RemoveRange(index, items.Count - index);
 		// Numbering resumes at the first removed value. If cached 1 to 5 are cleared from the
 		// third item, numbering continues at 3.
-		if (HasItems)
-			this.nextValue = item.Value;
-		else
-			this.nextValue = 1;
+		this.nextValue = item.Value;
 	}
 	protected internal List<CounterItem> InnerItems { get { return items; } }
 	protected internal bool HasItems { get { return items.Count > 0; } }
@@ -69,8 +66,8 @@ public class Counter : INoteCounter {
 				if (vim.IsRunVisible(referencedRunIndex))
 					break;
 				indices.Add(referencedRunIndex);
-				i--;
 			}
+			i--;
 		}
 		// Added in reverse so items stay in position order and the hidden notes are numbered
 		// before this note. With nextValue 4 and two hidden notes, they get 4 and 5 and this note
