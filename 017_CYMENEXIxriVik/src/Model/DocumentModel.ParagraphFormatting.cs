@@ -107,7 +107,7 @@ namespace CYMENEX.IxriVik.Model {
 			leftOptions.UseKeepLinesTogether = leftOptions.UseKeepLinesTogether && leftInfo.KeepLinesTogether == rightInfo.KeepLinesTogether;
 			leftOptions.UseWidowOrphanControl = leftOptions.UseWidowOrphanControl && leftInfo.WidowOrphanControl == rightInfo.WidowOrphanControl;
 			leftOptions.UseOutlineLevel = leftOptions.UseOutlineLevel && leftInfo.OutlineLevel == rightInfo.OutlineLevel;
-			leftOptions.UseShadingInfoIndex = leftInfo.ShadingInfoIndex == rightInfo.ShadingInfoIndex;
+			leftOptions.UseShadingInfoIndex = leftOptions.UseShadingInfoIndex && leftInfo.ShadingInfoIndex == rightInfo.ShadingInfoIndex;
 			return result;
 		}
 		#endregion
