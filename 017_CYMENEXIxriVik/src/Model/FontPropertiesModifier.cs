@@ -69,6 +69,12 @@ namespace CYMENEX.IxriVik.Model {
                 properties.ForeColorIndex = info.ForeColorIndex;
             if (options.UseUnderlineColorIndex)
                 properties.UnderlineColorIndex = info.UnderlineColorIndex;
+            if (options.UseHighlightColorIndex)
+                properties.HighlightColorIndex = info.HighlightColorIndex;
+            if (options.UseStrikeoutColorIndex)
+                properties.StrikeoutColorIndex = info.StrikeoutColorIndex;
+            if (options.UseShadingInfoIndex)
+                properties.ShadingInfoIndex = info.ShadingInfoIndex;
             if (options.UseFontUnderlineType)
                 properties.FontUnderlineType = info.FontUnderlineType;
             if (options.UseFontStrikeoutType)
@@ -81,6 +87,8 @@ namespace CYMENEX.IxriVik.Model {
                 properties.SmallCaps = info.SmallCaps;
             if (options.UseUnderlineWordsOnly)
                 properties.UnderlineWordsOnly = info.UnderlineWordsOnly;
+            if (options.UseStrikeoutWordsOnly)
+                properties.StrikeoutWordsOnly = info.StrikeoutWordsOnly;
             if (options.UseHidden)
                 properties.Hidden = info.Hidden;
             if (options.UseNoProof)
