@@ -51,9 +51,9 @@ namespace CYMENEX.IxriVik.Model {
             }
         }
         string FormatCore(object value, string formattedValue, string keyword) {
-            // Only a non-empty string value reaches the formatters. A null, empty or non-string
-            // value yields an empty result, whatever the keyword.
-            if (String.IsNullOrEmpty(value as string))
+            // Only a non-null value that is not an empty string reaches the formatters. A null or
+            // empty string value yields an empty result, whatever the keyword.
+            if (value == null || String.Empty.Equals(value))
                 return String.Empty;
 			else if (numberFormatter.ContainsKeyword(keyword))
 				return FormatAsNumber(value, formattedValue, keyword);
