@@ -236,9 +236,8 @@ namespace CYMENEX.IxriVik.Model.History
         {
             int controlIndex = PieceTable.FindContentControlIndexByRunIndex(insertedContentControl.StartRunIndex);
             ContentControlBase control = null;
-            // A result of 0 is treated like "not found", so the control at index 0 is never chosen
-            // as parent here.
-            if (controlIndex > 0)
+            // A negative result is treated like "not found", so no parent is chosen here.
+            if (controlIndex >= 0)
                 control = PieceTable.ContentControlList[controlIndex];
             insertedContentControl.Parent = control;
             SetAsParentForAllChildren(insertedContentControl);
@@ -249,11 +248,11 @@ namespace CYMENEX.IxriVik.Model.History
 
         protected override void UndoCore()
         {
-            // Parent is cleared before removal, so RemoveParentFromAllChildren gives the children
-            // a null parent.
-            insertedContentControl.Parent = null;
+            // Parent is cleared after RemoveParentFromAllChildren has handed the children back to
+            // it.
             PieceTable.ContentControlList.RemoveAt(insertedContentControlIndex);
             RemoveParentFromAllChildren(insertedContentControl);
+            insertedContentControl.Parent = null;
             DocumentModelStructureChangedNotifier.NotifyContentControlRemoved(PieceTable, PieceTable, insertedContentControlIndex);
         }
     }
