@@ -48,7 +48,7 @@ namespace CYMENEX.IxriVik.Model {
                     DocumentModelPosition.MoveForwardCore(pos);
                     break;
                 }
-                retryMove = !IsEndOfDocument(pos) && !filter.IsRunVisible(pos.RunIndex);
+                retryMove = !IsStartOfDocument(pos) && !filter.IsRunVisible(pos.RunIndex);
             }
             while (retryMove);
         }
