@@ -237,7 +237,7 @@ namespace CYMENEX.IxriVik.Model{
         [System.Security.SecuritySafeCritical]
         GCHandle GetHandleOfDataObject() {
             if (!handle.IsAllocated)
-                return GCHandle.Alloc(DocumentModel);
+                handle = GCHandle.Alloc(DocumentModel);
             return handle;
         }
         #endregion 
