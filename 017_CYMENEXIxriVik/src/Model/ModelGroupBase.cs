@@ -88,7 +88,7 @@ namespace CYMENEX.IxriVik.Model {
 			// One transaction so adding several items is undone as a single step.
 			DoTransactedChanges(delegate() {
 				foreach (IDrawingObject item in items) {
-					AddItemCore(item);
+					AddItemImpl(item);
 				}
 			});
 		}
