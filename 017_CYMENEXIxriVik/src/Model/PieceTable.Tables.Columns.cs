@@ -368,7 +368,7 @@ namespace CYMENEX.IxriVik.Model
 					TableRow nextRow = row.Next;
 					if (state == MergingState.Restart) {
 						// A Restart in the last row has nothing below to merge with.
-						if (rowIndex == lastRowIndex) {
+						if (nextRow == null) {
 							cell.Properties.VerticalMerging = MergingState.None;
 							continue;
 						}
