@@ -111,8 +111,8 @@ namespace CYMENEX.IxriVik.Model {
 		}
 		protected virtual void CopyDocumentModelContent(DocumentModelCopyManager copyManager, int length) {
 			copyManager.TableCopyHelper.TargetStartParagraphIndex = copyManager.TargetPosition.ParagraphIndex;
-			// Tables are excluded from this copy path through the table helper.
-			copyManager.TableCopyHelper.SuppressCopyTables = true;
+			// Tables are copied on this path through the table helper.
+			copyManager.TableCopyHelper.SuppressCopyTables = false;
             CopySectionOperation operation = SourceModel.CreateCopySectionOperation(copyManager);
 			operation.SuppressParentFieldsUpdate = SuppressParentFieldsUpdate;
 			operation.SuppressFieldsUpdate = SuppressFieldsUpdate;
