@@ -43,7 +43,7 @@ namespace CYMENEX.IxriVik.Model {
 					tableRowsCount[i] = second.Rows.Count;
 					TableRowCollection rows = second.Rows;
 					for (int j = 0, count = rows.Count; j < count; j++) {
-						TableRow row = second.Rows[j];
+						TableRow row = second.Rows[0];
 						// When the table properties differ, each moved row keeps its original
 						// table's properties as a row exception.
 						if (!tablePropertiesAreSame)
