@@ -47,8 +47,8 @@ namespace CYMENEX.IxriVik.Model {
 					return true;
 			}
 			ContentControlBase first = controls.First();
-			if (first.StartRunIndex < info.NormalizedStart.RunIndex)
-				return !CanEditContentControl(first);
+			if (first.StartRunIndex < info.NormalizedStart.RunIndex && !CanEditContentControl(first))
+				return true;
 			ContentControlBase last = controls.Last();
 			if (last.EndRunIndex > info.NormalizedEnd.RunIndex)
 				return !CanEditContentControl(last);
