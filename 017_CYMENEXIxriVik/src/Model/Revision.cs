@@ -35,9 +35,9 @@ namespace CYMENEX.IxriVik.Model {
 		/// </summary>
 		public bool IsVisible { get { return DocumentModel.AnnotationOptions.IsAuthorVisible(Author); } }
 		public override int GetHashCode() {
-			// Hashes the raw author, so a null author and an explicit default author compare equal
-			// yet may hash differently.
-			int authorHashCode = (author != null ? author.GetHashCode() : 0);
+			// Hashes the defaulted author, so a null author and an explicit default author compare equal
+			// and hash alike.
+			int authorHashCode = AuthorOrDefault.GetHashCode();
 			int userInfoHashCode = dateTime != null ? dateTime.GetHashCode() : 0;
 			return HashCodeHelper.Calculate((int)Type, authorHashCode, userInfoHashCode, this.PieceTable.GetHashCode());
 		}
