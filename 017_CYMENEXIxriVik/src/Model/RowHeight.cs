@@ -81,6 +81,7 @@ namespace CYMENEX.IxriVik.Model {
 			Container.BeginChanging(this.Properties.RowHeight);
 		}
 		protected override void OnEndAssign() {
+			Container.EndChanging();
 			base.OnEndAssign();
 		}
 		/// <summary>
