@@ -11,10 +11,10 @@ namespace CYMENEX.IxriVik.Model {
 			return MoveFromRevision != null || MoveToRevision != null || DeleteRevision != null || InsertRevision != null || PropertiesChangeRevision != null;
 		}
 		public bool HasVisibleRevisions() {
-			// The first revision that exists decides the result, in the order MoveFrom, MoveTo,
-			// Delete, Insert, PropertiesChange; a hidden earlier one hides later visible ones.
+			// True when any of MoveFrom, MoveTo, Delete, Insert or PropertiesChange exists and is
+			// visible.
 			// With none set it is false.
-			return MoveFromRevision?.IsVisible ?? MoveToRevision?.IsVisible ?? DeleteRevision?.IsVisible ?? InsertRevision?.IsVisible ?? PropertiesChangeRevision?.IsVisible ?? false;
+			return MoveFromRevision?.IsVisible == true || MoveToRevision?.IsVisible == true || DeleteRevision?.IsVisible == true || InsertRevision?.IsVisible == true || PropertiesChangeRevision?.IsVisible == true;
 		}
 		/// <summary>
 		/// Copies references, so both objects share the same revision instances afterwards.
