@@ -32,8 +32,8 @@ namespace CYMENEX.IxriVik.Model
             return merger.MergedProperties;
         }
         public override int GetHashCode() {
-            // Also hashes Properties.Info, which the equality check does not compare.
-            return CYMENEX.Utils.HashCodeHelper.Calculate(base.GetHashCode(), Properties.GeneralSettings.Info.GetHashCode(), Properties.Height.Info.GetHashCode(), Properties.WidthBefore.Info.GetHashCode(), Properties.WidthAfter.Info.GetHashCode(), Properties.CellSpacing.Info.GetHashCode(), Properties.Info.GetHashCode());
+            // Hashes only the property groups that the equality check compares.
+            return CYMENEX.Utils.HashCodeHelper.Calculate(base.GetHashCode(), Properties.GeneralSettings.Info.GetHashCode(), Properties.Height.Info.GetHashCode(), Properties.WidthBefore.Info.GetHashCode(), Properties.WidthAfter.Info.GetHashCode(), Properties.CellSpacing.Info.GetHashCode());
         }
         public bool AreFormatsEqual(TableRow row) {
             TableRowProperties rowProperties = row.Properties;
