@@ -85,7 +85,7 @@ namespace CYMENEX.IxriVik {
 					Painter.AddNewPage(page, i);
 				else
 					ExportPage(page, i);
-				skippedPages = page.NumSkippedPages;
+				skippedPages = newPage ? skippedPages + 1 : page.NumSkippedPages;
 				if(ProgressReflector != null)
 					ProgressReflector.RangeValue++;
 				// Background items are dropped per page, while the shape caches live for the whole
