@@ -174,8 +174,8 @@ namespace CYMENEX.IxriVik {
 				// These are scale factors that map the bitmap's pixel size to its size in layout
 				// units, so each tile is drawn at the image's actual size starting at the top-left
 				// of bounds.
-				float scaleX = imageActualSize.Width / img.Width;
-				float scaleY = imageActualSize.Height / img.Height;
+				float scaleX = (float)imageActualSize.Width / img.Width;
+				float scaleY = (float)imageActualSize.Height / img.Height;
 				brush.Transform = new DXMatrix(scaleX, 0, 0, scaleY, bounds.X, bounds.Y);
 				this.graphics.FillRectangle(brush, bounds);
 			}
