@@ -33,9 +33,9 @@ namespace CYMENEX.IxriVik.Printing {
                 return;
 
             clipRect = RectangleF.Intersect(gr.ClipBounds, clipRect);
-            float targetDpi = gdi.Dpi;
-            float sourceDpi = gdi.Graphics.DpiX;
-            // The clip is converted from Graphics.DpiX to the Dpi of the GdiGraphics wrapper.
+            float targetDpi = gdi.Graphics.DpiX;
+            float sourceDpi = gdi.Dpi;
+            // The clip is converted from the Dpi of the GdiGraphics wrapper to Graphics.DpiX.
             RectangleF clipRectInGraphicsDpi = GraphicsUnitConverter.Convert(clipRect, sourceDpi, targetDpi);
 
             Region defaultClip = gdi.Clip;
