@@ -9,6 +9,6 @@ namespace CYMENEX.IxriVik.Services.Implementation {
 	/// parameterless constructor, and TOwner must be a reference type implementing
 	/// IRichEditControl.
 	/// </summary>
-	public abstract class CommandRepositoryHolderBase<TCommandRepository, TOwner> where TCommandRepository : class, new() where TOwner : class, IRichEditControl {
+	public abstract partial class CommandRepositoryHolderBase<TCommandRepository, TOwner> where TCommandRepository : class, new() where TOwner : class, IRichEditControl {
 	}
 }
