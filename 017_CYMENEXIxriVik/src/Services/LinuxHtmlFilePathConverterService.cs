@@ -42,7 +42,7 @@ namespace CYMENEX.IxriVik.Services {
             return (ch >= 'A' && ch <= 'Z') || ch >= 'a' && ch <= 'z';
         }
         string NormalizePath(string value) {
-            if (Path.PathSeparator == '/' && IsDosAbsolutePath(value))
+            if (Path.DirectorySeparatorChar == '/' && IsDosAbsolutePath(value))
                 return "file://" + value;
             return value;
         }
