@@ -29,7 +29,7 @@ namespace CYMENEX.IxriVik.Tables.Native
 			// Example: widths 100 and 60 with minimums 40 and 20 give slack 100. Going from 160 to
 			// 120 needs 40, which the slack covers.
 			if (totalItemsWidth > deltaTableWidth)
-				CompressProportionallyWidthCore(grid, itemWidth, totalItemsWidth, deltaTableWidth);
+				CompressProportionallyWidthCore(grid, startIndex, itemWidth, totalItemsWidth, deltaTableWidth);
 			else
 			{
 				for (int i = startIndex; i <= endIndex; i++)
@@ -84,9 +84,9 @@ namespace CYMENEX.IxriVik.Tables.Native
 				remainTotalItemsWidth -= deltaWidth;
 			}
 		}
-		void CompressProportionallyWidthCore(TableGrid grid, List<int> items, int totalItemsWidth, int deltaTableWidth)
+		void CompressProportionallyWidthCore(TableGrid grid, int startIndex, List<int> items, int totalItemsWidth, int deltaTableWidth)
 		{
-			int itemsCount = grid.Columns.Count;
+			int itemsCount = items.Count;
 			// With no slack, the reduction is split evenly, the last column takes the remainder,
 			// and widths clamp at 0.
 			if (totalItemsWidth == 0)
@@ -96,7 +96,7 @@ namespace CYMENEX.IxriVik.Tables.Native
 				for (int i = 0; i < itemsCount; i++)
 				{
 					int deltaWidth = i != itemsCount - 1 ? deltaTableWidth / totalItemsWidth : remainDeltaTableWidth;
-					grid.Columns[i].Width = Math.Max(grid.Columns[i].Width - deltaWidth, 0);
+					grid.Columns[startIndex + i].Width = Math.Max(grid.Columns[startIndex + i].Width - deltaWidth, 0);
 					remainDeltaTableWidth -= deltaWidth;
 				}
 			}
@@ -107,7 +107,7 @@ namespace CYMENEX.IxriVik.Tables.Native
 					// Each share is taken from the remaining delta over the remaining slack, so
 					// rounding is absorbed later. Delta 8 over slacks 3, 3, 3 gives 2, 3, 3.
 					int deltaWidth = ((int)MathUtils.MulDivTrunc(deltaTableWidth, items[i], totalItemsWidth));
-					grid.Columns[i].Width -= deltaWidth;
+					grid.Columns[startIndex + i].Width -= deltaWidth;
 					deltaTableWidth -= deltaWidth;
 					totalItemsWidth -= items[i];
 					if (totalItemsWidth == 0)
