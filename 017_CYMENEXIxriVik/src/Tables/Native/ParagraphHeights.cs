@@ -148,7 +148,7 @@ namespace CYMENEX.IxriVik.Tables.Native {
 			// The box bounds are updated here before they are read below.
 			FloatingObjectSizeController fosc = new FloatingObjectSizeController(PieceTable, null);
 			fosc.UpdateFloatingObjectBox(objectBox, containerRun);
-			int ascentAndFree = Math.Max(heights.MaxAscentAndFree, box.Bounds.Width);
+			int ascentAndFree = Math.Max(heights.MaxAscentAndFree, box.Bounds.Height);
 			return new ParagraphHeights(ascentAndFree, heights.MaxDescent, heights.MaxFloatingObjectWidth, heights.MinHeight, heights.MaxHeight, heights.MaxSpaceHeight);
 		}
 	}
