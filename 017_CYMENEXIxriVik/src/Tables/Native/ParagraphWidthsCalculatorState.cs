@@ -105,6 +105,8 @@ namespace CYMENEX.IxriVik.Tables.Native {
 					FloatingObjectSizeController sizeController = new FloatingObjectSizeController(PieceTable, null);
 					sizeController.UpdateFloatingObjectBox(drawingObjectBox, drawingObjectRun);
 				}
+				else
+					return 0;
 			}
 			return box.Bounds.Width;
 		}
