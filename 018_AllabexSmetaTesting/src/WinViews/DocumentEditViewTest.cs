@@ -300,11 +300,11 @@ namespace Allabex.Smeta.Testing.WinViews
                         if (ctrl.Value.AspType == "gc_checkbox" && ctrl.Value.ColumnName.ToLower() == "CHECKED".ToLower())
                         {
                             var control = puv.GetGridControl(ctrl.Value.TableName) as KSGrid2;
-                            if (control != null)
+                            if (control != null && control.UltraGrid.Rows.Count > 0)
                             {
                                 var grid = control.UltraGrid;
-                                // One random row is picked. Next(0, 0) returns 0, and indexing an
-                                // empty grid then throws.
+                                // One random row is picked. An empty grid is skipped, since
+                                // Next(0, 0) returns 0 and indexing it would throw.
                                 foreach (UltraGridCell cell in grid.Rows[new Random().Next(0, grid.Rows.Count)].Cells)
                                 {
                                     if (cell.Column.Key.ToLower() == ctrl.Value.ColumnName.ToLower() || cell.Column.Key.ToLower() == ctrl.Value.KeyColumnName.ToLower())
