@@ -37,12 +37,12 @@ namespace Allabex.Smeta.Testing.WinViews
         {
             get
             {
-                // A composite dictionary form also counts as opened, but it leaves _form unset, so
-                // Form and Grid then refer to the previous list or null.
+                // A composite dictionary form also counts as opened; Form and Grid then apply only
+                // to a document list.
                 var form = TestingUtils.GetOpenForms(new List<Type> { typeof(DocumentListView), typeof(CompositeDictionaryViewUI) });
                 if (form != null)
                 {
-                    _form = form as DocumentListView;
+                    _form = form as BaseDocumentView;
                     if (_form != null)
                         ProcessUtils.SendProcessInfo("Открыт список \"" + _form.Text + "\".");
                     return true;
