@@ -59,6 +59,7 @@ namespace CYMENEX.Pdf.Drawing.DirectX
             }           
             else
             {
+                actualData.Data.Dispose();
                 var tileList = new D2D1BitmapTileList();
                 // The column and row counts round up, so the last column or row can be narrower.
                 // For example, w = 10000 with a limit of 4096 gives 3 columns.
@@ -84,7 +85,7 @@ namespace CYMENEX.Pdf.Drawing.DirectX
                             int tileH = endY - startY;
                             int tileW = endX - startX;
 
-                            var tileBitmap = this.CreateBitmap(fullImageData, new PdfImageParameters(tileW, tileH, docSize.ShouldInterpolate), new Point(startX, 0), image.IsMask, true);
+                            var tileBitmap = this.CreateBitmap(fullImageData, new PdfImageParameters(tileW, tileH, docSize.ShouldInterpolate), new Point(startX, startY), image.IsMask, true);
                             // Tile bounds are stored as fractions of the full image size, in the
                             // same 0..1 space as imageRectangle.
                             var tileRectangle = new PdfRectangle((double)startX / docSize.Width, (double)startY / docSize.Height, (double)endX / docSize.Width, (double)endY / docSize.Height);
