@@ -52,7 +52,7 @@ namespace CYMENEX.Pdf.Drawing {
             if(CanRedo) {
                 var item = redoStack.Pop();
 
-                item.Undo();
+                item.Redo();
                 undoStack.Push(item);
             }
         }
