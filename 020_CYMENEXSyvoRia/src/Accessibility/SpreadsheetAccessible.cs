@@ -182,7 +182,7 @@ namespace CYMENEX.SyvoRia.Accessibility {
 		protected List<HeaderTextBox> GetVisibleHeaders() {
 			if(spreadsheetControl == null)
 				return null;
-			if(headersType == HeadersType.Rows)
+			if(headersType == HeadersType.Vertical)
 				return Headers.RowBoxes;
 			return Headers.ColumnBoxes;
 		}
@@ -195,7 +195,7 @@ namespace CYMENEX.SyvoRia.Accessibility {
 			// Each pane describes one strip only, chosen by headersType, so a row pane never
 			// counts column headers.
 			if(spreadsheetControl.InnerControl != null && Headers != null) {
-				if(headersType == HeadersType.Rows)
+				if(headersType == HeadersType.Vertical)
 					info["RowHeaders"] = Headers.RowBoxes.Count;
 				else
 					info["ColumnHeaders"] = Headers.ColumnBoxes.Count;
@@ -206,7 +206,7 @@ namespace CYMENEX.SyvoRia.Accessibility {
 			// Children are built from the current layout boxes, so they reflect only the headers
 			// visible at the time of the rebuild.
 			if(spreadsheetControl != null && Headers != null)
-				if(headersType == HeadersType.Rows) {
+				if(headersType == HeadersType.Vertical) {
 					foreach(HeaderTextBox rh in Headers.RowBoxes)
 						Children.Add(new HeaderAccessible(spreadsheetControl, rh.Text, rh.ModelIndex, headersType));
 				} else {
@@ -222,11 +222,13 @@ namespace CYMENEX.SyvoRia.Accessibility {
 		}
 		public override Rectangle ClientBounds {
 			get {
-				if(spreadsheetControl == null)
+				if(spreadsheetControl == null || Headers == null)
 					return Rectangle.Empty;
 				// Bounds are the union of all visible header boxes, e.g. boxes at x 0..40 and
-				// 40..80 give a pane 80 wide. Min and Max throw on an empty list, so the strip
-				// must hold at least one header.
+				// 40..80 give a pane 80 wide. Min and Max throw on an empty list, so an empty
+				// strip yields empty bounds.
+				if(GetVisibleHeaders() == null || GetVisibleHeaders().Count == 0)
+					return Rectangle.Empty;
 				var x = GetVisibleHeaders().Min(n => n.Bounds.X);
 				var y = GetVisibleHeaders().Min(n => n.Bounds.Y);
 				var right = GetVisibleHeaders().Max(n => n.Bounds.Right);
@@ -235,7 +237,7 @@ namespace CYMENEX.SyvoRia.Accessibility {
 			}
 		}
 		protected override string GetName() {
-			if(headersType == HeadersType.Rows)
+			if(headersType == HeadersType.Vertical)
 				return "Vertical headers";
 			return "Horizontal headers";
 		}
