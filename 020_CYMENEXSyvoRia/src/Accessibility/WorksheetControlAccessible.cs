@@ -135,13 +135,13 @@ namespace CYMENEX.SyvoRia.Accessibility {
                 return null;
             HeaderTextBox rowBox = RowBoxes[row];
             HeaderTextBox columnBox = ColumnBoxes[column];
-            // Row and column are matched against each cell's index span, so a merged cell answers
+            // The header boxes' model indices are matched against each cell's index span, so a merged cell answers
             // for every position it covers. For example, a cell spanning rows 2 to 4 is returned
             // for row 3.
             CellAccessible accessible = FindAccessible(acc => {
                 CellAccessible cellAccessible = acc as CellAccessible;
-                if(cellAccessible != null && cellAccessible.leftColumnIndex <= column && cellAccessible.rightColIndex >= column &&
-                cellAccessible.topRowIndex <= row && cellAccessible.bottomRowIndex >= row)
+                if(cellAccessible != null && cellAccessible.leftColumnIndex <= columnBox.ModelIndex && cellAccessible.rightColIndex >= columnBox.ModelIndex &&
+                cellAccessible.topRowIndex <= rowBox.ModelIndex && cellAccessible.bottomRowIndex >= rowBox.ModelIndex)
                     return true;
                 return false;
             }) as CellAccessible;
