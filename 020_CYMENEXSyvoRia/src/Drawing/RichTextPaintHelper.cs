@@ -20,12 +20,22 @@ namespace CYMENEX.SyvoRia.Drawing {
         public void DrawItems() {
             if (actions == null)
                 return;
-            // The actions run with the origin and zoom modifiers applied, and each modifier is
-            // restored afterwards.
-            OriginModifier?.PerformActionRestored(() =>
+            // The actions run with the origin and zoom modifiers applied when they are set, and each
+            // modifier is restored afterwards.
+            Action drawZoomed = () =>
             {
-                ZoomModifier?.PerformActionRestored(() => DrawItemsCore());
-            });
+                if (ZoomModifier != null)
+                    ZoomModifier.PerformActionRestored(() => DrawItemsCore());
+                else
+                    DrawItemsCore();
+            };
+            if (OriginModifier != null)
+                OriginModifier.PerformActionRestored(() =>
+                {
+                    drawZoomed();
+                });
+            else
+                drawZoomed();
         }
         /// <summary>
         /// Clearing the list means each registered action runs at most once.
