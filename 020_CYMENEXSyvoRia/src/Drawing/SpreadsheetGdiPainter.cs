@@ -78,7 +78,7 @@ namespace CYMENEX.SyvoRia.Drawing {
 			// they take no horizontal space.
 			if (sourceFontCharacterSet != null && !sourceFontCharacterSet.ContainsChar(Text[index]))
 				return 0;
-			return base.GetCharABCWidths(Text[index]);
+			return base.GetCharABCWidths(index);
 		}
 	}
 	#endregion
