@@ -56,10 +56,12 @@ namespace CYMENEX.SyvoRia.Drawing {
 		}
 		#region IPatternLinePaintingSupport Members
 		public void DrawLine(DXPen pen, float x1, float y1, float x2, float y2) {
-			cache.Graphics.DrawLine(SystemDrawingConverter.CreatePen(pen), x1, y1, x2, y2);
+			using (Pen gdiPen = SystemDrawingConverter.CreatePen(pen))
+				cache.Graphics.DrawLine(gdiPen, x1, y1, x2, y2);
 		}
 		public void DrawLines(DXPen pen, PointF[] points) {
-			cache.Graphics.DrawLines(SystemDrawingConverter.CreatePen(pen), points);
+			using (Pen gdiPen = SystemDrawingConverter.CreatePen(pen))
+				cache.Graphics.DrawLines(gdiPen, points);
 		}
 		public void FillPath(DXBrush brush, DXGraphicsPath path) {
 			cache.Graphics.FillPath(SystemDrawingConverter.CreateBrush(brush), SystemDrawingConverter.UnwrapGraphicsPath(path));
