@@ -126,13 +126,13 @@ namespace CYMENEX.SyvoRia.Forms {
 		/// and refreshes the variants and the preview.
 		/// </summary>
 		void OnPropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e) {
-			// Picking a shading style resets Convergence, GradientType and Degree to the first
-			// variant of that style. IsSingleColorBothEnds is not copied here, so it keeps
-			// whatever the last applied variant set.
+			// Picking a shading style resets Convergence, GradientType, Degree and
+			// IsSingleColorBothEnds to the first variant of that style.
 			if (e.PropertyName == "GradientIndex") {
 				this.viewModel.Convergence = this.viewModel.FirstGradientVariant.Convergence;
 				this.viewModel.GradientType = this.viewModel.FirstGradientVariant.GradientType;
 				this.viewModel.Degree = this.viewModel.FirstGradientVariant.Degree;
+				this.viewModel.IsSingleColorBothEnds = this.viewModel.FirstGradientVariant.IsSingleColorBothEnds;
 			}
 			// The variant buttons paint with the current colours, so all four must be redrawn on a
 			// colour change as well as on a style change. The preview is redrawn too.
