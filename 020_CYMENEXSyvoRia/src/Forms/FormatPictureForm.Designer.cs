@@ -575,7 +575,7 @@ namespace CYMENEX.SyvoRia.Forms
             new CYMENEX.XtraEditors.Controls.EditorButton()});
             this.edtRotation.Properties.MaskSettings.Set("mask", ((object)("n0")));
             this.edtRotation.Properties.MaxValue = new decimal(new int[] {
-            250,
+            360,
             0,
             0,
             0});
