@@ -201,7 +201,7 @@ namespace CYMENEX.SyvoRia.Forms {
             // 
             resources.ApplyResources(this.btnOk, "btnOk");
             this.btnOk.AutoWidthInLayoutControl = true;
-            this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.btnOk.DialogResult = System.Windows.Forms.DialogResult.None;
             this.btnOk.Name = "btnOk";
             this.btnOk.StyleController = this.insertPivotTableFormLayoutControl;
             this.btnOk.Click += new System.EventHandler(this.btnOk_Click);
