@@ -68,10 +68,10 @@ namespace CYMENEX.SyvoRia.Forms {
         #region #SetBindings
         void SetBindings() {
             DataBindings.Add("Text", viewModel, "FormTitleMoreSortOptions", false, DataSourceUpdateMode.OnPropertyChanged);
-            // These bindings push values to the model only when the control validates. A value
-            // changed but not yet validated is not seen by the model.
-            chkSortAutomatically.DataBindings.Add("EditValue", viewModel, "SortAutomatically", false, DataSourceUpdateMode.OnValidation);
-            rgrpSortBy.DataBindings.Add("EditValue", viewModel, "SortByGrandTotal", false, DataSourceUpdateMode.OnValidation);
+            // These bindings push values to the model as soon as the control's value changes, so
+            // the model sees a change before the control validates.
+            chkSortAutomatically.DataBindings.Add("EditValue", viewModel, "SortAutomatically", false, DataSourceUpdateMode.OnPropertyChanged);
+            rgrpSortBy.DataBindings.Add("EditValue", viewModel, "SortByGrandTotal", false, DataSourceUpdateMode.OnPropertyChanged);
             rgrpSortBy.DataBindings.Add("Enabled", viewModel, "SortByEnabled", false, DataSourceUpdateMode.OnValidation);
             editValuesInSelectedRowColumn.DataBindings.Add("Enabled", viewModel, "SortByValuesEnabled", false, DataSourceUpdateMode.OnValidation);
             lblDescription.DataBindings.Add("Text", viewModel, "DescriptionSortOptions", false, DataSourceUpdateMode.OnValidation);
