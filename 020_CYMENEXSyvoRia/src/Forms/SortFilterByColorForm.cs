@@ -107,6 +107,7 @@ namespace CYMENEX.SyvoRia.Forms {
 			// 
 			resources.ApplyResources(this.btnOk, "btnOk");
 			this.btnOk.AutoWidthInLayoutControl = true;
+			this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
 			this.btnOk.Name = "btnOk";
 			this.btnOk.StyleController = this.sortFilterByColorFormLayoutControl;
 			// 
