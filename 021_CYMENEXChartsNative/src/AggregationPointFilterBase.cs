@@ -225,9 +225,9 @@ namespace CYMENEX.Charts.Native
 
             if (isFirst)
             {
-                // The post-decrement has no effect, so this only clamps the index into the list,
+                // Steps back to the bucket that may contain the argument, clamped into the list,
                 // then steps back over points with equal arguments to the first of them.
-                index = Math.Min(cacheEntry.Points.Count - 1, Math.Max(0, index--));
+                index = Math.Min(cacheEntry.Points.Count - 1, Math.Max(0, index - 1));
                 argument = cacheEntry.Points[index].Argument;
                 for (int i = index - 1; i >= 0; i--)
                 {
