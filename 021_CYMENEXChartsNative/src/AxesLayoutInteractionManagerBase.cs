@@ -64,8 +64,9 @@ namespace CYMENEX.Charts.Native {
             }
             // Every axis, primary or not, is thinned against the cached label bounds that lie
             // inside the axes.
-            foreach (GRealRect2D labelBounds in insideAxesLabelBounds)
-                overlappingResolver.ProcessLabelsThinOut(labelBounds);
+            if (overlappingResolver != null)
+                foreach (GRealRect2D labelBounds in insideAxesLabelBounds)
+                    overlappingResolver.ProcessLabelsThinOut(labelBounds);
         }
 
         protected double? GetIntersectionInternalValue(IAxisData axis) {
