@@ -105,8 +105,8 @@ namespace CYMENEX.Charts.Native {
 			double relativeCoord = (value - layout.Bounds.Start) / layout.Bounds.Length;
 			var range = layout.Interval.Range;
 			Transformation transformation = axis.AxisScaleTypeMap.Transformation;
-			// The result stays in transformed space and is not mapped back to a data value.
-			return AxisCoordCalculator.GetInternalValue(transformation.TransformForward(range.Min), transformation.TransformForward(range.Max), relativeCoord);
+			// The result is interpolated in transformed space and mapped back to a data value.
+			return transformation.TransformBackward(AxisCoordCalculator.GetInternalValue(transformation.TransformForward(range.Min), transformation.TransformForward(range.Max), relativeCoord));
 		}
 		public int GetRoundedInterval(double interval) {
 			// This is the pixel distance covered by one interval step from the start of the whole
