@@ -113,11 +113,11 @@ namespace CYMENEX.Charts.Native {
             return value;
         }
         public override bool IsCompatible(object value) {
-            // DateTime values also count as compatible with this time span scale.
-            return value is DateTime || value is TimeSpan;
+            // Only TimeSpan values are compatible with this time span scale.
+            return value is TimeSpan;
         }
         public override bool IsCompatibleType(Type type) {
-            return type != null && (type.IsAssignableFrom(typeof(DateTime)) || type.IsAssignableFrom(typeof(TimeSpan)));
+            return type != null && type.IsAssignableFrom(typeof(TimeSpan));
         }
         public override AxisScaleTypeMap Clone() {
             return new AxisTimeSpanMap(mapMeasureUnit, mapMeasureUnitMultiplier);
