@@ -303,11 +303,11 @@ namespace CYMENEX.Charts.Native {
         /// the curve.
         /// </summary>
         public override bool SplitBottomStrip(Dictionary<int, GRealPoint2D> currentPointByIndex, List<GRealPoint2D> resultDrawingPoints, List<GRealPoint2D> originalDrawingPoints, int index, double x, bool isLast) {
-            // Scans only segment start indices, which are multiples of BezierStep. If none reaches
-            // x, the passed index is used.
+            // Scans only segment end indices, which are multiples of BezierStep, and takes the
+            // segment that ends there. If none reaches x, the passed index is used.
             for(int i = BezierStep; i < originalDrawingPoints.Count; i += BezierStep) {
                 if(originalDrawingPoints[i].X >= Math.Round(x, 5)) {
-                    index = i;
+                    index = i - BezierStep;
                     break;
                 }
             }
@@ -345,13 +345,15 @@ namespace CYMENEX.Charts.Native {
         }
         protected override void SplitStrip(BezierColorizerSplitter.BezierPointInfo pointInfo, double prevPointValue, bool isExtremumValue, GeometryStripStyle stripStyle, ref bool needSplit, ref double currentT) {
             // A split is made only where the trend color changes. An extremum with an unchanged
-            // color still cuts the curve there.
+            // color still cuts the curve there, and after a cut the rest of the segment follows.
             if(previousStripStyle == null || !previousStripStyle.Equals(stripStyle)) {
                 currentT = SplitLastSegmentStrip(false, pointInfo, currentT, stripStyle);
                 previousStripStyle = stripStyle;
                 needSplit = true;
-            } else if(isExtremumValue)
-                AddSplitPoints(pointInfo.Point, pointInfo.PointParameterT, previousStripStyle);
+            } else if(isExtremumValue || needSplit) {
+                currentT = SplitLastSegmentStrip(false, pointInfo, currentT, previousStripStyle);
+                needSplit = true;
+            }
         }
     }
     public class BezierPointSplitter : BezierSplitter {
