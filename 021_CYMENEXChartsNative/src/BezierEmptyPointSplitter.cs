@@ -41,7 +41,7 @@ namespace CYMENEX.Charts.Native {
                     stripCandidate = ProcessNewStrip(secondStyle, bezierPoints[currentSegmentStartPointIndex - 3]);
                 }
             }
-            bool shouldAddNextSplitPoint = stripCandidate != null && stripCandidate.Style.ShouldAddNextSplitPoint;
+            bool shouldAddNextSplitPoint = stripCandidate != null && !stripCandidate.Style.Equals(style) && stripCandidate.Style.ShouldAddNextSplitPoint;
             if (stripCandidate == null || !stripCandidate.Style.Equals(style)) { 
                 // An empty-point strip takes this whole segment, and the new strip then starts at
                 // the segment's end.
