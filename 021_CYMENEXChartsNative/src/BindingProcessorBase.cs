@@ -237,7 +237,7 @@ namespace CYMENEX.Charts.Native {
 
         /// <summary>
         /// Removes are placed after earlier removes but before all other merged notices, so they
-        /// run first. Entries with a larger index are shifted down by the removed count. Example: a
+        /// run first. Non-remove entries with a larger index are shifted down by the removed count. Example: a
         /// list holding Insert(10,2), plus Remove(4,3), gives Remove(4,3), Insert(7,2). The shift
         /// changes Index on the stored objects, which for one-notice batches are the caller's own
         /// notices.
@@ -246,7 +246,8 @@ namespace CYMENEX.Charts.Native {
             var update = updatesDelta == 1 ? firstBatchUpdate : new DataSourceUpdateInfoBase<IBindingProvider>(firstBatchUpdate.Sender, firstBatchUpdate.Type, firstBatchUpdate.Index, batchDataCount);
             if(update.Type == ChartDataSourceUpdateType.Remove) {
                 //shift updates that will be applied after remove up
-                foreach(DataSourceUpdateInfoBase<IBindingProvider> upd in simplifyed) {
+                for(int i = lastRemoveUpdateIndex + 1; i < simplifyed.Count; i++) {
+                    DataSourceUpdateInfoBase<IBindingProvider> upd = simplifyed[i];
                     if(upd.Index > update.Index)
                         upd.Index -= update.Count;
                 }
