@@ -207,7 +207,7 @@ namespace CYMENEX.Charts.Native {
             }
             else {
                 updateBegin = startUpdateIndex;
-                residualBegin = correctedPointsCount;
+                residualBegin = MovingAveragePoints.Count;
                 // Output k belongs to point k + n - 1, so point startUpdateIndex maps to output
                 // startUpdateIndex - n + 1, capped at the count to append. For example, window 3
                 // with start 5 gives output 3.
@@ -216,13 +216,18 @@ namespace CYMENEX.Charts.Native {
                 // 1, which the loop then slides forward.
                 movingAverageValue = MovingAveragePoints[pointBegin - 1].Y;
                 if (pointBegin < MovingAveragePoints.Count) {
-                    // Removes at most n stale outputs, clamped to the end of the list.
+                    // Removes every stale output from pointBegin to the end of the list.
                     if (pointBegin + residualBegin > MovingAveragePoints.Count) {
                         residualBegin = MovingAveragePoints.Count - pointBegin;
                     }
                     MovingAveragePoints.RemoveRange(pointBegin, residualBegin);
                     UpperBandPoints.RemoveRange(pointBegin, residualBegin);
                     LowerBandPoints.RemoveRange(pointBegin, residualBegin);
+                }
+
+                for (int i = 0; i < pointBegin; i++) {
+                    min = Math.Min(min, LowerBandPoints[i].Y);
+                    max = Math.Max(max, UpperBandPoints[i].Y);
                 }
 
                 // Seeds the queue with the n values before the start, so each step can drop one
