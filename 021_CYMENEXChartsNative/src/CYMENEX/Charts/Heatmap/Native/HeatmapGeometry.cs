@@ -115,6 +115,8 @@ namespace CYMENEX.Charts.Heatmap.Native {
             int right = xSeparators[ReverseX ? 0 : xSeparators.Count - 1] + location.X;
             int bottom = ySeparators[ReverseY ? 0 : ySeparators.Count - 1] + location.Y;
             Bounds = xSeparators.Count == 0 || ySeparators.Count == 0 ? DXRectangle.Empty : new DXRectangle(left, top, right - left, bottom - top);
+            XSeparators = xSeparators.Select(x => x + location.X - left).ToList();
+            YSeparators = ySeparators.Select(y => y + location.Y - top).ToList();
         }
         /// <summary>
         /// Counts separators the coordinate has reached or passed; -1 means it lies before the
