@@ -8,11 +8,11 @@ namespace CYMENEX.Charts.Sankey.Native {
         public static ISankeyAlignmentCalculator Convert(SankeyNodeAlignmentCore nodeAlignment) {
             switch(nodeAlignment) {
                 case SankeyNodeAlignmentCore.Center: return new SankeyCenterAlignmentCalculator();
-                // Far maps to no calculator and falls through to return null, as does any value
+                // Near maps to no calculator and falls through to return null, as does any value
                 // not listed; callers must handle a null result.
-                case SankeyNodeAlignmentCore.Far: break;
-                // Near alignment is served by the bottom alignment calculator.
-                case SankeyNodeAlignmentCore.Near: return new SankeyBottomAlignmentCalculator();
+                case SankeyNodeAlignmentCore.Near: break;
+                // Far alignment is served by the bottom alignment calculator.
+                case SankeyNodeAlignmentCore.Far: return new SankeyBottomAlignmentCalculator();
             }
             return null;
         }
