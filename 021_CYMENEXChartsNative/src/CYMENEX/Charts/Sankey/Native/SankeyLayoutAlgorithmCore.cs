@@ -11,7 +11,7 @@ namespace CYMENEX.Charts.Sankey.Native {
         int verticalNodeIndent;
         int distanceBetweenLevels;
         DXRectangle bounds;
-        ISankeyAlignmentCalculator alignmentCalculator;
+        ISankeyAlignmentCalculator alignmentCalculator = SankeyAlignmentToCalculatorConverter.Convert(SankeyNodeAlignmentCore.Center);
 
         public List<SankeyLayoutLevel> Levels { get; set; }
         public Comparison<SankeyNodeLayoutInfo> NodeComparison { get; set; }
