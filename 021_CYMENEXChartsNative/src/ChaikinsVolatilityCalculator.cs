@@ -109,7 +109,7 @@ namespace CYMENEX.Charts.Native {
                     smoothingFactor = 2.0 / actualPointsCount;
                     // Resumes from the EMA just before the update point, or from the end of
                     // warm-up when the update is close to it.
-                    var index = startUpdateIndex <= actualPointsCount + 1 ? actualPointsCount - 1 : startUpdateIndex - 1;
+                    var index = startUpdateIndex <= actualPointsCount ? actualPointsCount - 1 : startUpdateIndex - 1;
                     resultEma = emaValues[index];
                     // Refills the lag queue with the previous period EMAs so the next CHV compares
                     // against the value pointsCount back.
