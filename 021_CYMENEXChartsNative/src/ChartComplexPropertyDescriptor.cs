@@ -45,7 +45,7 @@ namespace CYMENEX.Charts.Native {
         }
         protected override AttributeCollection CreateAttributeCollection() {
             AttributeCollection attrCollection = base.CreateAttributeCollection();
-            if(IsReady) {
+            if(IsReady && Last != null) {
                 // Adds the attributes of the last segment so that editors can treat the path like
                 // the leaf property.
                 Attribute[] combinedAttrs = new Attribute[attrCollection.Count + Last.Attributes.Count];
@@ -68,7 +68,7 @@ namespace CYMENEX.Charts.Native {
         /// Reading starts there, so any leading collection segments are skipped.
         /// </summary>
         int GetFirstNotIEnumerableMemberIndex() {
-            for(int i = 0; i < Descriptors.Count; i++)
+            for(int i = 0; Descriptors != null && i < Descriptors.Count; i++)
                 if(Descriptors[i] != null && (Descriptors[i].PropertyType.GetInterface("IEnumerable") == null || Descriptors[i].PropertyType == typeof(string))) return i;
             return -1;
         }
@@ -105,6 +105,8 @@ namespace CYMENEX.Charts.Native {
             int firstIndex = GetFirstNotIEnumerableMemberIndex();
             if(component != null && firstIndex >= 0) {
                 for(int i = firstIndex; i < Descriptors.Count; i++) {
+                    if(Descriptors[i] == null)
+                        return null;
                     if(result == null) {
                         if (Descriptors[i].ComponentType.IsAssignableFrom(component.GetType()) || Descriptors[i] is CalculatedPropertyDescriptorBase)
                             result = Descriptors[i].GetValue(component);
