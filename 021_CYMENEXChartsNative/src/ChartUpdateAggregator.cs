@@ -127,7 +127,8 @@ namespace CYMENEX.Charts.Native {
             CompatibleActionOnlyBySender,
             CompatibleAction,
             /// <summary>
-            /// The action was stored, and indexes in all groups must shift down past SeriesIndex.
+            /// Insert and remove cancelled out, so the action is not stored, and indexes in all
+            /// groups must shift down past SeriesIndex.
             /// </summary>
             RefreshGroup,
             /// <summary>
@@ -169,7 +170,7 @@ namespace CYMENEX.Charts.Native {
                 GroupInfo groupUpdateInfo = NeedAddUpdate(action);
                 // CompatibleActionOnlyBySender means an existing action already covers this one,
                 // so it is not stored.
-                if(groupUpdateInfo.GroupAction == GroupAction.CompatibleAction || groupUpdateInfo.GroupAction == GroupAction.RefreshGroup)
+                if(groupUpdateInfo.GroupAction == GroupAction.CompatibleAction)
                     updates.Add(action);
                 return groupUpdateInfo;
             }
@@ -328,6 +329,8 @@ namespace CYMENEX.Charts.Native {
             // Groups are offered the action in creation order; the first that accepts it ends the
             // search.
             foreach(UpdateActionsGroupBase group in updateGroups) {
+                if(groupsToRemove.Contains(group))
+                    continue;
                 GroupInfo groupInfo = group.TryAdd(update);
                 switch(groupInfo.GroupAction) {
                     case GroupAction.NotCompatibleAction:
@@ -376,8 +379,8 @@ namespace CYMENEX.Charts.Native {
                 else
                     Add(update);
             }
-            // Removal is deferred to the end of the batch, so groups marked earlier keep being
-            // offered actions for the rest of it.
+            // Removal is deferred to the end of the batch; groups marked earlier are skipped
+            // for the rest of it.
             RemoveGroups();
         }
         public IEnumerable<T> GetUpdates<T>() where T : IUpdateAction {
