@@ -51,9 +51,9 @@ namespace CYMENEX.Charts.Native {
             browser = environment.GetDataBrowser(dataMember, true);
             if(browser == null)
                 return false;
-            // This is decided once per browser, so Read skips the per-value type check for list
-            // browsers and compatible source types.
-            isTypedBrowser = browser is ListBrowser || IsCompatibleType(browser.DataSourceType);
+            // This is decided once per browser, so Read skips the per-value type check for
+            // compatible source types; list browsers keep the per-value check.
+            isTypedBrowser = !(browser is ListBrowser) && IsCompatibleType(browser.DataSourceType);
             return true;
         }
     }
