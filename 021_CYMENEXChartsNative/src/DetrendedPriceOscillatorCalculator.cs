@@ -39,6 +39,8 @@ namespace CYMENEX.Charts.Native {
 
             // Seeds min and max from the value at index 0, which the loop also recomputes and
             // plots.
+            if (refinedPoints.Count <= shiftNumber || movingAveragePoints.Count <= shiftNumber)
+                return ObjectsFactory.Default.CreateLineStrip();
             double indicatorMin = refinedPoints[0].GetValue(valueLevel) - movingAveragePoints[shiftNumber].Y;
             double indicatorMax = indicatorMin;
             LineStrip lineStrip = ObjectsFactory.Default.CreateLineStrip();
