@@ -81,13 +81,13 @@ public class GridLayoutCalculator : LayoutCalculator
                 if (x + lp.Bounds.Width > maxBounds.Bottom)
                 {
                     y += localCL + itemsDistance;
-                    maxCollapsedLineWidth += localCL + itemsDistance;
+                    maxCollapsedLineWidth = y - maxBounds.Left;
                     localCL = 0;
                     x = maxBounds.Top;
                 }
                 // The depth grows with the tallest collapsed item seen so far, on top of the depth
                 // of the earlier lines.
-                maxCollapsedLineWidth = Math.Max(lp.Bounds.Height, maxCollapsedLineWidth);
+                maxCollapsedLineWidth = Math.Max(y - maxBounds.Left + lp.Bounds.Height, maxCollapsedLineWidth);
                 localCL = Math.Max(lp.Bounds.Height, localCL);
                 bounds.Add(new DXRectangle(y, x, localCL, lp.Bounds.Width));
                 x += lp.Bounds.Width + itemsDistance;
