@@ -155,7 +155,8 @@ namespace CYMENEX.Charts.Native
                         var primaryGridSpan = layoutHelper.GetPrimaryGridSpan(unplacedItem);
                         var secondaryGridSpan = layoutHelper.GetSecondaryGridSpan(unplacedItem);
 
-                        if (CanPlaceInGrid(itemsMap, primaryIndex, linesCount, primaryGridSpan, secondaryGridSpan))
+                        if (CanPlaceInGrid(itemsMap, primaryIndex, linesCount, primaryGridSpan, secondaryGridSpan)
+                            && (autoPrimaryDimension || autoSecondaryDimension || (primaryIndex + primaryGridSpan <= primaryVisibleDimension && linesCount + secondaryGridSpan <= secondaryVisibleDimension)))
                         {
                             var unplacedItemIndex = items.IndexOf(unplacedItem);
                             for (var primarySpanIndex = 0; primarySpanIndex < primaryGridSpan; primarySpanIndex++)
