@@ -121,7 +121,7 @@ namespace CYMENEX.Charts.Native
                 if (allItemsFixed)
                     CalculateInitialItemInfoListsWhenOverflowCase(resizableWeightList);
                 else
-                    pixelsLength = CalculateInitialItemsInfoListsWhenNormalCase(fixedLengthList, resizableWeightList);
+                    pixelsLength = CalculateInitialItemsInfoListsWhenNormalCase(fixedLengthList, resizableWeightList) - noResizableLength;
             }
             else
                 CalculateInitialItemInfoListsWhenOverflowCase(resizableWeightList);
