@@ -41,9 +41,9 @@ namespace CYMENEX.Charts.Native {
             double max = Math.Min(first.Max, second.Max);
 
             MinMaxValues result = new MinMaxValues(min, max);
-            // Keeps the result only when its width is no greater than either input's width.
+            // Keeps the result only when its width is not negative and no greater than either input's width.
             // Otherwise the result is Empty.
-            if(result.Delta <= first.Delta && result.Delta <= second.Delta) return result;
+            if(result.Delta >= 0 && result.Delta <= first.Delta && result.Delta <= second.Delta) return result;
             return Empty;
         }
 
@@ -65,6 +65,8 @@ namespace CYMENEX.Charts.Native {
         }
 
         public static bool operator ==(MinMaxValues a, MinMaxValues b) {
+            if(a.IsEmpty && b.IsEmpty)
+                return true;
             if(a.IsEmpty ^ b.IsEmpty)
                 return false;
             return a.Min == b.min && a.Max == b.Max;
@@ -133,6 +135,8 @@ namespace CYMENEX.Charts.Native {
         }
 
         public bool Equals(MinMaxValues other) {
+            if(IsEmpty && other.IsEmpty)
+                return true;
             return Min == other.Min && Max == other.Max;
         }
 
