@@ -101,8 +101,8 @@ public class RangesSnapshot {
 		double min, max;
 		foreach(IAxisData axis in axes) {
 			if(axis.Reverse ^ primaryAxis.Reverse) {
-				min = 1 - maxDelta;
-				max = 1 - minDelta;
+				min = -maxDelta;
+				max = -minDelta;
 			} else {
 				min = minDelta;
 				max = maxDelta;
@@ -120,8 +120,8 @@ public class RangesSnapshot {
 			// to the main axis. If the secondary shows half and the main a quarter, the factor is
 			// 2, so a main shift of 0.1 moves the secondary by 0.2.
 			double deltaFactor = useDeltaFactor ? axis.VisualRange.Delta/axis.WholeRange.Delta/(primaryAxis.VisualRange.Delta/primaryAxis.WholeRange.Delta) : 1;
-			double axisMin = Correct(axisMinT + minDelta*deltaFactor);
-			double axisMax = Correct(axisMaxT + maxDelta*deltaFactor);
+			double axisMin = Correct(axisMinT + min*deltaFactor);
+			double axisMax = Correct(axisMaxT + max*deltaFactor);
 			// If clamping collapses or inverts the range, the axis keeps its current range.
 			if(axisMin > axisMax || axisMin == axisMax) {
 				axisMin = axisMinT;
