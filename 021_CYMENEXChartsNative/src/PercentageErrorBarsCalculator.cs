@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace CYMENEX.Charts.Native {
@@ -22,9 +23,9 @@ namespace CYMENEX.Charts.Native {
             double max = double.MinValue;
             foreach (RefinedPoint point in refinedPoints) {
                 double center = point.GetValue(ValueLevelInternal.Value);
-                // The half-height is the given percent of the point's own value: 10 percent of 50
+                // The half-height is the given percent of the magnitude of the point's own value: 10 percent of 50
                 // gives 5, so the bar spans 45 to 55.
-                double delta = 0.01 * percent * center;
+                double delta = 0.01 * percent * Math.Abs(center);
                 double top = center + delta;
                 if (top > max)
                     max = top;
