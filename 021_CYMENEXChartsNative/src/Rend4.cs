@@ -88,7 +88,7 @@ namespace CYMENEX.Charts.Native{
                     maxPos = i;
             }
 
-            if (maxPos - minPos > 0)
+            if (minPos >= 0 && maxPos - minPos > 0)
                 strip.BottomStrip = borderStrip.ExtractSubStrip(minPos, maxPos);
         }
 
