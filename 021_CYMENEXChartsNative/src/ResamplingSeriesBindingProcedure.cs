@@ -66,7 +66,7 @@ public class ResamplingSeriesBindingProcedure : SimpleSeriesBindingProcedure {
         // When the same interval is queried again, the scan resumes one row before the last
         // position found instead of starting at the interval start. This keeps forward scans from
         // being repeated.
-        Int32 begin = rdata == previousPoint ? Math.Max(rdata.StartIndex, previousPos - 1) : rdata.StartIndex;
+        Int32 begin = rdata == previousPoint && previousPos - 1 <= pos ? Math.Max(rdata.StartIndex, previousPos - 1) : rdata.StartIndex;
         Int32 index = (begin - rdata.StartIndex) / valueDensity;
         for(Int32 i = begin; i < rdata.EndIndex; i += valueDensity) {
             if(!(rdata.ResampledIntervalValues.Count > index))
@@ -127,8 +127,10 @@ public class ResamplingSeriesBindingProcedure : SimpleSeriesBindingProcedure {
                 Double nativeArgument = NativeToRefinedCallback(((IComparableDataMemberContainer)dataReader.DataMemberContainers[0]).ComparableValue);
                 if(nativeArgument < lastNativeArgument) {
                     fakePointAmount++;
-                    if(timeOut < fakePointAmount)
+                    if(timeOut < fakePointAmount) {
+                        listBrowser.Position = oldPos;
                         return null;
+                    }
                 }
                 lastNativeArgument = nativeArgument;
                 IComparable[] dataSourceValues = GetValues(dataReader);
