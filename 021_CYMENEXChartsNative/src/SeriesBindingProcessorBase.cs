@@ -100,13 +100,13 @@ namespace CYMENEX.Charts.Native {
         protected Tuple<bool, bool> ProcessUpdatesCore(DataSourceUpdateInfoCollection updates, bool seriesCountChanged, bool isContinuousData) {
             // On continuous data, an insert that lies after a remove is applied directly, remove
             // first, with the insert index used as given, e.g. Remove(0,1) with Insert(99,1). Only
-            // the insert's result is returned.
+            // the insert's result is returned, or the reset's result if the insert fails.
             if(isContinuousData && IsInsertAndRemoveUpdate(updates)) {
                 DataSourceUpdateInfoBase<IBindingProvider> removeUpd = updates[0].Type == ChartDataSourceUpdateType.Remove ? updates[0] : updates[1];
                 DataSourceUpdateInfoBase<IBindingProvider> insertUpd = updates[0].Type == ChartDataSourceUpdateType.Insert ? updates[0] : updates[1];
                 if(insertUpd.Index > removeUpd.Index) {
                     ProcessRemove(removeUpd.Index, removeUpd.Count);
-                    bool insertRes = ProcessInsert(insertUpd.Index, insertUpd.Count);
+                    bool insertRes = ProcessInsert(insertUpd.Index, insertUpd.Count) || ResetSeriesBinding();
                     return new Tuple<bool, bool>(insertRes, seriesCountChanged);
                 }
             }
