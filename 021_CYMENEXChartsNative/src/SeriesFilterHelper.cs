@@ -449,12 +449,14 @@ namespace CYMENEX.Charts.Native {
         }
         /// <summary>
         /// For example, "Order" under "Customer" gives "Customer.Order". The data member of the
-        /// root collection is not included.
+        /// root collection, when set, comes first.
         /// </summary>
         protected string GetFullName() {
             string fullName = string.Empty;
             if(Parent != null)
                 fullName = Parent.GetFullName();
+            else if(dataAdapter != null)
+                fullName = dataAdapter.DataMember;
             if(!String.IsNullOrEmpty(fullName))
                 fullName += ".";
             fullName += property.Name;
