@@ -654,7 +654,7 @@ namespace CYMENEX.Charts.Native {
 		}
 		public static SeriesPointDataContainer Create(string argument, double[] values, bool useInvariant = false) {
 			if (IsEmptyValues(values))
-				return Create(argument, values.Length);
+				return Create(argument, values.Length, useInvariant);
 			double numericArgument;
 			if (TryParseDouble(argument, useInvariant, out numericArgument))
 				return QualitativeNumericArgNumericValueSeriesPointDataContainer.CreateContainer(argument, numericArgument, values);
