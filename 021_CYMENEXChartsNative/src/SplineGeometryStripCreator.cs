@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 
 namespace CYMENEX.Charts.Native {
     /// <summary>
@@ -68,10 +69,11 @@ namespace CYMENEX.Charts.Native {
         /// </summary>
         internal override void CompleteFillingStrip(IList<RefinedPoint> points, List<IGeometryStrip> strips, IGeometryStrip currentStrip) {
             var bezierStrip = (BezierStrip)currentStrip;
+            int firstNewStrip = stripSplitter.Strips.Count;
             bezierStrip.CompleteFilling(points, stripSplitter);
             // The splitter's pieces are read from its Strips list after filling.
-            if(stripSplitter.Strips.Count > 0)
-                strips.AddRange(stripSplitter.Strips);
+            if(stripSplitter.Strips.Count > firstNewStrip)
+                strips.AddRange(stripSplitter.Strips.Skip(firstNewStrip));
             else {
                 currentStrip.CompleteFilling(points, DefaultBezierSplitter.Instance);
                 strips.Add(currentStrip);
