@@ -38,8 +38,8 @@ namespace CYMENEX.Charts.Native
             var lineStrip = (LineStrip)strip;
             var prev = coloredStripInfos.First();
             var shouldAddSplitPoint = lineStrip.Style.ShouldAddNextSplitPoint;
-            // Every step in this interval starts from the same point, the strip's last point
-            // before the loop.
+            // Each step in this interval starts where the previous one ended, beginning with the
+            // strip's last point before the loop.
             var lastPoint = lineStrip.Last();
             foreach (var item in coloredStripInfos)
             {
@@ -48,6 +48,7 @@ namespace CYMENEX.Charts.Native
                 if (shouldAddSplitPoint)
                 {
                     AddStripPoints(lineStrip, points[index], lastPoint, item);
+                    lastPoint = lineStrip.Last();
                 }
                 if (!lineStrip.Style.Equals(item.Style))
                 {
@@ -66,6 +67,7 @@ namespace CYMENEX.Charts.Native
                 {
                     AddStripPoints(lineStrip, points[index], lastPoint, item);
                 }
+                lastPoint = lineStrip.Last();
             }
             return lineStrip;
         }
