@@ -111,22 +111,28 @@ public class TimeIntervalSetCore
 			return list;
 		}
 		TimeCore begin = sortedByBeginTimeIntervals[0].Begin;
+		TimeCore runEnd = sortedByBeginTimeIntervals[0].End;
 		for (int i = 1; i < sortedByBeginTimeIntervals.Count; i++)
 		{
-			if (!IsIntersected(sortedByBeginTimeIntervals[i - 1], sortedByBeginTimeIntervals[i]))
+			if (!IsIntersected(new TimeIntervalCore(begin, runEnd), sortedByBeginTimeIntervals[i]))
 			{
-				TimeCore end = sortedByBeginTimeIntervals[i - 1].End;
+				TimeCore end = runEnd;
 				// Zero-length runs are dropped.
 				if (begin != end)
 				{
 					list.Add(new TimeIntervalCore(begin, end));
 				}
 				begin = sortedByBeginTimeIntervals[i].Begin;
+				runEnd = sortedByBeginTimeIntervals[i].End;
+			}
+			else if (sortedByBeginTimeIntervals[i].End > runEnd)
+			{
+				runEnd = sortedByBeginTimeIntervals[i].End;
 			}
 			// The final run is closed here because no later interval will close it.
 			if (i == sortedByBeginTimeIntervals.Count - 1)
 			{
-				TimeCore end2 = sortedByBeginTimeIntervals[i].End;
+				TimeCore end2 = runEnd;
 				if (begin != end2)
 				{
 					list.Add(new TimeIntervalCore(begin, end2));
