@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System;
 namespace CYMENEX.Charts.Native {
 	/// <summary>
-	/// Rebuilds axis data and ranges, and reports whether the X axis whole range moved.
+	/// Rebuilds axis data and ranges, and reports whether the value axis whole range moved.
 	/// </summary>
 	class UpdateRangeExecutor : IUpdateActionExecutor {
 		readonly SeriesController seriesController;
@@ -48,8 +48,8 @@ namespace CYMENEX.Charts.Native {
 		MinMaxValues CopyValueAxisWholeRange(IXYDiagram diagram) {
 			// Takes a snapshot copy so the before/after comparison is not affected by later
 			// changes to the range.
-			if (diagram != null && diagram.AxisX != null && diagram.AxisX.WholeRange != null) {
-				return new MinMaxValues(diagram.AxisX.WholeRange);
+			if (diagram != null && diagram.AxisY != null && diagram.AxisY.WholeRange != null) {
+				return new MinMaxValues(diagram.AxisY.WholeRange);
 			}
 			return new MinMaxValues();
 		}
@@ -63,7 +63,7 @@ namespace CYMENEX.Charts.Native {
 				UpdateRange(context.RangeUpdateMode, axesForReset);
 				
 				var wholeRangeAfterReset = CopyValueAxisWholeRange(xydiagram);
-				// Only an X axis whole-range change is reported; other axes changing returns no
+				// Only a value axis whole-range change is reported; other axes changing returns no
 				// changes.
 				if (!wholeRange.Equals(wholeRangeAfterReset)) { 
 					return SeriesControllerChanges.ValueRangeChanged;
