@@ -108,13 +108,13 @@ namespace CYMENEX.Charts.Native
                         return points[0].Value1;
                     return startValueCopy;
                 }, 0, WaterfallPointTypeCore.Start, cache, pointProcessor);
-                additionalItems++;
+                additionalItems = cache.Count - initialPoints.Count;
             }
             IList<ISubtotal> subtotals = valueOptions.SortedSubtotals;
             for (int i = 0; i < subtotals.Count; i++)
             {
-                // Subtotal indexes refer to the original points, so each bar already inserted
-                // moves the later ones to the right by one.
+                // Subtotal indexes refer to the original points, so the later ones move to the
+                // right by the number of points the cache has gained so far.
                 int index = subtotals[i].PointIndex + additionalItems;
                 // Subtotals that point past the end are skipped.
                 if (index < cache.Count)
@@ -122,7 +122,7 @@ namespace CYMENEX.Charts.Native
                     if (subtotals[i].Label != null)
                     {
                         AddSubtotalPoint(subtotals[i].Label, points => 0, index, WaterfallPointTypeCore.Subtotal, cache, pointProcessor);
-                        additionalItems++;
+                        additionalItems = cache.Count - initialPoints.Count;
                     }
                 }
             }
