@@ -103,6 +103,10 @@ class ArgumentCollectionContainer {
             // A negative result is the complement of the insertion index.
             index = ~index;
             sortedCollection.Insert(index, pointArgument);
+            if(index <= leftMinDeltaIndex)
+                leftMinDeltaIndex++;
+            if(index <= rightMinDeltaIndex)
+                rightMinDeltaIndex++;
             CorrectIfNecessaryMinDelta(index);
         }
         else
@@ -116,6 +120,10 @@ class ArgumentCollectionContainer {
             sortedCollection.RemoveAt(index);
             if(index == leftMinDeltaIndex || index == rightMinDeltaIndex)
                 needRecalculateDelta = true;
+            else if(index < leftMinDeltaIndex) {
+                leftMinDeltaIndex--;
+                rightMinDeltaIndex--;
+            }
         }
     }
 }
