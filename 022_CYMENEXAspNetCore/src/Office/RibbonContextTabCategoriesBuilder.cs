@@ -1,6 +1,7 @@
 using CYMENEX.AspNetCore.Office.Internal;
 using System;
 using System.Collections.ObjectModel;
+using System.Linq;
 
 
 namespace CYMENEX.AspNetCore.Office {
@@ -42,7 +43,7 @@ namespace CYMENEX.AspNetCore.Office {
         /// Removes at most one category, and does nothing when no match is found.
         /// </summary>
         public TContextTabCategoriesBuilder RemoveByName(string name) {
-            RibbonContextTabCategoryInfo info = GetTabInfoByName(name);
+            RibbonContextTabCategoryInfo info = Collection.FirstOrDefault(c => c.Name.ToLower() == name.ToLower());
             if(info != null)
                 Collection.Remove(info);
             return (TContextTabCategoriesBuilder)this;
