@@ -141,6 +141,7 @@ namespace CYMENEX.XtraPdfViewer.Controls
 
 	    void InitializeComponent()
 	    {
+		    this.components = new Container();
 		    this.signatureViewerTreeList = new PdfSignatureViewerTreeList();
 		    this.treeListColumn1 = new TreeListColumn();
 		    this.popupMenu = new PopupMenu(this.components);
