@@ -19,7 +19,7 @@ namespace CYMENEX.Pdf.Drawing.Skia
         /// <summary>
         /// Whether this object can be drawn on a layer depends only on the brush.
         /// </summary>
-        public override bool SupportRenderingWithLayer => Brush.SupportAutoTiling;
+        public override bool SupportRenderingWithLayer => Brush?.SupportAutoTiling ?? true;
 
         protected SkiaPathWrapper Path { get; }
 
