@@ -73,9 +73,7 @@ namespace CYMENEX.Pdf.Drawing.Skia {
 
         public SKBitmap CreateBitmap() {
             SKBitmap bitmap = new SKBitmap(new SKImageInfo(BitmapBbox.Width, BitmapBbox.Height, SKColorType.Bgra8888, SKAlphaType.Premul));
-            using (ArrayMarshaler arrayMarshaler = new(bitmapData)) {
-                bitmap.SetPixels(arrayMarshaler.Pointer);
-            }
+            System.Runtime.InteropServices.Marshal.Copy(bitmapData, 0, bitmap.GetPixels(), bitmapData.Length);
             return bitmap;
         }
 
