@@ -102,12 +102,13 @@ namespace Allabex.DiagnosticTools.Win
         /// </summary>
         public void Start(string logDirectory)
         {
-            // Start discards all earlier samples. The file names from an earlier run are kept, so
-            // a second Start writes into the same raw and pure files.
+            // Start discards all earlier samples. The pure file name from an earlier run is
+            // cleared, so each run writes its own pure file.
             lock (m_changing)
             {
                 m_memoryList = new Dictionary<DateTime, Dictionary<uint, List<string>>>();
             }
+            LastPureDataFileName = null;
 
             Thread thread = new Thread(() =>
             {
@@ -181,7 +182,14 @@ namespace Allabex.DiagnosticTools.Win
             {
                 LastRawDataFileName = Path.Combine(logDirectory, "raw_pdl_" + DateTime.Now.ToString(LocalizableResources.ddMMyyyy_HHmmss_14) + ".json");
             }
-            File.WriteAllText(LastRawDataFileName, JsonConvert.SerializeObject(MemoryListCopy, Formatting.Indented));
+            try
+            {
+                File.WriteAllText(LastRawDataFileName, JsonConvert.SerializeObject(MemoryListCopy, Formatting.Indented));
+            }
+            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+            {
+                m_logger.LogError(ex, "Raw performance data could not be saved");
+            }
         }
 
         /// <summary>
