@@ -252,8 +252,8 @@ namespace Allabex.DiagnosticTools.Win.UserGdiMonitor
         private static WinApiHook _createMetaFileWHook;
 
         /// <summary>
-        /// Делегат, указывающий на функцию CreateMetaFileW (но с параметрами CreateMetaFileA).</summary>
-        private static CreateMetaFileAFunction _delegateCreateMetaFileWHook;
+        /// Делегат, указывающий на функцию CreateMetaFileW.</summary>
+        private static CreateMetaFileWFunction _delegateCreateMetaFileWHook;
 
         /// <summary>
         /// Хук на функцию DeleteMetaFile, которая удаляет метафайл стандартного формата Windows с диска или памяти.  </summary>
@@ -548,9 +548,9 @@ namespace Allabex.DiagnosticTools.Win.UserGdiMonitor
             uint fdwClipPrecision,
             uint fdwQuality,
             uint fdwPitchAndFamily,
-            string lpszFace);
+            [MarshalAs(UnmanagedType.LPWStr)] string lpszFace);
 
-        private delegate IntPtr CreateFontIndirectAFunction(Logfont lplf);
+        private delegate IntPtr CreateFontIndirectAFunction(IntPtr lplf);
 
         private delegate IntPtr CreateFontIndirectWFunction(Logfont lplf);
 
@@ -649,7 +649,7 @@ namespace Allabex.DiagnosticTools.Win.UserGdiMonitor
             return result;
         }
 
-        private static IntPtr CreateFontIndirectAHook(Logfont lplf)
+        private static IntPtr CreateFontIndirectAHook(IntPtr lplf)
         {
             _createFontIndirectAHook.Uninstall();
             var result = (IntPtr)_createFontIndirectAHook.Invoke(lplf);
@@ -841,7 +841,7 @@ namespace Allabex.DiagnosticTools.Win.UserGdiMonitor
 
         #region Structures
 
-        private class LOGPEN
+        private struct LOGPEN
         {
             // Pen style.
             private uint lopnStyle;
@@ -850,7 +850,7 @@ namespace Allabex.DiagnosticTools.Win.UserGdiMonitor
             private Point lopnWidth;
 
             // Pen color.
-            private Color lopnColor;
+            private COLORREF lopnColor;
         }
 
         #endregion
@@ -868,7 +868,7 @@ namespace Allabex.DiagnosticTools.Win.UserGdiMonitor
         private delegate IntPtr CreateCompatibleBitmapFunction(IntPtr hdc, int nWidth, int nHeight);
 
         private delegate IntPtr CreateDiBitmapFunction(IntPtr hdc, ref BITMAPINFOHEADER lpbmih, uint fdwInit,
-            byte[] lpbInit, ref BITMAPINFO lpbmi, uint fuUsage);
+            IntPtr lpbInit, ref BITMAPINFO lpbmi, uint fuUsage);
 
         private delegate IntPtr CreateDiscardableBitmapFunction(IntPtr hdc, int nWidth, int nHeight);
 
@@ -960,7 +960,7 @@ namespace Allabex.DiagnosticTools.Win.UserGdiMonitor
         }
 
         private static IntPtr CreateDiBitmapHook(IntPtr hdc, ref BITMAPINFOHEADER lpbmih, uint fdwInit,
-            byte[] lpbInit, ref BITMAPINFO lpbmi, uint fuUsage)
+            IntPtr lpbInit, ref BITMAPINFO lpbmi, uint fuUsage)
         {
             _createDiBitmapHook.Uninstall();
             var result = (IntPtr)_createDiBitmapHook.Invoke(hdc, lpbmih, fdwInit, lpbInit, lpbmi, fuUsage);
@@ -1071,6 +1071,7 @@ namespace Allabex.DiagnosticTools.Win.UserGdiMonitor
             private byte R;
             private byte G;
             private byte B;
+            private byte Reserved;
         }
         #endregion
 
@@ -1204,10 +1205,10 @@ namespace Allabex.DiagnosticTools.Win.UserGdiMonitor
         #region Hooked functions signatures.
 
         /// <summary>
-        /// The ANSI version receives the names as byte arrays, so no text conversion is applied on
+        /// The ANSI version receives the names as raw pointers, so no text conversion is applied on
         /// the way to the real function.
         /// </summary>
-        private delegate IntPtr CreateDcaFunction(byte[] lpszDriver, byte[] lpszDevice, byte[] lpszOutput,
+        private delegate IntPtr CreateDcaFunction(IntPtr lpszDriver, IntPtr lpszDevice, IntPtr lpszOutput,
             IntPtr lpInitData);
 
         /// <summary>
@@ -1223,7 +1224,7 @@ namespace Allabex.DiagnosticTools.Win.UserGdiMonitor
 
         #region Static members
 
-        private static IntPtr CreateDcaHook(byte[] lpszDriver, byte[] lpszDevice, byte[] lpszOutput, IntPtr lpInitData)
+        private static IntPtr CreateDcaHook(IntPtr lpszDriver, IntPtr lpszDevice, IntPtr lpszOutput, IntPtr lpInitData)
         {
             _createDcaHook.Uninstall();
             var result = (IntPtr)_createDcaHook.Invoke(lpszDriver, lpszDevice, lpszOutput, lpInitData);
@@ -1312,12 +1313,12 @@ namespace Allabex.DiagnosticTools.Win.UserGdiMonitor
         private delegate IntPtr CreateEnhMetaFileAFunction(IntPtr hdcRef, string lpFilename, RECT lpRect,
             string lpDescription);
 
-        private delegate IntPtr CreateEnhMetaFileWFunction(IntPtr hdcRef, string lpFilename, RECT lpRect,
-            string lpDescription);
+        private delegate IntPtr CreateEnhMetaFileWFunction(IntPtr hdcRef, [MarshalAs(UnmanagedType.LPWStr)] string lpFilename, RECT lpRect,
+            [MarshalAs(UnmanagedType.LPWStr)] string lpDescription);
 
         private delegate bool DeleteEnhMetaFileFunction(IntPtr hemf);
 
-        private delegate bool CloseEnhMetaFileFunction(IntPtr hdc);
+        private delegate IntPtr CloseEnhMetaFileFunction(IntPtr hdc);
 
         #endregion
 
@@ -1354,10 +1355,10 @@ namespace Allabex.DiagnosticTools.Win.UserGdiMonitor
             return result;
         }
 
-        private static bool CloseEnhMetaFileHook(IntPtr hdc)
+        private static IntPtr CloseEnhMetaFileHook(IntPtr hdc)
         {
             _closeEnhMetaFileHook.Uninstall();
-            var result = (bool)_closeEnhMetaFileHook.Invoke(hdc);
+            var result = (IntPtr)_closeEnhMetaFileHook.Invoke(hdc);
             // CloseEnhMetaFile removes the record of the metafile device context handle. This is
             // the handle that the CreateEnhMetaFile hooks stored.
             PopPointerInfo(hdc);
@@ -1487,7 +1488,7 @@ namespace Allabex.DiagnosticTools.Win.UserGdiMonitor
         #region Functions signatures
         private delegate IntPtr CreateMetaFileAFunction(string lpszFile);
 
-        private delegate IntPtr CreateMetaFileWFunction(string lpszFile);
+        private delegate IntPtr CreateMetaFileWFunction([MarshalAs(UnmanagedType.LPWStr)] string lpszFile);
 
         private delegate bool DeleteMetaFileFunction(IntPtr hemf);
 
@@ -1584,13 +1585,13 @@ namespace Allabex.DiagnosticTools.Win.UserGdiMonitor
         #endregion
 
         #region Functions signatures
-        private delegate IntPtr CreatePaletteFunction(Logpalette lplgpl);
+        private delegate IntPtr CreatePaletteFunction(IntPtr lplgpl);
 
         #endregion
 
         #region Static members
 
-        private static IntPtr CreatePaletteHook(Logpalette lplgpl)
+        private static IntPtr CreatePaletteHook(IntPtr lplgpl)
         {
             _createPaletteHook.Uninstall();
             var result = (IntPtr)_createPaletteHook.Invoke(lplgpl);
@@ -1632,12 +1633,13 @@ namespace Allabex.DiagnosticTools.Win.UserGdiMonitor
             private int y;
         }
 
-        private struct RECT
+        [StructLayout(LayoutKind.Sequential)]
+        private class RECT
         {
-            private long left;
-            private long top;
-            private long right;
-            private long bottom;
+            private int left;
+            private int top;
+            private int right;
+            private int bottom;
         }
 
         #endregion
@@ -1648,9 +1650,9 @@ namespace Allabex.DiagnosticTools.Win.UserGdiMonitor
 
         private delegate IntPtr CreateEllipticRgnIndirectFunction(RECT lprc);
 
-        private delegate IntPtr CreatePolygonRgnFunction(POINT lppt, int cPoints, int fnPolyFillMode);
+        private delegate IntPtr CreatePolygonRgnFunction(IntPtr lppt, int cPoints, int fnPolyFillMode);
 
-        private delegate IntPtr CreatePolyPolygonRgnFunction(POINT lppt, int lpPolyCounts, int nCount,
+        private delegate IntPtr CreatePolyPolygonRgnFunction(IntPtr lppt, IntPtr lpPolyCounts, int nCount,
             int fnPolyFillMode);
 
         private delegate IntPtr CreateRectRgnFunction(int nLeftRect, int nTopRect, int nRightRect, int nBottomRect);
@@ -1688,7 +1690,7 @@ namespace Allabex.DiagnosticTools.Win.UserGdiMonitor
             return result;
         }
 
-        private static IntPtr CreatePolygonRgnHook(POINT lppt, int cPoints, int fnPolyFillMode)
+        private static IntPtr CreatePolygonRgnHook(IntPtr lppt, int cPoints, int fnPolyFillMode)
         {
             _createPolygonRgnHook.Uninstall();
             var result = (IntPtr)_createPolygonRgnHook.Invoke(lppt, cPoints, fnPolyFillMode);
@@ -1697,7 +1699,7 @@ namespace Allabex.DiagnosticTools.Win.UserGdiMonitor
             return result;
         }
 
-        private static IntPtr CreatePolyPolygonRgnHook(POINT lppt, int lpPolyCounts, int nCount,
+        private static IntPtr CreatePolyPolygonRgnHook(IntPtr lppt, IntPtr lpPolyCounts, int nCount,
             int fnPolyFillMode)
         {
             _createPolyPolygonRgnHook.Uninstall();
