@@ -200,7 +200,8 @@ namespace Allabex.DiagnosticTools.Win.UserGdiMonitor
             return GetClassName(ptr, lpClassName, 1002) > 0;
         }
         /// <summary>
-        /// Builds a new collector that keeps only the handles IsValid accepts, with all of their
+        /// Builds a new collector that keeps the handles IsValid accepts and every handle with a
+        /// non-window entry, which GetClassName cannot check, with all of their
         /// entries in the original order. The old dictionary is replaced rather than edited,
         /// because removing keys while enumerating it would throw.
         /// </summary>
@@ -212,7 +213,7 @@ namespace Allabex.DiagnosticTools.Win.UserGdiMonitor
             {
                 foreach (var ptr in Collector.Keys)
                 {
-                    if (IsValid(ptr))
+                    if (IsValid(ptr) || Collector[ptr].Exists(d => d.Type != UserObjectType.Window))
                     {
                         foreach (var item in Collector[ptr])
                         {
@@ -372,7 +373,7 @@ namespace Allabex.DiagnosticTools.Win.UserGdiMonitor
             _loadCursorAHook.Install();
             return result;
         }
-        private static IntPtr LoadImageWHook(IntPtr hinst, Int32 lpszName, uint uType, int cxDesired, int cyDesired, uint fuLoad)
+        private static IntPtr LoadImageWHook(IntPtr hinst, IntPtr lpszName, uint uType, int cxDesired, int cyDesired, uint fuLoad)
         {
             _loadImageWHook.Uninstall();
             IntPtr result = (IntPtr)_loadImageWHook.Invoke(new object[] { hinst, lpszName, uType, cxDesired, cyDesired, fuLoad });
@@ -1029,7 +1030,7 @@ namespace Allabex.DiagnosticTools.Win.UserGdiMonitor
         private delegate IntPtr LoadIconAFunction(IntPtr hInstance, string lpIconName);
         private delegate IntPtr LoadIconWFunction(IntPtr hInstance, uint lpIconName);
         private delegate IntPtr LoadImageAFunction(IntPtr hinst, string lpszName, uint uType, int cxDesired, int cyDesired, uint fuLoad);
-        private delegate IntPtr LoadImageWFunction(IntPtr hinst, Int32 lpszName, uint uType, int cxDesired, int cyDesired, uint fuLoad);
+        private delegate IntPtr LoadImageWFunction(IntPtr hinst, IntPtr lpszName, uint uType, int cxDesired, int cyDesired, uint fuLoad);
         private delegate IntPtr LoadMenuAFunction(IntPtr hInstance, int lpMenuName);
         private delegate IntPtr LoadMenuIndirectAFunction(IntPtr lpMenuTemplate);
         private delegate IntPtr LoadMenuIndirectWFunction(IntPtr lpMenuTemplate);
