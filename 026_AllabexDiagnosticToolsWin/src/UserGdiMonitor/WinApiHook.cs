@@ -36,6 +36,8 @@ namespace Allabex.DiagnosticTools.Win.UserGdiMonitor
 
         private Delegate m_targetFunc;
 
+        private Delegate m_hookFunc;
+
         #region DllImports
 
         /// <summary>
@@ -77,7 +79,8 @@ namespace Allabex.DiagnosticTools.Win.UserGdiMonitor
             // The delegate points at the same entry that Install overwrites. While the hook is
             // installed, calling it runs the patched bytes and lands in the hook again.
             m_targetFunc = Marshal.GetDelegateForFunctionPointer(m_targetPtr, hookDelegate.GetType());
-            IntPtr hookPtr = Marshal.GetFunctionPointerForDelegate(hookDelegate);
+            m_hookFunc = hookDelegate;
+            IntPtr hookPtr = Marshal.GetFunctionPointerForDelegate(m_hookFunc);
 
             // Create copies of the new and old bytes
             m_originalBytes = new byte[6];
