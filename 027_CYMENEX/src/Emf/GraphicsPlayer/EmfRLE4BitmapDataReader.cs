@@ -12,6 +12,7 @@ namespace CYMENEX.Emf.GraphicsPlayer {
         int destinationOffset = 0;
 
         bool isEven = true;
+        bool pixelWrittenSinceLineMove = false;
 
         public static EmfBitmapData Read(int width, int height, byte[] sourceData) {
             EmfRLE4BitmapDataReader bitmapDataConverter = new EmfRLE4BitmapDataReader(width, height, sourceData);
@@ -79,6 +80,7 @@ namespace CYMENEX.Emf.GraphicsPlayer {
             // Out-of-range writes are dropped, but the position still advances, so bad data cannot
             // throw.
             bool inRange = (uint)destinationOffset < (uint)result.Length;
+            pixelWrittenSinceLineMove = true;
             if(isEven) {
                 if(inRange)
                     result[destinationOffset] = (byte)(value << 4);
@@ -100,14 +102,17 @@ namespace CYMENEX.Emf.GraphicsPlayer {
         }
 
         void MoveToNextLine() {
-            // Jumps to the start of the next row, even when the current row is already full.
-            destinationOffset = (destinationOffset / destinationStride + 1) * destinationStride;
+            // Jumps to the start of the next row; a row just filled to its end already sits there.
+            if(!(pixelWrittenSinceLineMove && isEven && destinationOffset % destinationStride == 0))
+                destinationOffset = (destinationOffset / destinationStride + 1) * destinationStride;
             isEven = true;
+            pixelWrittenSinceLineMove = false;
         }
         void MoveToNextLine(int xOffset, int yOffset) {
             // Delta: y rows down and x pixels right; with nibbles, an odd x flips the half-byte,
             // and from a low-nibble position it carries into the next byte.
             destinationOffset += destinationStride * yOffset + xOffset / 2;
+            pixelWrittenSinceLineMove = false;
             if(!isEven) {
                 if(xOffset % 2 != 0) {
                     destinationOffset++;
