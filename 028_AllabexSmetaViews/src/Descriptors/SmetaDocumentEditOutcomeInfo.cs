@@ -159,7 +159,7 @@ namespace Allabex.Smeta.Views.Descriptors
 							// equal to the control's old value; each still counts.
 							if (m_counter == 0
 								|| e.ProposedValue is DBNull
-								|| depControl.OldValue == e.ProposedValue)
+								|| object.Equals(depControl.OldValue, e.ProposedValue))
 							{
 								m_counter++;
 								return;
