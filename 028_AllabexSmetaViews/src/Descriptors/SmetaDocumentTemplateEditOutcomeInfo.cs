@@ -17,9 +17,9 @@ namespace Allabex.Smeta.Views.Descriptors
 		[XmlIgnore]
 		public virtual DocumentSchemaOutcome2 DocumentTemplateSchema
 		{
-			// Reads through DocumentSchemaReference, not DocumentTemplateSchemaReference; the cast
+			// Reads through DocumentTemplateSchemaReference; the cast
 			// throws if the outcome is not DocumentSchemaOutcome2.
-			get { return DocumentSchemaReference != null ? (DocumentSchemaOutcome2)DocumentSchemaReference.Get().Outcome : null; }
+			get { return DocumentTemplateSchemaReference != null ? (DocumentSchemaOutcome2)DocumentTemplateSchemaReference.Get().Outcome : null; }
 		}
 		public IModelReference<DocumentEditSchemaModel> DocumentTemplateSchemaReference { get; set; }
 	}
