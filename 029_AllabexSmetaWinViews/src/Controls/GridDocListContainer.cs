@@ -248,8 +248,8 @@ namespace Allabex.Smeta.WinViews.Controls
 		{
 			// Anchor goes straight to the base property, while Dock below goes through
 			// KSControlUtils conversions in both directions.
-			get { return base.Anchor; }
-			set { base.Anchor = value; }
+			get { return (KSAnchorStyles)base.Anchor; }
+			set { base.Anchor = (AnchorStyles)value; }
 		}
 
 		/// <summary>
