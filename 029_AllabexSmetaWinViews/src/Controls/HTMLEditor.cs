@@ -271,13 +271,26 @@ namespace Allabex.Smeta.WinViews.Controls
 			{
 				return Browser.DocumentText;
 			}
-			// The setter keeps m_text in step so a later OnLoad writes the same text; assigning
-			// DocumentText reloads the page, and this code does not set designMode again after
-			// that.
+			// The setter keeps m_text in step so a later OnLoad writes the same text; once the
+			// editor is loaded the text is written into a new document and designMode is set
+			// again.
 			set
 			{
 				m_text = value;
-				Browser.DocumentText = value;
+				if (m_document != null && Browser.Document != null)
+				{
+					HtmlDocument doc = Browser.Document.OpenNew(true);
+					doc.Write(value ?? string.Empty);
+					m_document = doc.DomDocument as IHTMLDocument2;
+					if (m_document != null)
+					{
+						m_document.designMode = "On";
+					}
+				}
+				else
+				{
+					Browser.DocumentText = value;
+				}
 			}
 		}
 
@@ -668,7 +681,7 @@ namespace Allabex.Smeta.WinViews.Controls
 												{
 													width += ((IHTMLElement)curCell).offsetWidth;
 												}
-												newCellIndex = i;
+												newCellIndex = width <= colOffsetWidth ? i + 1 : i;
 
 											}
 
@@ -827,7 +840,7 @@ namespace Allabex.Smeta.WinViews.Controls
 				{
 					for (int i = 0, count = sheet.rules.length; i < count; i++)
 					{
-						HTMLStyleSheetRule rule = sheet.rules.item(i);
+						IHTMLStyleSheetRule rule = sheet.rules.item(i);
 						if (rule != null && rule.selectorText.Equals(styleName, StringComparison.InvariantCultureIgnoreCase))
 						{
 							rule.style.cssText = value;
