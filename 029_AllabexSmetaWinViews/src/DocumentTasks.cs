@@ -408,8 +408,9 @@ namespace Allabex.Smeta.WinViews
 			}
 			if (resultValues == null)
 			{
-				// Closing the settings form with Cancel returns without completing the macro step,
-				// unlike the earlier exits.
+				// Closing the settings form with Cancel completes the macro step, like the earlier
+				// exits.
+				macro.InvokeStepComplete();
 				return;
 			}
 			bool numeric = (bool)resultValues[0];
@@ -1322,7 +1323,10 @@ namespace Allabex.Smeta.WinViews
 					Convert.ToDouble(row["SUMMA_5"] == DBNull.Value ? 0 : row["SUMMA_5"]));
 				model.Outcome.Data.Tables[0].Rows[0]["SUMMA_H"] = itog;
 			}
-			model.Outcome.Data.Tables[0].Rows[0]["CHANGE"] = isChecked ? 1 : 0;
+			if (model.Outcome.Data.Tables[0].Columns.Contains("CHANGE"))
+			{
+				model.Outcome.Data.Tables[0].Rows[0]["CHANGE"] = isChecked ? 1 : 0;
+			}
 			// Accepting changes on the header row and clearing IsDataChanged keeps the filter
 			// switch itself from counting as an unsaved edit.
 			model.Outcome.Data.Tables[0].Rows[0].AcceptChanges();
@@ -1471,7 +1475,7 @@ namespace Allabex.Smeta.WinViews
 				{
 					df.RowFilter += " AND HIDDEN=0";
 				}
-				else
+				else if (string.IsNullOrEmpty(df.RowFilter))
 				{
 					df.RowFilter = "HIDDEN=0";
 				}
@@ -1606,7 +1610,7 @@ namespace Allabex.Smeta.WinViews
 					{
 						return;
 					}
-					string lastCheckFieldValue = MacroUtils.GetStringValue(model.Outcome, 1, lastCheckField);
+					string lastCheckFieldValue = MacroUtils.GetStringValue(model.Outcome, 0, lastCheckField);
 					string currentCheckFieldValue = currentCheckList.ToString(',');
 					//заполняем
 					if (lastCheckFieldValue.IsNullOrEmpty() || lastCheckFieldValue.Equals(currentCheckFieldValue))
@@ -1811,11 +1815,12 @@ namespace Allabex.Smeta.WinViews
 					{
 						await model.RecalcRestAsync(ct);
 					}).RunInViewContext(view.ViewContext, "Выполняется пересчет...");
-				macro?.InvokeStepComplete();
 			}
 			catch (Exception ex)
 			{
 				ErrorHelper.ShowAndLogError("Ошибка при пересчете остатков", ex);
+				macro.InvokeTaskComplete(true);
+				return;
 			}
 			macro.InvokeStepComplete();
 		}
@@ -1850,11 +1855,12 @@ namespace Allabex.Smeta.WinViews
 					{
 						return await model.StartSqlProcess(ct);
 					}).RunInViewContext(view.ViewContext, "Выполняется проверка...");
-				macro?.InvokeStepComplete();
 			}
 			catch (Exception ex)
 			{
 				ErrorHelper.ShowAndLogError("Ошибка при проверке", ex);
+				macro.InvokeTaskComplete(true);
+				return;
 			}
 			macro.InvokeStepComplete();
 		}
