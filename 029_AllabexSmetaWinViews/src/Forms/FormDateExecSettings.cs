@@ -51,7 +51,8 @@ namespace Allabex.Smeta.WinViews.Forms
 
         private void dateEditor_ValueChanged(object sender, EventArgs e)
         {
-            if (dateEditor.EditValue == null || dateEditor.EditValue is DBNull)
+            if (dateEditor.EditValue == null || dateEditor.EditValue is DBNull
+                || (dateEditor.EditValue is DateTime && (DateTime)dateEditor.EditValue < m_date))
             {
                 // Detach while restoring so the assignment below does not re-enter this handler.
                 dateEditor.EditValueChanged -= dateEditor_ValueChanged;
