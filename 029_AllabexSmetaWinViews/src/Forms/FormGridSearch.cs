@@ -63,7 +63,7 @@ namespace Allabex.Smeta.WinViews.Forms
             // ActiveRow, which fires this event.
             m_grid.AfterRowActivate += new System.EventHandler(this.grid_AfterRowActivate);
 
-            m_rowIndex = 0;
+            m_rowIndex = -1;
             m_bandIndex = 0;
 
             
@@ -153,7 +153,7 @@ namespace Allabex.Smeta.WinViews.Forms
                         // Children of rows before the cursor row are skipped. For the cursor row
                         // itself, -1 lets all children through.
                         if (row.Index > m_rowIndex
-                            || (m_rowIndex == row.Index && ((m_subRowIndex >= subRow.Index && m_subRowIndex != -1) 
+                            || (m_rowIndex == row.Index && ((subRow.Index > m_subRowIndex && m_subRowIndex != -1) 
                             || m_subRowIndex == -1)
                             ))
                         {
