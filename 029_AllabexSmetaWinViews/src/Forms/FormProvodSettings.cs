@@ -143,7 +143,7 @@ namespace Allabex.Smeta.WinViews.Forms
 			valueListItem1.DataValue = "Default Item";
 			valueListItem1.DisplayText = "Дата";
 			valueListItem2.DataValue = "ValueListItem1";
-			valueListItem2.DisplayText = optionSetDateName == "" ? "Дата проводки" : optionSetDateName + " = Дата документа";
+			valueListItem2.DisplayText = (optionSetDateName == "" ? "Дата проводки" : optionSetDateName) + " = Дата документа";
 			valueListItem3.DataValue = "ValueListItem2";
 			valueListItem3.DisplayText = "Обновить только номера документов";
 			this.optionSet.Items.AddRange(new Infragistics.Win.ValueListItem[] {
