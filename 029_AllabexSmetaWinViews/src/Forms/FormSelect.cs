@@ -445,8 +445,8 @@ namespace Allabex.Smeta.WinViews.Forms
 
             bool valueSelected = false;
             // In multi-select mode, an active data row counts as a choice even with nothing
-            // checked, yet SelectedValues then returns an empty list because it reads only checked
-            // rows.
+            // checked; it is then checked so that SelectedValues, which reads checked rows,
+            // returns it.
             if (m_multiSelect)
             {
                 if (Allabex.Core.WinViews.Utils.GridUtils.GetCheckedRows(Grid, "CHECKED", false).Count > 0)
@@ -455,6 +455,8 @@ namespace Allabex.Smeta.WinViews.Forms
                 }
                 else if (Grid.ActiveRow != null && Grid.ActiveRow.IsDataRow)
                 {
+                    Grid.ActiveRow.Cells["CHECKED"].SetValue(true, false);
+                    Grid.UpdateData();
                     valueSelected = true;
                 }
             }
