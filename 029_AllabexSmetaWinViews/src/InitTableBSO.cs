@@ -1059,10 +1059,11 @@ namespace Allabex.Smeta.WinViews
 				var qty_given_cell = grid.UltraGrid.Rows[cgridRowIndex].Cells["QTY_GIVEN"];
 
 				// The price is derived only if both the cell and its column allow editing and
-				// COUNT is nonzero. COUNT is checked even when QTY_GIVEN drives the row. For
+				// the quantity that drives the row (COUNT or QTY_GIVEN) is nonzero. For
 				// example, VALUE 250 and COUNT 10 give PRICE 25.
 				if (price_cell.Activation.Equals(Infragistics.Win.UltraWinGrid.Activation.AllowEdit) &&
-					price_cell.Column.CellActivation.Equals(Infragistics.Win.UltraWinGrid.Activation.AllowEdit) && count_db != 0)
+					price_cell.Column.CellActivation.Equals(Infragistics.Win.UltraWinGrid.Activation.AllowEdit) &&
+					(qty_given_cell.Column.Hidden ? count_db : qty_given_db) != 0)
 				{
 					if (qty_given_cell.Column.Hidden)
 					{
