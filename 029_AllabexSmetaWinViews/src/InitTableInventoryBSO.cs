@@ -203,7 +203,7 @@ namespace Allabex.Smeta.WinViews
 
                 //Отобразить в №
                 documentEditModel.Outcome.Data.Tables["cgrid"].Rows[dataRowIndex]["NUM_F"]
-                   = Convert.ToUInt64(RANGE_BEG_F_C).ToString("D" + Len) + " - " + (Convert.ToUInt64(RANGE_END_F_C) + Convert.ToUInt64(COUNT_F) - 1).ToString("D" + Len);
+                   = Convert.ToUInt64(RANGE_BEG_F_C).ToString("D" + Len) + " - " + Convert.ToUInt64(dataRow["RANGE_END_F_C"]).ToString("D" + Len);
 
                 // Returning from inside try still runs finally, so handlers are resubscribed on
                 // this path too.
@@ -465,7 +465,7 @@ namespace Allabex.Smeta.WinViews
 
                         //Отобразить в №
                         documentEditModel.Outcome.Data.Tables["cgrid"].Rows[dataRowIndex]["NUM_F"]
-                           = Convert.ToUInt64(RANGE_BEG_F_C).ToString("D" + Len) + " - " + (Convert.ToUInt64(RANGE_END_F_C) + Convert.ToUInt64(COUNT_F) - 1).ToString("D" + Len);
+                           = Convert.ToUInt64(RANGE_BEG_F_C).ToString("D" + Len) + " - " + Convert.ToUInt64(dataRow["RANGE_END_F_C"]).ToString("D" + Len);
                     }
                     //если 'Нач.номер' не содержит данные, а 'Кон.номер' содержит
                     else if (RANGE_BEG_F_C == DBNull.Value && RANGE_END_F_C != DBNull.Value)
@@ -686,7 +686,7 @@ namespace Allabex.Smeta.WinViews
 
                             //Отобразить в №
                             documentEditModel.Outcome.Data.Tables["cgrid"].Rows[dataRowIndex]["NUM_F"]
-                               = Convert.ToUInt64(rangeBegF).ToString("D" + Len) + " - " + (Convert.ToUInt64(rangeEndF) + Convert.ToUInt64(count) - 1).ToString("D" + Len);
+                               = Convert.ToUInt64(rangeBegF).ToString("D" + Len) + " - " + Convert.ToUInt64(rangeEnd).ToString("D" + Len);
                         }
                         else if (rangeBegF != DBNull.Value && rangeEndF == DBNull.Value)
                         {
