@@ -27,7 +27,7 @@ namespace Allabex.Smeta.WinViews.UI
 		private bool m_closing;
 		private bool m_needForegroundSave;
 		private BaseSmetaSaveResult m_saveResultForeground;
-		private static TextBoxTool m_textBoxTool;
+		private TextBoxTool m_textBoxTool;
 		private NodeSearcher m_nodeSearcher;
 		private bool m_isEdit = true;
 
@@ -134,15 +134,19 @@ namespace Allabex.Smeta.WinViews.UI
 					return ChooseBoxDialogResult.Retry;
 				}
 			}
-			// The nested child view is asked as well, and its answer replaces this view's result.
-			// So a "Yes" here can become "No" or "Cancel" from the child.
-			WinHostContainer childForm = GetChildForm();
+			// Unless this view answered "Cancel", the nested child view is asked as well, and any
+			// answer other than "No" from the child replaces this view's result.
+			WinHostContainer childForm = result != ChooseBoxDialogResult.Cancel ? GetChildForm() : null;
 			if (childForm != null)
 			{
 				IBaseSmetaView baseSmetaView = childForm.Controls.OfType<IBaseSmetaView>().FirstOrDefault();
 				if (baseSmetaView != null)
 				{
-					result = baseSmetaView.AskForSave();
+					ChooseBoxDialogResult childResult = baseSmetaView.AskForSave();
+					if (childResult != ChooseBoxDialogResult.No)
+					{
+						result = childResult;
+					}
 				}
 			}
 
@@ -160,7 +164,7 @@ namespace Allabex.Smeta.WinViews.UI
 				// On "Yes" the close is cancelled on purpose. With m_closing set, OnOutcomeSaved
 				// closes the view after a successful save, and a failed save leaves the view open.
 				// "Retry" also keeps the view open.
-				e.Cancel = result == ChooseBoxDialogResult.Yes || result == ChooseBoxDialogResult.Retry;
+				e.Cancel = result == ChooseBoxDialogResult.Yes || result == ChooseBoxDialogResult.Retry || result == ChooseBoxDialogResult.Cancel;
 			}
 			await System.Threading.Tasks.Task.CompletedTask;
 		}
@@ -404,9 +408,8 @@ namespace Allabex.Smeta.WinViews.UI
 			tree.KeyPress += tree_KeyPress;
 			tree.KeyDown += tree_KeyDown;
 
-			// m_textBoxTool is static, so it is shared by every instance. The last view to call
-			// ConfigureSearch owns it, and tree_KeyPress and ButtonFind_ToolClick always use that
-			// box.
+			// Each view keeps its own search box, so the tree handlers and ButtonFind_ToolClick
+			// use this view's box.
 			m_textBoxTool = (TextBoxTool)searchToolbar.Tools["SEARCH_TEXT"];
 			m_textBoxTool.ToolKeyDown += textBoxTool_ToolKeyDown;
 			// The tree is kept in the toolbar's Tag so the handlers can find it from the tool
@@ -513,7 +516,7 @@ namespace Allabex.Smeta.WinViews.UI
 			SubscribeToTreeActivate();
 		}
 
-		private static void tree_KeyPress(object sender, KeyPressEventArgs e)
+		private void tree_KeyPress(object sender, KeyPressEventArgs e)
 		{
 			// Only backspace, letters, digits and printable ASCII (33 to 126) are passed on. Other
 			// characters, including space, are ignored.
