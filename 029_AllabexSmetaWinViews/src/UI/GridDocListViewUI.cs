@@ -378,7 +378,7 @@ namespace Allabex.Smeta.WinViews.UI
 
 		private void ConfigureGridProvAnalytic()
 		{
-			this.gridAnalytics.UltraGrid.InitializeRow += this.gridAnalytic_InitializeRow;
+			this.gridAnalytics.UltraGrid.InitializeRow += gridAnalytic_InitializeRow;
 
 			this.gridAnalytics.UltraGrid.DataSource = this.Data.Tables["cANALITIC"];
  		   
@@ -702,8 +702,8 @@ namespace Allabex.Smeta.WinViews.UI
 			else
 			{
 				var provTable = Data.Tables["cPROV"];
-				// When link is null the filter becomes "DOC_LINK=", which the DataView rejects.
-				provTable.DefaultView.RowFilter = "DOC_LINK=" + (link == null ? null : link.ToString());
+				// An empty key matches only postings that have no document link.
+				provTable.DefaultView.RowFilter = "DOC_LINK IS NULL";
 				if(provTable.DefaultView.Count == 0)
 					Data.Tables["cANALITIC"].DefaultView.RowFilter = "LINK_G2=" + -900;
 			}
@@ -743,7 +743,9 @@ namespace Allabex.Smeta.WinViews.UI
 			var apLink = int.Parse(Identifier.Link);
 			if (GridUtils.GetDataRow(activeRow).Table.Columns.Contains("AP_LINK"))
 			{
-				int.TryParse(activeRow.GetCellValue("AP_LINK").ToString(), out apLink);
+				int rowApLink;
+				if (int.TryParse(activeRow.GetCellValue("AP_LINK").ToString(), out rowApLink))
+					apLink = rowApLink;
 			}
 			if (Identifier.ObjectCode == "INVENTORY_CARD")
 			{
@@ -921,11 +923,11 @@ namespace Allabex.Smeta.WinViews.UI
 				this.gridDocuments.UltraGrid.CellChange -= new CellEventHandler(this.grid_CellChange);
 				this.gridDocuments.UltraGrid.AfterExitEditMode -= new EventHandler(this.grid_AfterExitEditMode);
 				this.gridDocuments.UltraGrid.AfterEnterEditMode -= new EventHandler(this.grid_AfterEnterEditMode);
-				this.gridDocuments.UltraGrid.InitializeRow -= new InitializeRowEventHandler(this.gridDoc_InitializeRow);
+				this.gridDocuments.UltraGrid.InitializeRow -= new InitializeRowEventHandler(gridDoc_InitializeRow);
 				this.gridDocuments.UltraGrid.AfterRowActivate -= new EventHandler(this.gridDoc_AfterRowActivate);
 				this.gridDocuments.UltraGrid.DoubleClickCell -= new DoubleClickCellEventHandler(this.gridDoc_DoubleClickCell);
 				this.gridProv.UltraGrid.AfterRowActivate -= new EventHandler(this.gridProv_AfterRowActivate);
-				this.gridAnalytics.UltraGrid.InitializeRow -= new InitializeRowEventHandler(this.gridAnalytic_InitializeRow);
+				this.gridAnalytics.UltraGrid.InitializeRow -= new InitializeRowEventHandler(gridAnalytic_InitializeRow);
 				this.gridProv.UltraGrid.DoubleClickCell -= new DoubleClickCellEventHandler(this.gridProvod_DoubleClickCell);
 
 				this.gridHistory.UltraGrid.KeyPress -= new KeyPressEventHandler(this.grid_KeyPressHis);
