@@ -102,10 +102,9 @@ namespace Allabex.Smeta.WinViews.UI.News
 
                     ScheduleEditRow["COUNT"] = recurring.Period;
                     ScheduleEditRow["START_DATE"] = recurring.StartDate;
-                    // An open-ended schedule leaves END_DATE unchanged, so an end date already in
-                    // the row is kept.
-                    if (recurring.EndDate != DateTime.MaxValue)
-                        ScheduleEditRow["END_DATE"] = recurring.EndDate;
+                    // An open-ended schedule stores END_DATE as null, which ConfigureSchedule
+                    // reads back as no end.
+                    ScheduleEditRow["END_DATE"] = recurring.EndDate != DateTime.MaxValue ? (object)recurring.EndDate : DBNull.Value;
 
                     ScheduleEditRow["DAY_PERIOD"] = recurring.DailyFrequency.Quantity;
                     ScheduleEditRow["DAY_PERIOD_UNIT"] = (int)recurring.DailyFrequency.Unit;
