@@ -140,7 +140,7 @@ namespace Allabex.Smeta.WinViews.UI
             m_hozLink = identifier.HozOperation;
             m_dtAcc = identifier.DebitAcc;
             m_ktAcc = identifier.CreditAcc;
-            m_dtEkr = identifier.CreditEkr;
+            m_dtEkr = identifier.DebitEkr;
             m_ktEkr = identifier.CreditEkr;
             m_dtKbk = identifier.DebitKbk;
             m_ktKbk = identifier.CreditKbk;
@@ -329,9 +329,9 @@ namespace Allabex.Smeta.WinViews.UI
                 if (Data.Tables["FinSource"].Rows.Count != 0)
                 {
                     // If no row has the remembered code, the first row's CODE is stored instead,
-                    // and ActiveRow is set to the lookup result.
+                    // and ActiveRow is set to the row holding the stored code.
                     m_cFinSource = row != null ? m_cFinSource : (string)Data.Tables["FinSource"].Rows[0]["CODE"];
-                    ultraComboFinSource.ActiveRow = row;
+                    ultraComboFinSource.ActiveRow = row ?? ComboUtils.FindRowByParam(ultraComboFinSource.DisplayLayout, "CODE", new object[] { m_cFinSource });
                 }
             }
             // Reattached even when the table is missing, so exactly one subscription stays in
