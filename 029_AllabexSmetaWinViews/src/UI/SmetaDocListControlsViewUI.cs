@@ -121,7 +121,8 @@ namespace Allabex.Smeta.WinViews.UI
 			// and FireLoadListProvByJo would then throw.
 			if (l_outcomeSet.Tables.Count > 1)
 			{
-				var l_table = ((RelationalOutcome) Model.Outcome).GetRows("2", "").CopyToDataTable();
+				var l_rows = ((RelationalOutcome) Model.Outcome).GetRows("2", "");
+				var l_table = l_rows.Length > 0 ? l_rows.CopyToDataTable() : new DataTable();
 
 				m_ultraCombo = new UltraComboEditor
 				{
@@ -138,9 +139,9 @@ namespace Allabex.Smeta.WinViews.UI
 				}
 
 				// Selecting the first item here comes before the ValueChanged handler is attached,
-				// so it does not start a load. If the second table has no rows, this index does
-				// not exist.
-				m_ultraCombo.SelectedIndex = 0;
+				// so it does not start a load. If the second table has no rows, nothing is selected.
+				if (m_ultraCombo.Items.Count > 0)
+					m_ultraCombo.SelectedIndex = 0;
 
 				m_ultraCombo.ValueChanged += ultraCombo_ValueChanged;
 
@@ -304,9 +305,8 @@ namespace Allabex.Smeta.WinViews.UI
 			if (e.KeyChar != '\r')
 				return;
 
-			// Enter goes to the base OnLeave with the key event arguments, not to the private
-			// handler, so the date check above does not run from here.
-			OnLeave(e);
+			// Enter goes to the private leave handler, so the date check runs from here as well.
+			OnLeave(sender, e);
 		}
 
 		private void ultraCombo_ValueChanged(object sender, EventArgs e)
