@@ -723,6 +723,7 @@ namespace Allabex.Smeta.WinViews.UI
                     }
                 }
             }
+            base.Grid.UltraGrid.AfterRowActivate -= grid_AfterRowActivate;
             base.Grid.UltraGrid.AfterRowActivate += grid_AfterRowActivate;
             if (m_viewState != null && m_viewState.Selection != Selection.RadioButtons)
             {
