@@ -52,10 +52,10 @@ namespace Allabex.Smeta.WinViews.UI
                 if (ToolbarRight.Enabled) ToolbarRight.Visible = true;
 
                 var dr = GridUtils.GetDataRow(activeRow);
-                // The row's index in its own DataTable is used as the binding position. This
+                // The row's index in its table's default view is used as the binding position. This
                 // assumes the detail controls are bound to the same table as the grid band the row
                 // came from.
-                var index = dr.Table.Rows.IndexOf(dr);
+                var index = dr.Table.DefaultView.Cast<DataRowView>().Select(v => v.Row).ToList().IndexOf(dr);
 
                 if (activeRow.Band.Index == 0)
                 {
@@ -477,6 +477,8 @@ namespace Allabex.Smeta.WinViews.UI
             if (!disabled)
             {
                 SetColumnEditable(KSGridRight, "DIC_CODE");
+                SetColumnEditable(KSGridRight, "REV");
+                SetColumnEditable(KSGridRight, "COMM");
 
                 if (IsTypeOperation && !IsReadOnly)
                 {
