@@ -64,7 +64,7 @@ namespace Allabex.Smeta.WinViews.UI
 				}, 0);
 				UltraGridColumn ultraGridColumn = grid.DisplayLayout.Bands[0].Columns["INCLUDE"];
 				ultraGridColumn.Style = ColumnStyle.CheckBox;
-				this.SetColumnEditable(this.ksGridNastrDoc, "INCLUDE");
+				this.SetColumnEditable(this.ksGridDep, "INCLUDE");
 				ultraGridColumn.Width = 30;
 				ultraGridColumn.AllowRowFiltering = DefaultableBoolean.False;
 				ultraGridColumn.LockedWidth = true;
@@ -178,10 +178,10 @@ namespace Allabex.Smeta.WinViews.UI
 						kSTextBox.DictionarySelect(kSTextBox.Text, false, ControlState.Editable);
 					}
 				}
-				// This balances the BeginUpdate call made in Select before the analytics load was
-				// fired, so the right grid repaints with the loaded rows.
-				this.KSGridRight.UltraGrid.EndUpdate();
 			}
+			// This balances the BeginUpdate call made in Select before the analytics load was
+			// fired, so the right grid repaints with the loaded rows.
+			this.KSGridRight.UltraGrid.EndUpdate();
 		}
 
 		public bool AllowChangeAnalyticRow(DataRow analyticRow)
