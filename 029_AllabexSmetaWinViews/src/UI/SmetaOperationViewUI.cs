@@ -472,7 +472,7 @@ namespace Allabex.Smeta.WinViews.UI
                 Int32.TryParse(GridUtils.GetDataRow(activeRow)["LINK"].ToString(), out m_linkOperationToActivate);
                 // The organization is remembered together with the operation, so both can be
                 // restored once the new postings are created.
-                Int32.TryParse(comboEditorOrganization.Value.ToString(), out m_linkDepToActivate);
+                Int32.TryParse(Convert.ToString(comboEditorOrganization.Value), out m_linkDepToActivate);
             }
             return result;
         }
