@@ -37,7 +37,7 @@ namespace Allabex.Smeta.WinViews.UI
         }
 
         /// <summary>
-        /// Starts with OK disabled; throws if the button was never created.
+        /// Starts with OK enabled; throws if the button was never created.
         /// </summary>
         private void SetOKButtonState()
         {
@@ -45,7 +45,7 @@ namespace Allabex.Smeta.WinViews.UI
             {
                 throw new Exception("Необходимо указать кнопку \"ОК\"");
             }
-            m_btnOk.Enabled = false;
+            m_btnOk.Enabled = true;
         }
 
         public event ViewEventHandler<ISvodDictionaryView, SvodDictionaryEventArgs> SaveSelection;
@@ -122,7 +122,7 @@ namespace Allabex.Smeta.WinViews.UI
             Text = "Выбор ";
             this.m_btnOk = new UltraButton();
             this.m_btnOk.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            this.m_btnOk.DialogResult = DialogResult.Cancel;
+            this.m_btnOk.DialogResult = DialogResult.OK;
             this.m_btnOk.Location = new Point(85, 220);
             this.m_btnOk.Name = "m_btnOk";
             this.m_btnOk.Size = new Size(75, 23);
@@ -132,7 +132,7 @@ namespace Allabex.Smeta.WinViews.UI
             base.Controls.Add(m_btnOk);
             this.m_btnCnc = new UltraButton();
             this.m_btnCnc.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
-            this.m_btnCnc.DialogResult = DialogResult.OK;
+            this.m_btnCnc.DialogResult = DialogResult.Cancel;
             this.m_btnCnc.Location = new Point(180, 220);
             this.m_btnCnc.Name = "m_btnCnc";
             this.m_btnCnc.Size = new Size(75, 23);
