@@ -75,9 +75,8 @@ namespace Allabex.Smeta.WinViews.UI
             // the panel keep their font.
             foreach (ControlBase control in ksPanel2.Controls.OfType<ControlBase>().Where(c => c.Tag is XElement))
             {
-                // Equals compares the tagged XElement with the given object, so a stage string
-                // matches only if it is that same XElement instance.
-                control.Appearance.FontData.Bold = control.Tag.Equals(stage) ? DefaultableBoolean.True : DefaultableBoolean.False;
+                // The stage string is compared with the local name of the tagged XElement.
+                control.Appearance.FontData.Bold = ((XElement) control.Tag).Name.LocalName == stage ? DefaultableBoolean.True : DefaultableBoolean.False;
             }
         }
 
