@@ -143,7 +143,7 @@ namespace Allabex.Smeta.WinViews.UI
                     //открываем видимость колонки, что бы ее видели
                     column.Hidden = false;
                     //Ставим визуальное название колонки
-                    column.Header.Caption = visualSchema[key];
+                    column.Header.Caption = pair.Value;
                     //Если это не колонка CHECKED - разрешаем выбирать ее в Column Chooser`e
                     if (column.Key != "CHECKED")
                     {
