@@ -362,7 +362,7 @@ namespace Allabex.Smeta.WinViews.UI
             if (formats.Contains(0))
                 FormatsCombo.Items.Add(new ValueListItem() { DataValue = "MINFIN", DisplayText = "МинФин"}); 
             if (formats.Contains(1))
-                FormatsCombo.Items.Add(new ValueListItem() { DataValue = "MINFIN", DisplayText = "МинФин" }); 
+                FormatsCombo.Items.Add(new ValueListItem() { DataValue = "SVOD", DisplayText = "Свод" }); 
             if (formats.Contains(2))
                 FormatsCombo.Items.Add(new ValueListItem() { DataValue = "SVOD_TXT", DisplayText = "Свод КС" });
 
@@ -568,7 +568,7 @@ namespace Allabex.Smeta.WinViews.UI
                 {
                     UltraGridColumn column = columns[key];
                     column.Hidden = false;
-                    column.Header.Caption = visualSchema[key];
+                    column.Header.Caption = pair.Value;
                     // The CHECKED column stays out of the column chooser even when it is shown.
                     if (column.Key != "CHECKED")
                         column.ExcludeFromColumnChooser = ExcludeFromColumnChooser.False;
