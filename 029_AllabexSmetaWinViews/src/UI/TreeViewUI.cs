@@ -700,7 +700,7 @@ namespace Allabex.Smeta.WinViews.UI
                         }
                         
                         DataRow rowObj = Data.Data.Tables["Objects"].AsEnumerable()
-                            .FirstOrDefault(r => (string) r["OBJCODE"] == objCode);
+                            .FirstOrDefault(r => r["OBJCODE"].ToString().Trim() == objCode);
 
                         // If the key matches no row of the Objects table, only the object code is
                         // reset and no record is added.
