@@ -190,8 +190,8 @@ namespace Allabex.Smeta.WinViews.Utils
             band.RowLayoutLabelPosition = LabelPosition.LabelOnly;
 
             ColumnsCollection columns = band.Columns;
-            // The loop bound is Count - 1, so the last column gets no layout position.
-            for (int j = 0; j < columns.Count - 1; j++)
+            // Every column, including the last, gets a layout position.
+            for (int j = 0; j < columns.Count; j++)
             {
                 columns[j].RowLayoutColumnInfo.OriginX = 0;
                 // Each column takes its own row at OriginY = j, and SpanX = 2 leaves room for the
