@@ -235,10 +235,9 @@ namespace Allabex.Smeta.WinViews.Utils
         {
             ultraToolbarsManager.SetEnable("MARK", visible, visible);
             ultraToolbarsManager.SetEnable("MARK_CHILD", visible, visible);
-            // This mirrors the key choice made at creation. When UNMARK does not exist,
-            // TREE_UNMARK is used; otherwise UNMARK is used. When both exist, only UNMARK is
-            // affected here.
-            string unmarkAllToolKey = !ultraToolbarsManager.Tools.Exists("UNMARK") ? "TREE_UNMARK" : "UNMARK";
+            // This mirrors the key choice made at creation. When TREE_UNMARK exists, the tree
+            // unmark tool was created under that key and it is used; otherwise UNMARK is used.
+            string unmarkAllToolKey = GetTool(ultraToolbarsManager, "TREE_UNMARK") != null ? "TREE_UNMARK" : "UNMARK";
             ultraToolbarsManager.SetEnable(unmarkAllToolKey, visible, visible);
         }
 
