@@ -537,16 +537,16 @@ namespace Infragistics.UltraChart.Render
             if ( !graphics.Transform.IsIdentity )
             {
                 // GDI+ matrix elements are in m11 m12 m21 m22 dx dy order, which matches SVG's
-                // matrix(a b c d e f). The float values use the current culture's formatting,
-                // unlike the clip rectangle below.
+                // matrix(a b c d e f). The float values use the invariant culture, like the clip
+                // rectangle below.
                 float[] verticies     = graphics.Transform.Elements;
 
-                string info  = "matrix(" +  verticies[0] + 
-                    " "    +  verticies[1] +
-                    " "    +  verticies[2] +
-                    " "    +  verticies[3] +
-                    " "    +  verticies[4] +
-                    " "    +  verticies[5] +
+                string info  = "matrix(" +  verticies[0].ToString( System.Globalization.CultureInfo.InvariantCulture ) + 
+                    " "    +  verticies[1].ToString( System.Globalization.CultureInfo.InvariantCulture ) +
+                    " "    +  verticies[2].ToString( System.Globalization.CultureInfo.InvariantCulture ) +
+                    " "    +  verticies[3].ToString( System.Globalization.CultureInfo.InvariantCulture ) +
+                    " "    +  verticies[4].ToString( System.Globalization.CultureInfo.InvariantCulture ) +
+                    " "    +  verticies[5].ToString( System.Globalization.CultureInfo.InvariantCulture ) +
                     ")";
                 svgTextWriter.WriteStartElement( "g" );
                 svgTextWriter.WriteAttributeString( "transform", info );
