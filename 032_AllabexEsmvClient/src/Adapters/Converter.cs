@@ -77,7 +77,7 @@ namespace Allabex.Esmv.Client.Adapters
                 p => new paramType
                 {
                   name = p.Key,
-                  value = p.Value.ToString()
+                  value = p.Value?.ToString()
                 }).ToArray(),
           },
           document = document.DocumentElement
