@@ -89,10 +89,10 @@ namespace Allabex.Esmv.Client.Adapters
             if (!idMatch.Success)
             {
                 id = "KS_" + Guid.NewGuid().ToString();
-                // Regex.Replace replaces every match, not just the first, so each tag ending in a
-                // quote or space followed by '>' gets the same Id. When the document has no such
+                // Only the first match is replaced, so only the first tag ending in a quote or
+                // space followed by '>' gets the Id. When the document has no such
                 // tag, nothing is inserted and the generated id is passed only as the signing tag.
-                signedDocument = m_idPlacePattern.Replace(document, "$1 Id=\"" + id + "\">");
+                signedDocument = m_idPlacePattern.Replace(document, "$1 Id=\"" + id + "\">", 1);
             }
             else
             {
