@@ -26,6 +26,7 @@ namespace Allabex.Esmv.Client.Clients
     /// and timeout from later targets are not applied.
     /// </summary>
     private JinnServerService? m_jinnCryptoService;
+    private static long s_lastConcurrentId = DateTime.Now.Ticks;
 
     public EsmvHttpClient(IHttpClientFactory httpClientFactory, ILogger<EsmvHttpClient> logger, ProxyProvider proxyProvider)
     {
@@ -158,9 +159,9 @@ namespace Allabex.Esmv.Client.Clients
     private string? SignMessage(string requestContent, TargetInfo targetInfo)
     {
       JinnServerService cryptoService = GetCryptoService(targetInfo);
-      // The tick count serves as the key of this call's concurrent data and is freed in the
+      // A unique increasing id serves as the key of this call's concurrent data and is freed in the
       // finally block.
-      long concurrentId = DateTime.Now.Ticks;
+      long concurrentId = Interlocked.Increment(ref s_lastConcurrentId);
       cryptoService.SetConcurrentId(concurrentId);
       try
       {
