@@ -1,3 +1,4 @@
+using System.Collections.Concurrent;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
@@ -35,6 +36,8 @@ namespace Allabex.Esmv.Client.Clients
                 DEFAULT_NAMESPACE,
                 "http://schemas.datacontract.org/2004/07/"
       };
+
+    private static readonly ConcurrentDictionary<(Type, string, string), XmlSerializer> m_serializers = new ConcurrentDictionary<(Type, string, string), XmlSerializer>();
 
     public static bool GetMessageData<TMessage>(Stream stream, string action, out TMessage? result, out ESMVFault? fault) where TMessage : class
     {
@@ -103,7 +106,7 @@ namespace Allabex.Esmv.Client.Clients
           {
             attribute.Namespace = rootNamespace;
           }
-          XmlSerializer serializer = new XmlSerializer(typeof(TFault), attribute);
+          XmlSerializer serializer = m_serializers.GetOrAdd((typeof(TFault), rootName, rootNamespace), _ => new XmlSerializer(typeof(TFault), attribute));
           // A new reader is taken on each attempt because a failed attempt may have advanced the
           // previous one.
           using (XmlDictionaryReader reader = faultMessage.GetReaderAtDetailContents())
