@@ -165,8 +165,8 @@ namespace Allabex.Esmv.Client.Services
                 }
             };
 
-            // Stays null if the resolver throws; the acknowledgement and receipt loop below still
-            // run with that null.
+            // Stays null if the resolver throws; the acknowledgement below still runs with that
+            // null, and the receipt loop is skipped.
             TransferResponse? transferResponse = null;
             try
             {
@@ -191,6 +191,9 @@ namespace Allabex.Esmv.Client.Services
                 m_pullerHealthCheck.Degrade(m_consequentEsmvRequestErrorCounter);
                 m_logger.LogError(ex, "[ESMV][{0}] Отправка результат обработки очереди в ЕСМВ", GetName());
             }
+
+            if (transferResponse == null)
+                return;
 
             // One failed receipt is logged and skipped, so the rest are still sent.
             foreach (TransferRequest response in transferResponse.Receipts)
