@@ -166,6 +166,7 @@ namespace CYMENEX.AspNetCore.Spreadsheet.Internal {
                 GetFormulaItem("SEC", "SyvoRiaFunctionNameStringId.Sec"),
                 GetFormulaItem("SECH", "SyvoRiaFunctionNameStringId.SecH"),
                 GetFormulaItem("SIGN", "SyvoRiaFunctionNameStringId.Sign"),
+                GetFormulaItem("SIN", "SyvoRiaFunctionNameStringId.Sin"),
                 GetFormulaItem("SINH", "SyvoRiaFunctionNameStringId.SinH"),
                 GetFormulaItem("SQRT", "SyvoRiaFunctionNameStringId.Sqrt"),
                 GetFormulaItem("SQRTPI", "SyvoRiaFunctionNameStringId.SqrtPi"),
