@@ -145,8 +145,8 @@ namespace CYMENEX.AspNetCore.Spreadsheet.Internal {
 						},
 						new RibbonMenuSubItemInfo {
 							LocalizationId = "SyvoRiaStringId.MenuCmd_ChartPrimaryHorizontalAxisDefaultCommand",
-							Name = GetCommandName(SpreadsheetCommandId.ChartPrimaryVerticalAxisTitleRotated),
-							Icon = GetIconName(SpreadsheetCommandId.ChartPrimaryVerticalAxisTitleRotated)
+							Name = GetCommandName(SpreadsheetCommandId.ChartPrimaryVerticalAxisDefault),
+							Icon = GetIconName(SpreadsheetCommandId.ChartPrimaryVerticalAxisDefault)
 						},
 						new RibbonMenuSubItemInfo {
 							LocalizationId = "SyvoRiaStringId.MenuCmd_ChartPrimaryHorizontalAxisScaleThousandsCommand",
