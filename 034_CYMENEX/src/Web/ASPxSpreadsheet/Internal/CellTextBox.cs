@@ -209,10 +209,10 @@ namespace CYMENEX.Web.ASPxSpreadsheet.Internal {
 			return bounds;
 		}
 		private string ClearUrl(string url) {
-			// Any target starting with "data:" is dropped, ignoring case and whitespace around the
+			// Any target starting with "data:", "javascript:" or "vbscript:" is dropped, ignoring case and whitespace around the
 			// scheme and colon, so such links are rendered with an empty URL. Other targets pass
 			// through unchanged.
-			Regex safe = new Regex(@"^\s*data\s*:\s*", RegexOptions.CultureInvariant | RegexOptions.IgnoreCase);
+			Regex safe = new Regex(@"^\s*(data|javascript|vbscript)\s*:\s*", RegexOptions.CultureInvariant | RegexOptions.IgnoreCase);
 			return safe.IsMatch(url) ? string.Empty : url;
 		}
 	}
