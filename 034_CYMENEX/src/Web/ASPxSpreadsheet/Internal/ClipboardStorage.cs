@@ -10,7 +10,7 @@ namespace CYMENEX.Web.ASPxSpreadsheet.Internal {
 
     public static class ClipboardStorage {
         /// <summary>
-        /// The dictionary is static and unsynchronized, so one instance serves all requests.
+        /// The dictionary is static and accessed under a lock on itself, so one instance serves all requests.
         /// </summary>
         static Dictionary<string, Buffer> dict = new Dictionary<string, Buffer>();
         const string ClipboardKeyPrefix = "Clipboard_";
@@ -49,10 +49,12 @@ namespace CYMENEX.Web.ASPxSpreadsheet.Internal {
         private static void SetLocal(string bufferId, string content) {
             // Writing to an existing id replaces its content and restarts its lifetime.
             Buffer value = new Buffer() { Content = content, TTD = System.DateTime.Now.Add(TimeToLive) };
-            if (dict.ContainsKey(bufferId))
-                dict[bufferId] = value;
-            else
-                dict.Add(bufferId, value);
+            lock (dict) {
+                if (dict.ContainsKey(bufferId))
+                    dict[bufferId] = value;
+                else
+                    dict.Add(bufferId, value);
+            }
         }
 
         public static string Get(string bufferId) {
@@ -67,11 +69,13 @@ namespace CYMENEX.Web.ASPxSpreadsheet.Internal {
         /// </summary>
         private static string GetLocal(string bufferId) {
             string result = null;
-            if(dict.ContainsKey(bufferId)) {
-                dict[bufferId].TTD = GetTimeToDie();
-                result = dict[bufferId].Content;
+            lock (dict) {
+                if(dict.ContainsKey(bufferId)) {
+                    dict[bufferId].TTD = GetTimeToDie();
+                    result = dict[bufferId].Content;
+                }
+                Maintain();
             }
-            Maintain();
             return result;
         }
 
@@ -84,11 +88,13 @@ namespace CYMENEX.Web.ASPxSpreadsheet.Internal {
                 return;
             DateTime TTD = DateTime.Now;
             List<string> buffersToDelete = new List<string>();
-            foreach (KeyValuePair<string, Buffer> item in dict)
-                if (DateTime.Compare(item.Value.TTD, TTD) < 0)
-                    buffersToDelete.Add(item.Key);
-            foreach (string bufferId in buffersToDelete)
-                dict.Remove(bufferId);
+            lock (dict) {
+                foreach (KeyValuePair<string, Buffer> item in dict)
+                    if (DateTime.Compare(item.Value.TTD, TTD) < 0)
+                        buffersToDelete.Add(item.Key);
+                foreach (string bufferId in buffersToDelete)
+                    dict.Remove(bufferId);
+            }
         }
     }
 }
