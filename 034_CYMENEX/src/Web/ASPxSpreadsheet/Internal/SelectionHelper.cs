@@ -169,11 +169,13 @@ namespace CYMENEX.Web.ASPxSpreadsheet.Internal {
                     res.Add(QueryStringKey_EntireColsSelected, "true");
                 if (selectionHelper.HasEntireRowSelected)
                     res.Add(QueryStringKey_EntireRowsSelected, "true");
-                // Only the first selected range is serialized under ranges, so extra ranges are
-                // lost on reload.
+                // Every selected range is serialized under ranges.
                 if (selection.IsMultiSelection) {
                     res.Add(QueryStringKey_MultiSelection, "true");
-                    res.Add(QueryStringKey_Ranges, HtmlConvertor.ToJSON(ValidationHelper.GetLTRBListFromCellRange(selection.SelectedRanges[0])));
+                    ArrayList ltrbList = new ArrayList();
+                    foreach (var selectedRange in selection.SelectedRanges)
+                        ltrbList.AddRange(ValidationHelper.GetLTRBListFromCellRange(selectedRange));
+                    res.Add(QueryStringKey_Ranges, HtmlConvertor.ToJSON(ltrbList));
                 }
             }
             return res;
