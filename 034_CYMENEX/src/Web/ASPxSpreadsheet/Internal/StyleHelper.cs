@@ -66,11 +66,11 @@ namespace CYMENEX.Web.ASPxSpreadsheet.Internal {
 
 		const string wrappedTextDivClassName = " dxss-wrap";
 		/// <summary>
-		/// For example, parent Y 20 and rect Y 15 give top 5, and rect X 30 and parent X 10 give
+		/// For example, rect Y 25 and parent Y 20 give top 5, and rect X 30 and parent X 10 give
 		/// left 20: "5px 0px 0px 20px".
 		/// </summary>
 		public static void ApplyPaddings(CellStyle cellStyle, Rectangle rect, Rectangle parentRect) {
-            int top = parentRect.Y - rect.Y;
+            int top = rect.Y - parentRect.Y;
             int left = rect.X - parentRect.X;
 			cellStyle.P = String.Format("{0}px 0px 0px {1}px", top, left);
 		}
