@@ -13,10 +13,10 @@ namespace CYMENEX.DataAccess.UI.Native.ObjectBinding {
         public virtual void ProcessDataSources(IEnumerable<ObjectDataSource> dataSources, DocumentLoadingBehavior objectDataSourceLoadingBehavior, System.Windows.Forms.IWin32Window owner, UserLookAndFeel lookAndFeel) {
             Guard.ArgumentNotNull(dataSources, nameof(dataSources));
             Guard.ArgumentNotNull(lookAndFeel, nameof(lookAndFeel));
-            // The callback yields true only when the user answers No in the warning box, so a No
+            // The callback yields true only when the user answers Yes in the warning box, so a Yes
             // is what reaches the processor. Owner is not checked and may be null.
             new ObjectDataSourceProcessor().ProcessDataSources(dataSources, objectDataSourceLoadingBehavior
-            , () => XtraMessageBox.Show(lookAndFeel, owner, DataAccessLocalizer.GetString(DataAccessStringId.ObjectDataSourceLoadingWarningMessageText), "Warning", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Exclamation) == System.Windows.Forms.DialogResult.No);
+            , () => XtraMessageBox.Show(lookAndFeel, owner, DataAccessLocalizer.GetString(DataAccessStringId.ObjectDataSourceLoadingWarningMessageText), "Warning", System.Windows.Forms.MessageBoxButtons.YesNo, System.Windows.Forms.MessageBoxIcon.Exclamation) == System.Windows.Forms.DialogResult.Yes);
         }
     }
 }
