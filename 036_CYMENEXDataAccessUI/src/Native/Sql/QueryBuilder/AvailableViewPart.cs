@@ -40,6 +40,8 @@ namespace CYMENEX.DataAccess.UI.Native.Sql.QueryBuilder
 
             this.gridViewTables = new CYMENEX.XtraGrid.Views.Grid.GridView();
             this.repositoryItemImageComboBoxNodeType = new CYMENEX.XtraEditors.Repository.RepositoryItemImageComboBox();
+            this.gridColType = new CYMENEX.XtraGrid.Columns.GridColumn();
+            this.gridColName = new CYMENEX.XtraGrid.Columns.GridColumn();
        }
 
         /// <summary>
