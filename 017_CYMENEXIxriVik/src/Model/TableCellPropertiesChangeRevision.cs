@@ -38,8 +38,8 @@ namespace CYMENEX.IxriVik.Model
             return DocumentModel.AnnotationOptions.TrackChanges.FormattingColor;
         }
         public override int GetHashCode() {
-            // Also hashes Properties.Info, which the equality check below does not compare.
-            return HashCodeHelper.Calculate(base.GetHashCode(), Properties.GeneralSettings.Info.GetHashCode(), Properties.PreferredWidth.Info.GetHashCode(), GetHashCode(Properties.CellMargins), GetHashCode(Properties.Borders), Properties.Info.GetHashCode());
+            // Hashes only the property groups that the equality check below compares.
+            return HashCodeHelper.Calculate(base.GetHashCode(), Properties.GeneralSettings.Info.GetHashCode(), Properties.PreferredWidth.Info.GetHashCode(), GetHashCode(Properties.CellMargins), GetHashCode(Properties.Borders));
         }
         /// <summary>
         /// Shared with the table revision, which hashes its cell margins the same way.
