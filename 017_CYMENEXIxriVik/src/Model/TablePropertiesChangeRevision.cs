@@ -57,7 +57,7 @@ namespace CYMENEX.IxriVik.Model
         public override int GetHashCode() {
             // Uses the cell revision's margin hash helper so margins hash the same in both
             // revision types.
-            return HashCodeHelper.Calculate(base.GetHashCode(), Properties.GeneralSettings.Info.GetHashCode(), TableCellPropertiesChangeRevision.GetHashCode(Properties.CellMargins), Properties.CellSpacing.Info.GetHashCode(), Properties.TableIndent.Info.GetHashCode(), Properties.PreferredWidth.Info.GetHashCode(), GetHashCode(Properties.Borders), Properties.FloatingPosition.Info.GetHashCode(), StyleIndex, Properties.Info.GetHashCode());
+            return HashCodeHelper.Calculate(base.GetHashCode(), Properties.GeneralSettings.Info.GetHashCode(), TableCellPropertiesChangeRevision.GetHashCode(Properties.CellMargins), Properties.CellSpacing.Info.GetHashCode(), Properties.TableIndent.Info.GetHashCode(), Properties.PreferredWidth.Info.GetHashCode(), GetHashCode(Properties.Borders), Properties.FloatingPosition.Info.GetHashCode(), StyleIndex);
         }
         private int GetHashCode(TableBorders borders) {
             return HashCodeHelper.Calculate(borders.LeftBorder.Info.GetHashCode(), borders.RightBorder.Info.GetHashCode(), borders.TopBorder.Info.GetHashCode(), borders.BottomBorder.Info.GetHashCode(), borders.InsideHorizontalBorder.Info.GetHashCode(), borders.InsideVerticalBorder.Info.GetHashCode());
