@@ -256,11 +256,13 @@ namespace CYMENEX.SyvoRia.Forms.Design
         /// </summary>
         public void DrawLine(DXPen pen, float x1, float y1, float x2, float y2)
         {
-            graphics.DrawLine(SystemDrawingConverter.CreatePen(pen), x1, y1, x2, y2);
+            using (Pen gdiPen = SystemDrawingConverter.CreatePen(pen))
+                graphics.DrawLine(gdiPen, x1, y1, x2, y2);
         }
         public void DrawLines(DXPen pen, PointF[] points)
         {
-            graphics.DrawLines(SystemDrawingConverter.CreatePen(pen), points);
+            using (Pen gdiPen = SystemDrawingConverter.CreatePen(pen))
+                graphics.DrawLines(gdiPen, points);
         }
         public void FillPath(DXBrush brush, DXGraphicsPath path)
         {
