@@ -372,10 +372,12 @@ namespace CYMENEX.SyvoRia.Forms {
         #endregion
         #region IPatternLinePaintingSupport
         public void DrawLine(CYMENEX.Drawing.DXPen pen, float x1, float y1, float x2, float y2) {
-            Graphics.DrawLine(CYMENEX.Drawing.Internal.SystemDrawingConverter.CreatePen(pen), x1, y1, x2, y2);
+            using (System.Drawing.Pen gdiPen = CYMENEX.Drawing.Internal.SystemDrawingConverter.CreatePen(pen))
+                Graphics.DrawLine(gdiPen, x1, y1, x2, y2);
         }
         public void DrawLines(CYMENEX.Drawing.DXPen pen, System.Drawing.PointF[] points) {
-            Graphics.DrawLines(CYMENEX.Drawing.Internal.SystemDrawingConverter.CreatePen(pen), points);
+            using (System.Drawing.Pen gdiPen = CYMENEX.Drawing.Internal.SystemDrawingConverter.CreatePen(pen))
+                Graphics.DrawLines(gdiPen, points);
         }
         public void FillPath(CYMENEX.Drawing.DXBrush brush, CYMENEX.Drawing.DXGraphicsPath path) {
             Graphics.FillPath(CYMENEX.Drawing.Internal.SystemDrawingConverter.CreateBrush(brush), CYMENEX.Drawing.Internal.SystemDrawingConverter.UnwrapGraphicsPath(path));
