@@ -203,8 +203,8 @@ namespace Allabex.Smeta.WinViews.Controls
 
         public Core.Views.Controls.KSAnchorStyles Anchor
         {
-            get { return base.Anchor; }
-            set { base.Anchor = value; }
+            get { return (Core.Views.Controls.KSAnchorStyles)base.Anchor; }
+            set { base.Anchor = (System.Windows.Forms.AnchorStyles)value; }
         }
 
         public Core.Views.Controls.KSDockStyle Dock
