@@ -19,6 +19,7 @@ namespace Allabex.Esmv.Client.Adapters
     public class EsmvRequestTransmitter : IRequestTransmitter
     {
         private JinnServerService m_jinnCryptoService;
+        private static long s_lastConcurrentId = DateTime.Now.Ticks;
         private readonly EsmvDocumentTransferService m_documentTransferService;
         private readonly EsmvConfiguration m_configuration;
         private readonly ILogger<EsmvRequestTransmitter> m_logger;
@@ -99,9 +100,8 @@ namespace Allabex.Esmv.Client.Adapters
                 id = idMatch.Groups[1].ToString();
             }
 
-            // The tick count keys the per-call concurrent data on the shared crypto service. Two
-            // calls that start within the same tick would get the same key.
-            var threadId = DateTime.Now.Ticks;
+            // A unique increasing id keys the per-call concurrent data on the shared crypto service.
+            var threadId = Interlocked.Increment(ref s_lastConcurrentId);
             cryptoService.SetConcurrentId(threadId);
             var sb = new StringBuilder();
             try
