@@ -384,9 +384,9 @@ namespace CYMENEX.Web.ASPxSpreadsheet.Internal {
 			VisibleImages.Add(info);
 		}
 		private string ClearUrl(string url) {
-			// Links starting with a data: scheme, ignoring case and leading whitespace, are
-			// replaced by an empty string. Other URLs pass unchanged.
-			Regex reg = new Regex(@"^\s*data\s*:\s*", RegexOptions.Singleline | RegexOptions.CultureInvariant | RegexOptions.IgnoreCase);
+			// Links starting with a data:, javascript: or vbscript: scheme, ignoring case and leading
+			// whitespace, are replaced by an empty string. Other URLs pass unchanged.
+			Regex reg = new Regex(@"^\s*(data|javascript|vbscript)\s*:\s*", RegexOptions.Singleline | RegexOptions.CultureInvariant | RegexOptions.IgnoreCase);
 			if (reg.IsMatch(url)) {
 				return string.Empty;
 			}
