@@ -160,16 +160,54 @@ namespace Allabex.Esmv.Client.Tests
             Assert.Contains("unable to open", error.Message);
         }
 
+        [Fact]
+        public async Task DocumentWithANullHeaderParameterIsTransferred()
+        {
+            using var services = CreateServices(m_service.Urls.First());
+            var transmitter = services.GetRequiredService<EsmvRequestTransmitter>();
+            TransferRequest document = CreateDocument(SYSTEM_ID);
+            document.HeaderInfo.Params = new List<KeyValuePair<string, string>> { new KeyValuePair<string, string>("note", null!) };
+
+            StatusResult sent = await transmitter.SendRequestAsync(document, transmitter.GetTargetIdInfo(SYSTEM_ID), CancellationToken.None);
+
+            Assert.False(sent.IsError, sent.StatusMessage);
+        }
+
+        [Fact]
+        public async Task PullerGoesOnWhenTheResolverThrows()
+        {
+            using var services = CreateServices(m_service.Urls.First());
+            var transmitter = services.GetRequiredService<EsmvRequestTransmitter>();
+            await transmitter.SendRequestAsync(CreateDocument(SYSTEM_ID), transmitter.GetTargetIdInfo(SYSTEM_ID), CancellationToken.None);
+            m_resolver.Fails = true;
+            var health = services.GetRequiredService<EsmvPullerHealthCheck>();
+            var puller = services.GetRequiredService<PullerBackgroundService>();
+
+            await puller.StartAsync(CancellationToken.None);
+            await m_resolver.Received.Task.WaitAsync(TimeSpan.FromSeconds(20));
+            var deadline = DateTime.UtcNow.AddSeconds(3);
+            while (health.HealthStatus != HealthStatus.Unhealthy && DateTime.UtcNow < deadline)
+                await Task.Delay(50);
+            await puller.StopAsync(CancellationToken.None);
+
+            // The failed pack is logged and pulled again at the next poll; the puller is not stopped.
+            Assert.Equal(HealthStatus.Degraded, health.HealthStatus);
+        }
+
         private class RecordingResolver : IMessagesRequestResolver
         {
             public TaskCompletionSource<MessagesResponse> Received { get; } = new TaskCompletionSource<MessagesResponse>(TaskCreationOptions.RunContinuationsAsynchronously);
 
             public int Calls;
 
+            public bool Fails;
+
             public Task<TransferResponse> HandleResponseAsync(MessagesResponse messagesResponse, CancellationToken cancellationToken)
             {
                 Interlocked.Increment(ref Calls);
                 Received.TrySetResult(messagesResponse);
+                if (Fails)
+                    throw new InvalidOperationException("The resolver failed");
                 return Task.FromResult(new TransferResponse
                 {
                     Results = messagesResponse.TransferDocuments
