@@ -38,6 +38,23 @@ namespace Allabex.DiagnosticTools.Win.Tests
             }
         }
 
+        [Fact]
+        public void PerformanceAnalyzer_goes_on_when_the_raw_data_cannot_be_saved()
+        {
+            var analyzer = new PerformanceAnalyzer(Microsoft.Extensions.Logging.Abstractions.NullLoggerFactory.Instance);
+            analyzer.Start(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "missing"));
+            var deadline = DateTime.UtcNow.AddSeconds(30);
+            while (analyzer.LastRawDataFileName == null && DateTime.UtcNow < deadline)
+                System.Threading.Thread.Sleep(10);
+            System.Threading.Thread.Sleep(200);
+
+            // The periodic save into a missing folder fails on the sampling thread; the process lives on.
+            string pure = analyzer.Stop(Path.GetTempPath());
+            Assert.NotNull(analyzer.LastRawDataFileName);
+            Assert.True(File.Exists(pure));
+            File.Delete(pure);
+        }
+
         // "Microsoft.NETCore.App 10.0.12 [/usr/share/dotnet/shared/Microsoft.NETCore.App]" -> createdump of that runtime
         private static string CreateDump()
         {
