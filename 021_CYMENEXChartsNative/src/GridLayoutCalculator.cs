@@ -81,7 +81,6 @@ public class GridLayoutCalculator : LayoutCalculator
                 if (x + lp.Bounds.Width > maxBounds.Bottom)
                 {
                     y += localCL + itemsDistance;
-                    maxCollapsedLineWidth = y - maxBounds.Left;
                     localCL = 0;
                     x = maxBounds.Top;
                 }

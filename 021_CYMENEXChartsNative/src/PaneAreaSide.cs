@@ -33,6 +33,6 @@ public class PaneAreaSide {
 		return Object.Equals(other.options, this.options) && other.isInner == this.isInner;
 	}
 	public override int GetHashCode() {
-		return (this.options == null ? 0 : this.options.GetHashCode()) ^ this.isInner.GetHashCode();
+		return CYMENEX.Utils.HashCodeHelper.CalculateGeneric(this.options, this.isInner);
 	}
 }

@@ -106,7 +106,7 @@ namespace CYMENEX.Charts.Native {
                 DataSourceUpdateInfoBase<IBindingProvider> insertUpd = updates[0].Type == ChartDataSourceUpdateType.Insert ? updates[0] : updates[1];
                 if(insertUpd.Index > removeUpd.Index) {
                     ProcessRemove(removeUpd.Index, removeUpd.Count);
-                    bool insertRes = ProcessInsert(insertUpd.Index, insertUpd.Count) || ResetSeriesBinding();
+                    bool insertRes = ProcessUpdateCore(insertUpd).Item1;
                     return new Tuple<bool, bool>(insertRes, seriesCountChanged);
                 }
             }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 
 namespace CYMENEX.Charts.Native {
     /// <summary>
@@ -69,11 +68,12 @@ namespace CYMENEX.Charts.Native {
         /// </summary>
         internal override void CompleteFillingStrip(IList<RefinedPoint> points, List<IGeometryStrip> strips, IGeometryStrip currentStrip) {
             var bezierStrip = (BezierStrip)currentStrip;
-            int firstNewStrip = stripSplitter.Strips.Count;
+            // Cleared first so pieces left from an earlier call are not added again.
+            stripSplitter.Clear();
             bezierStrip.CompleteFilling(points, stripSplitter);
             // The splitter's pieces are read from its Strips list after filling.
-            if(stripSplitter.Strips.Count > firstNewStrip)
-                strips.AddRange(stripSplitter.Strips.Skip(firstNewStrip));
+            if(stripSplitter.Strips.Count > 0)
+                strips.AddRange(stripSplitter.Strips);
             else {
                 currentStrip.CompleteFilling(points, DefaultBezierSplitter.Instance);
                 strips.Add(currentStrip);

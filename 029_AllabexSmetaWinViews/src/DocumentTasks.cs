@@ -1323,10 +1323,6 @@ namespace Allabex.Smeta.WinViews
 					Convert.ToDouble(row["SUMMA_5"] == DBNull.Value ? 0 : row["SUMMA_5"]));
 				model.Outcome.Data.Tables[0].Rows[0]["SUMMA_H"] = itog;
 			}
-			if (model.Outcome.Data.Tables[0].Columns.Contains("CHANGE"))
-			{
-				model.Outcome.Data.Tables[0].Rows[0]["CHANGE"] = isChecked ? 1 : 0;
-			}
 			// Accepting changes on the header row and clearing IsDataChanged keeps the filter
 			// switch itself from counting as an unsaved edit.
 			model.Outcome.Data.Tables[0].Rows[0].AcceptChanges();

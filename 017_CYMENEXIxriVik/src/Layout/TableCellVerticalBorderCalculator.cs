@@ -163,7 +163,7 @@ namespace CYMENEX.IxriVik.Layout {
 					return cells;
 				cells.Add(cell);
 				int firstCellColumnIndex = GetStartColumnIndex(cell, false);
-				startColumnIndex = startColumnIndex - (startColumnIndex - firstCellColumnIndex) + cell.ColumnSpan;
+				startColumnIndex = firstCellColumnIndex + cell.ColumnSpan;
 			}
 			return cells;
 		}

@@ -227,7 +227,7 @@ namespace CYMENEX.SyvoRia.Accessibility {
 				// Bounds are the union of all visible header boxes, e.g. boxes at x 0..40 and
 				// 40..80 give a pane 80 wide. Min and Max throw on an empty list, so an empty
 				// strip yields empty bounds.
-				if(GetVisibleHeaders() == null || GetVisibleHeaders().Count == 0)
+				if(GetVisibleHeaders().Count == 0)
 					return Rectangle.Empty;
 				var x = GetVisibleHeaders().Min(n => n.Bounds.X);
 				var y = GetVisibleHeaders().Min(n => n.Bounds.Y);

@@ -30,10 +30,7 @@ namespace CYMENEX.SyvoRia.Drawing {
                     DrawItemsCore();
             };
             if (OriginModifier != null)
-                OriginModifier.PerformActionRestored(() =>
-                {
-                    drawZoomed();
-                });
+                OriginModifier.PerformActionRestored(drawZoomed);
             else
                 drawZoomed();
         }

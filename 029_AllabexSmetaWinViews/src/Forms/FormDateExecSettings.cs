@@ -38,6 +38,7 @@ namespace Allabex.Smeta.WinViews.Forms
             FormUtils.ScaleForm(this);
             FormUtils.SetPlatformSpecificFont(this);
 
+            dateEditor.Properties.MinValue = documentDate;
             // An initial date earlier than the document date is raised to it: 1 March with
             // document date 15 March shows 15 March.
             dateEditor.EditValue = date >= documentDate ? date : documentDate;
@@ -51,8 +52,7 @@ namespace Allabex.Smeta.WinViews.Forms
 
         private void dateEditor_ValueChanged(object sender, EventArgs e)
         {
-            if (dateEditor.EditValue == null || dateEditor.EditValue is DBNull
-                || (dateEditor.EditValue is DateTime && (DateTime)dateEditor.EditValue < m_date))
+            if (dateEditor.EditValue == null || dateEditor.EditValue is DBNull)
             {
                 // Detach while restoring so the assignment below does not re-enter this handler.
                 dateEditor.EditValueChanged -= dateEditor_ValueChanged;

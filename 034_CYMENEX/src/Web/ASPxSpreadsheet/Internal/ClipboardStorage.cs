@@ -74,8 +74,8 @@ namespace CYMENEX.Web.ASPxSpreadsheet.Internal {
                     dict[bufferId].TTD = GetTimeToDie();
                     result = dict[bufferId].Content;
                 }
-                Maintain();
             }
+            Maintain();
             return result;
         }
 

@@ -239,7 +239,7 @@ namespace CYMENEX.Charts.Heatmap.Native {
                     for(int i = 0; i < tags.GetLength(0); i++) {
                         for(int j = 0; j < tags.GetLength(1); j++)
                             if(item == tags[i, j])
-                                heatmapCells.Add(new HeatmapCell(XCoords[j], YCoords[i], GetColorValue(j, i), tags[i, j], new CellIndex(j, i)));
+                                heatmapCells.Add(GetCell(j, i));
                     }
                 }
             }
