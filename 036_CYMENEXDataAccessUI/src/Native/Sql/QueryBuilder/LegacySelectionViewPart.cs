@@ -643,6 +643,10 @@ namespace CYMENEX.DataAccess.UI.Native.Sql.QueryBuilder
 			FocusedColumn = colName1;
 			colName1.OptionsColumn.AllowEdit = true;
 			ShowEditor();
+			if (this.ActiveEditor == null) {
+				colName1.OptionsColumn.AllowEdit = false;
+				return;
+			}
 			this.ActiveEditor.Leave += (o, args) => {
 				colName1.OptionsColumn.AllowEdit = false;
 			};
