@@ -505,13 +505,15 @@ namespace CYMENEX.DataAccess.UI.Native.Sql.QueryBuilder {
 				ColumnDataItem? value = e.Value as ColumnDataItem?;
 				if(value != null) {
 					if(value.Value.ColumnKind == ColumnDataItem.Kind.View) {
-						e.DisplayText = getColumnDisplayNameFunc(null, DataAccessLocalizer.GetString(DataAccessStringId.All));
+						string allText = DataAccessLocalizer.GetString(DataAccessStringId.All);
+						e.DisplayText = getColumnDisplayNameFunc != null ? getColumnDisplayNameFunc(null, allText) : allText;
 					}
 				}
 			}
 			else if(e.Column == colTable) {
 				if(e.Value == null) {
-					e.DisplayText = getTableDisplayNameFunc(DataAccessLocalizer.GetString(DataAccessStringId.View));
+					string viewText = DataAccessLocalizer.GetString(DataAccessStringId.View);
+					e.DisplayText = getTableDisplayNameFunc != null ? getTableDisplayNameFunc(viewText) : viewText;
 				}
 			}
 			// In light mode table and column cells show names from the display-name callbacks
