@@ -22,6 +22,7 @@ namespace CYMENEX.DataAccess.UI.Sql
       this.LookAndFeel = other.LookAndFeel;
       this.Owner = other.Owner;
       this.context = other.context;
+      this.isCustomContext = true;
     }
 
     ~EditContextBase()
