@@ -136,7 +136,7 @@ namespace CYMENEX.DataAccess.UI.Wizard.Views
         {
             if (tree.FocusedColumn == displayNameColumn)
             {
-                string newName = e.Value.ToString();
+                string newName = e.Value == null ? null : e.Value.ToString();
 
                 // An empty entry is stored as null rather than rejected, which clears the custom
                 // name. The cell then falls back to showing Name in gray.
@@ -208,12 +208,12 @@ namespace CYMENEX.DataAccess.UI.Wizard.Views
         }
 
         /// <summary>
-        /// Object nodes show the short name of their type. Every other node shows its JSON node
+        /// Property nodes show the short name of their type. Every other node shows its JSON node
         /// type.
         /// </summary>
         protected virtual string GetTypeDisplayText(JsonSchemaNode node)
         {
-            return (node.NodeType == JsonNodeType.Object) ? TypeNamesHelper.ShortName(node.Type) : node.NodeType.ToString();
+            return (node.NodeType == JsonNodeType.Property) ? TypeNamesHelper.ShortName(node.Type) : node.NodeType.ToString();
         }
 
         private void UpdateTree()
