@@ -196,7 +196,7 @@ namespace CYMENEX.DataAccess.UI.Wizard.Views
             {
                 // An empty entry is stored as null rather than "". The display column then falls
                 // back to Name and is drawn gray.
-                string newName = e.Value.ToString();
+                string newName = e.Value == null ? null : e.Value.ToString();
                 if (string.IsNullOrEmpty(newName))
                 {
                     e.Value = null;
