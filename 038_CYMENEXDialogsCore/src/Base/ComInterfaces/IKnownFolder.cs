@@ -26,7 +26,7 @@ interface IKnownFolder
     /// after copying.
     /// </summary>
     [PreserveSig]
-    int GetPath(CYMENEX.Dialogs.Core.Base.Enums.KNOWN_FOLDER_FLAG dwFlags, out string ppszPath);
+    int GetPath(CYMENEX.Dialogs.Core.Base.Enums.KNOWN_FOLDER_FLAG dwFlags, [MarshalAs(UnmanagedType.LPWStr)] out string ppszPath);
 
     [PreserveSig]
     int SetPath(CYMENEX.Dialogs.Core.Base.Enums.KNOWN_FOLDER_FLAG dwFlags, string pszPath);
