@@ -65,5 +65,5 @@ interface IKnownFolderManager
         string pszTargetPath,
         uint cFolders,
         ref Guid pExclusion,
-        out string ppszError);
+        [MarshalAs(UnmanagedType.LPWStr)] out string ppszError);
 }
