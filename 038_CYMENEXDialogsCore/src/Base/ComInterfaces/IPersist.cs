@@ -10,8 +10,9 @@ namespace CYMENEX.Dialogs.Core.Base.ComInterfaces;
 interface IPersist
 {
     /// <summary>
-    /// Without PreserveSig a failing HRESULT is thrown; the int return value is only seen on
-    /// success.
+    /// With PreserveSig the HRESULT is returned as the int value; a failing HRESULT is not
+    /// thrown.
     /// </summary>
+    [PreserveSig]
     int GetClassID(out Guid pClassID);
 }
