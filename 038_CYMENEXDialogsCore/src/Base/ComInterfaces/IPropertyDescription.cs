@@ -13,7 +13,7 @@ interface IPropertyDescription
     int GetPropertyKey(out CYMENEX.Dialogs.Core.PropertiesSystem.PropertyKey pkey);
 
     [PreserveSig]
-    int GetCanonicalName(out string ppszName);
+    int GetCanonicalName([MarshalAs(UnmanagedType.LPWStr)] out string ppszName);
 
     /// <summary>
     /// The result is a VARTYPE code, the same set used for PROPVARIANT values.
@@ -22,10 +22,10 @@ interface IPropertyDescription
     int GetPropertyType(out ushort pvartype);
 
     [PreserveSig]
-    int GetDisplayName(out string ppszName);
+    int GetDisplayName([MarshalAs(UnmanagedType.LPWStr)] out string ppszName);
 
     [PreserveSig]
-    int GetEditInvitation(out string ppszInvite);
+    int GetEditInvitation([MarshalAs(UnmanagedType.LPWStr)] out string ppszInvite);
 
     /// <summary>
     /// Only the flags set in mask are reported; bits outside the mask come back cleared.
@@ -55,13 +55,13 @@ interface IPropertyDescription
     /// Both values are compared to produce a pair of descriptions, one for each value.
     /// </summary>
     [PreserveSig]
-    int GetRelativeDescription(ref PROPVARIANT propvar1, ref PROPVARIANT propvar2, out string ppszDesc1, out string ppszDesc2);
+    int GetRelativeDescription(ref PROPVARIANT propvar1, ref PROPVARIANT propvar2, [MarshalAs(UnmanagedType.LPWStr)] out string ppszDesc1, [MarshalAs(UnmanagedType.LPWStr)] out string ppszDesc2);
 
     [PreserveSig]
     int GetSortDescription(out CYMENEX.Dialogs.Core.Base.Enums.PROPDESC_SORTDESCRIPTION psd);
 
     [PreserveSig]
-    int GetSortDescriptionLabel(bool fDescending, out string ppszDescription);
+    int GetSortDescriptionLabel(bool fDescending, [MarshalAs(UnmanagedType.LPWStr)] out string ppszDescription);
 
     [PreserveSig]
     int GetAggregationType(out CYMENEX.Dialogs.Core.Base.Enums.PROPDESC_AGGREGATION_TYPE paggtype);
@@ -83,7 +83,7 @@ interface IPropertyDescription
     /// the native buffer.
     /// </summary>
     [PreserveSig]
-    int FormatForDisplay(ref PROPVARIANT propvar, CYMENEX.Dialogs.Core.Base.Enums.PROPDESC_FORMAT_FLAGS pdfFlags, out string ppszDisplay);
+    int FormatForDisplay(ref PROPVARIANT propvar, CYMENEX.Dialogs.Core.Base.Enums.PROPDESC_FORMAT_FLAGS pdfFlags, [MarshalAs(UnmanagedType.LPWStr)] out string ppszDisplay);
 
     /// <summary>
     /// A success result means the value is already canonical; other success codes mean it is not,
