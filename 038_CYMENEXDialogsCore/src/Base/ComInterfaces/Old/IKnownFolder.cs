@@ -30,7 +30,7 @@ namespace CYMENEX.Dialogs.Core.Base.ComInterfaces.Old
         /// Fails for virtual folders, which have no file-system path.
         /// </summary>
         [MethodImpl(MethodImplOptions.PreserveSig)]
-        int GetPath(KNOWN_FOLDER_FLAG dwFlags, [Out] out string ppszPath);
+        int GetPath(KNOWN_FOLDER_FLAG dwFlags, [Out, MarshalAs(UnmanagedType.LPWStr)] out string ppszPath);
 
 
         [MethodImpl(MethodImplOptions.PreserveSig)]
