@@ -71,6 +71,6 @@ namespace CYMENEX.Dialogs.Core.Base.ComInterfaces.Old
         /// </summary>
         [MethodImpl(MethodImplOptions.PreserveSig)]
         int Redirect(ref Guid rfid, System.IntPtr hwnd, KF_REDIRECT_FLAGS flags, string pszTargetPath, uint cFolders, ref Guid pExclusion,
-            [Out] out string ppszError);
+            [Out][MarshalAs(UnmanagedType.LPWStr)] out string ppszError);
     }
 }
