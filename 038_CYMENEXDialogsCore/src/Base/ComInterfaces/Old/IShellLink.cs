@@ -88,7 +88,7 @@ namespace CYMENEX.Dialogs.Core.Base.ComInterfaces.Old
         /// <param name="cch">Maximum size, in characters, of the buffer pointed to by pszDir.</param>
         /// <returns>This method returns S_OK on success.</returns>
         [MethodImpl(MethodImplOptions.PreserveSig)]
-        int GetWorkingDirectory([MarshalAs(UnmanagedType.LPWStr)]  string pszDir, int cch);
+        int GetWorkingDirectory([MarshalAs(UnmanagedType.LPWStr)]  StringBuilder pszDir, int cch);
 
         /// <summary>
         ///     Sets the name of the working directory for a Shell link object.
