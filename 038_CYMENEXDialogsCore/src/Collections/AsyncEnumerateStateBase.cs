@@ -49,8 +49,11 @@ namespace CYMENEX.Dialogs.Core.Collections
         /// </summary>
         public virtual void NotifyIfCancellationRequested()
         {
-            this.EndCalculation();
-            this.CancellationTokenSource.Token.ThrowIfCancellationRequested();
+            if (this.IsCancellationRequested)
+            {
+                this.EndCalculation();
+                this.CancellationTokenSource.Token.ThrowIfCancellationRequested();
+            }
         }
 
         public virtual void StartEnumeration()
