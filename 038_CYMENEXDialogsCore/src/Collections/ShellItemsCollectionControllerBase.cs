@@ -37,6 +37,7 @@ namespace CYMENEX.Dialogs.Core.Collections
         private ITaskCalculationInfo calculationInfo;
 
         private int currentCollectionContextLocker;
+        private int calculationGeneration;
 
 
         /// <summary>
@@ -113,6 +114,7 @@ namespace CYMENEX.Dialogs.Core.Collections
 
         public void InitCalculation()
         {
+            Interlocked.Increment(ref calculationGeneration);
             this.DoItemsCollectionAction(InitCalculationInSyncContext);
         }
 
@@ -129,8 +131,8 @@ namespace CYMENEX.Dialogs.Core.Collections
             if (calculationInfo.Task.IsCompleted)
                 return;
             calculationInfo.Cancel();
-            // Blocks until the background task and its continuation have ended, so no late batch
-            // lands after the cancel returns.
+            // Blocks until the background task and its continuation have ended. Batches already
+            // posted may still arrive; those of an earlier fill are dropped.
             calculationInfo.Wait();
             calculationInfo = null;
         }
@@ -381,10 +383,18 @@ namespace CYMENEX.Dialogs.Core.Collections
         {
             // Batches are added on the synchronization context's thread, so collection events
             // reach listeners there.
+            var generation = Volatile.Read(ref calculationGeneration);
             state.SyncContextProvider.GetSynchronizationContext().Post((s) =>
             {
                 var tuple = (Tuple<ICalcStateInternal<T>, T[]>)s;
                 var itms = tuple.Item2;
+                if (generation != Volatile.Read(ref calculationGeneration))
+                {
+                    // The batch belongs to an earlier fill; its items are released and not added.
+                    for (int i = 0, len = itms.Length; i < len; i++)
+                        ReleaseItem(itms[i]);
+                    return;
+                }
                 var preparedItems = new T[itms.Length];
                 for (int i = 0, len = itms.Length; i < len; i++)
                 {
