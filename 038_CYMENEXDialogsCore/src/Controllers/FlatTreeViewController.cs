@@ -73,12 +73,12 @@ namespace CYMENEX.Dialogs.Core.Controllers
 
 		private void BeginUpdate()
 		{
-			Adapter.BeginUpdate();
+			Adapter?.BeginUpdate();
 		}
 
 		private void EndUpdate()
 		{
-			Adapter.EndUpdate();
+			Adapter?.EndUpdate();
 		}
 
 		#endregion
@@ -216,6 +216,10 @@ namespace CYMENEX.Dialogs.Core.Controllers
 		{
 			// The icon size is scaled by the adapter's factor and then coerced by ViewHelper, so a
 			// scale change and an icon size change both run this same path.
+			if (Adapter == null)
+			{
+				return;
+			}
 			Adapter.UpdateIconSize(ViewHelper.CoerceIconSize(ViewModel.IconSize.Scale(Adapter.ScaleFactor)));
 		}
 
