@@ -412,7 +412,7 @@ namespace CYMENEX.Dialogs.Core.FileSystems
 
             private void UnregisterAllSubItemsFromNotificationSystem()
             {
-                foreach (VirtualItemBase item in owner.subItems)
+                foreach (ShellItem item in notificationItems.Keys.ToArray())
                 {
                     UnregisterItemFromNotificationSystem(item);
                 }
