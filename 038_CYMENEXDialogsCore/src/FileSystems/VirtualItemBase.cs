@@ -427,11 +427,12 @@ namespace CYMENEX.Dialogs.Core.FileSystems
 		private void Parse(string oldName, string newName, bool rename)
 		{
 			// On a rename with extensions hidden, the user typed only the short part, so the whole
-			// text becomes the short name and the stored extension is kept; InternalName still
-			// holds only the typed text.
+			// text becomes the short name and the stored extension is kept; InternalName becomes
+			// the typed text followed by the stored extension.
 			if (rename && !SystemLayer.Layer.GetSystemSettings().ShowExtensions)
 			{
 				shortName = newName;
+				internalNameCore = newName + extension;
 				return;
 			}
 
