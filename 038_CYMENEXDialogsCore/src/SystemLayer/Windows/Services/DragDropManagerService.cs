@@ -94,8 +94,23 @@ namespace CYMENEX.Dialogs.Core.SystemLayer.Windows.Services
         }
         private static bool IsShellItemPidlEquals(IShellItem item, IntPtr pidl)
         {
-            NativeMethods.Shell.SHGetIDListFromObject(item.GetIUnknownForObject(), out IntPtr dataPidl);
-            return NativeMethods.Shell.ILIsEqual(pidl, dataPidl);
+            var unknown = item.GetIUnknownForObject();
+            try
+            {
+                NativeMethods.Shell.SHGetIDListFromObject(unknown, out IntPtr dataPidl);
+                try
+                {
+                    return NativeMethods.Shell.ILIsEqual(pidl, dataPidl);
+                }
+                finally
+                {
+                    NativeMethods.CoTaskMemFree(dataPidl);
+                }
+            }
+            finally
+            {
+                MarshalHelper.Release(unknown);
+            }
         }
         #endregion
 
@@ -137,8 +152,7 @@ namespace CYMENEX.Dialogs.Core.SystemLayer.Windows.Services
         public ShellDragDropEffects DragDrop(ShellDragEventArgs e, Func<string, string, bool>? showDragDropConfirmationDialog = null)
         {
             var point = e.TargetInfo.Point;
-            // If the user declines the confirmation, the allowed effects are passed on to the
-            // helper unchanged.
+            // If the user declines the confirmation, no effect is passed on to the helper.
             var effect = e.AllowedEffects;
             if (showDragDropConfirmationDialog != null)
             {
@@ -152,6 +166,10 @@ namespace CYMENEX.Dialogs.Core.SystemLayer.Windows.Services
                 if (showDragDropConfirmationDialog(show, dropIn))
                 {
                     effect = dropTargetInfoCore!.DragDrop(e);
+                }
+                else
+                {
+                    effect = ShellDragDropEffects.None;
                 }
             }
             else
