@@ -76,8 +76,8 @@ namespace CYMENEX.Dialogs.Core.SystemLayer.Windows
 
             using (var shellItem = new WindowsNativeObjectWrapper(NativeMethods.Shell.ILClone(absolutePidl1)))
             {
-                // Views showing the deleted folder or any path that starts with its full path are
-                // told before the rows are dropped.
+                // Views showing the deleted folder or any path inside it are told before the rows
+                // are dropped.
                 kernelViewModel.RaiseShellFolderDeleted(shellItem, EqualsOrParent);
 
             }
@@ -88,7 +88,7 @@ namespace CYMENEX.Dialogs.Core.SystemLayer.Windows
         {
             // An empty parent path never matches, so items without a file-system path are not
             // treated as ancestors of everything.
-            return !(string.IsNullOrEmpty(parentItem.FullPath)) && childItem.FullPath.StartsWith(parentItem.FullPath);
+            return !(string.IsNullOrEmpty(parentItem.FullPath)) && (childItem.FullPath == parentItem.FullPath || childItem.FullPath.StartsWith(parentItem.FullPath.TrimEnd('\\') + "\\"));
         }
 
         public void ProcessFolderRenamed(IntPtr absolutePidl1, IntPtr absolutePidl2)
@@ -317,10 +317,10 @@ namespace CYMENEX.Dialogs.Core.SystemLayer.Windows
         private void RefreshGrandParent(IntPtr absolutePidl1)
         {
             IKernelItemRow[] parents = GetRootRowsByChildPidl(absolutePidl1, immediate: false);
-            // This is lazily evaluated. It is enumerated again by Contains and by the dispose
-            // loop, so GetParentFolder runs on each pass.
-            IEnumerable<ShellItem> grandParents = from x in parents
-                                                  select x.Item.GetParentFolder(true);
+            // This is evaluated once, so Contains and the dispose loop see the same parent
+            // items.
+            IEnumerable<ShellItem> grandParents = (from x in parents
+                                                   select x.Item.GetParentFolder(true)).ToArray();
             // This keeps the ancestor rows whose item is not the parent folder of another ancestor
             // row, which is the deepest shown ancestor. The desktop root is always kept. ToArray
             // fixes the selection before the parent items are disposed.
