@@ -39,10 +39,10 @@ namespace CYMENEX.Dialogs.Core.SystemLayer.Windows
             this.fileOperation.PerformOperations();
             // Check if any of the operations has been aborted
             var result = false;
-            // Returns true when the user cancelled any queued part of the operation. So a
-            // successful run with nothing aborted returns false.
+            // Gives true when the user cancelled any queued part of the operation. So a
+            // successful run with nothing aborted makes this method return true.
             this.fileOperation.GetAnyOperationsAborted(out result);
-            return result;
+            return !result;
         }
 
         private Boolean DoOperationBase<TDestination>(IEnumerable<ShellItem> items, TDestination destination,
