@@ -31,7 +31,7 @@ namespace CYMENEX.Data.Browsing.Design {
 				string name = picker.SelectedColumnName;
 				// Stores the name relative to the data member. For example, member "Orders" with
 				// selection "Orders.Total" gives "Total".
-				if(!string.IsNullOrEmpty(dataMember) && name.StartsWith(dataMember + ".")) {
+				if(!string.IsNullOrEmpty(dataMember) && name != null && name.StartsWith(dataMember + ".")) {
 					name = name.Substring(dataMember.Length + 1);
 				}
 				// An empty result counts as a cancel and keeps the old value. Only an explicit
