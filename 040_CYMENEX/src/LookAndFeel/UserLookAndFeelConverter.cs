@@ -38,7 +38,7 @@ namespace CYMENEX.LookAndFeel
 
 		public override bool GetPropertiesSupported(ITypeDescriptorContext context)
 		{
-			return false;
+			return true;
 		}
 
 	}
