@@ -298,13 +298,14 @@ namespace CYMENEX.Skins {
         }
         /// <summary>
         /// Changes the instance in place and truncates toward zero, e.g. 5 * 1.5 gives 7; the 'all'
-        /// flag is kept.
+        /// flag is recomputed from the scaled sides.
         /// </summary>
         public void Scale(float dx, float dy) {
             top = (int)(top * dy);
             left = (int)(left * dx);
             right = (int)(right * dx);
             bottom = (int)(bottom * dy);
+            all = top == left && top == right && top == bottom && top != 0;
         }
         public SkinPaddingEdges Scale(float scale) {
             // Returns a new instance with rounded values and copies this instance's 'all' flag.
