@@ -142,7 +142,11 @@ namespace CYMENEX.UIAutomation {
             get { return Owner.Name; }
         }
         string ILegacyIAccessibleProvider.Value {
-            get { return Owner.Value; }
+            get {
+                if(IsPassword)
+                    throw new UnauthorizedAccessException();
+                return Owner.Value;
+            }
         }
         string ILegacyIAccessibleProvider.Description {
             get { return Owner.Description; }
@@ -288,7 +292,14 @@ namespace CYMENEX.UIAutomation {
             }
             IValueProvider valueProvider = GetPatternProvider(AutomationPattern.Value) as IValueProvider;
             if(valueProvider != null) {
-                RaisePropertyChangedEvent(AutomationProperty.ValueValue, valueProvider.Value, valueProvider.Value);
+                string value;
+                try {
+                    value = valueProvider.Value;
+                }
+                catch(UnauthorizedAccessException) {
+                    value = string.Empty;
+                }
+                RaisePropertyChangedEvent(AutomationProperty.ValueValue, value, value);
                 return true;
             }
             return false;
