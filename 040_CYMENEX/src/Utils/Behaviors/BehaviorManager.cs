@@ -309,6 +309,13 @@ namespace CYMENEX.Utils.Behaviors {
         public void SetBehaviors(IComponent component, Behavior[] value) {
             if(component == null)
                 return;
+            Behavior[] oldBehaviors;
+            if(IsInitialized && !DesignMode && behaviors.TryGetValue(component, out oldBehaviors) && oldBehaviors != null) {
+                foreach(Behavior behavior in oldBehaviors) {
+                    if(value == null || Array.IndexOf(value, behavior) < 0)
+                        behavior.Source = null;
+                }
+            }
             // An empty array is treated like null and removes the entry, which keeps GetBehaviors
             // returning the shared empty instance.
             if(value == null || value.Length == 0)
