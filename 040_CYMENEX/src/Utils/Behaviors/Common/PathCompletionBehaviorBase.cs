@@ -68,9 +68,11 @@ namespace CYMENEX.Utils.Behaviors.Common {
         protected virtual bool CompletePath(CompletionDirection direction) {
             completing++;
             try {
-                // The index moves past either end after cycling; wrapping to zero makes both
-                // directions restart at the first match.
-                if(CurrentIndex < 0 || CurrentIndex >= completionSource.Length)
+                // The index moves past either end after cycling; it wraps to the opposite end so
+                // each direction keeps cycling.
+                if(CurrentIndex < 0)
+                    CurrentIndex = completionSource.Length - 1;
+                else if(CurrentIndex >= completionSource.Length)
                     CurrentIndex = 0;
                 var completion = completionSource[CurrentIndex];
                 if(string.IsNullOrEmpty(completion) || startWithPattern.Length > completion.Length)
@@ -128,10 +130,18 @@ namespace CYMENEX.Utils.Behaviors.Common {
             CurrentIndex = -1;
         }
         string[] FillFiles(string path, string startWithPattern) {
-            return FindNames(Directory.GetFiles(path, GetSearchPattern()), path, startWithPattern);
+            try {
+                return FindNames(Directory.GetFiles(path, GetSearchPattern()), path, startWithPattern);
+            } catch(UnauthorizedAccessException) {
+                return EmptyArray<string>.Instance;
+            }
         }
         string[] FillDirectories(string path, string startWithPattern) {
-            return FindNames(Directory.GetDirectories(path, GetSearchPattern()), path, startWithPattern);
+            try {
+                return FindNames(Directory.GetDirectories(path, GetSearchPattern()), path, startWithPattern);
+            } catch(UnauthorizedAccessException) {
+                return EmptyArray<string>.Instance;
+            }
         }
         /// <summary>
         /// Strips the folder part from each full path and keeps names starting with the prefix.
