@@ -163,9 +163,9 @@ namespace CYMENEX.Utils.Behaviors {
 			if (prov != null) {
 				var colors = new List<Color>();
 				var alignments = new List<ScrollAnnotationAlignment>();
-				// Filtered by this object's Type although the arrays are applied against prov.Type
-				// below; the arrays line up by position only when both types match.
-				foreach (var annotationType in prov.GetTypesCore(Type)) {
+				// Filtered by prov.Type, the same type the arrays are applied against below, so
+				// the arrays line up by position.
+				foreach (var annotationType in prov.GetTypesCore(prov.Type)) {
 					var properties = prov.annotationProperties[(int)annotationType];
 					colors.Add(properties.Color);
 					alignments.Add(properties.Alignment);
@@ -212,6 +212,8 @@ namespace CYMENEX.Utils.Behaviors {
 		/// object serialize.
 		/// </summary>
 		protected sealed override bool ShouldSerializeCore() {
+			if (ShouldSerializeType())
+				return true;
 			foreach (var annotationType in GetTypesCore(Type)) {
 				if (annotationProperties[(int)annotationType].ShouldSerialize())
 					return true;
