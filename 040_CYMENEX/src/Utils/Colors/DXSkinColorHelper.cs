@@ -66,7 +66,7 @@ namespace CYMENEX.Utils.Colors
                 }
             }
 
-            Color htmlColor = skin.GetHtmlColor(provider, colorName);
+            Color htmlColor = skin != null ? skin.GetHtmlColor(provider, colorName) : Color.Empty;
             if (!htmlColor.IsEmpty)
             {
                 return htmlColor;
