@@ -33,9 +33,9 @@ namespace CYMENEX.Utils
         protected virtual void DrawBackground(ContextItemCollectionInfoArgs info)
         {
             AppearanceObject appearance = GetCurrentAppearance();
-            // Animation only alters the background while the item is resolved as Visible; any
-            // other visibility falls through to the plain fill of the full bounds.
-            if (Options.GetAnimationType() != ContextAnimationType.None && ButtonInfo.GetActualVisibility() == ContextItemVisibility.Visible)
+            // Animation only alters the background while the item is not resolved as Visible; an
+            // always-visible item falls through to the plain fill of the full bounds.
+            if (Options.GetAnimationType() != ContextAnimationType.None && ButtonInfo.GetActualVisibility() != ContextItemVisibility.Visible)
             {
                 // A glyph-only button with empty padding gets no background at all while
                 // animating.
