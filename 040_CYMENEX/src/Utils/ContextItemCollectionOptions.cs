@@ -551,6 +551,10 @@ public class ItemCollectionChangedEventArgs : EventArgs {
 			allowHtmlTextInToolTip = options.AllowHtmlTextInToolTip;
 			panelCursor = options.PanelCursor;
 			itemCursor = options.ItemCursor;
+			normalOpacity = options.NormalStateOpacity;
+			hoverOpacity = options.HoverStateOpacity;
+			disabledOpacity = options.DisabledStateOpacity;
+			allowGlyphSkinning = options.AllowGlyphSkinning;
 			if(Owner != null)
 				Owner.ChangeIndex++;
 		}
