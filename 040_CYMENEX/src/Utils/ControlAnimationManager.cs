@@ -46,7 +46,7 @@ namespace CYMENEX.Utils {
         }
         public void RunAnimation(Bitmap from, Bitmap to, int fromIndex, int toIndex, bool inLeft, bool shouldRemoveAnimation, double progress) {
             if(!shouldRemoveAnimation)
-                firstFrame = new AnimationFrame(0, from);
+                firstFrame = new AnimationFrame(fromIndex, from);
             AnimationFrame frame = new AnimationFrame(toIndex, to);
             currentFrame = 0;
             if(shouldRemoveAnimation)
@@ -62,7 +62,7 @@ namespace CYMENEX.Utils {
             // If the new request runs in the opposite direction, the frames are swapped so that
             // the one currently showing becomes the target of the reversed motion.
             bool shouldReverse = animateInLeft != inLeft;
-            if(shouldReverse) {
+            if(shouldReverse && current < 1.0) {
                 AnimationFrame tempFrame;
                 if(animationLength == 1) {
                     tempFrame = firstFrame;
