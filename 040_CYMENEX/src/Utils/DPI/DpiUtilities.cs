@@ -288,7 +288,7 @@ namespace CYMENEX.Utils.DPI {
 		{
 			UserLookAndFeel lookAndFeel = owner as UserLookAndFeel;
 			if ((lookAndFeel != null) && (lookAndFeel.OwnerControl != null))
-				owner = lookAndFeel;
+				owner = lookAndFeel.OwnerControl;
 			IDXControl dpiControl = owner as IDXControl;
 			if (dpiControl != null)
 				return GetDpi(dpiControl, false);
@@ -445,7 +445,7 @@ namespace CYMENEX.Utils.DPI {
 				return;
 			int deviceDPI = Default.GetStoredDeviceDPIByControl(popupForm);
 			int newDPI = embeddedControlScaleDPI.ScaleDpi;
-			if(newDPI == deviceDPI)
+			if(newDPI == deviceDPI || deviceDPI == -1)
 				return;
 			// Only the content is rescaled. The embedded control keeps the size it had before.
 			Size temporarySize = embeddedControl.Size;
