@@ -52,6 +52,7 @@ namespace CYMENEX.Utils
                 return;
             Size defImgSize = (Size)si.GetValue("ImageSize", typeof(Size));
             imageList = new DPIAwareImageCollection();
+            imageList.ImageSize = defImgSize;
 
             // Each record is a 4-byte length followed by that many image bytes; a length of zero
             // ends the stream early.
