@@ -298,10 +298,10 @@ namespace CYMENEX.Utils
                 {
                     DTimerInfo current = ActiveTimers[x];
 
-                    // Uses a strict less-than, so a 500 ms action added at tick 10000 fires on the
+                    // Uses a strict comparison, so a 500 ms action added at tick 10000 fires on the
                     // first 50 ms poll after 10500, typically between 10501 and 10550. An action
                     // whose owner control is disposed is matched at once, whatever its interval.
-                    if (current.LastFiredTime + current.IntervalMilliseconds < CurrentTime || current.IsDisposed)
+                    if (unchecked((int)(CurrentTime - current.LastFiredTime)) > current.IntervalMilliseconds || current.IsDisposed)
                     {
                         // The next recurring firing is measured from this tick, not from the
                         // planned time, so any lateness from polling carries over to later
