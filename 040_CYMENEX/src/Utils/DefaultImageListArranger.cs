@@ -70,7 +70,7 @@ namespace CYMENEX.Utils
                 ImagePattern pattern = BuildImagePattern(image);
                 // The target must be a default-size slot whose key matches the pattern and which
                 // has no image yet at this DPI.
-                DefaultImage targetImage = emptySlots.Where(x => pattern.IsMatch(x) && DPIAwareHelper.HasSizeVacancy(x, x.Size)).FirstOrDefault();
+                DefaultImage targetImage = emptySlots.Where(x => pattern.IsMatch(x) && DPIAwareHelper.HasSizeVacancy(x, image.Size)).FirstOrDefault();
                 if (targetImage != null)
                 {
                     imageList.Remove(image);
