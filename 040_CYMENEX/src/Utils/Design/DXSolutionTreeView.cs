@@ -135,10 +135,11 @@ namespace CYMENEX.Utils.Design {
 		/// </summary>
 		protected virtual void DoUpdateNodeState(DXSolutionTreeNode node) {
 			int checkedCount = 0, uncheckedCount = 0;
-			foreach(DXSolutionTreeNode child in node.Nodes) {
+			foreach(TreeNode child in node.Nodes) {
 				// Stopping at a partly-checked child leaves both counts below the total, so the
 				// node becomes partly checked too.
-				if(child.IsIndeterminate) break;
+				DXSolutionTreeNode solutionChild = child as DXSolutionTreeNode;
+				if(solutionChild != null && solutionChild.IsIndeterminate) break;
 				if(child.Checked) checkedCount++;
 				else uncheckedCount++;
 			}
