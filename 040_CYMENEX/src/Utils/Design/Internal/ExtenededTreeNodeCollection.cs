@@ -50,22 +50,16 @@ namespace CYMENEX.Utils.Design.Internal {
 			return res;
 		}
 		/// <summary>
-		/// Listens to the node's own collection and to each child's collection, so nested changes
-		/// reach this collection's listeners.
+		/// Listens to the node's own collection, which forwards changes from its nested collections,
+		/// so nested changes reach this collection's listeners.
 		/// </summary>
 		void SubscribeNodeEvents(ExtendedTreeNode node) {
 			node.Nodes.CollectionChanged += ChildNodes_CollectionChanged;
-			foreach(ExtendedTreeNode single in (IEnumerable<ExtendedTreeNode>)node.Nodes) {
-				single.Nodes.CollectionChanged += ChildNodes_CollectionChanged;
-			}
 		}
 		/// <summary>
 		/// Unsubscribes exactly what SubscribeNodeEvents added.
 		/// </summary>
 		void UnSubscribeNodeEvents(ExtendedTreeNode node) {
-			foreach(ExtendedTreeNode single in (IEnumerable<ExtendedTreeNode>)node.Nodes) {
-				single.Nodes.CollectionChanged -= ChildNodes_CollectionChanged;
-			}
 			node.Nodes.CollectionChanged -= ChildNodes_CollectionChanged;
 		}
 
@@ -87,12 +81,6 @@ namespace CYMENEX.Utils.Design.Internal {
 		}
 
 		protected ExtendedTreeNode RemoveCore(TreeNode node) {
-			// Descendants are unmapped first. This node's wrapper is looked up afterwards.
-			foreach(var childNode in node.Nodes) {
-				var treeNode = (TreeNode)childNode;
-				RemoveCore(treeNode);
-			}
-
 			ExtendedTreeNode result = GetExtendedNode(node, false);
 			if(result != null) UnSubscribeNodeEvents(result);
 			// Returns null when the node was not mapped. The event is still raised with a null
@@ -197,8 +185,8 @@ namespace CYMENEX.Utils.Design.Internal {
 
 		void CreateChildsTree(ExtendedTreeNode parent, TreeNodeCollection nodes) {
 			foreach(TreeNode node in nodes) {
-				var enode = Nodes.AddNodeCore(node);
-				CreateChildsTree(enode, node.Nodes);
+				// The wrapper's constructor builds the deeper levels itself.
+				parent.Nodes.AddNodeCore(node);
 			}
 		}
 
