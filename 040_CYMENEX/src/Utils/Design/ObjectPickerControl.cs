@@ -427,7 +427,7 @@ namespace CYMENEX.Utils.Design {
 			return true;
 		}
 		object ITypeDescriptorContext.Instance {
-			get { return designerCore != null ? designerCore.Component : null; }
+			get { return objectToChange; }
 		}
 		PropertyDescriptor ITypeDescriptorContext.PropertyDescriptor {
 			get { return targetProperty; }
