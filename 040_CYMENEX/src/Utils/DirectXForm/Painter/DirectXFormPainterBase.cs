@@ -458,6 +458,7 @@ namespace CYMENEX.Utils.DirectXForm.Painter {
 					using(Graphics gr = Graphics.FromHdc(hdc)) {
 						using(var g = XtraBufferedGraphicsManager.Current.Allocate(gr, bounds)) {
 							Form.OnPaintCore(g.Graphics, true);
+							g.Render();
 						}
 					}
 				}
@@ -693,9 +694,9 @@ namespace CYMENEX.Utils.DirectXForm.Painter {
 			return size;
 		}
 		bool IsFixedUnit(CssUnit<CssUnitAuto> unit) {
-			// Returns true for an explicit value of the Auto unit type, and false when the value
-			// is inherited.
-			return unit.UnitType == CssUnitAuto.Auto && unit.ValueType != CssUnitValueType.Inherit;
+			// Returns true for an explicit value that is not of the Auto unit type, and false when
+			// the value is automatic or inherited.
+			return unit.UnitType != CssUnitAuto.Auto && unit.ValueType != CssUnitValueType.Inherit;
 		}
 		protected internal bool IsHtmlTemplateReady { get; private set; }
 		Padding GetMaximizedContentMargin() {
@@ -838,8 +839,11 @@ namespace CYMENEX.Utils.DirectXForm.Painter {
 			controlsCount = formControls.Count;
 			for(int i = 0; i < controlsCount; i++) {
 				Control control = formControls[i];
-				if(string.Equals(controlName, control.Name))
-					return new DxHtmlControlWrapper(control, this);
+				if(string.Equals(controlName, control.Name)) {
+					DxHtmlControlWrapper wrapper = new DxHtmlControlWrapper(control, this);
+					htmlControls.Add(wrapper);
+					return wrapper;
+				}
 			}
 			return null;
 		}
