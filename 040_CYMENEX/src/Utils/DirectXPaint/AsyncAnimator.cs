@@ -87,8 +87,10 @@ namespace CYMENEX.Utils.DirectXPaint {
                 // Checked after posting, so the last animation still gets a step that lets it
                 // finish and be removed.
                 lock(animations) {
-                    if(animations.Count == 0)
+                    if(animations.Count == 0) {
+                        thread = null;
                         break;
+                    }
                 }
             }
         }
@@ -188,11 +190,11 @@ namespace CYMENEX.Utils.DirectXPaint {
             animation.ResetTicks();
             lock(animations) {
                 animations.Add(animation);
-            }
-            // Restarts the worker, which exits whenever the list becomes empty.
-            if(thread == null || !thread.IsAlive) {
-                thread = new Thread(new ThreadStart(OnThreadWork));
-                thread.Start();
+                // Restarts the worker, which exits whenever the list becomes empty.
+                if(thread == null || !thread.IsAlive) {
+                    thread = new Thread(new ThreadStart(OnThreadWork));
+                    thread.Start();
+                }
             }
         }
         /// <summary>
