@@ -15,6 +15,7 @@ namespace CYMENEX.Utils.DirectXPaint
     [CLSCompliant(false)]
     public interface ID2D1Resource
     {
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         void GetFactory(out ID2D1Factory factory);
     }
     #region ID2D1RoundedRectangleGeometry
@@ -29,6 +30,7 @@ namespace CYMENEX.Utils.DirectXPaint
     [CLSCompliant(false)]
     public interface ID2D1RoundedRectangleGeometry
     {
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         void GetFactory(out ID2D1Factory factory);
         /// <summary>
         /// The world transform is applied before the bounds are measured; passing identity yields
@@ -127,6 +129,7 @@ namespace CYMENEX.Utils.DirectXPaint
         /// <summary>
         /// Only member beyond the shared geometry slots, so it must stay last.
         /// </summary>
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         void GetRoundedRect(out D2D1_ROUNDED_RECT roundedRect);
     }
 
@@ -155,13 +158,13 @@ namespace CYMENEX.Utils.DirectXPaint
         /// </summary>
         [MethodImpl(MethodImplOptions.PreserveSig)]
         void AddLines(
-            [MarshalAs(UnmanagedType.LPArray)]
+            [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 1)]
             D2D_POINT_2F[] points,
             UInt32 pointsCount
         );
         [MethodImpl(MethodImplOptions.PreserveSig)]
         void AddBeziers(
-            [MarshalAs(UnmanagedType.LPArray)]
+            [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 1)]
             D2D1_BEZIER_SEGMENT[] beziers,
             UInt32 beziersCount
         );
@@ -210,13 +213,13 @@ namespace CYMENEX.Utils.DirectXPaint
     [CLSCompliant(false)]
     public interface ID2D1SourceTransform
     {
-        UInt32 InputCount { get; }
+        UInt32 InputCount { [MethodImpl(MethodImplOptions.PreserveSig)] get; }
 
         /// <summary>
-        /// The input rect array is marshalled as input only, so rects written by native code are
-        /// not copied back into the managed array.
+        /// The input rect array is marshalled as an output buffer, so rects written into it are
+        /// copied back to the caller.
         /// </summary>
-        void MapOutputRectToInputRects(RECT outputRect, RECT[] inputRects, UInt32 inputRectsCount);
+        void MapOutputRectToInputRects(RECT outputRect, [Out, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] RECT[] inputRects, UInt32 inputRectsCount);
         void MapInputRectsToOutputRect(
             [In, MarshalAs(UnmanagedType.LPArray)] RECT[] inputRects,
             [In, MarshalAs(UnmanagedType.LPArray)] RECT[] inputOpaqueSubRects,
@@ -246,13 +249,14 @@ namespace CYMENEX.Utils.DirectXPaint
     [CLSCompliant(false)]
     public interface ID2D1SpriteBatch
     {
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         void GetFactory(out ID2D1Factory factory);
         void AddSprites(
             UInt32 spriteCount,
-            D2D_RECT_F[] destinationRectangles,
-            D2D_RECT_U[] sourceRectangles,
-            D2D_COLOR_F[] colors,
-            D2D_MATRIX_3X2_F[] transforms,
+            [MarshalAs(UnmanagedType.LPArray)] D2D_RECT_F[] destinationRectangles,
+            [MarshalAs(UnmanagedType.LPArray)] D2D_RECT_U[] sourceRectangles,
+            [MarshalAs(UnmanagedType.LPArray)] D2D_COLOR_F[] colors,
+            [MarshalAs(UnmanagedType.LPArray)] D2D_MATRIX_3X2_F[] transforms,
             UInt32 destinationRectanglesStride,
             UInt32 sourceRectanglesStride,
             UInt32 colorsStride,
@@ -265,27 +269,28 @@ namespace CYMENEX.Utils.DirectXPaint
         void SetSprites(
             UInt32 startIndex,
             UInt32 spriteCount,
-            D2D_RECT_F[] destinationRectangles,
-            D2D_RECT_U[] sourceRectangles,
-            D2D_COLOR_F[] colors,
-            D2D_MATRIX_3X2_F[] transforms,
+            [MarshalAs(UnmanagedType.LPArray)] D2D_RECT_F[] destinationRectangles,
+            [MarshalAs(UnmanagedType.LPArray)] D2D_RECT_U[] sourceRectangles,
+            [MarshalAs(UnmanagedType.LPArray)] D2D_COLOR_F[] colors,
+            [MarshalAs(UnmanagedType.LPArray)] D2D_MATRIX_3X2_F[] transforms,
             UInt32 destinationRectanglesStride,
             UInt32 sourceRectanglesStride,
             UInt32 colorsStride,
             UInt32 transformsStride
         );
         /// <summary>
-        /// Arrays are marshalled in only, so values written by native code are not copied back into
+        /// Arrays are marshalled as output buffers, so values written by native code are returned in
         /// them.
         /// </summary>
         void GetSprites(
             UInt32 startIndex,
             UInt32 spriteCount,
-            D2D_RECT_F[] destinationRectangles,
-            D2D_RECT_U[] sourceRectangles,
-            D2D_COLOR_F[] colors,
-            D2D_MATRIX_3X2_F[] transforms
+            [Out, MarshalAs(UnmanagedType.LPArray)] D2D_RECT_F[] destinationRectangles,
+            [Out, MarshalAs(UnmanagedType.LPArray)] D2D_RECT_U[] sourceRectangles,
+            [Out, MarshalAs(UnmanagedType.LPArray)] D2D_COLOR_F[] colors,
+            [Out, MarshalAs(UnmanagedType.LPArray)] D2D_MATRIX_3X2_F[] transforms
         );
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         UInt32 GetSpriteCount();
         void Clear();
     }
@@ -296,20 +301,31 @@ namespace CYMENEX.Utils.DirectXPaint
     [CLSCompliant(false)]
     public interface ID2D1StrokeStyle
     {
+        [MethodImpl(MethodImplOptions.PreserveSig)]
+        void GetFactory(out ID2D1Factory factory);
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         D2D1_CAP_STYLE GetStartCap();
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         D2D1_CAP_STYLE GetEndCap();
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         D2D1_CAP_STYLE GetDashCap();
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         float GetMiterLimit();
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         D2D1_LINE_JOIN GetLineJoin();
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         float GetDashOffset();
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         D2D1_DASH_STYLE GetDashStyle();
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         UInt32 GetDashesCount();
         /// <summary>
         /// GetDashesCount should be called first so the buffer is sized; dashesCount must match
         /// that buffer.
         /// </summary>
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         void GetDashes(
-            [MarshalAs(UnmanagedType.LPArray)] out float[] dashes,
+            [Out, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 1)] float[] dashes,
             UInt32 dashesCount
         );
     }
@@ -325,7 +341,7 @@ namespace CYMENEX.Utils.DirectXPaint
     public interface ID2D1TessellationSink
     {
         void AddTriangles(
-            [MarshalAs(UnmanagedType.LPArray)] D2D1_TRIANGLE[] triangles,
+            [MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 1)] D2D1_TRIANGLE[] triangles,
             UInt32 trianglesCount);
         void Close();
     }
@@ -336,9 +352,9 @@ namespace CYMENEX.Utils.DirectXPaint
     [CLSCompliant(false)]
     public interface ID2D1Transform
     {
-        UInt32 InputCount { get; }
+        UInt32 InputCount { [MethodImpl(MethodImplOptions.PreserveSig)] get; }
 
-        void MapOutputRectToInputRects(RECT outputRect, RECT[] inputRects, UInt32 inputRectsCount);
+        void MapOutputRectToInputRects(RECT outputRect, [Out, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] RECT[] inputRects, UInt32 inputRectsCount);
         void MapInputRectsToOutputRect(
             [In, MarshalAs(UnmanagedType.LPArray)] RECT[] inputRects,
             [In, MarshalAs(UnmanagedType.LPArray)] RECT[] inputOpaqueSubRects,
@@ -364,6 +380,7 @@ namespace CYMENEX.Utils.DirectXPaint
     [CLSCompliant(false)]
     public interface ID2D1TransformGraph
     {
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         UInt32 GetInputCount();
 
         void SetSingleTransformNode(IntPtr node);
@@ -395,7 +412,7 @@ namespace CYMENEX.Utils.DirectXPaint
     [CLSCompliant(false)]
     public interface ID2D1TransformNode
     {
-        UInt32 InputCount { get; }
+        UInt32 InputCount { [MethodImpl(MethodImplOptions.PreserveSig)] get; }
 
     }
     #endregion ID2D1TransformGraph
@@ -409,6 +426,7 @@ namespace CYMENEX.Utils.DirectXPaint
     [CLSCompliant(false)]
     public interface ID2D1TransformedGeometry
     {
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         void GetFactory(out ID2D1Factory factory);
         void GetBounds(ref D2D_MATRIX_3X2_F worldTransform, out D2D_RECT_F bounds);
         void GetWidenedBounds(
@@ -489,7 +507,9 @@ namespace CYMENEX.Utils.DirectXPaint
         /// <summary>
         /// Returns the wrapped geometry, which is unchanged by the stored transform.
         /// </summary>
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         void GetSourceGeometry(out ID2D1Geometry sourceGeometry);
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         void GetTransform(out D2D_MATRIX_3X2_F transform);
     }
     #endregion
