@@ -117,7 +117,7 @@ namespace CYMENEX.Utils.DirectXPaint.DirectComposition
             do
             {
                 // Progress can pass 1 on the last frame, for example 520 ms of 500 gives 1.04.
-                progress = stopwatch.ElapsedMilliseconds / time;
+                progress = time > 0 ? stopwatch.ElapsedMilliseconds / time : 1;
                 while (NativeMethods.PeekMessage(out msg, handle, 0, 0, PM_REMOVE))
                 {
                     // Only messages for this handle are pumped; those for other windows wait until
