@@ -291,7 +291,8 @@ namespace CYMENEX.Utils.DirectXPaint
             Direct2DDeviceContext context = DeviceContext2D;
             context.CheckState();
             ulong tag1, tag2;
-            ((ID2D1DeviceContext)rb.RenderTarget).EndDraw(out tag1, out tag2);
+            if (rb != null)
+                ((ID2D1DeviceContext)rb.RenderTarget).EndDraw(out tag1, out tag2);
             DeviceContext2D = Paint?.DeviceContext2D;
             context.ReleaseDCResourcesInternal();
         }
