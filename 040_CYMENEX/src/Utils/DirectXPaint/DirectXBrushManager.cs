@@ -453,10 +453,10 @@ namespace CYMENEX.Utils.DirectXPaint
             positions = new float[length];
             for (int i = 0; i < length; i++)
             {
-                // Colours are stored in reverse while positions keep their order, so the first
-                // colour of the blend ends up at the last position.
+                // Colours and positions are stored in reverse with each position mirrored, so a
+                // blend stop at p lands at 1 - p measured from the centre.
                 colors[length - i - 1] = blend.Colors[i];
-                positions[i] = blend.Positions[i];
+                positions[length - i - 1] = 1 - blend.Positions[i];
             }
         }
 
