@@ -169,6 +169,8 @@ namespace CYMENEX.Utils.DirectXPaint
 			ID2D1PathGeometry geometry = Factory.CreatePathGeometry();
 			ID2D1GeometrySink sink = geometry.Open();
 			D2D_POINT_2F startPoint = new D2D_POINT_2F(CalcAnglePoint(rect, startAngle));
+			// A sweep beyond one full turn draws the full ellipse, as in GDI+.
+			sweepAngle = Math.Max(-360f, Math.Min(360f, sweepAngle));
 			D2D_POINT_2F endPoint = new D2D_POINT_2F(CalcAnglePoint(rect, startAngle + sweepAngle));
 			D2D_SIZE_F radius = new D2D_SIZE_F
 			{
@@ -188,6 +190,14 @@ namespace CYMENEX.Utils.DirectXPaint
 				size = radius,
 				sweepDirection = sweepDirection
 			};
+			if (Math.Abs(sweepAngle) >= 360f)
+			{
+				// A full sweep starts and ends at the same point, so draw it as two halves.
+				D2D1_ARC_SEGMENT halfSegment = arcSegment;
+				halfSegment.point = new D2D_POINT_2F(CalcAnglePoint(rect, startAngle + sweepAngle / 2f));
+				halfSegment.arcSize = D2D1_ARC_SIZE.SMALL;
+				sink.AddArc(ref halfSegment);
+			}
 			sink.AddArc(ref arcSegment);
 			if (isPie)
 			{
