@@ -7,8 +7,8 @@ namespace CYMENEX.Utils.DirectXPaint
     public static class DirectXLogger
     {
         /// <summary>
-        /// Both fields are per thread. Only the thread that runs the static initializer gets a
-        /// list, so Log is null on other threads.
+        /// Both fields are per thread. Each thread gets its own list when it first writes an
+        /// entry.
         /// </summary>
         [ThreadStatic]
         public static bool AllowLogging = false;
@@ -37,7 +37,7 @@ namespace CYMENEX.Utils.DirectXPaint
         /// </summary>
         internal static void WriteLog(string s)
         {
-            if (AllowLogging) Log.Add(s);
+            if (AllowLogging) (Log ?? (Log = new List<string>())).Add(s);
         }
 
         internal static void WriteLine(string s, Exception ex)
