@@ -30,10 +30,8 @@ namespace CYMENEX.Utils.DirectXPaint
         {
             get
             {
-                if (path == null)
-                {
-                    path = CreateGraphicsPath();
-                }
+                // The path is rebuilt on each read so it reflects the current commands.
+                path = CreateGraphicsPath();
                 return path;
             }
         }
@@ -272,6 +270,11 @@ namespace CYMENEX.Utils.DirectXPaint
                 switch (command.Type)
                 {
                     case DxPathCommandType.String:
+                        if (openCount > 0)
+                        {
+                            openCount--;
+                            sink.EndFigure(isFillGeometry ? D2D1_FIGURE_END.CLOSED : D2D1_FIGURE_END.OPEN);
+                        }
                         emptyGeometry = AddStringToDirectXGeometry(emptyGeometry, sink, command);
                         lastPoint = null;
                         break;
@@ -339,9 +342,13 @@ namespace CYMENEX.Utils.DirectXPaint
             }
             sink.Close();
 
-            // The result is always rebuilt through a union with an empty geometry; when text was
-            // added, the same empty geometry that received the glyphs is reused.
-            OptimizeGeometryRenderingPerfomance(ref result, ref emptyGeometry, ref sink);
+            // The fill result is rebuilt through a union with an empty geometry; when text was
+            // added, the same empty geometry that received the glyphs is reused. Stroke geometry
+            // is kept as built so open figures remain.
+            if (isFillGeometry)
+            {
+                OptimizeGeometryRenderingPerfomance(ref result, ref emptyGeometry, ref sink);
+            }
             Marshal.ReleaseComObject(sink);
 
             if (emptyGeometry != null)
@@ -394,8 +401,8 @@ namespace CYMENEX.Utils.DirectXPaint
             StringFormatInfo format = command.Format;
 
             // When glyph runs are allowed the text is built with DirectWrite and its matrix is
-            // applied during the union; otherwise GDI+ builds the outline, which is added with no
-            // matrix.
+            // applied during the union; otherwise GDI+ builds the outline, and the matrix is
+            // applied to it before it is added.
             if (DWriteProvider.AllowDrawGlyphRun(str, format))
             {
                 if(emptyGeometry == null)
@@ -434,6 +441,11 @@ namespace CYMENEX.Utils.DirectXPaint
                     else
                     {
                         gp.AddString(str, command.FontFamily, command.Style, command.EmSize, rec, stringFormat);
+                    }
+                    DxMatrix textMatrix = command.Matrix;
+                    using (Matrix mx = new Matrix(textMatrix.A00, textMatrix.A10, textMatrix.A01, textMatrix.A11, textMatrix.A02, textMatrix.A12))
+                    {
+                        gp.Transform(mx);
                     }
                     PathData pd = gp.PathData;
                     Context.GeometryManager.CreatePathCore(pd.Points, pd.Types, D2D1_FIGURE_END.CLOSED, 0, sink);
@@ -701,14 +713,14 @@ namespace CYMENEX.Utils.DirectXPaint
 
         void AddCurveCore(PointF[] points, int startIndex, int endIndex, float tension, bool closed)
         {
-            // count is the number of segments; e.g. 3 points give 2, which is drawn as a plain
-            // line between the first two points only.
+            // count is the number of segments; e.g. 2 points give 1, which is drawn as a plain
+            // line between them.
             int count = endIndex - startIndex;
-            if (count < 2)
+            if (count < 1)
             {
                 return;
             }
-            if (count == 2)
+            if (count == 1)
             {
                 if (closed)
                 {
@@ -770,11 +782,11 @@ namespace CYMENEX.Utils.DirectXPaint
         void AddCurveCore(Point[] points, int startIndex, int endIndex, float tension, bool closed)
         {
             int count = endIndex - startIndex;
-            if (count < 2)
+            if (count < 1)
             {
                 return;
             }
-            if (count == 2)
+            if (count == 1)
             {
                 if (closed)
                 {
@@ -875,6 +887,7 @@ namespace CYMENEX.Utils.DirectXPaint
             
             // PointCount counts the points a command records, not the points emitted in path data.
             PointCount += 2;
+            ReleaseGeometry(false);
         }
 
         void AddBezierCore(PointF point1, PointF point2, PointF point3, PointF point4, bool openPoint)
@@ -889,6 +902,7 @@ namespace CYMENEX.Utils.DirectXPaint
                 OpenPoint = openPoint
             });
             PointCount += 4;
+            ReleaseGeometry(false);
         }
 
         public void AddLines(PointF[] points)
@@ -955,6 +969,7 @@ namespace CYMENEX.Utils.DirectXPaint
                 // other path.
                 CommandList.Add(info.Clone());
             }
+            ReleaseGeometry(false);
         }
 
         public void AddPie(float x, float y, float width, float height, float startAngle, float sweepAngle)
@@ -982,6 +997,7 @@ namespace CYMENEX.Utils.DirectXPaint
         void AddCloseCommand()
         {
             CommandList.Add(new DxPathCommandInfo() { Type = DxPathCommandType.Close });
+            ReleaseGeometry(false);
         }
 
         public void AddPolygon(PointF[] points)
@@ -1050,49 +1066,54 @@ namespace CYMENEX.Utils.DirectXPaint
                 Format = new StringFormatInfo(format)
             });
             PointCount += 1;
+            ReleaseGeometry(false);
         }
 
         public void CloseAllFigures()
         {
             int openCount = 0;
-            // An Open arriving while a figure is open gets a Close inserted before it; i is
-            // advanced past the inserted Close so the Open is looked at once.
+            // An Open, text, flatten or figure-starting segment arriving while a figure is open
+            // gets a Close inserted before it; i is advanced past the inserted Close so the
+            // command is looked at once. A figure still open at the end is closed as well.
             for (int i = 0; i < CommandList.Count; i++)
             {
                 DxPathCommandInfo info = CommandList[i];
                 switch (info.Type)
                 {
                     case DxPathCommandType.Open:
+                    case DxPathCommandType.String:
+                    case DxPathCommandType.Flatten:
                         if (openCount > 0)
                         {
                             InsertCloseCommand(i);
                             i++;
-                        }
-                        else
-                        {
-                            openCount++;
+                            openCount = 0;
                         }
                         break;
                     case DxPathCommandType.Close:
-                        // openCount may go below zero when closes outnumber opens; a following
-                        // draw command resets it to 1 only when it is exactly 0.
-                        openCount--;
+                        openCount = 0;
                         break;
                     case DxPathCommandType.Line:
                     case DxPathCommandType.Bezier:
-                    case DxPathCommandType.String:
-                        if (openCount == 0)
+                        if (info.OpenPoint && openCount > 0)
                         {
-                            openCount = 1;
+                            InsertCloseCommand(i);
+                            i++;
                         }
+                        openCount = 1;
                         break;
                 }
+            }
+            if (openCount > 0)
+            {
+                AddCloseCommand();
             }
         }
 
         void InsertCloseCommand(int i)
         {
             CommandList.Insert(i, new DxPathCommandInfo() { Type = DxPathCommandType.Close });
+            ReleaseGeometry(false);
         }
 
         public void CloseFigure()
@@ -1125,6 +1146,7 @@ namespace CYMENEX.Utils.DirectXPaint
             DirectXMatrix dxMatrix = matrix as DirectXMatrix;
             DxMatrix mx = dxMatrix == null ? DxMatrix.Empty : dxMatrix.DxMatrix;
             CommandList.Add(new DxPathCommandInfo() { Type = DxPathCommandType.Flatten, Matrix = mx, Value = flatness });
+            ReleaseGeometry(false);
         }
 
         public RectangleF GetBounds()
@@ -1194,6 +1216,10 @@ namespace CYMENEX.Utils.DirectXPaint
 
         public bool IsOutlineVisible(float x, float y, Pen pen)
         {
+            if (FillGeometry == null)
+            {
+                return false;
+            }
             bool result;
             FillGeometry.StrokeContainsPoint(new D2D_POINT_2F(x, y), pen.Width,
                 Context.GetStrokeStyle(pen, pen.DashStyle),
@@ -1208,6 +1234,10 @@ namespace CYMENEX.Utils.DirectXPaint
 
         public bool IsVisible(float x, float y)
         {
+            if (FillGeometry == null)
+            {
+                return false;
+            }
             bool result;
             FillGeometry.FillContainsPoint(new D2D_POINT_2F(x, y), D2D_MATRIX_3X2_F.Identity(), 0, out result);
             return result;
@@ -1265,6 +1295,9 @@ namespace CYMENEX.Utils.DirectXPaint
 
             CommandList = new List<DxPathCommandInfo>();
             bool? isOpenFigure = null;
+            // A segment's figure-start flag passes to the next segment added, which begins the
+            // preceding figure in reversed order.
+            bool openNext = false;
             for (int i = count - 1; i > -1; i--)
             {
                 DxPathCommandInfo info = list[i];
@@ -1290,14 +1323,16 @@ namespace CYMENEX.Utils.DirectXPaint
                         StartFigure();
                         break;
                     case DxPathCommandType.Line:
-                        AddLineCore(info.Point2, info.Point1, info.OpenPoint);
+                        AddLineCore(info.Point2, info.Point1, openNext);
+                        openNext = info.OpenPoint;
                         break;
                     case DxPathCommandType.String:
                     case DxPathCommandType.Flatten:
                         CommandList.Add(info);
                         break;
                     case DxPathCommandType.Bezier:
-                        AddBezierCore(info.Point4, info.Point3, info.Point2, info.Point1, info.OpenPoint);
+                        AddBezierCore(info.Point4, info.Point3, info.Point2, info.Point1, openNext);
+                        openNext = info.OpenPoint;
                         break;
                 }
             }
@@ -1312,6 +1347,7 @@ namespace CYMENEX.Utils.DirectXPaint
                 CommandList.RemoveAt(count - 1);
             }
             list.Clear();
+            ReleaseGeometry(false);
         }
 
         bool IsOpenOrDrawCommand(DxPathCommandType type)
@@ -1330,6 +1366,7 @@ namespace CYMENEX.Utils.DirectXPaint
         public void StartFigure()
         {
             CommandList.Add(new DxPathCommandInfo() { Type = DxPathCommandType.Open });
+            ReleaseGeometry(false);
         }
 
         public void Transform(IDxMatrix matrix)
@@ -1345,6 +1382,7 @@ namespace CYMENEX.Utils.DirectXPaint
         void TransformCore(DxMatrix dxMatrix)
         {
             
+            ReleaseGeometry(false);
             // Text keeps its layout and only gathers the matrix; lines and curves have their
             // points moved now.
             foreach (DxPathCommandInfo info in CommandList)
@@ -1461,6 +1499,7 @@ namespace CYMENEX.Utils.DirectXPaint
             DirectXPenInfo penInfo = Context.CreatePenInfo(pen);
             // Widening is only stored here; it takes effect the next time geometry is built.
             WidenPenInfo = new DirectXWidenInfo(penInfo, new D2D_MATRIX_3X2_F(matrix.Elements), pen.Width, flatness);
+            ReleaseGeometry(false);
         }
 
         public void Widen(Pen pen)
@@ -1478,7 +1517,24 @@ namespace CYMENEX.Utils.DirectXPaint
 
         public int PointCount { get; internal set; }
 
-        public FillMode FillMode { get; set; }
+        FillMode fillMode;
+
+        public FillMode FillMode
+        {
+            get
+            {
+                return fillMode;
+            }
+            set
+            {
+                if (fillMode == value)
+                {
+                    return;
+                }
+                fillMode = value;
+                ReleaseGeometry(false);
+            }
+        }
         
         List<DxPathCommandInfo> CommandList { get; set; }
         #endregion
@@ -1521,7 +1577,7 @@ namespace CYMENEX.Utils.DirectXPaint
                         if (lastAddedPoint != info.Point1)
                         {
                             points.Add(info.Point1);
-                            types.Add(startFigure ? (byte)0 : (byte)3);
+                            types.Add(startFigure ? (byte)0 : (byte)1);
                         }
                         points.Add(info.Point2);
                         points.Add(info.Point3);
@@ -1551,7 +1607,8 @@ namespace CYMENEX.Utils.DirectXPaint
                                 types.Add(128);
                             }
                         }
-                        startFigure = false;
+                        startFigure = true;
+                        lastAddedPoint = new PointF(float.MinValue, float.MinValue);
                         break;
                 }
             }
@@ -1559,14 +1616,13 @@ namespace CYMENEX.Utils.DirectXPaint
 
         void ProcessFlatten(List<PointF> points, List<byte> types, float flatness)
         {
-            int count = points.Count;
-            for (int i = 0; i < count; i++)
+            for (int i = 0; i < points.Count; i++)
             {
                 if (types[i] == 3)
                 {
-                    // A curve right after a figure start is flattened from that start point so it
-                    // is kept as the first point.
-                    if (i != 0 && types[i - 1] == (byte)0)
+                    // A curve is flattened from the point before its first control point, which is
+                    // its start point.
+                    if (i != 0)
                     {
                         i--;
                     }
