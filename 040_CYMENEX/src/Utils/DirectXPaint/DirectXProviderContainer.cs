@@ -85,7 +85,7 @@ namespace CYMENEX.Utils.DirectXPaint
 
         #region IDirectXClient Members
         IntPtr IDirectXClient.Handle => Control.Handle;
-        Size IDirectXClient.ClientSize { get => Control.Size; set => Control.Size = value; }
+        Size IDirectXClient.ClientSize { get => Control.ClientSize; set => Control.ClientSize = value; }
         DirectXProvider IDirectXClient.DirectXProvider => this.DirectXProvider;
         Color IDirectXClient.BackColor => Control.BackColor;
         bool IDirectXClient.IsHandleCreated => Control.IsHandleCreated;
