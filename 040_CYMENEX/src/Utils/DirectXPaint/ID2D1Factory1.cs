@@ -13,6 +13,7 @@ namespace CYMENEX.Utils.DirectXPaint
     public interface ID2D1Factory1
     {
         void ReloadSystemMetrics();
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         void GetDesktopDpi(out float dpiX, out float dpiY);
         [return: MarshalAs(UnmanagedType.Interface)]
         ID2D1RectangleGeometry CreateRectangleGeometry([In] ref D2D_RECT_F rectangle);
@@ -51,7 +52,7 @@ namespace CYMENEX.Utils.DirectXPaint
         void CreatePathGeometry([Out] IntPtr pathGeometry);
         void CreateDrawingStateBlock([In] IntPtr drawingStateDescription, [In] IDWriteRenderingParams textRenderingParams, [Out] out IntPtr drawingStateBlock);
         void CreateGdiMetafile([In] IntPtr metafileStream, [Out] out IntPtr metafile);
-        void RegisterEffectFromStream([In] Guid classId, [In] IntPtr propertyXml, [In, MarshalAs(UnmanagedType.LPArray)] IntPtr bindings, uint bindingsCount, [In] IntPtr effectFactory);
+        void RegisterEffectFromStream([In] ref Guid classId, [In] IntPtr propertyXml, [In] IntPtr bindings, uint bindingsCount, [In] IntPtr effectFactory);
         /// <summary>
         /// With PreserveSig on a void method, any failing HRESULT is discarded without being
         /// reported.
@@ -65,6 +66,6 @@ namespace CYMENEX.Utils.DirectXPaint
         /// obtained without copying any ids.
         /// </summary>
         void GetRegisteredEffects([Out, MarshalAs(UnmanagedType.LPArray)] Guid[] effects, uint effectsCount, out uint effectsReturned, out uint effectsRegistered);
-        void GetEffectProperties([In] Guid effectId, out ID2D1Properties properties);
+        void GetEffectProperties([In] ref Guid effectId, out ID2D1Properties properties);
     }
 }
