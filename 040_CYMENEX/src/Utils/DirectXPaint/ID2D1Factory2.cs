@@ -12,6 +12,7 @@ namespace CYMENEX.Utils.DirectXPaint
     public interface ID2D1Factory2
     {
         void ReloadSystemMetrics();
+        [PreserveSig]
         void GetDesktopDpi(out float dpiX, out float dpiY);
         void CreateRectangleGeometry([In] ref D2D_RECT_F rectangle, [Out] out ID2D1RectangleGeometry rectangleGeometry);
         void CreateRoundedRectangleGeometry([In] ref D2D1_ROUNDED_RECT roundedRectangle, [Out] out ID2D1RoundedRectangleGeometry roundedRectangleGeometry);
@@ -40,19 +41,19 @@ namespace CYMENEX.Utils.DirectXPaint
         void CreatePathGeometry([Out] IntPtr pathGeometry);
         void CreateDrawingStateBlock([In] IntPtr drawingStateDescription, [In] IDWriteRenderingParams textRenderingParams, [Out] out IntPtr drawingStateBlock);
         void CreateGdiMetafile([In] IntPtr metafileStream, [Out] out IntPtr metafile);
-        void RegisterEffectFromStream([In] Guid classId, [In] IntPtr propertyXml, [In, MarshalAs(UnmanagedType.LPArray)] IntPtr bindings, uint bindingsCount, [In] IntPtr effectFactory);
+        void RegisterEffectFromStream([In] ref Guid classId, [In] IntPtr propertyXml, [In] IntPtr bindings, uint bindingsCount, [In] IntPtr effectFactory);
         /// <summary>
         /// A failing HRESULT from this call is dropped because the method is void with PreserveSig.
         /// </summary>
         [MethodImpl(MethodImplOptions.PreserveSig)]
         void RegisterEffectFromString([In] ref Guid classId, [In, MarshalAs(UnmanagedType.LPWStr)] string propertyXml, [In] IntPtr bindings, uint bindingsCount, [In] IntPtr effectFactory);
-        void UnregisterEffect([In] Guid classId);
+        void UnregisterEffect([In] ref Guid classId);
         /// <summary>
-        /// Here effects is a single Guid rather than an array, so at most one id can be received
-        /// through this declaration.
+        /// Here effects is an array that receives up to effectsCount ids through this
+        /// declaration.
         /// </summary>
-        void GetRegisteredEffects([Out, MarshalAs(UnmanagedType.LPArray)] Guid effects, uint effectsCount, out uint effectsReturned, out uint effectsRegistered);
-        void GetEffectProperties([In] Guid effectId, out IntPtr properties);
+        void GetRegisteredEffects([Out, MarshalAs(UnmanagedType.LPArray)] Guid[] effects, uint effectsCount, out uint effectsReturned, out uint effectsRegistered);
+        void GetEffectProperties([In] ref Guid effectId, out IntPtr properties);
         /// <summary>
         /// This overload has its own slot after GetEffectProperties and differs from the earlier
         /// CreateDevice only by its return type.
