@@ -10,6 +10,7 @@ namespace CYMENEX.Utils.DirectXPaint
     [CLSCompliant(false), ComImport, Guid("2cd906a1-12e2-11dc-9fed-001143a055f9"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
     public interface ID2D1Geometry
     {
+        [PreserveSig]
         void GetFactory([Out] out ID2D1Factory factory);
         /// <summary>
         /// worldTransform is passed by ref because the native side reads a pointer to the matrix,
