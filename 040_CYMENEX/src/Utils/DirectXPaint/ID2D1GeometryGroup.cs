@@ -11,6 +11,7 @@ namespace CYMENEX.Utils.DirectXPaint
     [CLSCompliant(false), ComImport, Guid("2cd906a6-12e2-11dc-9fed-001143a055f9"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
     public interface ID2D1GeometryGroup
     {
+        [PreserveSig]
         void GetFactory([Out] out ID2D1Factory factory);
         void GetBounds([In] ref D2D_MATRIX_3X2_F worldTransform, [Out] out D2D_RECT_F bounds);
         void GetWidenedBounds([In] float strokeWidth, [In] ID2D1StrokeStyle strokeStyle, [In] ref D2D_MATRIX_3X2_F worldTransform, [In] float flatteningTolerance, [Out] out D2D_RECT_F bounds);
@@ -29,15 +30,18 @@ namespace CYMENEX.Utils.DirectXPaint
         /// The group-specific slots begin after Widen, and their order must match the native
         /// vtable.
         /// </summary>
+        [PreserveSig]
         D2D1_FILL_MODE GetFillMode();
         /// <summary>
         /// Call this first to size the array that is passed to GetSourceGeometries.
         /// </summary>
+        [PreserveSig]
         uint GetSourceGeometryCount();
         /// <summary>
         /// geometriesCount must not exceed the array length, because the native side writes that
         /// many interface pointers into it.
         /// </summary>
+        [PreserveSig]
         void GetSourceGeometries([Out, MarshalAs(UnmanagedType.LPArray)] ID2D1Geometry[] geometries, uint geometriesCount);
     }
 }
