@@ -14,6 +14,7 @@ namespace CYMENEX.Utils.DirectXPaint
         /// <summary>
         /// GetFactory takes the first slot after the three IUnknown slots.
         /// </summary>
+        [PreserveSig]
         void GetFactory([Out] out ID2D1Factory factory);
         [return: MarshalAs(UnmanagedType.Interface)]
         ID2D1Bitmap CreateBitmap(D2D_SIZE_U size, IntPtr srcData, uint pitch, ref D2D1_BITMAP_PROPERTIES bitmapProperties);
@@ -65,7 +66,7 @@ namespace CYMENEX.Utils.DirectXPaint
         /// </summary>
         void SetTags(ulong tag1, ulong tag2);
         void GetTags(out ulong tag1, out ulong tag2);
-        void PushLayer(ref D2D1_LAYER_PARAMETERS layerParameters, ref ID2D1Layer layer);
+        void PushLayer(ref D2D1_LAYER_PARAMETERS layerParameters, ID2D1Layer layer);
         void PopLayer();
         void Flush(out ulong tag1, out ulong tag2);
         void SaveDrawingState([In, Out] ID2D1DrawingStateBlock drawingStateBlock);
@@ -97,6 +98,7 @@ namespace CYMENEX.Utils.DirectXPaint
         /// <summary>
         /// Lets the caller skip drawing while the window is occluded.
         /// </summary>
+        [PreserveSig]
         D2D1_WINDOW_STATE CheckWindowState();
         /// <summary>
         /// The size is in pixels and should follow the window's client area after it changes.
