@@ -41,8 +41,11 @@ namespace CYMENEX.Utils.DirectXPaint
         void SetSourceRectangle(ref D2D_RECT_F sourceRectangle);
         [return: MarshalAs(UnmanagedType.Interface)]
         ID2D1Image GetImage();
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         D2D1_EXTEND_MODE GetExtendModeX();
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         D2D1_EXTEND_MODE GetExtendModeY();
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         D2D1_INTERPOLATION_MODE GetInterpolationMode();
         void GetSourceRectangle();
     }
