@@ -34,6 +34,6 @@ namespace CYMENEX.Utils.DirectXPaint
         [MethodImpl(MethodImplOptions.PreserveSig)]
         D2D_POINT_2F GetEndPoint();
         [MethodImpl(MethodImplOptions.PreserveSig)]
-        ID2D1GradientStopCollection GetGradientStopCollection();
+        void GetGradientStopCollection(out ID2D1GradientStopCollection gradientStopCollection);
     }
 }
