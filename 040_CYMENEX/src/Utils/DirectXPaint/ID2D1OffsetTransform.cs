@@ -9,6 +9,7 @@ namespace CYMENEX.Utils.DirectXPaint
         /// GetInputCount belongs to the base transform node and keeps the first slot. Offsets are
         /// whole pixels.
         /// </summary>
+        [PreserveSig]
         uint GetInputCount();
         void SetOffset(D2D_POINT_2L offset);
         D2D_POINT_2L GetOffset();
