@@ -1,6 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Security;
+using System.Text;
 namespace CYMENEX.Utils.DirectXPaint
 {
     [CLSCompliant(false), ComImport, Guid("483473d7-cd46-4f9d-9d3a-3112aa80159d"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
@@ -11,7 +12,7 @@ namespace CYMENEX.Utils.DirectXPaint
         /// nameCount is the buffer length including the terminator. A 7-character name from
         /// GetPropertyNameLength needs 8.
         /// </summary>
-        void GetPropertyName(uint index, [MarshalAs(UnmanagedType.LPStr)] out string name, uint nameCount);
+        void GetPropertyName(uint index, [Out, MarshalAs(UnmanagedType.LPWStr)] StringBuilder name, uint nameCount);
         uint GetPropertyNameLength(uint index);
         D2D1_PROPERTY_TYPE GetType(uint index);
         uint GetPropertyIndex(string name);
