@@ -20,6 +20,7 @@ namespace CYMENEX.Utils.DirectXPaint
         /// Slot inherited from the resource base interface, so it must stay first, ahead of the
         /// render-target methods.
         /// </summary>
+        [PreserveSig]
         void GetFactory(out ID2D1Factory factory);
         [return: MarshalAs(UnmanagedType.Interface)]
         ID2D1Bitmap CreateBitmap(D2D_SIZE_U size, IntPtr srcData, uint pitch, ref D2D1_BITMAP_PROPERTIES bitmapProperties);
@@ -90,10 +91,10 @@ namespace CYMENEX.Utils.DirectXPaint
         void SetTags(UInt64 tag1, UInt64 tag2);
         void GetTags(out UInt64 tag1, out UInt64 tag2);
         /// <summary>
-        /// The layer is passed by ref only to match the native pointer slot. Every PushLayer needs
+        /// The layer is passed as the interface itself, matching the native pointer slot. Every PushLayer needs
         /// a matching PopLayer before EndDraw.
         /// </summary>
-        void PushLayer(ref D2D1_LAYER_PARAMETERS layerParameters, ref ID2D1Layer layer);
+        void PushLayer(ref D2D1_LAYER_PARAMETERS layerParameters, ID2D1Layer layer);
         void PopLayer();
         /// <summary>
         /// The tags identify the first drawing call that failed since the last flush. Both stay
