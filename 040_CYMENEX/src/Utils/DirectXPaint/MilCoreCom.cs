@@ -54,7 +54,7 @@ namespace CYMENEX.Utils.DirectXPaint
 
 		void CopyPalette([In] IWICPalette pIPalette);
 
-		void CopyPixels(ref WICRect prc, [In] uint cbStride, [In] uint cbBufferSize, [Out, MarshalAs(UnmanagedType.LPArray)] out Byte[] pbBuffer);
+		void CopyPixels(ref WICRect prc, [In] uint cbStride, [In] uint cbBufferSize, [Out, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 2)] Byte[] pbBuffer);
 	}
 
 	/// <summary>
@@ -134,7 +134,7 @@ namespace CYMENEX.Utils.DirectXPaint
 
 		void GetColorCount(out uint pcCount);
 
-		void GetColors(uint cCount, [Out, MarshalAs(UnmanagedType.LPArray)] out uint[] pColors, [Out] uint pcActualColors);
+		void GetColors(uint cCount, [Out, MarshalAs(UnmanagedType.LPArray, SizeParamIndex = 0)] uint[] pColors, [Out] out uint pcActualColors);
 
 		void IsBlackWhite(out bool pfIsBlackWhite);
 
@@ -180,7 +180,7 @@ namespace CYMENEX.Utils.DirectXPaint
 
 		void GetStride([Out] out uint pcbStride);
 
-		void GetDataPointer([Out] out uint pcbBufferSize, [MarshalAs(UnmanagedType.LPArray), Out] out byte[] ppbData);
+		void GetDataPointer([Out] out uint pcbBufferSize, [Out] out IntPtr ppbData);
 
 		void GetPixelFormat([Out] out Guid pPixelFormat);
 	}
