@@ -35,7 +35,7 @@ namespace CYMENEX.Utils.DirectXPaint.Svg
         {
             // Rewinds first, because the stream may already have been read.
             stream.Position = 0L;
-            using (StreamReader streamReader = new StreamReader(stream, Encoding.UTF8))
+            using (StreamReader streamReader = new StreamReader(stream, Encoding.UTF8, true, 1024, true))
             {
                 string text = streamReader.ReadToEnd().ReplaceAll(SvgRenderDeviceContextExtensions.findPrefix + replacedColor.ToHex(), SvgRenderDeviceContextExtensions.findPrefix + newColor.ToHex());
                 stream = new MemoryStream(Encoding.UTF8.GetBytes(text));
