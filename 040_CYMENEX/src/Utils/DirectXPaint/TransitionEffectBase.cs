@@ -35,8 +35,8 @@ namespace CYMENEX.Utils.DirectXPaint
         {
             // Only the first entries are read; the output and its opaque region take them
             // unchanged.
-            RECT2 rect1 = (RECT2)Marshal.PtrToStructure(inputOpaqueSubRects, typeof(RECT2));
-            RECT2 rect2 = (RECT2)Marshal.PtrToStructure(inputRects, typeof(RECT2));
+            RECT rect1 = (RECT)Marshal.PtrToStructure(inputOpaqueSubRects, typeof(RECT));
+            RECT rect2 = (RECT)Marshal.PtrToStructure(inputRects, typeof(RECT));
             Marshal.StructureToPtr(rect2, outputRect, false);
             Marshal.StructureToPtr(rect1, outputOpaqueSubRect, false);
             return IUnknownComWrapper.S_OK;
