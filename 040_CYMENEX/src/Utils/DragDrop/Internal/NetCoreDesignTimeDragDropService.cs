@@ -202,14 +202,15 @@ namespace CYMENEX.Utils.DragDrop.Internal
             if (dropTarget != null)
                 OnDragLeave(null);
 
+            bool isActive = dropSourceInfo != null;
             this.dropSourceHelper.Release();
 
             ReleaseDropTarget();
             ReleaseDropSource();
 
-            // The end event fires only if the drag passed the movement threshold; a click without
-            // enough movement ends silently and the service is never notified.
-            if (isDragCore)
+            // The end event fires once per drag, including a click without enough movement; an end
+            // that already ran while leaving the target does not fire it again.
+            if (isActive)
             {
                 RaiseEndDragDrop(resultEffect);
             }
@@ -329,8 +330,8 @@ namespace CYMENEX.Utils.DragDrop.Internal
         }
 
         /// <summary>
-        /// Descends into the first child, in Controls order, whose screen client rectangle holds
-        /// the point, and returns the deepest match. At depth 0 with no hit, null is returned, so
+        /// Descends into the first visible child, in Controls order, whose screen client rectangle
+        /// holds the point, and returns the deepest match that allows drops. At depth 0 with no hit, null is returned, so
         /// the scope root itself is never a target.
         /// </summary>
         private Control FindTopZOrderControlFromPoint(Control scope, Point screenPoint, int index = 0)
@@ -342,15 +343,18 @@ namespace CYMENEX.Utils.DragDrop.Internal
 
                 var currentScreenRect = current.RectangleToScreen(current.ClientRectangle);
 
-                if (currentScreenRect.Contains(screenPoint))
+                if (current.Visible && currentScreenRect.Contains(screenPoint))
                 {
                     // search down the stack:
 
-                    return FindTopZOrderControlFromPoint(current, screenPoint, index + 1);
+                    var found = FindTopZOrderControlFromPoint(current, screenPoint, index + 1);
+                    if (found != null)
+                        return found;
+                    break;
                 }
             }
 
-            return index == 0 ? null : scope;
+            return index == 0 || !scope.AllowDrop ? null : scope;
         }
 
 
@@ -372,6 +376,8 @@ namespace CYMENEX.Utils.DragDrop.Internal
             GiveFeedbackEventArgs giveFeedbackEventArgs = new GiveFeedbackEventArgs(DragDropEffects.None, true);
             ControlDragDropMethodsHelper.OnGiveFeedback(dropSourceInfo.Source, giveFeedbackEventArgs);
             OnQueryContinue(false, 0, DragAction.Continue, false);
+            if (dropSourceInfo == null)
+                return false;
             SetCursor(DragDropEffects.None, giveFeedbackEventArgs.UseDefaultCursors);
 
             return OnDragEnter(newDropTarget);
@@ -391,6 +397,8 @@ namespace CYMENEX.Utils.DragDrop.Internal
             // is sent again with that effect.
             ControlDragDropMethodsHelper.OnGiveFeedback(dropSourceInfo.Source, new GiveFeedbackEventArgs(DragDropEffects.None, true));
             OnQueryContinue(false, 0, DragAction.Continue, false);
+            if (dropSourceInfo == null)
+                return false;
 
 
             DragEventArgs dragEventArgs = CreateDragEventArgs();
@@ -400,6 +408,8 @@ namespace CYMENEX.Utils.DragDrop.Internal
             ControlDragDropMethodsHelper.OnGiveFeedback(dropSourceInfo.Source, giveFeedbackEventArgs);
             OnQueryContinue(false, 0, DragAction.Continue, false);
             SetCursor(giveFeedbackEventArgs.Effect, giveFeedbackEventArgs.UseDefaultCursors);
+            if (dropSourceInfo == null)
+                return false;
 
             return OnDragOver();
         }
@@ -443,19 +453,33 @@ namespace CYMENEX.Utils.DragDrop.Internal
         }
 
         /// <summary>
-        /// The modifier keys go in as the key-state value, and the position comes from the screen
-        /// cursor, as in system drag events.
+        /// The modifier keys and mouse buttons go in as drag key-state bits, and the position comes
+        /// from the screen cursor, as in system drag events.
         /// </summary>
         private DragEventArgs CreateDragEventArgs()
         {
 
             return new DragEventArgs(
                 dropSourceInfo.Data,
-                (int) Control.ModifierKeys,
+                GetKeyState(),
                 Cursor.Position.X,
                 Cursor.Position.Y,
                 dropSourceInfo.AllowedEffects,
                 DragDropEffects.None);
+        }
+
+        private static int GetKeyState()
+        {
+            int keyState = 0;
+            Keys modifiers = Control.ModifierKeys;
+            MouseButtons buttons = Control.MouseButtons;
+            if ((buttons & MouseButtons.Left) != 0) keyState |= 1;
+            if ((buttons & MouseButtons.Right) != 0) keyState |= 2;
+            if ((modifiers & Keys.Shift) != 0) keyState |= 4;
+            if ((modifiers & Keys.Control) != 0) keyState |= 8;
+            if ((buttons & MouseButtons.Middle) != 0) keyState |= 16;
+            if ((modifiers & Keys.Alt) != 0) keyState |= 32;
+            return keyState;
         }
 
         /// <summary>
