@@ -27,19 +27,30 @@ namespace CYMENEX.Utils
             }
             var width = Math.Min(control.Width, targetBounds.Width );
             var height = Math.Min(control.Height, targetBounds.Height);
-            using (var g = Graphics.FromImage(bmp))
+            if (width <= 0 || height <= 0)
             {
-                // Between GetHdc and ReleaseHdc the Graphics is locked for GDI+ calls, so the
-                // control paints through the raw device context only.
-                var hdc = g.GetHdc();
-                // The flags travel as the WM_PRINT lParam and choose which parts the control
-                // paints, such as client area, non-client area or children.
-                NativeMethods.SendMessage(
-                    control.Handle, NativeMethods.WM_PRINT,
-                    hdc, new IntPtr((int)flags));
-                // This must run before the using block disposes the Graphics, or the device
-                // context stays held.
-                g.ReleaseHdc(hdc);
+                return;
+            }
+            using (var part = new Bitmap(width, height, bmp.PixelFormat))
+            {
+                using (var g = Graphics.FromImage(part))
+                {
+                    // Between GetHdc and ReleaseHdc the Graphics is locked for GDI+ calls, so the
+                    // control paints through the raw device context only.
+                    var hdc = g.GetHdc();
+                    // The flags travel as the WM_PRINT lParam and choose which parts the control
+                    // paints, such as client area, non-client area or children.
+                    NativeMethods.SendMessage(
+                        control.Handle, NativeMethods.WM_PRINT,
+                        hdc, new IntPtr((int)flags));
+                    // This must run before the using block disposes the Graphics, or the device
+                    // context stays held.
+                    g.ReleaseHdc(hdc);
+                }
+                using (var target = Graphics.FromImage(bmp))
+                {
+                    target.DrawImage(part, new Rectangle(targetBounds.X, targetBounds.Y, width, height));
+                }
             }
         }
         /// <summary>
@@ -58,13 +69,17 @@ namespace CYMENEX.Utils
             }
             var width = Math.Min(control.Width, targetBounds.Width);
             var height = Math.Min(control.Height, targetBounds.Height);
-            var hdc = g.GetHdc();
-            NativeMethods.SendMessage(
-                control.Handle, NativeMethods.WM_PRINT,
-                hdc, new IntPtr((int)flags));
-            // Only the device context is released here; the caller still owns and disposes the
-            // Graphics.
-            g.ReleaseHdc(hdc);
+            if (width <= 0 || height <= 0)
+            {
+                return;
+            }
+            // The control prints into a bitmap of the clipped size, which is then drawn at the
+            // target location.
+            using (var part = new Bitmap(width, height))
+            {
+                DrawToBitmap(control, part, new Rectangle(0, 0, width, height), flags);
+                g.DrawImage(part, new Rectangle(targetBounds.X, targetBounds.Y, width, height));
+            }
         }
 
         /// <summary>
@@ -82,12 +97,11 @@ namespace CYMENEX.Utils
             {
                 return;
             }
-            var width = Math.Min(control.Width, targetBounds.Width);
-            var height = Math.Min(control.Height, targetBounds.Height);
             // The caller owns this device context and must release it.
-            NativeMethods.SendMessage(
-                control.Handle, NativeMethods.WM_PRINT,
-                hdc, new IntPtr((int)flags));
+            using (var g = Graphics.FromHdc(hdc))
+            {
+                DrawToBitmap(control, g, targetBounds, flags);
+            }
         }
     }
 }
