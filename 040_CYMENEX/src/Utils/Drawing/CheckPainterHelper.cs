@@ -156,9 +156,9 @@ namespace CYMENEX.Utils.Drawing {
         }
         protected virtual CheckState CalcCheckState(BaseCheckObjectInfoArgs e) {
             CheckObjectInfoArgs args = e as CheckObjectInfoArgs;
-            // With the Inactive null style, an indeterminate value is drawn as unchecked, so the
+            // With the Unchecked null style, an indeterminate value is drawn as unchecked, so the
             // indeterminate frames are not used.
-            if(args.CheckState == CheckState.Indeterminate && args.NullStyle == StyleIndeterminate.Inactive)
+            if(args.CheckState == CheckState.Indeterminate && args.NullStyle == StyleIndeterminate.Unchecked)
                 return CheckState.Unchecked;
             return args.CheckState;
         }
