@@ -427,7 +427,7 @@ namespace CYMENEX.Utils.Drawing {
 						sequenceText = text.Substring(sequenceStartIndex, sequenceLength);
 					}
 					DxHtmlCharInfo[] charInfos = new DxHtmlCharInfo[sequenceLength];
-					IntPtr uniscribeStrDescriptor = AnalyseStringByUniscribe(graphicsHDC, text, isRtl);
+					IntPtr uniscribeStrDescriptor = AnalyseStringByUniscribe(graphicsHDC, sequenceText, isRtl);
 					for(int i = 0; i < sequenceLength; i++) {
 						int charStart; UniscribeString.ScriptStringCPtoX(uniscribeStrDescriptor, i, false, out charStart);
 						int charEnd; UniscribeString.ScriptStringCPtoX(uniscribeStrDescriptor, i, true, out charEnd);
