@@ -117,7 +117,7 @@ namespace CYMENEX.Utils.Drawing.Helpers {
             // Icons already handed out are disposed too, so callers must not keep using them after
             // Reset.
             foreach (var icon in IconCache.Values) {
-                icon.Dispose();
+                icon?.Dispose();
             }
             IconCache.Clear();
         }
