@@ -150,10 +150,10 @@ namespace CYMENEX.Utils.Drawing {
 			}
 		}
 		public Bitmap DrawElementInfoBitmap(ObjectInfoArgs info) {
-			// When Bounds is empty the element is measured at its minimum size first; a negative
-			// width or height yields null instead of a bitmap.
+			// When Bounds is empty the element is measured at its minimum size first; a zero or
+			// negative width or height yields null instead of a bitmap.
 			Rectangle bounds = info.Bounds == Rectangle.Empty ? CalcDefaultMinBounds(info) : info.Bounds;
-			if(bounds.Width < 0 || bounds.Height < 0) return null;
+			if(bounds.Width <= 0 || bounds.Height <= 0) return null;
 			info.Bounds = bounds;
 			Bitmap bmp = new Bitmap(bounds.Width, bounds.Height);
 			using(Graphics bg = Graphics.FromImage(bmp)) {
