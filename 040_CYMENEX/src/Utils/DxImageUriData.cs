@@ -31,7 +31,7 @@ namespace CYMENEX.Utils {
             this.LargeImage = svgBitmap.Render(new Size((int)(32 * factor), (int)(32 * factor)), null, DefaultBoolean.Default, DefaultBoolean.Default);
             this.Image = svgBitmap.Render(new Size((int)(16 * factor), (int)(16 * factor)), null, DefaultBoolean.Default, DefaultBoolean.Default);
             if(!size.IsEmpty && renderSize.Height == 16 && renderSize.Width == 16) {
-                this.ImageSize = ImageSize.Large;
+                this.ImageSize = ImageSize.Size16x16;
             }
             this.SvgBitmap = svgBitmap;
             this.SvgImageSize = renderSize;
