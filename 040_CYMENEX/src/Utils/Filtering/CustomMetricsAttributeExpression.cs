@@ -76,7 +76,7 @@ namespace CYMENEX.Utils.Filtering {
 				// Built once and then cached; later changes to elements of the Attributes array
 				// are not reflected.
 				if (actualAttributes == null) {
-					actualAttributes = new Attribute[Attributes.Length];
+					actualAttributes = Attributes == null ? EmptyAttributes : new Attribute[Attributes.Length];
 					for (int i = 0; i < actualAttributes.Length; i++) {
 						actualAttributes[i] = Attributes[i].Attribute;
 					}
