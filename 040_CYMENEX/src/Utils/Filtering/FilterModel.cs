@@ -26,11 +26,18 @@ namespace CYMENEX.Utils.Filtering {
         }
         public RangeUIEditorType EditorType { get => this.Attribute.EditorType; set => this.Attribute.EditorType = value; }
         /// <summary>
-        /// Builds a new attribute from the new minimum and the current maximum; only these two
-        /// values are passed to it.
+        /// Builds a new attribute from the new minimum and the current maximum, and carries the
+        /// editor type and member names over to it.
         /// </summary>
-        public object Minimum { get => ((BaseFilterRangeAttribute)this.Attribute).Minimum; set => this.Attribute = new FilterRangeAttribute(value, ((BaseFilterRangeAttribute)this.Attribute).Maximum); }
-        public object Maximum { get => ((BaseFilterRangeAttribute)this.Attribute).Maximum; set => this.Attribute = new FilterRangeAttribute(((BaseFilterRangeAttribute)this.Attribute).Minimum, value); }
+        public object Minimum { get => ((BaseFilterRangeAttribute)this.Attribute).Minimum; set => this.ReplaceAttribute(value, ((BaseFilterRangeAttribute)this.Attribute).Maximum); }
+        public object Maximum { get => ((BaseFilterRangeAttribute)this.Attribute).Maximum; set => this.ReplaceAttribute(((BaseFilterRangeAttribute)this.Attribute).Minimum, value); }
+        private void ReplaceAttribute(object minimum, object maximum) {
+            var old = this.Attribute;
+            this.Attribute = new FilterRangeAttribute(minimum, maximum);
+            this.Attribute.EditorType = old.EditorType;
+            ((BaseFilterRangeAttribute)this.Attribute).MinimumMember = ((BaseFilterRangeAttribute)old).MinimumMember;
+            ((BaseFilterRangeAttribute)this.Attribute).MaximumMember = ((BaseFilterRangeAttribute)old).MaximumMember;
+        }
         public string MinimumMember { get => ((BaseFilterRangeAttribute)this.Attribute).MinimumMember; set => ((BaseFilterRangeAttribute)this.Attribute).MinimumMember = value; }
         public string MaximumMember { get => ((BaseFilterRangeAttribute)this.Attribute).MaximumMember; set => ((BaseFilterRangeAttribute)this.Attribute).MaximumMember = value; }
         protected override bool AttributeFieldsEquals(FilterRangeAttribute defaultAttribute) {
