@@ -140,10 +140,10 @@ namespace CYMENEX.Utils.FormShadow
                 using (Graphics g = Graphics.FromImage(bitmap2))
                 {
                     DrawTransparentBrush(compositeAttr, compositeBmpSize, g);
-                    g.DrawImageUnscaled(bitmap3, compositeAttr.Padding, compositeAttr.Padding);
-                    g.DrawImageUnscaled(bitmap4, compositeAttr.LeftBorderSize.Width, compositeAttr.Padding);
-                    g.DrawImageUnscaled(bitmap5, compositeAttr.LeftBorderSize.Width + compositeAttr.TopBorderSize.Width, compositeAttr.Padding);
-                    g.DrawImageUnscaled(bitmap6, compositeAttr.LeftBorderSize.Width, compositeBmpSize.Height - compositeAttr.BottomBorderSize.Height);
+                    if (bitmap3 != null) g.DrawImageUnscaled(bitmap3, compositeAttr.Padding, compositeAttr.Padding);
+                    if (bitmap4 != null) g.DrawImageUnscaled(bitmap4, compositeAttr.LeftBorderSize.Width, compositeAttr.Padding);
+                    if (bitmap5 != null) g.DrawImageUnscaled(bitmap5, compositeAttr.LeftBorderSize.Width + compositeAttr.TopBorderSize.Width, compositeAttr.Padding);
+                    if (bitmap6 != null) g.DrawImageUnscaled(bitmap6, compositeAttr.LeftBorderSize.Width, compositeBmpSize.Height - compositeAttr.BottomBorderSize.Height);
                 }
                 // Record the active state together with the bitmap, because both are part of the
                 // cache key.
@@ -154,6 +154,11 @@ namespace CYMENEX.Utils.FormShadow
             {
                 // On any failure the cache is cleared and callers get null instead of an
                 // exception.
+                if (bitmap2 != null)
+                {
+                    SkinCounters.DisposeBitmapCounter++;
+                    DisposeHelper.Dispose(ref bitmap2);
+                }
                 CachedBitmap = null;
                 return null;
             }
