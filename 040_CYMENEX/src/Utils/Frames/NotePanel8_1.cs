@@ -27,6 +27,7 @@ namespace CYMENEX.Utils.Frames {
 		}
 		protected override void OnLookAndFeelChanged(object sender, EventArgs e) {
 			base.OnLookAndFeelChanged(sender, e);
+			ChangeColors();
 		}
 		void ChangeColors() {
 			// Info and WindowText are mapped to the look and feel's colours.
