@@ -195,7 +195,9 @@ namespace CYMENEX.Utils.Html {
 	}
 	public class DxHtmlAnchorElementAccessible : DxHtmlBaseAccessible {
 		DxHtmlAnchorElement AnchorElement { get { return base.Element as DxHtmlAnchorElement; } }
+		Func<Rectangle, Rectangle> Transform;
 		public DxHtmlAnchorElementAccessible(DxHtmlAnchorElement element, Func<Rectangle, Rectangle> transform = null) : base(element, transform) {
+			this.Transform = transform;
 			
 		}
 
@@ -206,7 +208,9 @@ namespace CYMENEX.Utils.Html {
 				if(((DxHtmlElementBase)AnchorElement)?.ViewInfo == null)
 					return Rectangle.Empty;
 				DxHtmlHitInfo info = new DxHtmlHitInfo(Element.RootElement, Element, this.AnchorElement.ViewInfo.Location);
-				return info.ContainerElementBoundsCombined;
+				Rectangle bounds = info.ContainerElementBoundsCombined;
+				if(Transform == null) return bounds;
+				return Transform(bounds);
 			}
 		}
 
@@ -217,7 +221,7 @@ namespace CYMENEX.Utils.Html {
 			string name = string.Empty;
 			// The name is the first child's text if that child is a text element; otherwise the
 			// Id.
-			if(this.AnchorElement != null) {
+			if(this.AnchorElement != null && this.AnchorElement.ChildNodes.Count > 0) {
 				DxHtmlTextElement element = this.AnchorElement.ChildNodes[0] as DxHtmlTextElement;
 				if(element != null)
 					name = element.Text;
