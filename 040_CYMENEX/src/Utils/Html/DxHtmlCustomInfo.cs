@@ -28,10 +28,10 @@ namespace CYMENEX.Utils.Html {
 				if(string.IsNullOrEmpty(role))
 					return AccessibleRole.Default;
 				// Matching is case-sensitive. Unlisted roles fall back to Default, and "button" is
-				// reported as OutlineButton.
+				// reported as PushButton.
 				switch(role) {
 					case "button":
-						return AccessibleRole.OutlineButton;
+						return AccessibleRole.PushButton;
 					case "checkbox":
 						return AccessibleRole.CheckButton;
 					case "gridcell":
