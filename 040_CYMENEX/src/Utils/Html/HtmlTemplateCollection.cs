@@ -89,7 +89,7 @@ namespace CYMENEX.Utils.Html {
 			}
 		}
 		#region IBindingList impl
-		bool IBindingList.AllowNew { get { return true; } }
+		bool IBindingList.AllowNew { get { return false; } }
 		bool IBindingList.AllowEdit { get { return true; } }
 		bool IBindingList.AllowRemove { get { return true; } }
 		bool IBindingList.SupportsChangeNotification { get { return true; } }
@@ -253,11 +253,10 @@ namespace CYMENEX.Utils.Html {
 			catch { }
 		}
 		/// <summary>
-		/// This only acts on templates with no site, so templates the container sited are left in
-		/// place.
+		/// This only acts on sited templates, so templates with no site are left as they are.
 		/// </summary>
 		void RemoveFromContainer(HtmlTemplate template) {
-			if(Container == null || template.Site != null) return;
+			if(Container == null || template.Site == null) return;
 			try { Container.Remove(template); } catch { }
 		}
 		/// <summary>
