@@ -220,7 +220,7 @@ namespace CYMENEX.Utils
         }
 
         /// <summary>
-        /// Equality compares the parent type and the original resource name only, never Name or
+        /// Equality compares the parent type and the effective resource name only, never
         /// pixels.
         /// </summary>
         public override bool Equals(object obj)
@@ -228,7 +228,7 @@ namespace CYMENEX.Utils
             ProjectImageInfo info = obj as ProjectImageInfo;
             if (info == null)
                 return false;
-            return info.ParentType == ParentType && info.originalResName == originalResName;
+            return info.ParentType == ParentType && info.ResourceName == ResourceName;
         }
         public override int GetHashCode()
         {
