@@ -43,7 +43,8 @@ namespace CYMENEX.Utils {
             FillFromString(query);
             // Spaces are stored as "%20" so the path matches resource names that were written that
             // way.
-            path = path.Replace(" ", "%20");
+            if(!sourceUri.IsFile)
+                path = path.Replace(" ", "%20");
             Stream stream = GetStream(path, sourceUri.IsFile, resourceType);
             if(stream == null)
                 return images;
@@ -68,7 +69,10 @@ namespace CYMENEX.Utils {
                 images.SvgImageSize = size;
                 images.HasSvgImage = true;
             } else {
-                images.DefaultImage = Image.FromStream(stream);
+                var memoryStream = new MemoryStream();
+                stream.CopyTo(memoryStream);
+                memoryStream.Position = 0;
+                images.DefaultImage = Image.FromStream(memoryStream);
             }
             if(stream != null) {
                 stream.Close();
