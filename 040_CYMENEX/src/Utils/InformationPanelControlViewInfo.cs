@@ -134,9 +134,9 @@ namespace CYMENEX.Utils {
             // look-and-feel colours.
             AppearanceHelper.Combine(paintAppearance, new[] { appearance }, DefaultAppearance);
             AppearanceHelper.Combine(paintCaptionAppearance, new[] { captionAppearance }, DefaultCaptionAppearance);
-            appearance.TextOptions.WordWrap = WordWrap.Wrap;
+            paintAppearance.TextOptions.WordWrap = WordWrap.Wrap;
             // Both the base and caption appearances follow the control's right-to-left setting.
-            appearance.TextOptions.RightToLeft = paintCaptionAppearance.TextOptions.RightToLeft = this.IsRightToLeft;
+            paintAppearance.TextOptions.RightToLeft = paintCaptionAppearance.TextOptions.RightToLeft = this.IsRightToLeft;
         }
 
         protected virtual AppearanceDefault CreateDefaultAppearance() {
