@@ -4,7 +4,8 @@ using System.ComponentModel;
 using System.Reflection;
 using System.Reflection.Emit;
 namespace CYMENEX.Utils.Internal {
-	using CYMENEX.Utils.MVVM.Internal.ILReader;
+	using CYMENEX.Utils.MVVM.Internal;
+	using static CYMENEX.Utils.MVVM.Internal.ILReader;
 	[DXBrowsableAttribute(false), EditorBrowsable(EditorBrowsableState.Never)]
 	public static class EnumUsageDetector {
 		static readonly Pattern[] enumUsagePatterns = { GetEnumToStringPattern().WithFalsePositive(IsFalsePositive) };
@@ -32,10 +33,10 @@ namespace CYMENEX.Utils.Internal {
 			var instructions = reader.Instructions;
 			int a = Array.IndexOf(instructions, captures[0]);
 			int b = Array.IndexOf(instructions, captures[1], a);
-			// A callvirt right after the constrained prefix is dropped. For example, positions 5
-			// and 6 are not reported. Only pairs with other instructions between them are
+			// A callvirt right after the constrained prefix is kept. For example, positions 5
+			// and 6 are reported. Pairs with other instructions between them are not
 			// reported.
-			return b - a == 1;
+			return b - a != 1;
 		}
 	}
 }
