@@ -2,7 +2,8 @@ using System.ComponentModel;
 using System.Drawing.Design;
 using System.Reflection;
 using System.Reflection.Emit;
-using CYMENEX.Utils.MVVM.Internal.ILReader;
+using CYMENEX.Utils.MVVM.Internal;
+using static CYMENEX.Utils.MVVM.Internal.ILReader;
 namespace CYMENEX.Utils.Internal {
 	[DXBrowsableAttribute(false), EditorBrowsable(EditorBrowsableState.Never)]
 	public static class UITypeEditorStyleResolver {
