@@ -61,9 +61,8 @@ namespace CYMENEX.Utils.MVVM
         #region ICloneable implementation
         protected override RegistrationExpression Clone()
         {
-            // Only Key and DefaultService reach the new instance; Target stays null and
-            // ThrowExceptions is reset to Default by the constructor.
-            return new SplashScreenServiceRegistrationExpression(Key, DefaultService);
+            // Key, DefaultService, Target and ThrowExceptions are all carried to the new instance.
+            return new SplashScreenServiceRegistrationExpression(Key, DefaultService) { Target = Target, ThrowExceptions = ThrowExceptions };
         }
         #endregion
     }
