@@ -239,14 +239,14 @@ namespace CYMENEX.Utils
         protected virtual decimal CalcRatingValue(Point point)
         {
             int index = GetRatingRectIndex(point);
-            // A point in neither strip keeps index -1 and falls through to the code below; the
-            // Full branch then returns 0 or ItemCount + 1.
+            // A point in neither strip and on no glyph gives a value of zero.
             if (index == -1)
             {
                 if (ZeroRatingRect.Contains(point))
                     return decimal.Zero;
                 if (MaxRatingRect.Contains(point))
                     return Item.ItemCount;
+                return decimal.Zero;
             }
             if (Item.FillPrecision == RatingItemFillPrecision.Full)
             {
@@ -312,7 +312,7 @@ namespace CYMENEX.Utils
         }
         protected internal virtual Image GetCurrentImage(int index, decimal ratingFloor, decimal hotFraction)
         {
-            Image currentImage = new Bitmap(Glyph.Size.Width, Glyph.Size.Height);
+            Image currentImage = null;
             // Glyphs before the rating floor are checked and glyphs after it are empty; the glyph
             // at the floor is empty only while a hover fraction is shown.
             if (index < ratingFloor) currentImage = CheckedGlyph;
