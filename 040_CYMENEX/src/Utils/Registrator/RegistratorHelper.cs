@@ -183,6 +183,8 @@ namespace CYMENEX.Utils.Registrator {
 					context = SyncHelper.TryCaptureSynchronizationContext();
 				Awaiter awaiter = new Awaiter(this, continuation);
 				awaiters.Add(awaiter);
+				if(Completed.WaitOne(0))
+					SetCompleted();
 				return awaiter;
 			}
 			void SetCompleted() {
