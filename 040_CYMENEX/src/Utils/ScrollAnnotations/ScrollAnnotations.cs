@@ -101,7 +101,7 @@ namespace CYMENEX.Utils.ScrollAnnotations
 
                 // For example, origin 50, logicalStart 0, logicalLength 99 and visualLength 200
                 // give 50 * 200 / 100 = 100 pixels past visualStart.
-                start = visualStart + (Int32)((dataEntries[dataEntryNum].Origin + (Int64)logicalStart) * visualLength / length);
+                start = visualStart + (Int32)((dataEntries[dataEntryNum].Origin - (Int64)logicalStart) * visualLength / length);
 
                 // A run that starts at or before the previous mark's end is merged into that mark,
                 // minus the overlap, so marks never stack.
