@@ -35,7 +35,7 @@ namespace CYMENEX.Utils.Svg {
 				SubscribeOnPropertyChanged(item);
 		}
 
-		bool IBindingList.AllowNew { get { return true; } }
+		bool IBindingList.AllowNew { get { return false; } }
 		bool IBindingList.AllowEdit { get { return true; } }
 		bool IBindingList.AllowRemove { get { return true; } }
 		bool IBindingList.SupportsChangeNotification { get { return true; } }
@@ -134,6 +134,8 @@ namespace CYMENEX.Utils.Svg {
 			// A colour no longer in the list still had a handler attached, so it is detached here.
 			if(index == -1)
 				UnsubscribeOnPropertyChanged(ss);
+			else
+				RaiseListChanged(ListChangedType.ItemChanged, index);
 			RaiseChanged();
 		}
 
