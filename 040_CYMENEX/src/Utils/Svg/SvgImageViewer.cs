@@ -156,8 +156,7 @@ namespace CYMENEX.Utils.Svg {
 
             // The image's elements are searched first. Only when the element is not there is the
             // glyph searched, and the offset then follows the glyph.
-            if(ImageSvgBitmap != null)
-                selectedItem = ImageSvgBitmap.Elements.FirstOrDefault(x => x.Element == SelectedElement);
+            selectedItem = ImageSvgBitmap?.Elements.FirstOrDefault(x => x.Element == SelectedElement);
             if(selectedItem == null) {
                 if(GlyphSvgBitmap != null)
                     selectedItem = GlyphSvgBitmap.Elements.FirstOrDefault(x => x.Element == SelectedElement);
@@ -485,6 +484,8 @@ namespace CYMENEX.Utils.Svg {
         }
 
         public void MakeZoom(double delta, Point mouseLocation) {
+            if(Zoom + delta <= 0)
+                return;
             Zoom += delta;
             SvgBitmap bitmap = this.ImageSvgBitmap ?? this.GlyphSvgBitmap;
             // Outside the last painted image rect, only the zoom changes and the image stays
