@@ -479,7 +479,7 @@ namespace CYMENEX.Utils.Svg {
                 string colorName = string.Empty;
                 if (baseColor == null) {
                     if (tagString.IsAlternativeColor() || styleName.IsAlternativeColor()) {
-                        colorName = GetAltName(styleName);
+                        colorName = GetAltName(tagString.IsAlternativeColor() ? tagString : styleName);
                         baseColor = GetBaseSvgColor(colorName);
                     }
                 }
