@@ -26,11 +26,13 @@ namespace CYMENEX.Utils.Svg {
 		}
 
 		/// <summary>
-		/// Cache key whose equality is decided by hash alone; two different keys with a colliding
-		/// hash share one cache entry.
+		/// Cache key whose equality compares skin, state, element and product, so keys with a
+		/// colliding hash stay separate cache entries.
 		/// </summary>
 		sealed class PaletteCacheKey : ISkinProvider {
 			readonly int hashCode;
+			readonly string skinElementName;
+			readonly string productId;
 
 			public PaletteCacheKey(string skinName, object state)
 				: this(skinName, state, string.Empty, string.Empty) {
@@ -43,6 +45,8 @@ namespace CYMENEX.Utils.Svg {
 				this.hashCode = sumOfNames.GetHashCode() * 17 ^ state.GetHashCode();
 				this.SkinName = skinName;
 				this.State = state;
+				this.skinElementName = skinElementName;
+				this.productId = productId;
 			}
 
 			public string SkinName { get; set; }
@@ -62,7 +66,11 @@ namespace CYMENEX.Utils.Svg {
 			static bool EqualsCore(PaletteCacheKey svgPaletteKey1, PaletteCacheKey svgPaletteKey2) {
 				if(svgPaletteKey1 == null || svgPaletteKey2 == null)
 					return svgPaletteKey1 == null && svgPaletteKey2 == null;
-				return svgPaletteKey1.GetHashCode() == svgPaletteKey2.GetHashCode();
+				return svgPaletteKey1.GetHashCode() == svgPaletteKey2.GetHashCode()
+					&& string.Equals(svgPaletteKey1.SkinName, svgPaletteKey2.SkinName)
+					&& object.Equals(svgPaletteKey1.State, svgPaletteKey2.State)
+					&& string.Equals(svgPaletteKey1.skinElementName, svgPaletteKey2.skinElementName)
+					&& string.Equals(svgPaletteKey1.productId, svgPaletteKey2.productId);
 			}
 		}
 
