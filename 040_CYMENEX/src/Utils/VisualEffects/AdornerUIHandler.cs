@@ -213,6 +213,7 @@ namespace CYMENEX.Utils.VisualEffects
             }
             // Pressed state is cleared before ProcessMouseUp runs, so handlers see no press in
             // progress.
+            bool pressedResult = PressedInfo.Result;
             PressedInfo = null;
             managerCore.Capture = false;
             managerCore.ProcessMouseUp(e);
@@ -223,7 +224,7 @@ namespace CYMENEX.Utils.VisualEffects
                 // the hover moves to where the pointer now is.
                 OnMouseMoveFire(HotInfo);
             }
-            return PressedInfo.Result || managerCore.GuideModeEnabled;
+            return pressedResult || managerCore.GuideModeEnabled;
         }
         #endregion
 
