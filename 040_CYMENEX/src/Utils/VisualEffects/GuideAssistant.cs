@@ -123,7 +123,7 @@ namespace CYMENEX.Utils.VisualEffects {
             return CheckBounds(selectedGuide);
         }
         protected void AssignProperties(GuideDefaultProperties properties) {
-            if(formCore == null || properties == null) return;
+            if(properties == null) return;
             if(properties.IsDisposing) return;
             optionsCore.backColor = properties.ActualFlyoutBackColor;
             optionsCore.beakLocation = properties.ActualFlyoutLocation;
@@ -415,9 +415,9 @@ namespace CYMENEX.Utils.VisualEffects {
                         vhp = targetBounds.Height / 2 + tmp.Y;
                         lhp = targetBounds.Y + targetBounds.Height / 2 - Height / 2;
                         if (keepWithinScreen && lhp < screenBounds.Top)
-                            return Math.Max(vhp, Top + BeakSize.Width / 2);
+                            return Math.Max(vhp, BeakSize.Width / 2);
                         if (keepWithinScreen && lhp > screenBounds.Bottom - Height)
-                            return Math.Min(vhp, Bottom - BeakSize.Width / 2);
+                            return Math.Min(vhp, Height - BeakSize.Width / 2);
                         return vhp;
                     default:
                         vhp = targetBounds.Width / 2 + tmp.X;
