@@ -383,7 +383,7 @@ namespace CYMENEX.Utils.VisualEffects
                 // Horizontal placement measures the gap between the target and the clip edge on
                 // the hint's side, minus the border distance. Example: clip right 500, target
                 // right 300, distance 10 gives 190 before padding and icon are taken off.
-                horizontal = location == ValidationHintLocation.Left ? TargetBounds.Left - clipBounds.X : clipBounds.Right - TargetBounds.Right;
+                horizontal = location == ValidationHintLocation.Left || (location == ValidationHintLocation.Default && IsRightToLeft) ? TargetBounds.Left - clipBounds.X : clipBounds.Right - TargetBounds.Right;
                 horizontal -= properties.ActualBorderToHintDistance;
             }
 
