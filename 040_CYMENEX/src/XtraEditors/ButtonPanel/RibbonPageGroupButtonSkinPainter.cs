@@ -72,7 +72,11 @@ namespace CYMENEX.XtraEditors.ButtonPanel {
                     // glyphs.
                     imageCollection3.ImageSize = new System.Drawing.Size(image2.Width, image2.Height / num);
                     imageCollection3.AddImageStripVertical(image2);
-                    imageCollection = imageCollection3;
+                    imageCollection.ImageSize = imageCollection3.ImageSize;
+                    foreach (System.Drawing.Image image3 in imageCollection3.Images)
+                    {
+                        imageCollection.AddImage(image3);
+                    }
                 }
                 return imageCollection;
             }
