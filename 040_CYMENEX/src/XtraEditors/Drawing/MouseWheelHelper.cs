@@ -74,7 +74,7 @@ namespace CYMENEX.XtraEditors.Drawing {
 		}
 		public static void DoMouseWheel(IMouseWheelContainer container, MouseEventArgs e) {
 			if(SmartMouseWheelProcessing) ProcessMouseWheel(container, e);
-			container.BaseOnMouseWheel(e);
+			else container.BaseOnMouseWheel(e);
 		}
 		/// <summary>
 		/// The container gets the first chance. If it marks the event handled, no child sees it.
