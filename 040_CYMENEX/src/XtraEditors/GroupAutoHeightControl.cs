@@ -85,7 +85,7 @@ namespace CYMENEX.XtraEditors
 		}
 		void OnHeightControlChanged(object sender, EventArgs e)
 		{
-			if ((autoHeightControl == null) || !autoHeightControl.SupportsAutoHeight || (lockChangeHeight > 0))
+			if (!AutoHeight || (autoHeightControl == null) || !autoHeightControl.SupportsAutoHeight || (lockChangeHeight > 0))
 				return;
 			// Without a handle there is no graphics context to measure with, so resizing waits
 			// until a later resize triggers it.
