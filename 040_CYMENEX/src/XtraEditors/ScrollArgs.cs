@@ -181,6 +181,10 @@ namespace CYMENEX.XtraEditors
             if (Value + LargeChange > Maximum)
             {
                 Value = Maximum - LargeChange;
+                if (Value < Minimum)
+                {
+                    Value = Minimum;
+                }
             }
         }
 
