@@ -124,7 +124,7 @@ namespace CYMENEX.XtraEditors
                 // Leaving touch mode hides the overlay. The docked control comes back only if it
                 // was meant to be visible.
                 HideFloatingScrollbar();
-                if (ActualVisible)
+                if (actualVisible)
                 {
                     Visible = true;
                     LayoutChanged();
