@@ -38,8 +38,14 @@ namespace CYMENEX.XtraEditors {
 		/// </summary>
 		protected override void OnSetComplete(int index, SvgImageItem oldValue, SvgImageItem newValue) {
 			base.OnSetComplete(index, oldValue, newValue);
-			if(oldValue != null) RaiseCollectionChanged(oldValue, CollectionChangedAction.Remove);
-			if(newValue != null) RaiseCollectionChanged(newValue, CollectionChangedAction.Add);
+			if(oldValue != null) {
+				oldValue.SetParentCore(null);
+				RaiseCollectionChanged(oldValue, CollectionChangedAction.Remove);
+			}
+			if(newValue != null) {
+				newValue.SetParentCore(ownerCore);
+				RaiseCollectionChanged(newValue, CollectionChangedAction.Add);
+			}
 		}
 		protected override void OnInsertComplete(int index, SvgImageItem value) {
 			base.OnInsertComplete(index, value);
