@@ -217,33 +217,33 @@ namespace CYMENEX.XtraEditors.TextEditController
         }
         /// <summary>
         /// Keeps the end of a path and as much of the start as fits, joined by an ellipsis. The
-        /// scan indexes text and chars with the same index.
+        /// scan indexes chars from startChar and text relative to startChar.
         /// </summary>
         static bool ProcessPathTrimming(string text, LineCharInfo[] chars, int startChar, int maxWidth, int ellipsisWidth, out string result, out int lineWidth) {
             int length = chars.Length;
             length = Math.Min(length, startChar + text.Length);
             LineCharInfo prevInfo = new LineCharInfo();
-            int curWidth = 0, backStartIdx = 0;
+            int curWidth = 0, backStartIdx = startChar;
             int index = 0; // Index for the string that begins at the end. 
             // The scan runs backward from the end. It stops when the tail plus the ellipsis
             // reaches maxWidth, or just before it crosses a directory separator, so the tail is
             // the last path segment. backStartIdx marks where the tail begins.
-            for (index = length - 1; index >= 0; index--) {
+            for (index = length - 1; index >= startChar; index--) {
                 LineCharInfo charInfo = chars[index];
                 if ((prevInfo.Trailing != charInfo.Trailing) || (prevInfo.Leading != charInfo.Leading)) {
                     prevInfo = charInfo;
                     int charWidth = Math.Abs(prevInfo.Trailing - prevInfo.Leading);
                     curWidth += charWidth;
-                    if ((curWidth + ellipsisWidth >= maxWidth) || (index < length - 1 && text[index + 1] == Path.DirectorySeparatorChar))
+                    if ((curWidth + ellipsisWidth >= maxWidth) || (index < length - 1 && text[index + 1 - startChar] == Path.DirectorySeparatorChar))
                         break;
                     backStartIdx = index;
                 }
             }
             // The tail fits, so the head is filled from the front with what width is left.
             if (curWidth + ellipsisWidth < maxWidth) {
-                int curWidthBegin = 0, backEndIdx = 0;
+                int curWidthBegin = 0, backEndIdx = startChar;
                 prevInfo = new LineCharInfo();
-                for (int j = 0; j < length; j++) {
+                for (int j = startChar; j < length; j++) {
                     LineCharInfo charInfo = chars[j];
                     if ((prevInfo.Trailing != charInfo.Trailing) || (prevInfo.Leading != charInfo.Leading)) {
                         prevInfo = charInfo;
@@ -259,7 +259,7 @@ namespace CYMENEX.XtraEditors.TextEditController
                 // The head and tail do not meet, so the text is joined around the ellipsis. If
                 // they meet, the whole text fits and false is returned with the text unchanged.
                 if (backEndIdx < backStartIdx) {
-                    result = text.Substring(0, backEndIdx + 1) + EllipsisChar + text.Substring(backStartIdx);
+                    result = text.Substring(0, backEndIdx + 1 - startChar) + EllipsisChar + text.Substring(backStartIdx - startChar);
                     lineWidth = curWidthBegin + curWidth + ellipsisWidth;
                     return true;
                 }
@@ -273,11 +273,11 @@ namespace CYMENEX.XtraEditors.TextEditController
                 // Even the last segment is too wide. Characters are taken alternately from the
                 // front and the back, both counted in curWidthBegin, until the next one would
                 // leave no room for the ellipsis.
-                int curWidthBegin = 0, backEndIdx = 0;
+                int curWidthBegin = 0, backEndIdx = startChar;
                 backStartIdx = -1;
                 prevInfo = new LineCharInfo();
                 LineCharInfo prevInfoBackEnd = new LineCharInfo();
-                for (int i = 0, j = length - 1; i < j; i++, j--) {
+                for (int i = startChar, j = length - 1; i < j; i++, j--) {
                     LineCharInfo charInfo = chars[i];
                     LineCharInfo charInfoBackEnd = chars[j];
                     if ((prevInfo.Trailing != charInfo.Trailing) || (prevInfo.Leading != charInfo.Leading)) {
@@ -307,8 +307,8 @@ namespace CYMENEX.XtraEditors.TextEditController
                 }
                 // backStartIdx stays -1 when no character from the back fit, and then the tail is
                 // empty.
-                string end = (backStartIdx > -1) ? text.Substring(backStartIdx) : "";
-                result = text.Substring(0, backEndIdx + 1) + EllipsisChar + end;
+                string end = (backStartIdx > -1) ? text.Substring(backStartIdx - startChar) : "";
+                result = text.Substring(0, backEndIdx + 1 - startChar) + EllipsisChar + end;
                 lineWidth = curWidthBegin + ellipsisWidth;
                 return true;
             }
@@ -332,6 +332,7 @@ namespace CYMENEX.XtraEditors.TextEditController
             // Both line-break characters are turned into '\r' so one IndexOf finds either kind.
             // The length does not change, so positions in charInfos still match this copy of the
             // text.
+            string sourceText = text;
             text = text.Replace('\n', '\r');
             int textPos = 0;
             int prevLineIndex = 0;
@@ -348,10 +349,9 @@ namespace CYMENEX.XtraEditors.TextEditController
             lineCountLimited = false;
             while (true) {
                 int index = text.IndexOf('\r', textPos);
-                // A separator that sits right after the previous one is skipped. This makes "\r\n"
-                // one break, but two breaks in a row of any kind also fold into one. The index > 0
-                // test keeps a separator at position 0 from being skipped.
-                if (index > 0 && index == prevLineIndex) {
+                // A "\n" that sits right after a "\r" is skipped, so "\r\n" makes one break. The
+                // index > 0 test keeps a separator at position 0 from being skipped.
+                if (index > 0 && index == prevLineIndex && sourceText[index - 1] == '\r' && sourceText[index] == '\n') {
                     textPos++;
                     continue;
                 }
@@ -686,9 +686,9 @@ namespace CYMENEX.XtraEditors.TextEditController
                     string ellipsisText = lineText.Substring(info.StartIndex, info.Length) + EllipsisChar; LineCharInfo[] ellipsisChars;
                     using (TextRendererHelper helper = TextRendererHelper.Initialize(hdc, ellipsisText, isRightToLeft))
                         ellipsisChars = CreateCharInfos(ellipsisText, helper.uString);
-                    info = new DocumentSubLineInfo(0, ellipsisChars.Length) { Width = info.Width + CalcEllipsisWidth(hdc) };
                     startVisibleIndex = Math.Max(0, startIndex - info.StartIndex);
-                    endVisibleIndex = Math.Max(0, Math.Min(endIndex - 1, ellipsisChars.Length - 1));
+                    endVisibleIndex = Math.Max(0, Math.Min(endIndex - 1 - info.StartIndex, ellipsisChars.Length - 1));
+                    info = new DocumentSubLineInfo(0, ellipsisChars.Length) { Width = info.Width + CalcEllipsisWidth(hdc) };
                     charInfos = GetCharInfo(ellipsisText, ellipsisChars, info, isRightToLeft);
                 }
                 else {
