@@ -35,7 +35,7 @@ namespace CYMENEX.XtraEditors.ViewInfo {
         }
         public override int ThumbMinWidth {
             get {
-                return 2;
+                return Math.Max(2, thumbMinWidth ?? 2);
             }
         }
         public override void CalcConstants() {
