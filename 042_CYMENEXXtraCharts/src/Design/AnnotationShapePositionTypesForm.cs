@@ -110,8 +110,8 @@ namespace CYMENEX.XtraCharts.Design {
             resources.ApplyResources(this.tablePanel1, "tablePanel1");
             this.tablePanel1.Name = "tablePanel1";
             this.tablePanel1.Rows.AddRange(new CYMENEX.Utils.Layout.TablePanelRow[] {
-            new CYMENEX.Utils.Layout.TablePanelRow(CYMENEX.Utils.Layout.TablePanelEntityStyle.Absolute, 26F),
-            new CYMENEX.Utils.Layout.TablePanelRow(CYMENEX.Utils.Layout.TablePanelEntityStyle.Relative, 26F)});
+            new CYMENEX.Utils.Layout.TablePanelRow(CYMENEX.Utils.Layout.TablePanelEntityStyle.Relative, 26F),
+            new CYMENEX.Utils.Layout.TablePanelRow(CYMENEX.Utils.Layout.TablePanelEntityStyle.Absolute, 26F)});
             // 
             // galleryControl1
             // 
