@@ -35,7 +35,7 @@ namespace CYMENEX.XtraCharts.Design {
             resources.ApplyResources(galleryControl1, "galleryControl1");
             resources.ApplyResources(galleryItemGroup1, "galleryItemGroup1");
             galleryControl1.Gallery.Groups.AddRange(new CYMENEX.XtraBars.Ribbon.GalleryItemGroup[] { galleryItemGroup1 });
-            galleryControl1.Gallery.ItemCheckMode = CYMENEX.XtraBars.Ribbon.Gallery.ItemCheckMode.SingleCheck;
+            galleryControl1.Gallery.ItemCheckMode = CYMENEX.XtraBars.Ribbon.Gallery.ItemCheckMode.SingleRadio;
             galleryControl1.Gallery.ShowGroupCaption = false;
             galleryControl1.Gallery.ShowItemText = true;
             galleryControl1.Gallery.ShowScrollBar = CYMENEX.XtraBars.Ribbon.Gallery.ShowScrollBar.Auto;
