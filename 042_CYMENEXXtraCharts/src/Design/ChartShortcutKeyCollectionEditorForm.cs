@@ -30,6 +30,7 @@ namespace CYMENEX.XtraCharts.Design {
                     fListBox.Items.Add(new KeyListBoxItem(keys));
                 }
             }
+            UpdateButtons();
         }
 
         private ChartShortcutKeyCollectionEditorForm() : this(null){
