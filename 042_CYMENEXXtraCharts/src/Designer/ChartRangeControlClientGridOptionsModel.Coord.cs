@@ -148,6 +148,8 @@ namespace CYMENEX.XtraCharts.Designer {
 		/// </summary>
 		internal override void Update() {
 			zoomToRectangleMouseActionModel = CreateModelItem<ChartMouseActionModel>(ZoomingOptions.ZoomToRectangleMouseAction);
+			ClearChildren();
+			AddChildren();
 			base.Update();
 		}
 		#endregion
