@@ -79,17 +79,17 @@ namespace CYMENEX.XtraCharts.Designer.Native {
 			// Show Facet applies only to Box and Cylinder bars. Choosing Cone or Pyramid turns the
 			// editor off.
 			AddDependence<Bar3DModel>("Model", "ShowFacet", x => (x == Bar3DModel.Box) || (x == Bar3DModel.Cylinder));
-			// The hatch style and hatch Color2 editors are visible only while the fill mode is
-			// Hatch. Otherwise they are hidden, not just disabled.
-			AddDependence<FillMode>("FillStyle.FillMode", "FillStyle.HatchFillOptionsModel.HatchStyle", EditorActivity.Visible, x => x == FillMode.Hatch);
-			AddDependence<FillMode>("FillStyle.FillMode", "FillStyle.HatchFillOptionsModel.Color2", EditorActivity.Visible, x => x == FillMode.Hatch);
+			// The 3D fill modes offer no Hatch, so the hatch style and hatch Color2 editors stay
+			// hidden, not just disabled.
+			AddDependence<FillMode3D>("FillStyle.FillMode", "FillStyle.HatchFillOptionsModel.HatchStyle", EditorActivity.Visible, x => false);
+			AddDependence<FillMode3D>("FillStyle.FillMode", "FillStyle.HatchFillOptionsModel.Color2", EditorActivity.Visible, x => false);
 			// The rectangle-gradient editors are visible only while the fill mode is Gradient.
-			AddDependence<FillMode>("FillStyle.FillMode", "FillStyle.RectangleGradientFillOptionsModel.GradientMode", EditorActivity.Visible, x => x == FillMode.Gradient);
-			AddDependence<FillMode>("FillStyle.FillMode", "FillStyle.RectangleGradientFillOptionsModel.Color2", EditorActivity.Visible, x => x == FillMode.Gradient);
+			AddDependence<FillMode3D>("FillStyle.FillMode", "FillStyle.RectangleGradientFillOptionsModel.GradientMode", EditorActivity.Visible, x => x == FillMode3D.Gradient);
+			AddDependence<FillMode3D>("FillStyle.FillMode", "FillStyle.RectangleGradientFillOptionsModel.Color2", EditorActivity.Visible, x => x == FillMode3D.Gradient);
 			// Both polygon-gradient editors use a predicate that is always false, so they stay
 			// hidden for every fill mode.
-			AddDependence<FillMode>("FillStyle.FillMode", "FillStyle.PolygonGradientFillOptionsModel.GradientMode", EditorActivity.Visible, x => false);
-			AddDependence<FillMode>("FillStyle.FillMode", "FillStyle.PolygonGradientFillOptionsModel.Color2", EditorActivity.Visible, x => false);
+			AddDependence<FillMode3D>("FillStyle.FillMode", "FillStyle.PolygonGradientFillOptionsModel.GradientMode", EditorActivity.Visible, x => false);
+			AddDependence<FillMode3D>("FillStyle.FillMode", "FillStyle.PolygonGradientFillOptionsModel.Color2", EditorActivity.Visible, x => false);
 		}
 
 		#region Component Designer generated code
