@@ -62,6 +62,7 @@ namespace CYMENEX.XtraCharts.Designer.Native {
                 }
             }
             catch (Exception ex) {
+                chart.Container.UnlockChangeService();
                 XtraMessageBox.Show(ex.Message, "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
             }
@@ -92,7 +93,11 @@ namespace CYMENEX.XtraCharts.Designer.Native {
             // A failed view change returns null, so no history item is recorded. OldValue holds
             // the previous views, and TargetObject holds the annotation snapshot taken before any
             // view was changed.
-            return SetSeriesView(viewType) ? new HistoryItem(this, changeViewOldValues, null, parameter) { TargetObject = chartPropertiesCache } : null;
+            var historyItem = new HistoryItem(this, changeViewOldValues, null, parameter) { TargetObject = chartPropertiesCache };
+            if (SetSeriesView(viewType))
+                return historyItem;
+            UndoInternal(historyItem);
+            return null;
         }
         protected override void UndoInternal(HistoryItem historyItem) {
             var oldValues = (List<ChangeSeriesViewOldValues>)historyItem.OldValue;
