@@ -39,25 +39,25 @@ namespace CYMENEX.XtraCharts.Designer.Native
             // Border colour and thickness depend on two switches, so each is registered twice:
             // here under Border.Visibility and again under LabelsVisibility. Either switch
             // changing re-evaluates them. Both conditions read the other switch from Model, so the
-            // result is false only when both are explicitly True.
-            AddDependence<DefaultBoolean>("Border.Visibility", "Border.Color", visibility => visibility != DefaultBoolean.True && Model.LabelsVisibility != DefaultBoolean.True);
-            AddDependence<DefaultBoolean>("Border.Visibility", "Border.Thickness", visibility => visibility != DefaultBoolean.True && Model.LabelsVisibility != DefaultBoolean.True);
-            // Each condition keyed by LabelsVisibility holds for both False and Default. Only an
-            // explicit True makes it false.
-            AddDependence<DefaultBoolean>("LabelsVisibility", "Position", visibility => visibility != DefaultBoolean.True);
-            AddDependence<DefaultBoolean>("LabelsVisibility", "ColumnIndent", visibility => visibility != DefaultBoolean.True);
-            AddDependence<DefaultBoolean>("LabelsVisibility", "TextColor", visibility => visibility != DefaultBoolean.True);
-            AddDependence<DefaultBoolean>("LabelsVisibility", "BackColor", visibility => visibility != DefaultBoolean.True);            
+            // result is false when either is explicitly False.
+            AddDependence<DefaultBoolean>("Border.Visibility", "Border.Color", visibility => visibility != DefaultBoolean.False && Model.LabelsVisibility != DefaultBoolean.False);
+            AddDependence<DefaultBoolean>("Border.Visibility", "Border.Thickness", visibility => visibility != DefaultBoolean.False && Model.LabelsVisibility != DefaultBoolean.False);
+            // Each condition keyed by LabelsVisibility holds for both True and Default. Only an
+            // explicit False makes it false.
+            AddDependence<DefaultBoolean>("LabelsVisibility", "Position", visibility => visibility != DefaultBoolean.False);
+            AddDependence<DefaultBoolean>("LabelsVisibility", "ColumnIndent", visibility => visibility != DefaultBoolean.False);
+            AddDependence<DefaultBoolean>("LabelsVisibility", "TextColor", visibility => visibility != DefaultBoolean.False);
+            AddDependence<DefaultBoolean>("LabelsVisibility", "BackColor", visibility => visibility != DefaultBoolean.False);            
             // Border.Visibility depends only on LabelsVisibility. The border colour and thickness
             // editors also depend on its own value.
-            AddDependence<DefaultBoolean>("LabelsVisibility", "Border.Visibility", visibility => visibility != DefaultBoolean.True);
-            AddDependence<DefaultBoolean>("LabelsVisibility", "Border.Color", visibility => visibility != DefaultBoolean.True && Model.Border.Visibility != DefaultBoolean.True);
-            AddDependence<DefaultBoolean>("LabelsVisibility", "Border.Thickness", visibility => visibility != DefaultBoolean.True && Model.Border.Visibility != DefaultBoolean.True);
-            AddDependence<DefaultBoolean>("LabelsVisibility", "FillStyle.FillMode", visibility => visibility != DefaultBoolean.True);
-            AddDependence<DefaultBoolean>("LabelsVisibility", "LineVisibility", visibility => visibility != DefaultBoolean.True);            
-            AddDependence<DefaultBoolean>("LabelsVisibility", "TextPattern", visibility => visibility != DefaultBoolean.True);
-            AddDependence<DefaultBoolean>("LabelsVisibility", "TextAlignment", visibility => visibility != DefaultBoolean.True);
-            AddDependence<DefaultBoolean>("LabelsVisibility", "LineLength", visibility => visibility != DefaultBoolean.True);
+            AddDependence<DefaultBoolean>("LabelsVisibility", "Border.Visibility", visibility => visibility != DefaultBoolean.False);
+            AddDependence<DefaultBoolean>("LabelsVisibility", "Border.Color", visibility => visibility != DefaultBoolean.False && Model.Border.Visibility != DefaultBoolean.False);
+            AddDependence<DefaultBoolean>("LabelsVisibility", "Border.Thickness", visibility => visibility != DefaultBoolean.False && Model.Border.Visibility != DefaultBoolean.False);
+            AddDependence<DefaultBoolean>("LabelsVisibility", "FillStyle.FillMode", visibility => visibility != DefaultBoolean.False);
+            AddDependence<DefaultBoolean>("LabelsVisibility", "LineVisibility", visibility => visibility != DefaultBoolean.False);            
+            AddDependence<DefaultBoolean>("LabelsVisibility", "TextPattern", visibility => visibility != DefaultBoolean.False);
+            AddDependence<DefaultBoolean>("LabelsVisibility", "TextAlignment", visibility => visibility != DefaultBoolean.False);
+            AddDependence<DefaultBoolean>("LabelsVisibility", "LineLength", visibility => visibility != DefaultBoolean.False);
             // Each fill mode with extra options reveals only its own pair of editors. Hatch shows
             // style and second colour, Gradient shows the rectangle gradient mode and second
             // colour. Empty and Solid reveal none of them.
