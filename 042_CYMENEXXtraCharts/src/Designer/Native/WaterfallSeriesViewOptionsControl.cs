@@ -14,10 +14,10 @@ namespace CYMENEX.XtraCharts.Designer.Native {
             // in InitializeComponent.
             InitializeComponent();
 
-            // The predicate holds for both False and Default, since the visibility check edit
+            // The predicate holds for both True and Default, since the visibility check edit
             // allows a grayed third state.
-            AddDependence<Utils.DefaultBoolean>("Border.Visibility", "Border.Color", (visibility) => visibility != Utils.DefaultBoolean.True);
-            AddDependence<Utils.DefaultBoolean>("Border.Visibility", "Border.Thickness", (visibility) => visibility != Utils.DefaultBoolean.True);
+            AddDependence<Utils.DefaultBoolean>("Border.Visibility", "Border.Color", (visibility) => visibility != Utils.DefaultBoolean.False);
+            AddDependence<Utils.DefaultBoolean>("Border.Visibility", "Border.Thickness", (visibility) => visibility != Utils.DefaultBoolean.False);
             AddDependence<bool>("ColorEach", "Color", (colorEach)=> !colorEach);
 
             // With Empty or Solid fill, neither the hatch nor the gradient editors are visible.
