@@ -17,7 +17,7 @@ namespace CYMENEX.XtraCharts.Designer {
             get { return childPointModel; }
             // The setter never assigns the field. The getter shows the new point only after Update
             // rebuilds the model.
-            set { SetProperty("ChildPoint", value); }
+            set { SetProperty("ChildPoint", value != null ? value.SeriesPointModel : null); }
         }
 
         [DXDisplayName(typeof(XtraChartsResFinder), "CYMENEX.XtraCharts.Relation.ParentPoint")]
