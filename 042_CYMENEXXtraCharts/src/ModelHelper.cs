@@ -65,7 +65,7 @@ namespace CYMENEX.XtraCharts
                 CreateModelTypesDictionary();
             }
             type = GetDefaultType(type, typeof(Chart).Assembly);
-            if (!modelTypesDictionary.TryGetValue(type, out Type modelType))
+            if (type == null || !modelTypesDictionary.TryGetValue(type, out Type modelType))
             {
                 return null;
             }
