@@ -271,14 +271,16 @@ namespace CYMENEX.XtraDialogs.Adapters {
 			((EventHandler<NativeMouseEventArgs>)Events[mouseDoubleClickEventKey])?.Invoke(this, ConvertNativeMouseEventArgs(args));
 		}
 		/// <summary>
-		/// The return value is args.Handled from the WinForms arguments, not from the converted
-		/// native arguments that handlers receive.
+		/// A handler that sets Handled on the converted native arguments marks the WinForms
+		/// arguments handled too. The return value is that Handled flag.
 		/// </summary>
 		protected bool RaiseKeyDown(KeyEventArgs args) {
 			EventHandler<NativeKeyEventArgs> keyDown = Events[keyDownEventKey] as EventHandler<NativeKeyEventArgs>;
 			NativeKeyEventArgs eventArgs = ConvertToNativeKeyEventArgs(args);
 			keyDown?.Invoke(this, eventArgs);
-			return args.Handled;
+			if(eventArgs.Handled)
+				args.Handled = true;
+			return eventArgs.Handled;
 		}
 		protected void RaiseRequestRename(ItemRenamedEventArgs args) {
 			((EventHandler<ItemRenamedEventArgs>)Events[requestRenameEventKey])?.Invoke(this, args);
