@@ -790,18 +790,29 @@ namespace CYMENEX.XtraDialogs.Adapters
                 return;
             }
 
-            // Only the current folder's node may already hold children, which ProcessLastItem
-            // fills. Other nodes come from CreateNode with no children. Clearing here stops the
-            // current folder from listing each subfolder twice.
+            // The current folder's node may already hold children, which ProcessLastItem fills.
+            // Other nodes may hold children from an earlier query. Clearing here stops a node
+            // from listing each subfolder twice, while chain nodes toward the current folder stay.
             if (this.dataSource != null && this.dataSource.Count > 0 && this.dataSource[this.dataSource.Count - 1] == e.Node.Tag)
             {
                 // last node was changed
                 // all children should be updated
                 e.Node.ChildNodes.Clear();
             }
+            else
+            {
+                for (Int32 i = e.Node.ChildNodes.Count - 1; i >= 0; --i)
+                {
+                    if (this.dataSource == null || !this.dataSource.Contains(e.Node.ChildNodes[i].Tag))
+                        e.Node.ChildNodes.RemoveAt(i);
+                }
+            }
 
             foreach (Object item in args.Items)
             {
+                // An item on the path to the current folder already has its chain node, kept above.
+                if (this.dataSource != null && this.dataSource.Contains(item))
+                    continue;
                 e.Node.ChildNodes.Add(this.CreateNode(item));
             }
 
