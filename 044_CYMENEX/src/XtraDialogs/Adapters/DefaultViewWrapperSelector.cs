@@ -17,7 +17,7 @@ namespace CYMENEX.XtraDialogs.Adapters
         {
             BaseViewWrapper controller;
 
-            if (info.Mode != ViewMode.Large)
+            if (info.Mode != ViewMode.Details)
             {
                 controller = info.AvailableWrappers.LastOrDefault(c => c.View is WinExplorerView);
             }
