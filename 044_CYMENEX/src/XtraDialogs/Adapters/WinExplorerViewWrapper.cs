@@ -44,8 +44,8 @@ namespace CYMENEX.XtraDialogs.Adapters
             }
 
             // When no visible item has focus, the menu falls back to the grid's client-rectangle
-            // location.
-            return View.GridControl.ClientRectangle.Location;
+            // location, converted to screen coordinates.
+            return View.GridControl.PointToScreen(View.GridControl.ClientRectangle.Location);
         }
 
         internal override IncrementalSearchControlTraits<WinExplorerView, KeyPressEventHandler> GetIncrementalSearchViewTraits()
