@@ -89,7 +89,7 @@ namespace CYMENEX.XtraDialogs.Base.Controls {
                 // and a factory building FindRowArgs from the current focused row and column, so
                 // the search starts at the focused row.
                 bool res = IncrementalSearchHelper.DoIncrementalSearch(view, new object[] { str, new Func<GridView, string, bool>((gv, s) => true), new Func<GridView, string, FindRowArgs>((v, s) => {
-                    return new FindRowArgs(view.FocusedRowHandle, view.FocusedColumn, s, true, true, true);
+                    return new FindRowArgs(view.FocusedRowHandle, view.FocusedColumn, s, true, down, true);
                 }) }); ;
 
                 // The search moves focus but not selection; the selection is reset to just the
@@ -124,7 +124,7 @@ namespace CYMENEX.XtraDialogs.Base.Controls {
             },
             (view, str, down) => {
                 bool res = IncrementalSearchHelper.DoIncrementalSearch(view, new object[] { str, new Func<WinExplorerView, string, bool>((gv, s) => true), new Func<WinExplorerView, string, FindRowArgs>((v, s) => {
-                    return new FindRowArgs(view.FocusedRowHandle, view.FocusedColumn, s, true, true, true);
+                    return new FindRowArgs(view.FocusedRowHandle, view.FocusedColumn, s, true, down, true);
                 }) });
 
                 view.BeginSelection();
