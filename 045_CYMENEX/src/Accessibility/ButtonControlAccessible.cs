@@ -71,9 +71,8 @@ namespace CYMENEX.Accessibility
 			if(Control != null && Control.ViewInfo != null)
 			{
 				var s = Control.ViewInfo.State;
-				// Hot counts as pressed too, so hovering a calculator button already reports
-				// Pressed.
-				if(s.HasFlag(ObjectState.Hot) || s.HasFlag(ObjectState.Pressed))
+				// Only a pressed calculator button reports Pressed; hovering does not.
+				if(s.HasFlag(ObjectState.Pressed))
 					res |= AccessibleStates.Pressed;
 			}
 			return res;
