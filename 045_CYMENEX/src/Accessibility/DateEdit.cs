@@ -25,7 +25,7 @@ namespace CYMENEX.Accessibility {
 			get {
 				if(DateEdit?.Calendar != null)
 					return DateEdit.Calendar.DateTime.ToLongDateString();
-				if(DateEdit.IsPopupOpen && DateEdit.PopupForm is TouchPopupDateEditForm popup) {
+				if(DateEdit != null && DateEdit.IsPopupOpen && DateEdit.PopupForm is TouchPopupDateEditForm popup) {
 					return popup.TouchCalendar?.GetDateTimeFromContainer().ToLongDateString();
 				}
 				if(!string.IsNullOrEmpty(DateEdit?.Text)) {
