@@ -91,9 +91,9 @@ namespace CYMENEX.Accessibility {
 			get {
 				var edit = Edit;
 				if(edit != null && edit.Properties.Orientation == Orientation.Horizontal) {
-					// Divides by the range width without subtracting Minimum. With Minimum 0 and
+					// Divides the offset from Minimum by the range width. With Minimum 0 and
 					// Maximum 200, a value of 50 gives 25.
-					return (double)(edit.Value.Minimum * 100.0) / (edit.Properties.Maximum - edit.Properties.Minimum);
+					return (double)((edit.Value.Minimum - edit.Properties.Minimum) * 100.0) / (edit.Properties.Maximum - edit.Properties.Minimum);
 				}
 				return 0;
 			}
@@ -102,7 +102,7 @@ namespace CYMENEX.Accessibility {
 			get {
 				var edit = Edit;
 				if(edit != null && edit.Properties.Orientation == Orientation.Vertical) {
-					return (double)(edit.Value.Minimum * 100.0) / (edit.Properties.Maximum - edit.Properties.Minimum);
+					return (double)((edit.Value.Minimum - edit.Properties.Minimum) * 100.0) / (edit.Properties.Maximum - edit.Properties.Minimum);
 				}
 				return 0;
 			}
