@@ -746,7 +746,7 @@ namespace CYMENEX.Customization {
         void DrawBackGround(Graphics g) {
             var saveState = g.Save();
             g.TranslateTransform(backBounds.Location.X, backBounds.Location.Y);
-            BrushBackSvgBitmap.RenderToGraphics(g, backPalette, forwardScale, Utils.DefaultBoolean.Default);
+            BrushBackSvgBitmap.RenderToGraphics(g, backPalette, backdScale, Utils.DefaultBoolean.Default);
             g.Restore(saveState);
         }
         void DrawForwardBackground(Graphics g) {
