@@ -40,7 +40,7 @@ namespace CYMENEX.Utils.Design {
 		protected CYMENEX.Skins.XtraForm.FormCaptionButtonCollection CaptionButtons { get { return FormPainter is DesignTimeEditorFormBorderPainter ? ((DesignTimeEditorFormBorderPainter)FormPainter).CaptionButtons : null; } }
 		protected FormCaptionDropdownButton StyleSelector { get { return CaptionButtons == null ? null : CaptionButtons[CYMENEX.Skins.XtraForm.FormCaptionButtonKind.Custom] as FormCaptionDropdownButton; } }
 		public virtual bool ShowStyleSelectorButton {
-			get { return false; }
+			get { return showStyleSelectorButtonCore; }
 			set {
 				if(showStyleSelectorButtonCore == value)
 					return;
