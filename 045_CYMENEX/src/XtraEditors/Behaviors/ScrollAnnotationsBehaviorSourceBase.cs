@@ -130,6 +130,7 @@ namespace CYMENEX.XtraEditors.Behaviors {
 			ResetData(properties);
 			UnsubscribeScrollEvents(GetScroll());
 			UnsubscribeSourceEvents();
+			UnsubscribeProperties(properties);
 			this.properties = null;
 		}
 		void IScrollAnnotationsBehaviorSource.Invalidate() {
