@@ -43,13 +43,13 @@ namespace CYMENEX.XtraEditors.Behaviors {
 			ScrollAnnotationsBehaviorPropertiesFilterForImageListBox() { }
 			bool IBehaviorPropertiesFilter.AllowProperty(BehaviorProperties properties, string propertyName) {
 				// For annotation properties, "Type" is always allowed. Other names are allowed
-				// only when the Inspector, Hover or Selected annotation type allows them, and all
+				// only when the Focus, Select or Search annotation type allows them, and all
 				// else is rejected.
 				if(properties is IScrollAnnotationsBehaviorProperties) {
 					if(string.Equals("Type", propertyName, StringComparison.Ordinal)) return true;
-					if(AllowProperty(ScrollAnnotationType.Inspector, propertyName)) return true;
-					if(AllowProperty(ScrollAnnotationType.Hover, propertyName)) return true;
-					if(AllowProperty(ScrollAnnotationType.Selected, propertyName)) return true;
+					if(AllowProperty(ScrollAnnotationType.Focus, propertyName)) return true;
+					if(AllowProperty(ScrollAnnotationType.Select, propertyName)) return true;
+					if(AllowProperty(ScrollAnnotationType.Search, propertyName)) return true;
 					return false;
 				}
 				// For any other properties object, every non-empty name passes. A null or empty
@@ -61,9 +61,9 @@ namespace CYMENEX.XtraEditors.Behaviors {
 				// instance. The result can therefore change with its current settings.
 				if(properties is IScrollAnnotationsBehaviorProperties) {
 					if(string.Equals("Type", propertyName, StringComparison.Ordinal)) return true;
-					if(ShowProperty((IScrollAnnotationsBehaviorProperties)properties, ScrollAnnotationType.Inspector, propertyName)) return true;
-					if(ShowProperty((IScrollAnnotationsBehaviorProperties)properties, ScrollAnnotationType.Hover, propertyName)) return true;
-					if(ShowProperty((IScrollAnnotationsBehaviorProperties)properties, ScrollAnnotationType.Selected, propertyName)) return true;
+					if(ShowProperty((IScrollAnnotationsBehaviorProperties)properties, ScrollAnnotationType.Focus, propertyName)) return true;
+					if(ShowProperty((IScrollAnnotationsBehaviorProperties)properties, ScrollAnnotationType.Select, propertyName)) return true;
+					if(ShowProperty((IScrollAnnotationsBehaviorProperties)properties, ScrollAnnotationType.Search, propertyName)) return true;
 					return false;
 				}
 				return !string.IsNullOrEmpty(propertyName);
