@@ -72,7 +72,7 @@ namespace CYMENEX.XtraEditors.Behaviors {
             foreach(ImageComboBoxItem item in imageComboBoxEdit.Properties.Items) {
                 if(item == null) continue;
                 // The item's Value text is what the glyph is drawn for.
-                InternalEvent(imageComboBoxEdit, new StubGlyphEventArgs((image) => imageCollection.Images.Add(image), imageComboBoxEdit.LookAndFeel, item.Value.ToString(), imageComboBoxEdit.ScaleDPI));
+                InternalEvent(imageComboBoxEdit, new StubGlyphEventArgs((image) => imageCollection.Images.Add(image), imageComboBoxEdit.LookAndFeel, item.Value != null ? item.Value.ToString() : string.Empty, imageComboBoxEdit.ScaleDPI));
                 // This assumes the handlers add an image for the item. If none is added, the index
                 // points at the previous item's image, or at -1 for the first item.
                 item.ImageIndex = imageCollection.Images.Count - 1;
