@@ -151,10 +151,11 @@ namespace CYMENEX.XtraEditors
 
         protected bool ProcessMismatchCore(BreadCrumbValidationData data, string path)
         {
-            // The search starts from the failed node's parent, so a sibling branch that holds the
-            // rest of the path can still be found.
+            // The search starts from the failed node's parent (or the root nodes when the failed
+            // node is a root), so a sibling branch that holds the rest of the path can still be
+            // found.
             var parentNode = data.HasNode ? data.TargetNode.Parent : null;
-            if (parentNode != null && DeepTreeTraverse(parentNode, data, path)) {
+            if (data.HasNode && DeepTreeTraverse(parentNode, data, path)) {
                 return true;
             }
 
