@@ -33,7 +33,7 @@ namespace CYMENEX.XtraEditors.ButtonPanel
             // navigator background always fits around them.
             if (Button is BaseNavigationButton)
             {
-                SkinPaddingEdges backPaddings = painter2.GetBackgroundPadding(cache);
+                SkinPaddingEdges backPaddings = painter2?.GetBackgroundPadding(cache) ?? SkinPaddingEdges.Empty;
                 return new Size(minSize.Width, minSize.Height + backPaddings.Height);
             }
             else return minSize;
