@@ -125,8 +125,8 @@ namespace CYMENEX.XtraEditors.Calendar {
 			if (isRadialElement) {
 				// Radial elements are rendered at their exact pixel size and drawn unscaled. Going
 				// through the element painter would stretch the SVG to the bounds instead.
-				var bmp = SvgSkinExtensions.RenderSvgToBitmap(el.Element, el.Bounds.Size, el.ImageIndex);
-				info.Cache.DrawImageUnscaled(bmp, el.Bounds.Location);
+				using (var bmp = SvgSkinExtensions.RenderSvgToBitmap(el.Element, el.Bounds.Size, el.ImageIndex))
+					info.Cache.DrawImageUnscaled(bmp, el.Bounds.Location);
 			}
 			else {
 				ObjectPainter.DrawObject(info.Cache, SkinElementPainter.Default, el);
