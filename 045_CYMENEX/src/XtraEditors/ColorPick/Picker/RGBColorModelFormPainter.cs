@@ -39,8 +39,8 @@ namespace CYMENEX.XtraEditors.ColorPick.Picker {
         void DrawLightnessGradient(Graphics graphics, Rectangle clientRect) {
             HueSatLight hsl = new HueSatLight();
             hsl.Hue = (float) this.Control.GridXCore / this.Control.CalculationWidth;
-            // Divides by 255. With CalculationHeight 255 and GridYCore 51 the saturation is 0.8.
-            hsl.Saturation = (this.Control.CalculationHeight - this.Control.GridYCore) / 255.0;
+            // Divides by the grid height. With CalculationHeight 255 and GridYCore 51 the saturation is 0.8.
+            hsl.Saturation = (double) (this.Control.CalculationHeight - this.Control.GridYCore) / this.Control.CalculationHeight;
             ColorModelUserControlAbstractBase.PrepareHueSatLight(hsl);
             int i1 = this.DialogSettings.INT_Top;
             int height = clientRect.Height;
