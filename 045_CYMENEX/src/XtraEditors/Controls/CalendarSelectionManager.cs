@@ -245,7 +245,7 @@ namespace CYMENEX.XtraEditors.Controls {
             Selection.BeginUpdate();
             try {
                 Selection.Clear();
-                AdjustRange(range);
+                range = AdjustRange(range);
                 Selection.Add(range);
             }
             finally {
