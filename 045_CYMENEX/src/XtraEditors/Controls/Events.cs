@@ -206,9 +206,9 @@ namespace CYMENEX.XtraEditors.Controls {
 			Func<string, string, DisplayTextHighlightRange?> getRangeFromDisplayTextAndFieldName
 			) {
 			if (SetNoHighlight(getRangeFromDisplayTextAndFieldName)) return;
-			// The user callback takes the field name first. The arguments are swapped here from
-			// the highlighter's (displayText, field) order.
-			SetHighlightRanges((displayText, fieldName) => Ranges(getRangeFromDisplayTextAndFieldName(fieldName, displayText)));
+			// The user callback takes the display text first, in the highlighter's
+			// (displayText, field) order.
+			SetHighlightRanges((displayText, fieldName) => Ranges(getRangeFromDisplayTextAndFieldName(displayText, fieldName)));
 		}
 		public void SetHighlightRanges(
 			Func<string, string, DisplayTextHighlightRange[]> getRangesFromDisplayTextAndFieldName
@@ -374,6 +374,7 @@ namespace CYMENEX.XtraEditors.Controls {
 	public class LookUpEditAutoSearchEventArgs : LookUpEditSearchHighlightEventArgs {
 		readonly IAutoSearchClient autoSearchClient;
 		WeakReference<CriteriaOperator> criteriaRef;
+		CriteriaOperator criteriaHolder;
 
 		/// <summary>
 		/// Gets a criteria that has been generated to filter the editor's data.
@@ -381,7 +382,7 @@ namespace CYMENEX.XtraEditors.Controls {
 		[Browsable(false), EditorBrowsable(EditorBrowsableState.Never)]
 		protected internal CriteriaOperator GetAutoSearchCriteria() {
 			CriteriaOperator result;
-			// Null means either cancelled or collected; callers cannot tell which.
+			// Null means cancelled or no criteria was generated.
 			if (criteriaRef == null || !criteriaRef.TryGetTarget(out result))
 				return null;
 			return result;
@@ -442,9 +443,9 @@ namespace CYMENEX.XtraEditors.Controls {
 				// columns.
 				highlighter = (displayText, field) => !columnFilter(field) ? null : findHighlighter(displayText, field);
 			}
-			// Only a weak reference to the criteria is held, so GetAutoSearchCriteria can return
-			// null once the criteria has been collected. A non-null reference is also the marker
-			// that the search is not cancelled.
+			// The criteria is also held strongly, so it stays available to GetAutoSearchCriteria.
+			// A non-null reference is also the marker that the search is not cancelled.
+			criteriaHolder = criteria;
 			criteriaRef = new WeakReference<CriteriaOperator>(criteria);
 		}
 		internal LookUpEditAutoSearchEventArgs(
@@ -482,7 +483,7 @@ namespace CYMENEX.XtraEditors.Controls {
 		readonly LookUpEditAutoSearchEventArgs args;
 		public string Text { get { return args.Text; } }
 		/// <summary>
-		/// This can be null if the search was cancelled or the weakly held criteria was collected.
+		/// This can be null if the search was cancelled.
 		/// </summary>
 		public CriteriaOperator AutoSearchCriteria { get { return args.GetAutoSearchCriteria(); } }
 		
