@@ -18,7 +18,7 @@ namespace CYMENEX.XtraEditors.Controls {
 		bool? suppressAutoSearchCharProcessingCore;
 		internal Action<string> PrepareAutoSearchOrAutoSuggestAction;
 		public KeyPressHelper(string text, int maxLength)
-			: this(text, text.Length, 0, maxLength) {
+			: this(text, text?.Length ?? 0, 0, maxLength) {
 		}
 		public KeyPressHelper(string text, int selectionStart, int selectionLength, int maxLength) {
 			this.text = RepositoryItem.Normalize(text ?? string.Empty);
@@ -28,12 +28,12 @@ namespace CYMENEX.XtraEditors.Controls {
 			// exactly to the end of the given text is cut back to end at the normalized text's
 			// end.
 			if(this.text.Length < selectionStart + selectionLength)
-				if(selectionLength == (text.Length - selectionStart))
+				if(selectionLength == ((text ?? string.Empty).Length - selectionStart))
 					this.selectionLength = (this.text.Length - selectionStart);
 			this.maxLength = maxLength;
 			// Before any ProcessChar, CharValue is the last character of the given text, or '\0'
 			// when that text is empty.
-			this._char = text.Length > 0 ? text[text.Length - 1] : '\0';
+			this._char = !string.IsNullOrEmpty(text) ? text[text.Length - 1] : '\0';
 			prevText = this.text;
 			prevSelectionLength = this.selectionLength;
 		}
