@@ -185,6 +185,7 @@ namespace CYMENEX.XtraEditors.Controls {
 				case TypeCode.Int32:
 				case TypeCode.UInt32:
 				case TypeCode.SByte:
+				case TypeCode.Byte:
 				case TypeCode.Int16:
 				case TypeCode.UInt16:
 				case TypeCode.Int64:
