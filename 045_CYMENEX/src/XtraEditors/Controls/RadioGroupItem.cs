@@ -76,7 +76,7 @@ namespace CYMENEX.XtraEditors.Controls {
 		public virtual object Clone() {
 			// The clone shares the Value and Tag references and starts with no Changed
 			// subscribers.
-			return new RadioGroupItem(Value, Description, Enabled, Tag);
+			return new RadioGroupItem(Value, Description, Enabled, Tag, AccessibleName);
 		}
 		protected virtual void ItemChanged() {
 			if(Changed != null) Changed(this, EventArgs.Empty);
