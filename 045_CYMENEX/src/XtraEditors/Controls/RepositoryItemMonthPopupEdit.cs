@@ -16,7 +16,7 @@ namespace CYMENEX.XtraEditors.Controls {
     /// </summary>
     internal class RepositoryItemMonthPopupEdit : RepositoryItemPopupBase {
         AppearanceObject appearanceItem, appearanceItemHighlight, appearanceItemSelected, appearanceItemDisabled;
-        DateTime minValue, maxValue;
+        DateTime minValue, maxValue = DateTime.MaxValue;
         internal static string EditorClassNameCore { get { return "MonthPopupEdit"; } }
         /// <summary>
         /// Registers the editor on first use of this type. MonthPopupEdit's static constructor also
