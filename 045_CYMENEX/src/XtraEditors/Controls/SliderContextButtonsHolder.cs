@@ -77,9 +77,10 @@ public class SliderContextButtonsHolder {
         }
         public bool IsAlive { get { return this.imageRef.IsAlive; } }
         public override bool Equals(object obj) {
+            if(ReferenceEquals(this, obj)) return true;
             SliderContextButtonsInfo info = obj as SliderContextButtonsInfo;
             if(info == null || info.hashCode != this.hashCode) return false;
-            // A key whose image is gone never equals anything, so its entry can only be removed by
+            // A key whose image is gone equals only itself, so its entry can only be removed by
             // CheckInvalidKeys or Reset.
             return info.IsAlive && this.IsAlive;
         }
