@@ -367,10 +367,9 @@ namespace CYMENEX.XtraEditors {
 						break;
 					}
 				case DateTimeRangeClientMeasureType.Year: {
-						// Year labels start on the visible start date truncated to midnight, not
-						// on January 1.
-						startDate = startDate.Date;
-						endDate = endDate.Date;
+						// Year labels start on January 1 of the visible start year.
+						startDate = new DateTime(startDate.Year, 1, 1);
+						endDate = new DateTime(endDate.Year, 1, 1);
 						// Year steps use a 366-day year for the estimate; 316,224,000,000,000
 						// ticks is 366 days.
 						int addCount = Math.Max((int)Math.Ceiling(timespan.TotalDays / 366), ra.Ruler.MeasureScale);
