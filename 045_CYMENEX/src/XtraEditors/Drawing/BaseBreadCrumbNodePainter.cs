@@ -100,6 +100,8 @@ namespace CYMENEX.XtraEditors.Drawing
         public override void DrawDropDownButtonArrow(BreadCrumbNodeObjectInfoArgs info)
         {
             SkinElementInfo arrowInfo = GetDropDownButtonArrowInfo(info);
+            if (arrowInfo == null)
+                return;
             SkinElement element = arrowInfo.Element;
             // The arrow is drawn at the owner editor's scale factor. Without an owner editor the
             // factor passed is null.
