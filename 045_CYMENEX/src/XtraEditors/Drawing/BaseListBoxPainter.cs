@@ -288,7 +288,7 @@ namespace CYMENEX.XtraEditors.Drawing {
         }
         protected virtual Color GetLinkColor(ListBoxItemObjectInfoArgs e) {
             Color link = e.ViewInfo.LinkColor;
-            if((e.ItemState & DrawItemState.Selected) != DrawItemState.Selected)
+            if((e.ItemState & DrawItemState.Selected) == DrawItemState.Selected)
                 link = LookAndFeelHelper.GetSystemColor(e.ViewInfo.LookAndFeel, SystemColors.HighlightText);
             return link;
         }
