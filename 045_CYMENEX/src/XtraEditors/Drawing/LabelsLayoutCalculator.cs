@@ -217,9 +217,9 @@ namespace CYMENEX.XtraEditors.Drawing
                 return ViewInfo.TrackBarHelper.ContentHeight + ViewInfo.TrackBarHelper.ContentY - TrackBarMinHeight - extraSpace + deltaY;
             }
 
-            // The centred alignment (the fallback case) is measured from the minimum required
-            // height alone.
-            return minRequiredHeight - ViewInfo.PointsRect.Bottom - x;
+            // The centred alignment (the fallback case) sits midway between the top and bottom
+            // positions.
+            return deltaY + ViewInfo.TrackBarHelper.ContentY + (ViewInfo.TrackBarHelper.ContentHeight - minRequiredHeight) / 2;
         }
 
         /// <summary>
