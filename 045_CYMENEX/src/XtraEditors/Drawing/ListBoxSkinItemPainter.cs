@@ -149,7 +149,7 @@ namespace CYMENEX.XtraEditors.Drawing {
             }
             return base.GetItemPadding(e);
         }
-        public override Color GetItemBackColor(ListBoxItemObjectInfoArgs e, ObjectState state, Color defaultColor) { return base.GetItemForeColor(e, state, defaultColor); }
+        public override Color GetItemBackColor(ListBoxItemObjectInfoArgs e, ObjectState state, Color defaultColor) { return base.GetItemBackColor(e, state, defaultColor); }
         internal static Color GetElementColor(SkinElement element, string propName) {
             object obj = element.Properties.GetColor(propName);
             // A null color means the skin element lacks the property. Color.Empty then lets
