@@ -141,7 +141,7 @@ namespace CYMENEX.XtraEditors.ColorPick.Picker {
             var x1 = this.Control.GradientPanel.Width - this.DialogSettings.INT_Right;
             // Saturation comes from the grid's Y position, so the strip follows the point picked
             // in the grid.
-            hsb.Saturation = (this.Control.CalculationHeight - this.Control.GridYCore) / 255.0;
+            hsb.Saturation = (double)(this.Control.CalculationHeight - this.Control.GridYCore) / this.Control.CalculationHeight;
             for (int i = this.DialogSettings.INT_Top; i < y1; i++) {
                 hsb.Brightness = (float)(y1 - i) / y1;
                 using (Pen pen = new Pen(hsb.AsRGB)) {
