@@ -15,7 +15,6 @@ namespace CYMENEX.XtraCharts.Designer.Native
     using CYMENEX.XtraLayout.Utils;
     using System.Windows.Forms;
     using System.Drawing.Drawing2D;
-    using FillMode = CYMENEX.XtraCharts.FillMode;
     using Padding = CYMENEX.XtraLayout.Utils.Padding;
 
     [DesignerSerializer("CYMENEX.XtraCharts.Design.ChartItemSerializer,CYMENEX.XtraCharts", "System.ComponentModel.Design.Serialization.CodeDomSerializer, System.Design, Version=4.0.0.0, Culture=neutral"), ModelBinding(typeof(SideBySideStackedBar3DSeriesViewModel))]
@@ -97,22 +96,22 @@ namespace CYMENEX.XtraCharts.Designer.Native
             AddDependence<Bar3DModel>("Model", "ShowFacet", delegate (Bar3DModel model) {
                 return (model == Bar3DModel.Box) || (model == Bar3DModel.Cylinder);
             }); 
-            AddDependence<FillMode> ("FillStyle.FillMode", "FillStyle.HatchFillOptionsModel.HatchStyle", EditorActivity.Visible, delegate (FillMode fillMode) {
-                return fillMode == FillMode.Hatch;
-            });
-            AddDependence<FillMode>("FillStyle.FillMode", "FillStyle.HatchFillOptionsModel.Color2", EditorActivity.Visible, delegate(FillMode fillMode) { 
-                return fillMode == FillMode.Hatch;
-            });
-            AddDependence<FillMode>("FillStyle.FillMode", "FillStyle.RectangleGradientFillOptionsModel.GradientMode", EditorActivity.Visible, delegate(FillMode fillMode) { 
-                return fillMode == FillMode.Gradient;
-            });
-            AddDependence<FillMode>("FillStyle.FillMode", "FillStyle.RectangleGradientFillOptionsModel.Color2", EditorActivity.Visible, delegate(FillMode fillMode) { 
-                return fillMode == FillMode.Gradient;
-            });
-            AddDependence<FillMode>("FillStyle.FillMode", "FillStyle.PolygonGradientFillOptionsModel.GradientMode", EditorActivity.Visible, delegate(FillMode fillMode) { 
+            AddDependence<FillMode3D> ("FillStyle.FillMode", "FillStyle.HatchFillOptionsModel.HatchStyle", EditorActivity.Visible, delegate (FillMode3D fillMode) {
                 return false;
             });
-            AddDependence<FillMode>("FillStyle.FillMode", "FillStyle.PolygonGradientFillOptionsModel.Color2", EditorActivity.Visible, delegate(FillMode fillMode) {
+            AddDependence<FillMode3D>("FillStyle.FillMode", "FillStyle.HatchFillOptionsModel.Color2", EditorActivity.Visible, delegate(FillMode3D fillMode) { 
+                return false;
+            });
+            AddDependence<FillMode3D>("FillStyle.FillMode", "FillStyle.RectangleGradientFillOptionsModel.GradientMode", EditorActivity.Visible, delegate(FillMode3D fillMode) { 
+                return fillMode == FillMode3D.Gradient;
+            });
+            AddDependence<FillMode3D>("FillStyle.FillMode", "FillStyle.RectangleGradientFillOptionsModel.Color2", EditorActivity.Visible, delegate(FillMode3D fillMode) { 
+                return fillMode == FillMode3D.Gradient;
+            });
+            AddDependence<FillMode3D>("FillStyle.FillMode", "FillStyle.PolygonGradientFillOptionsModel.GradientMode", EditorActivity.Visible, delegate(FillMode3D fillMode) { 
+                return false;
+            });
+            AddDependence<FillMode3D>("FillStyle.FillMode", "FillStyle.PolygonGradientFillOptionsModel.Color2", EditorActivity.Visible, delegate(FillMode3D fillMode) {
                 return false; 
             });
         }
