@@ -22,46 +22,46 @@ namespace CYMENEX.XtraCharts.Designer.Native {
         public Pie3DSeriesLabelOptionsControl() {
             InitializeComponent();
             AddDependence<DefaultBoolean>("Border.Visibility", "Border.Color", delegate(DefaultBoolean visibility) {
-                return visibility != DefaultBoolean.True && Model.LabelsVisibility != DefaultBoolean.True;
+                return visibility != DefaultBoolean.False && Model.LabelsVisibility != DefaultBoolean.False;
             });
             AddDependence<DefaultBoolean>("Border.Visibility", "Border.Thickness", delegate(DefaultBoolean visibility) {
-                return visibility != DefaultBoolean.True && Model.LabelsVisibility != DefaultBoolean.True;
+                return visibility != DefaultBoolean.False && Model.LabelsVisibility != DefaultBoolean.False;
             });
             AddDependence<DefaultBoolean>("LabelsVisibility", "Position", delegate(DefaultBoolean visibility) {
-                return visibility != DefaultBoolean.True;
+                return visibility != DefaultBoolean.False;
             });
             AddDependence<DefaultBoolean>("LabelsVisibility", "ColumnIndent", delegate(DefaultBoolean visibility) {
-                return visibility != DefaultBoolean.True;
+                return visibility != DefaultBoolean.False;
             });
             AddDependence<DefaultBoolean>("LabelsVisibility", "TextColor", delegate(DefaultBoolean visibility) {
-                return visibility != DefaultBoolean.True;
+                return visibility != DefaultBoolean.False;
             });
             AddDependence<DefaultBoolean>("LabelsVisibility", "BackColor", delegate(DefaultBoolean visibility) {
-                return visibility != DefaultBoolean.True;
+                return visibility != DefaultBoolean.False;
             });
             AddDependence<DefaultBoolean>("LabelsVisibility", "Border.Visibility", delegate(DefaultBoolean visibility) {
-                return visibility != DefaultBoolean.True;
+                return visibility != DefaultBoolean.False;
             });
             AddDependence<DefaultBoolean>("LabelsVisibility", "Border.Color", delegate(DefaultBoolean visibility) {
-                return visibility != DefaultBoolean.True && Model.Border.Visibility != DefaultBoolean.True;
+                return visibility != DefaultBoolean.False && Model.Border.Visibility != DefaultBoolean.False;
             });
             AddDependence<DefaultBoolean>("LabelsVisibility", "Border.Thickness", delegate(DefaultBoolean visibility) {
-                return visibility != DefaultBoolean.True && Model.Border.Visibility != DefaultBoolean.True;
+                return visibility != DefaultBoolean.False && Model.Border.Visibility != DefaultBoolean.False;
             });
             AddDependence<DefaultBoolean>("LabelsVisibility", "FillStyle.FillMode", delegate(DefaultBoolean visibility) {
-                return visibility != DefaultBoolean.True;
+                return visibility != DefaultBoolean.False;
             });
             AddDependence<DefaultBoolean>("LabelsVisibility", "LineVisibility", delegate(DefaultBoolean visibility) {
-                return visibility != DefaultBoolean.True;
+                return visibility != DefaultBoolean.False;
             });
             AddDependence<DefaultBoolean>("LabelsVisibility", "TextPattern", delegate(DefaultBoolean visibility) {
-                return visibility != DefaultBoolean.True;
+                return visibility != DefaultBoolean.False;
             });
             AddDependence<DefaultBoolean>("LabelsVisibility", "TextAlignment", delegate(DefaultBoolean visibility) {
-                return visibility != DefaultBoolean.True;
+                return visibility != DefaultBoolean.False;
             });
             AddDependence<DefaultBoolean>("LabelsVisibility", "LineLength", delegate(DefaultBoolean visibility) {
-                return visibility != DefaultBoolean.True;
+                return visibility != DefaultBoolean.False;
             });
             AddDependence<FillMode>("FillStyle.FillMode", "FillStyle.HatchFillOptionsModel.HatchStyle", EditorActivity.Visible, delegate(FillMode fillMode) {
                 return fillMode == FillMode.Hatch;
