@@ -125,20 +125,20 @@ namespace CYMENEX.XtraCharts.Designer.Native
         public RangeArea3DSeriesLabelOptionsControl()
         {
             InitializeComponent();
-            AddDependence<DefaultBoolean>("Border.Visibility", "Border.Color", visibility => visibility != DefaultBoolean.True && Model.LabelsVisibility == DefaultBoolean.False);
-            AddDependence<DefaultBoolean>("Border.Visibility", "Border.Thickness", visibility => visibility != DefaultBoolean.True && Model.LabelsVisibility == DefaultBoolean.False);
-            AddDependence<DefaultBoolean>("LabelsVisibility", "Kind", visibility => visibility==DefaultBoolean.False);
-            AddDependence<DefaultBoolean>("LabelsVisibility", "TextColor", visibility => visibility == DefaultBoolean.False);
-            AddDependence<DefaultBoolean>("LabelsVisibility", "BackColor", visibility => visibility == DefaultBoolean.False);
-            AddDependence<DefaultBoolean>("LabelsVisibility", "LineVisibility", visibility => visibility == DefaultBoolean.False);
-            AddDependence<DefaultBoolean>("LabelsVisibility", "TextPattern", visibility => visibility == DefaultBoolean.False);
-            AddDependence<DefaultBoolean>("LabelsVisibility", "TextOrientation", visibility => visibility == DefaultBoolean.False);
-            AddDependence<DefaultBoolean>("LabelsVisibility", "TextAlignment", visibility => visibility == DefaultBoolean.False);
-            AddDependence<DefaultBoolean>("LabelsVisibility", "LineLength", visibility => visibility == DefaultBoolean.False);
-            AddDependence<DefaultBoolean>("LabelsVisibility", "Border.Visibility", visibility => visibility == DefaultBoolean.False);
-            AddDependence<DefaultBoolean>("LabelsVisibility", "Border.Color", visibility => visibility == DefaultBoolean.False && Model.Border.Visibility != DefaultBoolean.True);
-            AddDependence<DefaultBoolean>("LabelsVisibility", "Border.Thickness", visibility => visibility == DefaultBoolean.False && Model.Border.Visibility != DefaultBoolean.True);
-            AddDependence<DefaultBoolean>("LabelsVisibility", "FillStyle.FillMode", visibility => visibility == DefaultBoolean.False);
+            AddDependence<DefaultBoolean>("Border.Visibility", "Border.Color", visibility => visibility != DefaultBoolean.False && Model.LabelsVisibility == DefaultBoolean.True);
+            AddDependence<DefaultBoolean>("Border.Visibility", "Border.Thickness", visibility => visibility != DefaultBoolean.False && Model.LabelsVisibility == DefaultBoolean.True);
+            AddDependence<DefaultBoolean>("LabelsVisibility", "Kind", visibility => visibility==DefaultBoolean.True);
+            AddDependence<DefaultBoolean>("LabelsVisibility", "TextColor", visibility => visibility == DefaultBoolean.True);
+            AddDependence<DefaultBoolean>("LabelsVisibility", "BackColor", visibility => visibility == DefaultBoolean.True);
+            AddDependence<DefaultBoolean>("LabelsVisibility", "LineVisibility", visibility => visibility == DefaultBoolean.True);
+            AddDependence<DefaultBoolean>("LabelsVisibility", "TextPattern", visibility => visibility == DefaultBoolean.True);
+            AddDependence<DefaultBoolean>("LabelsVisibility", "TextOrientation", visibility => visibility == DefaultBoolean.True);
+            AddDependence<DefaultBoolean>("LabelsVisibility", "TextAlignment", visibility => visibility == DefaultBoolean.True);
+            AddDependence<DefaultBoolean>("LabelsVisibility", "LineLength", visibility => visibility == DefaultBoolean.True);
+            AddDependence<DefaultBoolean>("LabelsVisibility", "Border.Visibility", visibility => visibility == DefaultBoolean.True);
+            AddDependence<DefaultBoolean>("LabelsVisibility", "Border.Color", visibility => visibility == DefaultBoolean.True && Model.Border.Visibility != DefaultBoolean.False);
+            AddDependence<DefaultBoolean>("LabelsVisibility", "Border.Thickness", visibility => visibility == DefaultBoolean.True && Model.Border.Visibility != DefaultBoolean.False);
+            AddDependence<DefaultBoolean>("LabelsVisibility", "FillStyle.FillMode", visibility => visibility == DefaultBoolean.True);
             AddDependence<FillMode>("FillStyle.FillMode", "FillStyle.HatchFillOptionsModel.HatchStyle", EditorActivity.Visible, fillMode => fillMode == FillMode.Hatch);
             AddDependence<FillMode>("FillStyle.FillMode", "FillStyle.HatchFillOptionsModel.Color2", EditorActivity.Visible, fillMode => fillMode == FillMode.Hatch);
             AddDependence<FillMode>("FillStyle.FillMode", "FillStyle.RectangleGradientFillOptionsModel.GradientMode", EditorActivity.Visible, fillMode => fillMode == FillMode.Gradient);
