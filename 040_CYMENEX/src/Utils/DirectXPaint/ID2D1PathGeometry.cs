@@ -11,6 +11,7 @@ namespace CYMENEX.Utils.DirectXPaint
     [CLSCompliant(false), ComImport, Guid("2cd906a5-12e2-11dc-9fed-001143a055f9"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
     public interface ID2D1PathGeometry
     {
+        [PreserveSig]
         void GetFactory([Out] out ID2D1Factory factory);
         /// <summary>
         /// worldTransform is passed by ref, so a null transform cannot be given. Pass an identity
