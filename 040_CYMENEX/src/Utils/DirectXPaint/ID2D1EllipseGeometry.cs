@@ -11,6 +11,7 @@ namespace CYMENEX.Utils.DirectXPaint
     [CLSCompliant(false), ComImport, Guid("2cd906a4-12e2-11dc-9fed-001143a055f9"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
     public interface ID2D1EllipseGeometry
     {
+        [PreserveSig]
         void GetFactory([Out] out ID2D1Factory factory);
         /// <summary>
         /// Each non-PreserveSig method turns a failing HRESULT into an exception, so callers see
@@ -33,6 +34,7 @@ namespace CYMENEX.Utils.DirectXPaint
         /// GetEllipse must stay after Widen, since it occupies the first slot past the shared
         /// geometry slots.
         /// </summary>
+        [PreserveSig]
         void GetEllipse([Out] out D2D1_ELLIPSE ellipse);
     }
 }
