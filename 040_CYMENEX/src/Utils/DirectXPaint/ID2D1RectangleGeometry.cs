@@ -11,6 +11,7 @@ namespace CYMENEX.Utils.DirectXPaint
     [CLSCompliant(false), ComImport, Guid("2cd906a2-12e2-11dc-9fed-001143a055f9"), InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
     public interface ID2D1RectangleGeometry
     {
+        [PreserveSig]
         void GetFactory(out ID2D1Factory factory);
         /// <summary>
         /// With an identity transform, a rectangle from (10,10) to (50,30) reports those same edges
@@ -39,6 +40,7 @@ namespace CYMENEX.Utils.DirectXPaint
         void ComputeLength(ref D2D_MATRIX_3X2_F worldTransform, float flatteningTolerance, out float length);
         void ComputePointAtLength(float length, ref D2D_MATRIX_3X2_F worldTransform, float flatteningTolerance, out D2D_POINT_2F point, out D2D_POINT_2F unitTangentVector);
         void Widen(float strokeWidth, ID2D1StrokeStyle strokeStyle, ref D2D_MATRIX_3X2_F worldTransform, float flatteningTolerance, ID2D1SimplifiedGeometrySink geometrySink);
+        [MethodImpl(MethodImplOptions.PreserveSig)]
         void GetRect(out D2D_RECT_F rect);
     }
 }
