@@ -4,7 +4,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Reflection;
 using System.Reflection.Emit;
-using CYMENEX.Utils.MVVM.Internal.ILReader;
+using CYMENEX.Utils.MVVM.Internal;
+using static CYMENEX.Utils.MVVM.Internal.ILReader;
 namespace CYMENEX.Utils.Internal {
 	[DXBrowsableAttribute(false), EditorBrowsable(EditorBrowsableState.Never)]
 	public static class ObsoleteTypesUsageDetector {
