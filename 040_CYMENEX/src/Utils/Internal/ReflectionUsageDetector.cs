@@ -6,7 +6,8 @@ using System.Reflection.Emit;
 namespace CYMENEX.Utils.Internal {
 	using CYMENEX.Utils.Helpers;
 	using CYMENEX.Utils.MVVM;
-	using CYMENEX.Utils.MVVM.Internal.ILReader;
+	using CYMENEX.Utils.MVVM.Internal;
+	using static CYMENEX.Utils.MVVM.Internal.ILReader;
 	[DXBrowsableAttribute(false), EditorBrowsable(EditorBrowsableState.Never)]
 	public static class ReflectionUsageDetector {
 		/// <summary>
