@@ -4,7 +4,8 @@ using System.ComponentModel;
 using System.Reflection;
 using System.Reflection.Emit;
 namespace CYMENEX.Utils.Internal {
-	using CYMENEX.Utils.MVVM.Internal.ILReader;
+	using CYMENEX.Utils.MVVM.Internal;
+	using static CYMENEX.Utils.MVVM.Internal.ILReader;
 	[DXBrowsableAttribute(false), EditorBrowsable(EditorBrowsableState.Never)]
 	public static class StringComparisonUsageDetector {
 		static readonly Pattern[] stringComparisonPatterns = { GetDefaultComparisonPattern().WithFalsePositive(IsFalsePositive) };
