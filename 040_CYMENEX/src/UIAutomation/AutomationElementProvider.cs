@@ -142,11 +142,7 @@ namespace CYMENEX.UIAutomation {
             get { return Owner.Name; }
         }
         string ILegacyIAccessibleProvider.Value {
-            get {
-                if(IsPassword)
-                    throw new UnauthorizedAccessException();
-                return Owner.Value;
-            }
+            get { return ((IValueProvider)this).Value; }
         }
         string ILegacyIAccessibleProvider.Description {
             get { return Owner.Description; }

@@ -30,8 +30,10 @@ namespace CYMENEX.Utils.DirectXPaint
         {
             get
             {
-                // The path is rebuilt on each read so it reflects the current commands.
-                path = CreateGraphicsPath();
+                if (path == null)
+                {
+                    path = CreateGraphicsPath();
+                }
                 return path;
             }
         }
@@ -1275,6 +1277,9 @@ namespace CYMENEX.Utils.DirectXPaint
                 Marshal.ReleaseComObject(fillGeometry);
                 fillGeometry = null;
             }
+            // Every change to the commands calls this, so the cached GraphicsPath is dropped too
+            // and rebuilt on the next read; callers may still hold it, so it is not disposed.
+            path = null;
             if (remove)
             {
                 Context = null;

@@ -153,7 +153,7 @@ namespace CYMENEX.Dialogs.Core.SystemLayer.Windows.Services
         {
             var point = e.TargetInfo.Point;
             // If the user declines the confirmation, no effect is passed on to the helper.
-            var effect = e.AllowedEffects;
+            var effect = ShellDragDropEffects.None;
             if (showDragDropConfirmationDialog != null)
             {
                 var items = DragDropHelper.GetDataObjectItemsDisplayText(e.DataObject);
@@ -166,10 +166,6 @@ namespace CYMENEX.Dialogs.Core.SystemLayer.Windows.Services
                 if (showDragDropConfirmationDialog(show, dropIn))
                 {
                     effect = dropTargetInfoCore!.DragDrop(e);
-                }
-                else
-                {
-                    effect = ShellDragDropEffects.None;
                 }
             }
             else
