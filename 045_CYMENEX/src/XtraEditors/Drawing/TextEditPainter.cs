@@ -38,7 +38,7 @@ namespace CYMENEX.XtraEditors.Drawing {
         /// </summary>
         protected virtual void DrawTextBoxArea(ControlGraphicsInfoArgs info) {
             TextEditViewInfo vi = info.ViewInfo as TextEditViewInfo;
-            if(vi.OwnerEdit.ProcessDrawTextBoxArea(info)) return;
+            if(vi.OwnerEdit != null && vi.OwnerEdit.ProcessDrawTextBoxArea(info)) return;
             if(vi.FillBackground) {
                 info.Cache.Paint.FillRectangle(info.Graphics, vi.PaintAppearance.GetBackBrush(info.Cache), vi.BorderRect);
             }
@@ -215,14 +215,14 @@ namespace CYMENEX.XtraEditors.Drawing {
                 // The previous image never falls back to the repository item, so a missing
                 // previous image is not replaced by the default one.
                 Image img1 = GetContextImage(skinProvider, vi, vi.previousContextImage, bounds, false);
-                float opacity = anim.GetImageOpacity(img0, img1, isNewValue: true);
+                float opacity = anim.GetImageOpacity(img0, img1, isNewValue: false);
                 // The previous image is drawn first so the new one lies on top. An opacity of -1
                 // means that image is not drawn.
                 if(opacity != -1.0f && img1 != null) {
                     var attr = GetAnimatedColorMatrix(vi.Item.GetAllowGlyphSkinning(), vi.PaintAppearance.GetForeColor(), opacity);
                     info.Cache.Paint.DrawImageWithColorMatrix(info.Graphics, img1, bounds, new Rectangle(Point.Empty, img1.Size), attr);
                 }
-                opacity = anim.GetImageOpacity(img0, img1, isNewValue: false);
+                opacity = anim.GetImageOpacity(img0, img1, isNewValue: true);
                 if (opacity != -1.0f && img0 != null) {
                     var attr = GetAnimatedColorMatrix(vi.Item.GetAllowGlyphSkinning(), vi.PaintAppearance.GetForeColor(), opacity);
                     info.Cache.Paint.DrawImageWithColorMatrix(info.Graphics, img0, bounds, new Rectangle(Point.Empty, img0.Size), attr);
