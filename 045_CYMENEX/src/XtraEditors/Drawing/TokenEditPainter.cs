@@ -28,8 +28,7 @@ namespace CYMENEX.XtraEditors.Drawing {
 				base.DrawContent(info);
 				TokenEdit edit = vi.OwnerEdit;
 				if(edit != null) {
-					edit.ProcessDrawBackground(info);
-					edit.ProcessDrawContent(info);
+					if(edit.ProcessDrawContent(info)) return;
 				}
 				// When null text is shown no tokens are drawn; the early return still passes
 				// through the finally that restores the clip.
