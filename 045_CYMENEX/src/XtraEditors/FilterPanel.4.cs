@@ -306,8 +306,9 @@ namespace CYMENEX.XtraEditors {
                     // Count. A missing part stays null and does not fail the mapping, but a part
                     // that is present and maps to null does.
                     if(!aggregate.AggregatedExpression.ReferenceEqualsNull())
-                        if((expression = aggregate.AggregatedExpression.Accept(this)) == null)
-                            return null;
+                        using(EnterPropertyContext())
+                            if((expression = aggregate.AggregatedExpression.Accept(this)) == null)
+                                return null;
                     if(!aggregate.Condition.ReferenceEqualsNull())
                         if((condition = aggregate.Condition.Accept(this)) == null)
                             return null;
