@@ -389,11 +389,11 @@ namespace CYMENEX.XtraEditors
                     List<string> quarters = new List<string>(4);
                     for (int i = 0; i <= 3; i++)
                     {
-                        // The steps are 2, 5, 8 and 11 for i = 0 to 3. A quarter is listed only
-                        // when its step lies inside [begin, end], both ends included. With begin =
-                        // 4 and end = 9, the steps 5 and 8 match, so the entries for i = 1 and i =
-                        // 2 are added.
-                        int step = i * 3 + 2;
+                        // The steps are the quarter numbers 1, 2, 3 and 4 for i = 0 to 3. A quarter
+                        // is listed only when its step lies inside [begin, end], both ends
+                        // included. With begin = 2 and end = 3, the steps 2 and 3 match, so the
+                        // entries for i = 1 and i = 2 are added.
+                        int step = i + 1;
                         if (step >= begin && step <= end)
                         {
                             // The string ids run 110, 112, 114 and 116 for i = 0 to 3. Entries are
@@ -460,7 +460,7 @@ namespace CYMENEX.XtraEditors
                     if (!valueExpression.Is(out constValue))
                     {
                         // -1 stands for "no usable number". Every step in EnsureQuarters is at
-                        // least 2, so a bound of -1 matches no quarter when it is the end, and
+                        // least 1, so a bound of -1 matches no quarter when it is the end, and
                         // matches all quarters up to end when it is the begin.
                         return -1;
                     }
