@@ -113,11 +113,12 @@ namespace CYMENEX.XtraEditors {
 					if(Operator.IsStringFunction(stringFunctions, type) && reduced.Count > 0)
 						return group;
 
-					// Every operand was absorbed, so the whole group is replaced by one operator
-					// that keeps the group as its original; in the inverted pass it is wrapped in
-					// Not again.
+					// Every operand was absorbed, so the whole group is replaced by one operator.
+					// In the plain pass it keeps the group as its original; in the inverted pass
+					// the group holds the negated matches, so the operator keeps the Or of the
+					// plain matches and is wrapped in Not.
 					if(reduced.Count == 0) {
-						var stringFunctionsOperator = Operator.Originate(stringFunctions, group);
+						var stringFunctionsOperator = useInversion ? Operator.Create(stringFunctions) : Operator.Originate(stringFunctions, group);
 						if(!useInversion)
 							return stringFunctionsOperator;
 						return stringFunctionsOperator.Not();
@@ -215,11 +216,12 @@ namespace CYMENEX.XtraEditors {
 						criteria = o = Create(criteria);
 					string value = (function.Operands[1] as OperandValue).Value as string;
 					o.values.Add(value);
-					// Negated matches are joined with And and plain ones with Or. Once the
-					// original is a group, further functions are appended to that same group.
+					// Negated and plain matches are both joined with Or; negated ones are wrapped
+					// in Not by the caller. Once the original is a group, further functions are
+					// appended to that same group.
 					if(!o.original.Is(out GroupOperator group)) {
 						if(useInversion)
-							o.original = CriteriaOperator.And(o.original, function);
+							o.original = CriteriaOperator.Or(o.original, function);
 						else
 							o.original = CriteriaOperator.Or(o.original, function);
 					}
