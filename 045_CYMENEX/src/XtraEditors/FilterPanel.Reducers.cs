@@ -77,7 +77,7 @@ namespace CYMENEX.XtraEditors
 
                     // The range is still a lone comparison with no partner, yet it was removed
                     // from the operands. Returning the untouched group keeps that condition.
-                    if(dateRange is BinaryOperator && operands.Count > 0)
+                    if(dateRange is BinaryOperator)
                         return group;
 
                     // Every operand was absorbed, so the range itself replaces the group.
@@ -151,7 +151,9 @@ namespace CYMENEX.XtraEditors
                 {
                     // A Between is turned into a range only when no comparison is pending at this
                     // level.
-                    if(Operator.IsDateRangeFunction(function) && dateRange.ReferenceEqualsNull())
+                    if(Operator.IsDateRangeFunction(function) && dateRange.ReferenceEqualsNull()
+                        && MatchDate(new BinaryOperator(function.Operands[0], function.Operands[1], BinaryOperatorType.GreaterOrEqual), BinaryOperatorType.GreaterOrEqual)
+                        && MatchDate(new BinaryOperator(function.Operands[0], function.Operands[2], BinaryOperatorType.Less), BinaryOperatorType.Less))
                         return Operator.Create(function);
                     return base.Reduce(function);
                 }
@@ -312,10 +314,11 @@ namespace CYMENEX.XtraEditors
 
                 #region CriteriaOperator
                 /// <summary>
-                /// Visitors other than IMapper see the original criteria. Evaluation and
-                /// serialization therefore behave as if no reduction happened.
+                /// Visitors other than IMapper see the original criteria, negated when the range is
+                /// inverted. Evaluation and serialization therefore behave as if no reduction happened.
                 /// </summary>
-                public sealed override void Accept(ICriteriaVisitor visitor) => original.Accept(visitor);
+                CriteriaOperator Source => isInvertedCore ? new UnaryOperator(UnaryOperatorType.Not, original) : original;
+                public sealed override void Accept(ICriteriaVisitor visitor) => Source.Accept(visitor);
                 public sealed override T   Accept<T>(ICriteriaVisitor<T> visitor)
                 {
                     switch (visitor)
@@ -323,10 +326,10 @@ namespace CYMENEX.XtraEditors
                         case IMapper<T> mapper:
                             return mapper.Visit(this);
                         default:
-                            return original.Accept(visitor);
+                            return Source.Accept(visitor);
                     }
                 }
-                protected sealed override CriteriaOperator CloneCommon() => new Operator(property, from, to, original, isRangeFunction);
+                protected sealed override CriteriaOperator CloneCommon() => isInvertedCore ? new Operator(property, from, to, original, isRangeFunction).Invert() : new Operator(property, from, to, original, isRangeFunction);
                 #endregion
 
                 public sealed override bool Equals(object obj)
@@ -347,6 +350,7 @@ namespace CYMENEX.XtraEditors
                             && Equals(property,          range.property)
                             && Equals(from,              range.from)
                             && Equals(to,                range.to)
+                            && Equals(isInvertedCore,    range.isInvertedCore)
                             );
                 }
 
@@ -462,7 +466,7 @@ namespace CYMENEX.XtraEditors
 
                     // A lone unpaired comparison was removed from the operands. Returning the
                     // original group keeps it.
-                    if(TimeRange is BinaryOperator && operands.Count > 0)
+                    if(TimeRange is BinaryOperator)
                         return group;
 
                     if(operands.Count == 0)
@@ -524,7 +528,9 @@ namespace CYMENEX.XtraEditors
                 protected override CriteriaOperator Reduce(FunctionOperator function)
                 {
                     // A Between is converted only when no comparison is pending at this level.
-                    if(Operator.IsRangeFunction(function) && TimeRange.ReferenceEqualsNull())
+                    if(Operator.IsRangeFunction(function) && TimeRange.ReferenceEqualsNull()
+                        && MatchTime(new BinaryOperator(function.Operands[0], function.Operands[1], BinaryOperatorType.GreaterOrEqual), BinaryOperatorType.GreaterOrEqual)
+                        && MatchTime(new BinaryOperator(function.Operands[0], function.Operands[2], BinaryOperatorType.Less), BinaryOperatorType.Less))
                         return Operator.Create(function);
                     return base.Reduce(function);
                 }
