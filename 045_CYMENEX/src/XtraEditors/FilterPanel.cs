@@ -59,7 +59,7 @@ namespace CYMENEX.XtraEditors {
         IFilterCriteriaBindingTarget bindingTarget;
         
         protected static TService GetService<TService>(IServiceProvider serviceProvider) where TService : class {
-            return serviceProvider.GetService(typeof(TService)) as TService;
+            return serviceProvider == null ? null : serviceProvider.GetService(typeof(TService)) as TService;
         }
         public FilterPanel(IFilterPanelOwner owner) {
             this.owner = owner;
@@ -385,9 +385,9 @@ namespace CYMENEX.XtraEditors {
             if(info != null) {
                 info.SetDirty();
                 info.Bounds = bounds;
-                // Only the exact Selected state counts. A state that combines Selected with other
-                // flags draws as Normal.
-                bool selected = drawArgs.State == DrawItemState.Selected ;
+                // Any state that includes the Selected flag counts as selected, even when it is
+                // combined with other flags.
+                bool selected = (drawArgs.State & DrawItemState.Selected) != 0 ;
                 UpdateStateRecursive(info, selected ? ObjectState.Selected : ObjectState.Normal);
                 DrawCore(info, drawArgs.Cache);
             }
