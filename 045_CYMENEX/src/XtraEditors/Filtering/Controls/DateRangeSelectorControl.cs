@@ -169,7 +169,7 @@ namespace CYMENEX.XtraEditors.Filtering.Controls {
                 e.Cache.DrawLine(new Point(e.ContentBounds.X, rulerRect.Y), new Point(e.ContentBounds.Right, rulerRect.Y), e.BorderColor, penw);
                 // Pixels per bucket at the current zoom: the visible part of the range covers
                 // count * VisibleRangeWidth buckets across the ruler width.
-                var unit = rulerRect.Width / (count / e.RangeControl.VisibleRangeWidth);
+                var unit = rulerRect.Width / (count * e.RangeControl.VisibleRangeWidth);
                 using(FrozenAppearance fa = new FrozenAppearance(AppearanceObject.ControlAppearance)) {
                     var c = (GraphicsCache)e.Cache;
                     var d1 = RectangleF.Empty;
