@@ -328,9 +328,9 @@ namespace CYMENEX.XtraEditors.Filtering.Controls
 												IDateIntervalsHashTree<DateTime>? hashTree)
 			{
 				this.treeControl = treeControl;
-				// The constructor sets the list source but does not subscribe to visual updates;
-				// the handler is attached only once OnDataSourceChanged rebuilds the list.
+				// The constructor sets the list source and subscribes to visual updates of its tree.
 				this.SetListSource(this.CreateList(dates, hashTree));
+				this.SubscribeVisualUpdates();
 			}
 
 			#endregion // Constructors: Internal
@@ -446,9 +446,9 @@ namespace CYMENEX.XtraEditors.Filtering.Controls
 												IDateIntervalsHashTree<DateOnly>? hashTree)
 			{
 				this.treeControl = treeControl;
-				// The constructor sets the list source but does not subscribe to visual updates;
-				// the handler is attached only once OnDataSourceChanged rebuilds the list.
+				// The constructor sets the list source and subscribes to visual updates of its tree.
 				this.SetListSource(this.CreateList(dates, hashTree));
+				this.SubscribeVisualUpdates();
 			}
 
 			#endregion // Constructors: Internal
