@@ -79,6 +79,8 @@ namespace CYMENEX.XtraEditors.Filtering
                 // Unsubscribing must happen while the old instance is still in the field, because
                 // Unsubscribe reads CustomUIFilters rather than taking a parameter.
                 UnsubscribeCustomUIFilters();
+                if (value != null)
+                    DestroyTemplateSelector();
                 customUIFiltersCore = value;
                 SubscribeCustomUIFilters();
                 OnCustomUIFiltersChanged();
@@ -191,8 +193,7 @@ namespace CYMENEX.XtraEditors.Filtering
         protected virtual void OnCustomUIFiltersChanged()
         {
             // Clearing the filters leaves the existing selector in place. Only a non-null value
-            // can create one, and only once, because InitializeTemplateSelector returns when a
-            // selector already exists.
+            // can create one; the setter has already destroyed any previous selector.
             if (CustomUIFilters == null)
                 return;
             if (IsActive)
@@ -495,7 +496,7 @@ namespace CYMENEX.XtraEditors.Filtering
         }
         private void ForceEndEdit()
         {
-            var activeItem = templateSelectorContainer != null ? CustomUIFilters[templateSelectorContainer.SelectedItem] : null;
+            var activeItem = templateSelectorContainer != null && CustomUIFilters != null ? CustomUIFilters[templateSelectorContainer.SelectedItem] : null;
             if (activeItem != null)
                 activeItem.EndEdit();
         }
@@ -840,6 +841,9 @@ namespace CYMENEX.XtraEditors.Filtering
                     return;
                 if (!TryGetIntegerEditValue(lookup2, valueType, out editorValues[4]))
                     return;
+                if (viewModel != null)
+                    viewModel.SetResult(editorValues, viewModel.Parameter.Children);
+                return;
             }
             if (IsFloatOrDoubleValueType(valueType))
             {
@@ -849,8 +853,8 @@ namespace CYMENEX.XtraEditors.Filtering
                     return;
             }
 
-            // The values are converted again through the generic path; for values already typed
-            // above this just keeps them.
+            // Non-integer values are converted again through the generic path; for values already
+            // typed above this just keeps them.
             TrySetEditorValuesAsResult(viewModel, editorValues, lookup1, lookup2, valueType);
         }
         private void CheckTextEditStyle(LookUpEdit lookup, LookUpEdit children)
@@ -1027,7 +1031,7 @@ namespace CYMENEX.XtraEditors.Filtering
             // The range result comes from the lookups; the date pickers below only copy their
             // values into the lookups.
             SetupRangeEditorsValues(viewModel, (BaseEdit)fromValues, (BaseEdit)toValues);
-            SyncRangeValue(viewModel.Parameter, fromValues, toValues, fromValue, toValue);
+            SyncRangeValue(viewModel?.Parameter, fromValues, toValues, fromValue, toValue);
             if (IsDateTimeOffsetBoundEditor(fromValue, valueType) && IsDateTimeOffsetBoundEditor(toValue, valueType))
             {
                 fromValue.EditValueChanged += (s, e) =>
@@ -1362,7 +1366,7 @@ namespace CYMENEX.XtraEditors.Filtering
             userDefinedFilters.BeginUpdate();
             // The list shows the children's values as filter items; a child whose value is not an
             // item shows as null.
-            userDefinedFilters.DataSource = viewModel.Parameter != null ? new List<IUserDefinedFilterItem>(GetFilterItems(viewModel.Parameter)) : null;
+            userDefinedFilters.DataSource = viewModel != null && viewModel.Parameter != null ? new List<IUserDefinedFilterItem>(GetFilterItems(viewModel.Parameter)) : null;
             userDefinedFilters.ValueMember = string.Empty;
             userDefinedFilters.DisplayMember = "Name";
             userDefinedFilters.Appearance.TextOptions.Trimming = Trimming.EllipsisWord;
