@@ -173,8 +173,9 @@ namespace CYMENEX.XtraEditors.Filtering {
 							result.Add(e.Current);
 						}
 					}
-					if(!IsImmutable())
-						dataItemsCore = result;
+					if(IsImmutable())
+						return result;
+					dataItemsCore = result;
 				}
 				return dataItemsCore;
 			}
@@ -191,8 +192,9 @@ namespace CYMENEX.XtraEditors.Filtering {
 				if(filterItemsCore == null) {
 					// Immutable args get a new unstored list on each access.
 					var result = new List<ExcelFilterItem>(4);
-					if(!IsImmutable())
-						filterItemsCore = result;
+					if(IsImmutable())
+						return result;
+					filterItemsCore = result;
 				}
 				return filterItemsCore;
 			}
@@ -365,7 +367,7 @@ namespace CYMENEX.XtraEditors.Filtering {
 			// key.
 			if(!HasDataItems && TryGetImageIndex(value, out imageIndex))
 				return GetDataImage(palette, imageIndex);
-			if(HasDataItems && lookup.TryGetValue(value, out dataItem) && dataItem.ImageIndex != -1)
+			if(HasDataItems && (dataItem = ((IExcelFilterDataItemLookup)this)[value]) != null && dataItem.ImageIndex != -1)
 				return GetDataImage(palette, dataItem.ImageIndex);
 			if(IsEnumValue(value))
 				return GetDataImage(palette, GetEnumValueImageIndex(value));
@@ -378,7 +380,7 @@ namespace CYMENEX.XtraEditors.Filtering {
 			int imageIndex;
 			if(!HasDataItems && TryGetImageIndex(value, out imageIndex))
 				return imageIndex;
-			if(HasDataItems && lookup.TryGetValue(value, out dataItem) && dataItem.ImageIndex != -1)
+			if(HasDataItems && (dataItem = ((IExcelFilterDataItemLookup)this)[value]) != null && dataItem.ImageIndex != -1)
 				return dataItem.ImageIndex;
 			if(IsEnumValue(value))
 				return GetEnumValueImageIndex(value);
@@ -520,7 +522,7 @@ namespace CYMENEX.XtraEditors.Filtering {
 		}
 		public int ImageIndex {
 			get {
-				if(args == null) return imageIndexCore;
+				if(args == null || args.imageIndices == null) return imageIndexCore;
 				// Image indices live in the args table keyed by value, so items with equal values
 				// share one index. With no entry the item's own field, -1 by default, is used.
 				var imageIndex = args.imageIndices[Value ?? CYMENEX.Data.Helpers.BaseRowsKeeper.NullObject];
@@ -528,6 +530,8 @@ namespace CYMENEX.XtraEditors.Filtering {
 			}
 			set {
 				if(args != null) {
+					if(args.imageIndices == null)
+						args.imageIndices = new Hashtable(args.Values.Length);
 					args.imageIndices[Value ?? CYMENEX.Data.Helpers.BaseRowsKeeper.NullObject] = value;
 				} else {
 					imageIndexCore = value;
