@@ -27,11 +27,12 @@ namespace CYMENEX.XtraEditors.Filtering.Internal
 
         Task ICustomUIFilterDialogDispatcherService.Queue(Action action)
         {
-            // When no context was captured nothing is posted, so the returned task never
-            // completes.
+            // When no context was captured the action runs on the calling thread.
             TaskCompletionSource<bool> tcs = new TaskCompletionSource<bool>();
             if (context != null)
                 context.Post(executeCallback, new Tuple<Action, TaskCompletionSource<bool>>(action, tcs));
+            else
+                Execute(new Tuple<Action, TaskCompletionSource<bool>>(action, tcs));
             return tcs.Task;
         }
         static void Execute(object state)
@@ -40,10 +41,17 @@ namespace CYMENEX.XtraEditors.Filtering.Internal
             // completion source so one static callback serves every call.
             Tuple<Action, TaskCompletionSource<bool>> objectWithState = (Tuple<Action, TaskCompletionSource<bool>>)state;
             Action action = objectWithState.Item1;
-            if (action != null)
-                action();
-            // Runs after the action; if the action throws, the result is never set and the task
-            // stays pending.
+            try
+            {
+                if (action != null)
+                    action();
+            }
+            catch (Exception e)
+            {
+                objectWithState.Item2.SetException(e);
+                return;
+            }
+            // Runs after the action; if the action throws, the task carries its exception instead.
             objectWithState.Item2.SetResult(true);
         }
         TaskScheduler ICustomUIFilterDialogDispatcherService.TaskScheduler { get { return contextTaskScheduler; } }
