@@ -58,16 +58,18 @@ namespace CYMENEX.XtraEditors.Filtering.Internal
         }
         void SetComplete()
         {
-            if (completionSource != null)
-                completionSource.SetResult(true);
+            TaskCompletionSource<bool> source = completionSource;
             // Cleared so a later select or dispose cannot set the result twice.
             completionSource = null;
+            if (source != null)
+                source.SetResult(true);
         }
         void SetCancel()
         {
-            if (completionSource != null)
-                completionSource.SetCanceled();
+            TaskCompletionSource<bool> source = completionSource;
             completionSource = null;
+            if (source != null)
+                source.SetCanceled();
         }
     }
 }
