@@ -33,7 +33,7 @@ namespace CYMENEX.XtraEditors.Filtering
         /// The editor starts null and is created by getActiveEditor on the first read of Editor.
         /// </summary>
         internal ShowValueEditorEventArgs(Func<BaseEdit> getActiveEditor, ClauseNode node, OperandValue value, int elementIndex)
-            : this(null, node, value, elementIndex) {
+            : this((BaseEdit)null, node, value, elementIndex) {
             this.editor = new Lazy<BaseEdit>(getActiveEditor);
         }
         /// <summary>
