@@ -33,14 +33,15 @@ namespace CYMENEX.XtraEditors.ImageEditor {
 			get { return Rect.Width > 0 && Rect.Height > 0; }
 		}
 		/// <summary>
-		/// Offsets the stored rectangle by the new crop's location; the earlier crop's rectangle
-		/// size is kept.
+		/// Offsets the stored rectangle by the new crop's location and takes the new crop's
+		/// rectangle size.
 		/// </summary>
 		public override bool Combine(BaseGraphicOperation input) {
 			CropOperation op = input as CropOperation;
 			if(IsValid && op != null && op.IsValid) {
 				Rectangle rect = Rect;
 				rect.Offset(op.Rect.Location);
+				rect.Size = op.Rect.Size;
 				this.Rect = rect;
 				return IsValid;
 			}
@@ -174,7 +175,7 @@ namespace CYMENEX.XtraEditors.ImageEditor {
 		public override bool IsEmpty { get { return Brightness == 0 && Contrast == 0 && Saturation == 0; } }
 		public override Image Apply(Image input) {
 			ColorMatrix res = GetColorMatrix();
-			Image output = new Bitmap(input.Width, input.Height, input.PixelFormat);
+			Image output = new Bitmap(input.Width, input.Height, (input.PixelFormat & PixelFormat.Indexed) != 0 ? PixelFormat.Format32bppArgb : input.PixelFormat);
 			using(Graphics g = Graphics.FromImage(output)) {
 				using(ImageAttributes attributes = new ImageAttributes()) {
 					attributes.SetColorMatrix(res);
