@@ -84,12 +84,12 @@ namespace CYMENEX.XtraEditors {
         /// changing handler stops it.
         /// </summary>
         protected virtual void DoPostValue() {
-            if(Owner.ViewInfo.AutomaticButtonState.HasFlag(ObjectState.Hot))
+            if(Owner.ViewInfo.AutomaticButtonState.HasFlag(ObjectState.Hot)) {
                 Owner.ApplyAutomaticColor();
+                Owner.OnAutomaticButtonClick(EventArgs.Empty);
+            }
             else if(Owner.ViewInfo.MoreButtonState.HasFlag(ObjectState.Hot))
                 Owner.OnMoreButtonClick(EventArgs.Empty);
-            else if(Owner.ViewInfo.AutomaticButtonState.HasFlag(ObjectState.Hot))
-                Owner.OnAutomaticButtonClick(EventArgs.Empty);
             ColorItemInfo info = Owner.ViewInfo.GetHotColorItem();
             if(info == null) return;
             // A true result from the changing event stops the change, and the selected item stays
