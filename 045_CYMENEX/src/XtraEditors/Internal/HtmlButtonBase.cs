@@ -515,6 +515,8 @@ namespace CYMENEX.XtraEditors.Internal {
 						if(tempCont != null) {
 							baseCtrl = tempCont;
 						}
+						else
+							break;
 					}
 					submitEdit = baseCtrl.Validate(true) || baseCtrl.AutoValidate == AutoValidate.EnableAllowFocusChange;
 				}
