@@ -168,9 +168,9 @@ namespace CYMENEX.XtraEditors.Internal {
 		protected override Size GetSize(HtmlMessageBoxFormGraphicsCache htmlCache, DxHtmlElementInfoBase elementInfo) {
 			Size checkBoxSize = GetCheckBoxSize(htmlCache);
 			Size checkBoxTextSize = GetCheckBoxTextSize(htmlCache);
-			// Width is glyph plus text laid side by side; height adds both too, so the reserved
-			// height is larger than the drawn row.
-			return new Size(checkBoxSize.Width + checkBoxTextSize.Width, checkBoxSize.Height + checkBoxTextSize.Height);
+			// Width is glyph plus text laid side by side; height is the taller of the two, since
+			// both sit in one row.
+			return new Size(checkBoxSize.Width + checkBoxTextSize.Width, System.Math.Max(checkBoxSize.Height, checkBoxTextSize.Height));
 		}
 		protected virtual Size GetCheckBoxSize(HtmlMessageBoxFormGraphicsCache htmlCache) {
 			var painter = GetPainter(htmlCache);
