@@ -472,26 +472,22 @@ namespace CYMENEX.XtraEditors.Internal {
 					dropDownIconElement.ClassName = dropDownIconClassNameOriginal + " dropdown-icon-" + editorSizeTypeName;
 			}
 			/// <summary>
-			/// The dictionary and edit value are not read here; visibility depends only on the
+			/// The edit value is not read here; visibility depends only on the
 			/// current property values.
 			/// </summary>
 			protected virtual void CalcPartsVisibility(Dictionary<object, DxHtmlElement> parts, object editValue) {
-				if(headerElement != null)
-					headerElement.Hidden = !IsHeaderVisible();
-				if(leadingIconElement != null)
-					leadingIconElement.Hidden = !IsLeadingIconVisible();
-				if(dropDownIconElement != null)
-					dropDownIconElement.Hidden = !IsDropDownIconVisible();
-				if(footerElement != null)
-					footerElement.Hidden = !IsFooterVisible();
+				SetPartHidden(parts, header, !IsHeaderVisible());
+				SetPartHidden(parts, leadingIcon, !IsLeadingIconVisible());
+				SetPartHidden(parts, dropDownIcon, !IsDropDownIconVisible());
+				SetPartHidden(parts, footer, !IsFooterVisible());
+			}
+			static void SetPartHidden(Dictionary<object, DxHtmlElement> parts, object partKey, bool hidden) {
+				if(parts.TryGetValue(partKey, out var element) && element != null)
+					element.Hidden = hidden;
 			}
 			protected virtual Rectangle CalcPartBounds(Dictionary<object, DxHtmlElement> parts, object partKey) {
-				if(partKey == border && borderElement != null)
-					return borderElement.AbsoluteBounds;
-				if(partKey == leadingIcon && leadingIconElement != null)
-					return leadingIconElement.AbsoluteBounds;
-				if(partKey == editBox && editBoxElement != null)
-					return editBoxElement.AbsoluteBounds;
+				if((partKey == border || partKey == leadingIcon || partKey == editBox) && parts.TryGetValue(partKey, out var element) && element != null)
+					return element.AbsoluteBounds;
 				return Rectangle.Empty;
 			}
 			#endregion Parts
@@ -794,9 +790,8 @@ namespace CYMENEX.XtraEditors.Internal {
 					}
 				}
 				public override bool GetRightToLeft() {
-					// Assumes an owner editor is present; unlike the other members there is no
-					// null check.
-					return properties.OwnerEdit.IsRightToLeft();
+					// Without an owner editor the layout is left-to-right.
+					return properties.OwnerEdit?.IsRightToLeft() ?? false;
 				}
 
 			}
