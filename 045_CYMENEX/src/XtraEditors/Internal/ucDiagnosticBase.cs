@@ -137,7 +137,7 @@ namespace CYMENEX.XtraEditors.Internal
                 // throws.
                 if (preserveScrollPos
                     && firstDisplayedScrollingRow != -1 && this.dataGridView.RowCount > 0)
-                    this.dataGridView.FirstDisplayedScrollingRowIndex = firstDisplayedScrollingRow;
+                    this.dataGridView.FirstDisplayedScrollingRowIndex = Math.Min(firstDisplayedScrollingRow, this.dataGridView.RowCount - 1);
 
                 ControlUtils.ResumeRedraw(this.dataGridView);
             }
