@@ -337,7 +337,7 @@ namespace CYMENEX.XtraEditors.ListControls
             {
                 // TopIndex can point past the end after items were removed. The cache is cleared
                 // and the model clamps TopIndex before the scroll bar decision is made.
-                if (OwnerControl.TopIndex > ItemCount)
+                if (OwnerControl.TopIndex >= ItemCount)
                 {
                     ResetItemSizesCache();
                     OwnerControl.Model.CheckTopIndex();
