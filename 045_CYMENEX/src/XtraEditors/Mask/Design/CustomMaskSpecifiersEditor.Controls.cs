@@ -427,7 +427,7 @@ namespace CYMENEX.XtraEditors.Mask.Design {
 						if (endQuote + 1 == text.Length)
 							yield break;
 
-						offset = endQuote + 1;
+						offset += endQuote + 1;
 						text = text.Substring(endQuote + 1);
 					}
 				}
