@@ -404,7 +404,7 @@ namespace CYMENEX.XtraEditors.Mask.Design {
 			// mvvmContext
 			// 
 			this.mvvmContext.ContainerControl = this;
-			this.mvvmContext.ViewModelType = typeof(StandardMaskSpecifiersEditorViewModel);
+			this.mvvmContext.ViewModelType = typeof(CustomMaskSpecifiersEditorViewModel);
 			// 
 			// CustomMaskSpecifiersEditor
 			// 
