@@ -179,7 +179,7 @@ namespace CYMENEX.XtraEditors.Mask.Design {
                 // there is no design info owner, the result is added as a new entry instead of
                 // being saved in place.
                 var info = originalSpecifier.Tag as Tuple<MaskSettingsForm.DesignInfo, MaskSettingsForm.DesignInfo.MaskManagerInfo.Specifier>;
-                if(info.Item1 == null)
+                if(info == null || info.Item1 == null)
                     Result.Tag = MaskSettingsForm.AddToDesignInfo(maskManagerType, Result);
                 else {
                     MaskSettingsForm.SaveDesignInfo(info.Item1, info.Item2, maskManagerType, Result);
