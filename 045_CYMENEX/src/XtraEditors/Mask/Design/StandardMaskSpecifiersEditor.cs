@@ -587,6 +587,11 @@ namespace CYMENEX.XtraEditors.Mask.Design {
                                 ((MaskSpecifiersListBox)Owner).RaiseCustomMaskSpecifierClick(GetClickArgs(e, viewInfo));
                         }
                     }
+                    if(e.Button == MouseButtons.Left) {
+                        if(customMaskSpecifierPressed)
+                            viewInfo.CustomMaskSpecifierState = ObjectState.Normal;
+                        editButtonPressed = deleteButtonPressed = customMaskSpecifierPressed = false;
+                    }
                 }
                 protected override void ProcessMouseDoubleClick(object sender, MouseEventArgs e) {
                     base.ProcessMouseDoubleClick(sender, e);
