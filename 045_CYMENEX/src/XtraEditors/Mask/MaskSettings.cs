@@ -33,11 +33,13 @@ namespace CYMENEX.XtraEditors.Mask {
             this.maskProperties = maskProperties;
             // The handler is detached in Release; call Release when the settings are discarded, or
             // the properties keep this object alive.
-            this.maskProperties.BeforeChange += new ChangeEventHandler(MaskProperties_BeforeChange);
+            if(this.maskProperties != null)
+                this.maskProperties.BeforeChange += new ChangeEventHandler(MaskProperties_BeforeChange);
             this.repository = repository;
         }
         protected internal virtual void Release() {
-            maskProperties.BeforeChange -= new ChangeEventHandler(MaskProperties_BeforeChange);
+            if(maskProperties != null)
+                maskProperties.BeforeChange -= new ChangeEventHandler(MaskProperties_BeforeChange);
         }
         void MaskProperties_BeforeChange(object sender, ChangeEventArgs e) {
             // A change of EditMask drops a stored mask parameter so the new text is read from the
@@ -265,9 +267,9 @@ namespace CYMENEX.XtraEditors.Mask {
         bool IsTimeSpanCultureInfoRequred {
             get {
                 var maskManagerType = GetMaskManagerType(AnnotationAttributes);
-                // The check is IsAssignableFrom on the resolved type, so it holds for
-                // TimeSpanMaskManager itself and for any base type of it, not for subclasses.
-                return maskManagerType != null && maskManagerType.IsAssignableFrom(typeof(TimeSpanMaskManager));
+                // The check holds for TimeSpanMaskManager itself and for its subclasses, not for
+                // its base types.
+                return maskManagerType != null && typeof(TimeSpanMaskManager).IsAssignableFrom(maskManagerType);
             }
         }
         internal CultureInfo GetCultureInfo() {
@@ -432,8 +434,8 @@ namespace CYMENEX.XtraEditors.Mask {
         }
         public abstract class User : MaskSettings {
             /// <summary>
-            /// User subclasses have no properties or repository, so members that use them directly,
-            /// such as the handler hookup in the constructor, cannot be used from here.
+            /// User subclasses have no properties or repository, so members that use them directly
+            /// cannot be used from here.
             /// </summary>
             protected User() : base(null, null) { }
         }
