@@ -65,13 +65,13 @@ namespace CYMENEX.XtraEditors.Mask
         }
         protected int MaxValue {
             get { 
-                // For the senior part the limit is Ceiling(total - 1). For example, 3.5 days gives
-                // 3, and exactly 3 days gives 2.
+                // For the senior part the limit is Floor(total). For example, 3.5 days gives
+                // 3, and exactly 3 days gives 3.
                 if (!Properties.MaxValue.HasValue) 
                     return MaxValueNotLimiter;
                 if (!IsSeniorFormat)
                     return MaxValueCoreAsJunior;
-                return (int)Math.Ceiling(MaxValueCoreAsSenior - 1.0);
+                return (int)Math.Floor(MaxValueCoreAsSenior);
             }
         }
         protected abstract double MaxValueCoreAsSenior { get; }
