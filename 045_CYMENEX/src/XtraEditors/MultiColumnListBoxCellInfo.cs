@@ -63,7 +63,7 @@ namespace CYMENEX.XtraEditors {
 				// The image is centred vertically with integer division: top 10, height 20 and an
 				// image 16 high give an image top of 12.
 				ImageBounds = new Rectangle(bounds.Left + indent, bounds.Top + (bounds.Height - Image.Height) / 2, Image.Width, Image.Height);
-				ValueBounds = new Rectangle(ImageBounds.Width + between, bounds.Top, bounds.Width - ImageBounds.Width - between, bounds.Height - delta);
+				ValueBounds = new Rectangle(ImageBounds.Right + between, bounds.Top, bounds.Right - ImageBounds.Right - between, bounds.Height - delta);
 				ImageAttributes = ImageColorizer.GetColoredAttributes(viewInfo.AppearanceGrid.GetForeColor());
 				return;
 			}
