@@ -40,12 +40,12 @@ namespace CYMENEX.XtraEditors.Popup
         public virtual void SetMruFilter(string text)
         {
             // Filtering only runs for the standard editable text style. The list is filtered by
-            // the owner's auto-search text, not by the argument.
+            // the given text.
             if (OwnerEdit == null || Properties.TextEditStyle != TextEditStyles.Standard) return;
             // Clears the selection before filtering so an index from the old list is not carried
             // over.
             SelectedItemIndex = -1;
-            ListBox.SetFilter(OwnerEdit.AutoSearchText);
+            ListBox.SetFilter(text);
         }
 
         protected override void SetupListBoxOnShow()
