@@ -67,8 +67,8 @@ namespace CYMENEX.XtraEditors.Popup {
 			}
 		}
 		protected override Boolean ProcessDialogKey(Keys keyData) {
-			// Enter always confirms, whether or not this is a design-time editor.
-			if(keyData == Keys.Return) {
+			// In a design-time editor Enter confirms; otherwise it gets the normal handling.
+			if(this.IsDesignTimeEditor && keyData == Keys.Return) {
 				CloseOwnerForm(DialogResult.OK);
 				return true;
 			}
