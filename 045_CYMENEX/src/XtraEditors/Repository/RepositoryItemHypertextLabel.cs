@@ -195,7 +195,7 @@ namespace CYMENEX.XtraEditors.Repository {
             DXStringTrimming trimming = ToStringTrimming(info.Appearance.TextOptions.Trimming);
             TextAlignment textAlignment = TextAlignmentConverter.ToTextAlignment(alignment, info.Appearance.TextOptions.VAlignment);
             WordWrap wwrap = info.Appearance.TextOptions.WordWrap;
-            bool isWrapped = (wwrap == WordWrap.NoWrap) || (wwrap == WordWrap.Default);
+            bool isWrapped = (wwrap == WordWrap.Wrap) || (wwrap == WordWrap.Default);
             var stringFormat = BrickStringFormat.Create(textAlignment, isWrapped, trimming, info.Appearance.TextOptions.RightToLeft);
 
             style.TextAlignment = textAlignment;
