@@ -39,7 +39,7 @@ namespace CYMENEX.XtraEditors
             }
             for (int i = 0; i < oldRecentItemsCount; i++)
             {
-                if (this.EqualsAtIndex(i, this.recentItems[i]))
+                if (!this.EqualsAtIndex(i, this.recentItems[i]))
                 {
                     return true;
                 }
