@@ -26,6 +26,7 @@ namespace CYMENEX.XtraEditors.Senders
                     case 3082:
                     case 4106:
                     case 5130:
+                    case 6154:
                     case 7178:
                     case 8202:
                     case 9226:
