@@ -132,7 +132,7 @@ namespace CYMENEX.XtraEditors.SyntaxEditor {
                 if(text.Length < substring.Length)
                     continue;
 
-                int index = text.IndexOf(substring, StringComparison.InvariantCultureIgnoreCase);
+                int index = text.IndexOf(substring, ignoreCase ? StringComparison.InvariantCultureIgnoreCase : StringComparison.Ordinal);
                 if(index != -1) {
                     var ranges = new List<SearchRange>();
                     ranges.Add(new SearchRange(index, substring.Length));
@@ -175,8 +175,11 @@ namespace CYMENEX.XtraEditors.SyntaxEditor {
                 replaceOffset = 0;
                 for(int i = 0; i < pair.Value.Count; i++) {
                     SearchRange range = pair.Value[i];
-                    range.Move(replaceOffset);
+                    int shift = replaceOffset;
+                    replaceOffset = 0;
+                    range.Move(shift);
                     Replace(pair.Key, range, replaceDoc);
+                    replaceOffset += shift;
                 }
             }
             replaceOffset = 0;
@@ -254,8 +257,11 @@ namespace CYMENEX.XtraEditors.SyntaxEditor {
                     while(i >= 0 && substringBytes[i] == textBytes[bytePosition + i])
                         i--;
 
-                    if(i < 0)
+                    if(i < 0 && bytePosition % 2 == 0) {
                         result.Add(new SearchRange(bytePosition / 2, substringLength));
+                        bytePosition += substringBytesLength;
+                        continue;
+                    }
 
                     var c = textBytes[Math.Max(bytePosition + i, 0)];
                     bytePosition += Math.Max(charOffsets[c] - substringBytesLength + i + 1, 1);
