@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace CYMENEX.XtraEditors.TextEditController
 {
     [ComImport]
-    [Guid("00bb2763-6a77-11d0-a535-00c04fd7d062")]
+    [Guid("00bb2762-6a77-11d0-a535-00c04fd7d062")]
     [InterfaceType(ComInterfaceType.InterfaceIsIUnknown)]
     public interface IAutoComplete
     {
