@@ -199,7 +199,7 @@ namespace CYMENEX.XtraEditors.TextEditController.InputHandler {
                 // Before the line start, the caret stays at 0 on the first line, or when the word
                 // search alone went negative. Otherwise it wraps to the end of the previous
                 // visible line.
-                if(lineInd == 0 || newCharInd > 0) {
+                if(lineInd == 0 || newCharInd >= 0) {
                     calcNewCharInd = 0;
                 }
                 else {
