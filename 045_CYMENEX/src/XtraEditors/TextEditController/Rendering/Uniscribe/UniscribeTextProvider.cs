@@ -2256,7 +2256,7 @@ namespace CYMENEX.XtraEditors.TextEditController.Rendering.Uniscribe {
 
 				if(cornerRadius <= 0) {
 
-					cache.FillRectangle(color, rect);
+					cache.DrawRectangle(Rectangle.Round(rect), color, width);
 
 					return;
 
