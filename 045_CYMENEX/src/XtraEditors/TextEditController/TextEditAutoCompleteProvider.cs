@@ -158,9 +158,10 @@ namespace CYMENEX.XtraEditors.TextEditController
 
         void GetHistoryAutoCompleteStringsCore(string[] result, string text, ref int count)
         {
-            // Resets the running count, so when this runs after the recent-entries pass, the
-            // history matches overwrite those entries from the start of the array.
-            count = 0;
+            // Keeps the running count, so when this runs after the recent-entries pass, the
+            // history matches are appended after those entries.
+            int start = count;
+            if (count >= MaxArraySize) return;
             // Text holding a backslash past its first character is treated as a path and gets no
             // history matches.
             if (text.IndexOf('\\') > 0) return;
@@ -182,8 +183,8 @@ namespace CYMENEX.XtraEditors.TextEditController
                     result[i] = item.Substring(1).Replace('/', '\\').Replace("%20", " ");
                 }
             }
-            // Only the filled part is sorted; slots past count stay null.
-            Array.Sort(result, 0, count);
+            // Only the history part of the filled range is sorted; slots past count stay null.
+            Array.Sort(result, start, count - start);
         }
 
         /// <summary>
