@@ -61,6 +61,7 @@ namespace CYMENEX.XtraEditors.TextEditController.Utils {
                         return;
                     }
                     Next.Update(change, startLine, endLine, scp, ecp);
+                    Next.Type = DocumentStateType.Remove;
                     return;
                 }
                 MemorizeState(Next, startLine, scp, DocumentStateType.Insert);
