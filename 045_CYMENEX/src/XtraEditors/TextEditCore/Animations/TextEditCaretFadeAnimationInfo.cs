@@ -91,7 +91,7 @@ namespace CYMENEX.XtraEditors.TextEditCore.Animations {
             var cValue = GetValue();
             var compValue = 1f - cValue;
             ForcedShow = true;
-            StartMs = timerElapsedMs - (long)(compValue * ForcedShowMs);
+            StartMs = timerElapsedMs - (long)(cValue * ForcedShowMs);
         }
     }
 }
