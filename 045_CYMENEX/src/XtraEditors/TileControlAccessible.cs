@@ -107,15 +107,16 @@ namespace CYMENEX.XtraEditors
         int GetFocusedItemIndex()
         {
             int result = -1;
+            int currentIndex = 0;
             IterateItems(item =>
             {
                 if (item.ItemInfo != null && item.ItemInfo.IsKeyboardSelected)
                 {
-                    // Returns the item's VisibleIndex, not the position counted by IterateItems,
-                    // so it matches the global index only when the two orders agree.
-                    result = item.ItemInfo.VisibleIndex;
+                    // Returns the position counted by IterateItems, which is the global index.
+                    result = currentIndex;
                     return true;
                 }
+                currentIndex++;
                 return false;
             });
             return result;
