@@ -55,7 +55,7 @@ namespace CYMENEX.XtraEditors {
                 int index = currentIndex;
                 do {
                     index--;
-                } while(index > 0 && (!FormatInfo[index].Editable));
+                } while(index >= 0 && (!FormatInfo[index].Editable));
                 if(index < 0) return false;
                 Mask.TimeSpanNumericRangeElementEditor elementEditor = ((DateTimeMaskFormatElementEditable)FormatInfo[index]).CreateElementEditor(NonEmptyCurrentValue) as Mask.TimeSpanNumericRangeElementEditor;
                 return SpinAction(isUp, elementEditor, index);
