@@ -18,6 +18,8 @@ namespace CYMENEX.XtraEditors {
         protected override IList<DateTimeMaskFormatElement> ParseFormatStringCore(DateTimeMaskValueKind maskValueKind, string mask, DateTimeFormatInfo dateTimeFormatInfo, object parameter) {
             string expandedFormat;
             string format = expandedFormat = ExpandFormat(mask, dateTimeFormatInfo);
+            if(mask == null)
+                mask = string.Empty;
             bool isUnstableSegment = false;
             RepositoryItemTimeSpanEdit properties = parameter as RepositoryItemTimeSpanEdit;
             List<DateTimeMaskFormatElement> elements = new List<DateTimeMaskFormatElement>();
