@@ -43,7 +43,7 @@ namespace CYMENEX.XtraEditors.UI
         /// The base text joins header, location and file name with line breaks. string.Concat
         /// writes a null part as empty.
         /// </summary>
-        protected ProcessStartConfirmation(IConfirmationInfo info): base(string.Concat(info.Header, Environment.NewLine, info.Location, Environment.NewLine, info.FileName))
+        protected ProcessStartConfirmation(IConfirmationInfo info): base(string.Concat(info?.Header, Environment.NewLine, info?.Location, Environment.NewLine, info?.FileName))
         {
             this.InitializeComponent(info);
         }
