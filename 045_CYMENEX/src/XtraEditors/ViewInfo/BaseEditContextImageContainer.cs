@@ -221,15 +221,16 @@ namespace CYMENEX.XtraEditors.ViewInfo
             }
         }
         /// <summary>
-        /// Copies all four fields, including the animation info, and shares the same image objects
-        /// rather than duplicating them.
+        /// Copies the image fields, and the animation info only when assignAnimation is set, and
+        /// shares the same image objects rather than duplicating them.
         /// </summary>
         public void Assign(TextEditViewInfoContextImageContainer container, bool assignAnimation = false)
         {                
             image = container.image;
             svgBitmap = container.svgBitmap;
             svgImageSize = container.svgImageSize;
-            animationInfo = container.animationInfo;            
+            if (assignAnimation)
+                animationInfo = container.animationInfo;            
         }
 
         public Image GetImage(ISkinProvider provider, ObjectState state, float? scaleFactor)
