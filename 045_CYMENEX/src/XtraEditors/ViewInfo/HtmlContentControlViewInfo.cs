@@ -96,7 +96,7 @@ namespace CYMENEX.XtraEditors.ViewInfo {
 			// Mirrors the display area horizontally inside Bounds. With Bounds 0..200 and
 			// DisplayRect X=10, Width=150, X becomes 200-160=40.
 			if(Owner.IsRightToLeft)
-				DisplayRect = new Rectangle(Bounds.Right - DisplayRect.Right, Bounds.Top, DisplayRect.Width, DisplayRect.Height);
+				DisplayRect = new Rectangle(Bounds.Right - DisplayRect.Right, DisplayRect.Y, DisplayRect.Width, DisplayRect.Height);
 			UpdateElementLocation();
 			CalcDesignLinkBounds(cache);
 			IsReady = true;
