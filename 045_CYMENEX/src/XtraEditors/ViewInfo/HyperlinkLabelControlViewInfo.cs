@@ -123,7 +123,7 @@ namespace CYMENEX.XtraEditors.ViewInfo {
             try {
                 // Vertical auto size needs wrapping to grow in height, so a Default word wrap is
                 // switched to Wrap.
-                if(this.OwnerControl.RealAutoSizeMode == LabelAutoSizeMode.Vertical 
+                if(this.OwnerControl != null && this.OwnerControl.RealAutoSizeMode == LabelAutoSizeMode.Vertical 
                     && this.PaintAppearance.TextOptions.WordWrap == WordWrap.Default) {
 
                     this.PaintAppearance.TextOptions.WordWrap = WordWrap.Wrap;
@@ -166,7 +166,7 @@ namespace CYMENEX.XtraEditors.ViewInfo {
                 // Outside skin styles every default link colour is fixed; in skins the skin colour
                 // is used, with a fixed fallback when it is missing or empty.
                 if (LookAndFeel.ActiveStyle != CYMENEX.LookAndFeel.ActiveLookAndFeelStyle.Skin)
-                    return Color.Purple;
+                    return Color.Blue;
                 Color color = Skins.EditorsSkins.GetSkin(LookAndFeel.ActiveLookAndFeel).Colors.GetColor(CYMENEX.Skins.EditorsSkins.SkinHyperlinkTextColor, Color.Blue);
                 if (color.IsEmpty) color = Color.Blue;
                 return color;
@@ -200,7 +200,7 @@ namespace CYMENEX.XtraEditors.ViewInfo {
         protected internal override Color LinkColor {
             get {
                 // An appearance link colour applies only when enabled and non-empty.
-                if (HyperLinkOwner.Appearance.Options.UseLinkColor) {
+                if (HyperLinkOwner != null && HyperLinkOwner.Appearance.Options.UseLinkColor) {
                     if (!HyperLinkOwner.Appearance.LinkColor.IsEmpty)
                         return HyperLinkOwner.Appearance.LinkColor;
                 }
