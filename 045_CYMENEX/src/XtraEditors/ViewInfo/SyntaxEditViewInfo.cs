@@ -39,7 +39,7 @@ namespace CYMENEX.XtraEditors.ViewInfo {
             CalculatePanelRectangle(box);
             // The text box starts at the panel's right edge and loses the panel's width, so its
             // right edge stays put.
-            box.Offset(PanelRectangle.Right, 0);
+            box.Offset(PanelRectangle.Width, 0);
             box.Width = box.Width - PanelRectangle.Width;
             return box;
         }
@@ -49,9 +49,11 @@ namespace CYMENEX.XtraEditors.ViewInfo {
             if(edit == null) return;
             var showLines = edit.ShowLineNumbers == DefaultBoolean.True;
             var showFolding = edit.FoldingManager.Enabled;
-            // With neither numbers nor folding shown, PanelRectangle keeps its old value, which
-            // may be empty.
-            if(!showLines && !showFolding) return;
+            // With neither numbers nor folding shown, PanelRectangle is cleared to empty.
+            if(!showLines && !showFolding) {
+                PanelRectangle = Rectangle.Empty;
+                return;
+            }
             // A graphics cache is needed to measure text and skin elements; the finally block
             // always releases it.
             GInfo.AddGraphicsCache(GInfo.Graphics, OwnerEdit.ScaleDPI);
