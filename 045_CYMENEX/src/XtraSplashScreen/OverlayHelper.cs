@@ -8,20 +8,22 @@ namespace CYMENEX.XtraSplashScreen
     {
         /// <summary>
         /// Clips hwnd to clipRect. Returns false only when the region cannot be created; the result
-        /// of SetWindowRgn is not checked.
+        /// of SetWindowRgn does not affect the return value.
         /// </summary>
         public static bool SetRectRegion(IntPtr hwnd, Rectangle clipRect)
         {
             IntPtr hRgn = NativeMethods.CreateRectRgn(clipRect);
             if (hRgn != IntPtr.Zero)
             {
+                bool owned = false;
                 try
                 {
-                    NativeMethods.SetWindowRgn(hwnd, hRgn, false);
+                    owned = Convert.ToBoolean(NativeMethods.SetWindowRgn(hwnd, hRgn, false));
                 }
                 finally
                 {
-                    NativeMethods.DeleteObject(hRgn);
+                    if (!owned)
+                        NativeMethods.DeleteObject(hRgn);
                 }
             }
             return hRgn != IntPtr.Zero;
