@@ -107,6 +107,10 @@ namespace CYMENEX.XtraSplashScreen {
             ApplyStartupDelayIfSpecified();
             if(ExecutionContext.IsCancellationRequested) {
                 UnsubscribeOwnerEvents();
+                if(ShouldCaptureFocus())
+                    RestoreFocus();
+                ExecutionContext.Release(GetReleaseAction(closeUpAction));
+                closeUpAction = null;
                 return;
             }
             try {
