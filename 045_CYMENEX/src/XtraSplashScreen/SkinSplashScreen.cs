@@ -287,8 +287,8 @@ namespace CYMENEX.XtraSplashScreen {
             // footerTablePanel
             // 
             this.footerTablePanel.Columns.AddRange(new CYMENEX.Utils.Layout.TablePanelColumn[] {
-            new CYMENEX.Utils.Layout.TablePanelColumn(CYMENEX.Utils.Layout.TablePanelEntityStyle.Absolute, 60F),
-            new CYMENEX.Utils.Layout.TablePanelColumn(CYMENEX.Utils.Layout.TablePanelEntityStyle.Absolute, 40F)});
+            new CYMENEX.Utils.Layout.TablePanelColumn(CYMENEX.Utils.Layout.TablePanelEntityStyle.Relative, 60F),
+            new CYMENEX.Utils.Layout.TablePanelColumn(CYMENEX.Utils.Layout.TablePanelEntityStyle.Relative, 40F)});
             this.footerTablePanel.Controls.Add(this.footerLabelControl);
             this.footerTablePanel.Controls.Add(this.pictureEdit);
             this.footerTablePanel.Dock = System.Windows.Forms.DockStyle.Bottom;
