@@ -97,13 +97,13 @@ namespace CYMENEX.XtraTab.Drawing
 			switch (info.HeaderLocation)
 			{
 				case TabHeaderLocation.Right:
-					Rectangle.FromLTRB(e.Bounds.Left + (client.Bottom - e.Bounds.Bottom), e.Bounds.Top + (client.Left - e.Bounds.Left), e.Bounds.Right + (e.Bounds.Top - client.Top), e.Bounds.Bottom + (client.Right - e.Bounds.Right));
+					client = Rectangle.FromLTRB(e.Bounds.Left + (e.Bounds.Bottom - client.Bottom), e.Bounds.Top + (client.Left - e.Bounds.Left), e.Bounds.Right + (e.Bounds.Top - client.Top), e.Bounds.Bottom + (client.Right - e.Bounds.Right));
 					break;
 				case TabHeaderLocation.Bottom:
-					Rectangle.FromLTRB(client.X, e.Bounds.Top + (client.Bottom - e.Bounds.Bottom), client.Right, e.Bounds.Bottom + (client.Top - e.Bounds.Top));
+					client = Rectangle.FromLTRB(client.X, e.Bounds.Top + (e.Bounds.Bottom - client.Bottom), client.Right, e.Bounds.Bottom + (e.Bounds.Top - client.Top));
 					break;
 				case TabHeaderLocation.Left:
-					Rectangle.FromLTRB(e.Bounds.Left + (client.Top - e.Bounds.Top), e.Bounds.Top + (client.Right - e.Bounds.Right), e.Bounds.Right + (client.Bottom - e.Bounds.Bottom), e.Bounds.Bottom + (client.Left - e.Bounds.Left));
+					client = Rectangle.FromLTRB(e.Bounds.Left + (client.Top - e.Bounds.Top), e.Bounds.Top + (e.Bounds.Right - client.Right), e.Bounds.Right + (client.Bottom - e.Bounds.Bottom), e.Bounds.Bottom + (e.Bounds.Left - client.Left));
 					break;
 
 			}
