@@ -123,7 +123,7 @@ namespace CYMENEX.XtraWaitForm {
         /// </summary>
         protected internal virtual Point GetCaptionCorner(Graphics g) {
             if (!ShouldDrawDescription)
-                return new Point(GetTextOffsetX(), ContentRect.Height / 2 - GetCaptionSize().Height / 2);
+                return new Point(GetTextOffsetX(), ContentRect.Height / 2 - GetCaptionSize().Height / 2 + ContentRect.Top);
             int height = GetCaptionSize().Height + GetDescriptionSize().Height + CaptionToDescriptionDistance;
             return new Point(GetTextOffsetX(), ContentRect.Top + Math.Max((ContentRect.Height - height) / 2 - 1, 0));
         }
@@ -131,7 +131,7 @@ namespace CYMENEX.XtraWaitForm {
             // Without a caption the description is centered on its own; otherwise it sits below
             // the caption with CaptionToDescriptionDistance between them.
             if (!ShouldDrawCaption)
-                return new Point(GetTextOffsetX(), ContentRect.Height / 2 - GetDescriptionSize().Height / 2);
+                return new Point(GetTextOffsetX(), ContentRect.Height / 2 - GetDescriptionSize().Height / 2 + ContentRect.Top);
             Point captionCorner = GetCaptionCorner(g);
             return new Point(GetTextOffsetX(), captionCorner.Y + GetCaptionSize().Height + CaptionToDescriptionDistance);
         }
