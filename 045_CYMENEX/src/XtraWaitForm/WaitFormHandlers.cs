@@ -66,7 +66,7 @@ namespace CYMENEX.XtraWaitForm {
                 QueueSetZOrder(ParentForm);
         }
         void QueueSetZOrder(Form parentForm) {
-            if(parentForm == null || Form == null || !XtraSplashScreen.SplashScreenManager.ActivateParentOnWaitFormClosing)
+            if(parentForm == null || Form == null)
                 return;
             // BeginInvoke needs the parent's handle; without it the update is skipped rather than
             // queued.
