@@ -113,7 +113,7 @@ namespace CYMENEX.XtraLayout
         /// </summary>
         public override BasePropertyGridObjectWrapper Clone()
         {
-            return new SimpleSeparatorItemWrapper();
+            return new TableSimpleSeparatorWrapper();
         }
 
         #endregion
@@ -188,7 +188,7 @@ namespace CYMENEX.XtraLayout
         /// </summary>
         public override BasePropertyGridObjectWrapper Clone()
         {
-            return new SimpleSeparatorItemWrapper();
+            return new FlowSimpleSeparatorWrapper();
         }
 
         #endregion
