@@ -94,7 +94,7 @@ namespace CYMENEX.XtraReports.ParameterPanel
                 editorHost.Controls.Add(value);
                 // Re-applies the minimum to the newly added editor so its own minimum is merged
                 // into EditorMinSize.
-                SetEditorMinSizeValue(Editor.MinimumSize);
+                SetEditorMinSizeValue(EditorMinSize);
                 Arrange();
             }
         }
