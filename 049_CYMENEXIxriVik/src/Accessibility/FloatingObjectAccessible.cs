@@ -84,7 +84,7 @@ namespace CYMENEX.IxriVik.Accessibility {
 				case LayoutType.VFloatingObject:
 					return AccessibleRole.Text;
 				case LayoutType.SmartArt:
-					return AccessibleRole.CheckButton;
+					return AccessibleRole.Graphic;
 				default:
 					return AccessibleRole.StaticText;
 			}
