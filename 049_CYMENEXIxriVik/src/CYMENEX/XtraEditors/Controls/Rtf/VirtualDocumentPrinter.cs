@@ -40,7 +40,7 @@ namespace CYMENEX.XtraEditors.Controls.Rtf {
                 else
                     base.Format(null);
             }
-            base.Export(exporter);
+            Export(exporter);
         }
         /// <summary>
         /// With a floating-object exporter and at least one page, export goes through the first
