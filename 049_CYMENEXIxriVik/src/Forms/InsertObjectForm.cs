@@ -145,7 +145,7 @@ namespace CYMENEX.IxriVik.Forms {
 		void OnCmbObjectTypeTextChanged(object sender, EventArgs e) {
 			OleObjectTypeListBoxItem item = cmbObjectType.EditValue as OleObjectTypeListBoxItem;
 			// Text typed into the combo that matches no list item is used as the ProgId as typed.
-			string progId = item != null ? item.ProgId : ((object)cmbObjectType.EditValue).ToString();
+			string progId = item != null ? item.ProgId : Convert.ToString((object)cmbObjectType.EditValue);
 			Controller.ProgId = progId;
 			btnOk.Enabled = Controller.CanApplyChanges;
 		}
