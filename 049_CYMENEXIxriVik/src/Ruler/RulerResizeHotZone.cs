@@ -30,7 +30,7 @@ namespace CYMENEX.IxriVik.Ruler {
 			// The pixel offset from the first active area's top edge is divided by the zoom to
 			// undo scaling, then converted to model units. For example, 30 px at zoom 1.5 gives 20
 			// layout units. The cast truncates toward zero.
-			int margin = (int)((RulerViewInfo.ActiveAreaCollection[0].Top - p.Y) / ZoomFactor);
+			int margin = (int)((p.Y - RulerViewInfo.ActiveAreaCollection[0].Top) / ZoomFactor);
 			return RulerViewInfo.ToDocumentLayoutUnitConverter.ToModelUnits(margin);
 		}
 		public override RulerHotZone CreateEmptyClone() {
