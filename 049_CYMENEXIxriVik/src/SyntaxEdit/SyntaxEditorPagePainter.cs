@@ -70,8 +70,10 @@ namespace CYMENEX.IxriVik.SyntaxEdit {
             List<CustomTextBox> boxes = new List<CustomTextBox>();
             bool found = false;
             // The search resumes from the token index cached by the previous box rather than from
-            // zero. This assumes boxes are painted in increasing document position, so an earlier
-            // box on a later call is not matched. The last token is never examined.
+            // zero, and restarts from zero when the cached token lies beyond the box start. The
+            // last token is never examined.
+            if (startTokenIndex >= Tokens.Count || (startTokenIndex > 0 && Tokens[startTokenIndex].StartPosition > boxPosition))
+                startTokenIndex = 0;
             for (int i = System.Math.Max(0, startTokenIndex); i < Tokens.Count - 1; i++) {
                 bool isEnd = IsTokenEnd(Tokens[i], boxPosition + text.Length);
                 // If the token covering the box start also reaches its end, the box has one
