@@ -21,11 +21,10 @@ namespace CYMENEX.XtraScheduler.Accessibility {
         }
         public override System.Drawing.Rectangle ClientBounds {
             get {
-                // The null check below only covers a missing view or view info; an empty week list
-                // would make Max throw, so this relies on at least one week per resource being
-                // laid out.
+                // The check below covers a missing view or view info and an empty week list, so
+                // Max is only reached when at least one week for the resource is laid out.
                 MonthSingleWeekViewInfo[] weeks = MonthView?.ViewInfo?.CellContainers.Where(n => resourceId == null || n.Resource.Id == resourceId).OfType<MonthSingleWeekViewInfo>().ToArray();
-                if (weeks == null) {
+                if (weeks == null || weeks.Length == 0) {
                     return System.Drawing.Rectangle.Empty;
                 }
                 int right = weeks.Max(n => n.Bounds.Right);
