@@ -87,8 +87,8 @@ namespace CYMENEX.XtraScheduler.Accessibility {
             var interval = GetMyInterval();
             var resource = GetMyResource();
             // Extends the selection only when the day is not already inside it and it belongs to
-            // the same resource. The resources are compared by reference.
-            if(Scheduler?.Selection == null || interval == null || Scheduler.Selection.Interval.Contains(interval) || Scheduler.Selection.Resource != resource)
+            // the same resource. The resources are compared by id.
+            if(Scheduler?.Selection == null || interval == null || Scheduler.Selection.Interval.Contains(interval) || !object.Equals(Scheduler.Selection.Resource?.Id, resource.Id))
                 return;
             var mergedInterval = Scheduler.Selection.Interval.Merge(interval);
             SetControlSelection(mergedInterval);
@@ -97,7 +97,7 @@ namespace CYMENEX.XtraScheduler.Accessibility {
         void ISelectionItemProvider.RemoveFromSelection() {
             var interval = GetMyInterval();
             var resource = GetMyResource();
-            if(Scheduler?.Selection == null || interval == null || !Scheduler.Selection.Interval.Contains(interval) || Scheduler.Selection.Resource != resource)
+            if(Scheduler?.Selection == null || interval == null || !Scheduler.Selection.Interval.Contains(interval) || !object.Equals(Scheduler.Selection.Resource?.Id, resource.Id))
                 return;
             // Removing an inner day can split the selection in two. Only the longest remaining
             // piece is kept, because a selection holds one interval.
