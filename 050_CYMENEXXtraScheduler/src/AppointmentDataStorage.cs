@@ -739,6 +739,8 @@ namespace CYMENEX.XtraScheduler
 		public void LoadFromXml(string fileName)
 		{
 			Items.ReadXml(fileName);
+			Storage.OnAppointmentsLoaded();
+			Storage.RaiseAppointmentCollectionLoaded();
 		}
 
 		public void SaveToXml(Stream stream)
