@@ -43,6 +43,7 @@ namespace CYMENEX.XtraScheduler {
             CustomFieldMappings.CollectionChanged += OnMappingsChanged;
             this.dummyUpdateHelper = new BatchUpdateHelper(new DummyBatchUpdateHandler());
             this.AppointmentDependencyFactory = new AppointmentDependencyFactory2();
+            this.AutoReload = true;
         }
 		#region Public Properties
 		[Browsable(false)]
