@@ -248,8 +248,8 @@ namespace CYMENEX.XtraScheduler {
 					}
 					break;
 				case ListChangedType.Reset:
-					// A Reset re-binds every label currently in the list, and ProcessNewItem
-					// subscribes to each one again.
+					// A Reset re-binds every label currently in the list; ProcessReset drops each
+					// label's handler before ProcessNewItem subscribes it, so it is attached once.
 					ProcessReset();
 					break;
 			}
@@ -288,6 +288,7 @@ namespace CYMENEX.XtraScheduler {
 		}
 		void ProcessReset() {
 			foreach(AppointmentLabel label in Items) {
+				UnsubscribeEvents(label);
 				ProcessNewItem(label);
 			}
 		}
