@@ -41,7 +41,7 @@ namespace CYMENEX.XtraScheduler.Commands {
 				return;
 			SchedulerControl schedulerControl = (SchedulerControl)Control?.Owner;
 			TabCommandUIState tabCommandUIState = state as TabCommandUIState;
-			if(schedulerControl == null || state == null)
+			if(schedulerControl == null || tabCommandUIState == null)
 				return;
 			schedulerControl.BeginUpdate();
 			try {
