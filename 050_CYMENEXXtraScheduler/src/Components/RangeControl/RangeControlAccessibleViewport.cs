@@ -41,12 +41,11 @@ namespace CYMENEX.XtraScheduler.Components.RangeControl {
 					AddChild(new RangeControlAccessibleThumbnailDataItem(Client, RangeControlAccessibleClient.ViewInfo, i));
 		}
 		/// <summary>
-		/// Hands out the SelectionItemPattern as this object, which implements ISelectionProvider,
-		/// not ISelectionItemProvider.
+		/// Hands out the Selection pattern as this object, which implements ISelectionProvider.
 		/// </summary>
 		protected override object GetPatternProvider(AutomationPattern pattern) {
 			switch (pattern) {
-				case AutomationPattern.SelectionItemPattern:
+				case AutomationPattern.Selection:
 					return this;
 				default:
 					return base.GetPatternProvider(pattern);
