@@ -195,10 +195,10 @@ namespace CYMENEX.XtraScheduler.Drawing
                     ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
                 try
                 {
-                    MaskStatus(statusBitmapData, maskBitmapData, targetNearSourceBounds, maskNearSourceBounds,  maskOffset);
-                    MaskStatus(statusBitmapData, maskBitmapData, targetFarSourceBounds, maskFarSourceBounds, maskOffset);
+                    MaskStatus(statusBitmapData, maskBitmapData, targetNearActualBounds, maskNearActualBounds,  maskOffset);
+                    MaskStatus(statusBitmapData, maskBitmapData, targetFarActualBounds, maskFarActualBounds, maskOffset);
                     // Borders are cleared after both regions, and this also uses the same offset.
-                    MaskBorders(statusBitmapData, targetNearSourceBounds, targetFarSourceBounds, maskOffset);
+                    MaskBorders(statusBitmapData, targetNearActualBounds, targetFarActualBounds, maskOffset);
                 }
                 finally
                 {
