@@ -86,8 +86,8 @@ namespace CYMENEX.XtraScheduler.Drawing{
 			Point[] triangle;
 			// The first two points are always the diagonal. Line 98 strokes that edge in the
 			// border colour.
-			if (alignment == ViewInfoItemAlignment.TopLeft || alignment == ViewInfoItemAlignment.BottomLeft) {
-				triangle = new Point[] { p3, p2, p1 };
+			if (alignment == ViewInfoItemAlignment.TopLeft || alignment == ViewInfoItemAlignment.BottomRight) {
+				triangle = new Point[] { p3, p2, alignment == ViewInfoItemAlignment.TopLeft ? p1 : p4 };
 			}
 			else {
 				Point p = alignment == ViewInfoItemAlignment.TopRight ? p2 : p3;
