@@ -76,8 +76,8 @@ namespace CYMENEX.XtraScheduler.Drawing {
 						paint.DrawBitmapInternal(d2dBitmap, bitmapSize, cachedImagePair.Key, new Rectangle(Point.Empty, bitmapSize), colorMatrix, InterpolationMode.Default);
 						ReleaseDirectXBitmap(d2dBitmap);
 					}
-					else if(colorMatrix == null) cache.DrawImage(image, item.Bounds, 0, 0, image.Width, image.Height, GraphicsUnit.Pixel);
-					else cache.DrawImage(image, item.Bounds, 0f, 0f, (float)image.Width, (float)image.Height, colorMatrix);
+					else if(colorMatrix == null) cache.DrawImage(image, cachedImagePair.Key, 0, 0, image.Width, image.Height, GraphicsUnit.Pixel);
+					else cache.DrawImage(image, cachedImagePair.Key, 0f, 0f, (float)image.Width, (float)image.Height, colorMatrix);
 				}
 			else
 				base.Draw(cache, item);
@@ -117,7 +117,7 @@ namespace CYMENEX.XtraScheduler.Drawing {
 			if (imageSize.Height > 16384) {
 				for(int y = bounds.Y; y < bounds.Bottom; ) {
 					Rectangle imageBounds = new Rectangle(bounds.X, y, imageSize.Width, Math.Min(bounds.Bottom - y, 16384));
-					cachedBitmaps.Add(imageBounds, cachedBitmap.Clone(new Rectangle(0, 0, imageBounds.Width, imageBounds.Height), cachedBitmap.PixelFormat));
+					cachedBitmaps.Add(imageBounds, cachedBitmap.Clone(new Rectangle(0, y - bounds.Y, imageBounds.Width, imageBounds.Height), cachedBitmap.PixelFormat));
 					y += imageBounds.Height;
 				}
 				cachedBitmap.Dispose();
