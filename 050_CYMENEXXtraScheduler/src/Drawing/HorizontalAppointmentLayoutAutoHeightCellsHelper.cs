@@ -39,9 +39,9 @@ namespace CYMENEX.XtraScheduler.Drawing {
                 // The null argument passes no per-cell height array to SnapToCells.
                 LayoutCalculator.SnapToCells(appointmentViewInfos, cellsInfo, result, (int[])null);
                 finalResult.Merge(result);
-                // finalResult accumulates across loop passes, so on later passes bars from earlier
-                // groups are added to this container as well.
-                cellsInfo.ScrollContainer.AppointmentViewInfos.AddRange(finalResult.AppointmentViewInfos);
+                // finalResult accumulates across loop passes, so only this group's bars from result
+                // are added to this container.
+                cellsInfo.ScrollContainer.AppointmentViewInfos.AddRange(result.AppointmentViewInfos);
                 cellsInfo.ScrollContainer.MoreButtons.Set(new Native.TimeIntervalWrapper(cellsInfo.Interval), cellsInfo.MoreButtons);
             }
             return finalResult;
