@@ -96,7 +96,7 @@ namespace CYMENEX.XtraScheduler.Drawing.Internal {
 			var viewPort = viewInfo.CalculateResourceScrollAreaBounds();
 			// Bounds are shifted by the paint offset so they can be matched against unscrolled
 			// container bounds.
-			var globalBounds = bounds.WithOffset(0, CalculatePaintOffset());
+			var globalBounds = bounds.WithOffset(CalculatePaintOffset(), 0);
 			if (viewPort.Left < bounds.Left && bounds.Right < viewPort.Right)
 				return false;
 			var container = viewInfo.CellContainers.FirstOrDefault(x => x.Bounds.Contains(globalBounds.Location));
@@ -198,7 +198,7 @@ namespace CYMENEX.XtraScheduler.Drawing.Internal {
 					totalLength += GetActualContainerWidth(0);
 			   // Pins to the right end when the pixel offset would show empty space past the last
 			   // column.
-			   if (lastOffset + GetViewPortWidth() > totalLength || LargeChange + ResourceScrollOffset == LogicalDefaultItemWidth)
+			   if (lastOffset + GetViewPortWidth() > totalLength || LargeChange + ResourceScrollOffset == LogicalDefaultItemWidth * GetTotalItemCount())
 				lastOffset = totalLength - GetViewPortWidth();
 			}
 			if (!View.Control.IsRightToLeft)
