@@ -15,6 +15,8 @@ namespace CYMENEX.XtraScheduler.Drawing {
             CalculatePreliminaryContentWidth(PreliminaryResult);
             // Calls that lock the same template client are serialized while it measures through
             // the wrapped cache.
+            if (Header.HtmlElement == null)
+                return;
             lock (Header.HtmlElement.Client) {
                 ResourceHeader resourceHeader = Header as ResourceHeader;
                 SchedulerHeaderPainter schedulerHeaderPainter = PreliminaryResult?.Painter;
