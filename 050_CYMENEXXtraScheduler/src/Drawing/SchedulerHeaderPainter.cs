@@ -445,7 +445,7 @@ namespace CYMENEX.XtraScheduler.Drawing {
 		protected override void DrawLeftBorder(CYMENEX.Utils.Drawing.GraphicsCache cache, BorderObjectViewInfo viewInfo) {
 			SkinBorder border = GetHeaderBorder(viewInfo);
 			if (border != null)
-				DrawBorderCore(cache, border.Left, viewInfo.TopBorderBounds);
+				DrawBorderCore(cache, border.Left, viewInfo.LeftBorderBounds);
 		}
 		protected override void DrawTopBorder(CYMENEX.Utils.Drawing.GraphicsCache cache, BorderObjectViewInfo viewInfo) {
 			SkinBorder border = GetHeaderBorder(viewInfo);
@@ -455,7 +455,7 @@ namespace CYMENEX.XtraScheduler.Drawing {
 		protected override void DrawRightBorder(CYMENEX.Utils.Drawing.GraphicsCache cache, BorderObjectViewInfo viewInfo) {
 			SkinBorder border = GetHeaderBorder(viewInfo);
 			if (border != null)
-				DrawBorderCore(cache, border.Right, viewInfo.TopBorderBounds);
+				DrawBorderCore(cache, border.Right, viewInfo.RightBorderBounds);
 		}
 		protected override void DrawBottomBorder(CYMENEX.Utils.Drawing.GraphicsCache cache, BorderObjectViewInfo viewInfo) {
 		}
