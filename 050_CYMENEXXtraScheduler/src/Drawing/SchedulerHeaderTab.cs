@@ -190,7 +190,7 @@ namespace CYMENEX.XtraScheduler.Drawing {
 				// The text width is capped by the space left after the buttons, adjusted for the
 				// close-button offset and gap.
 				TabPreliminaryResult.TextSize = new Size(Math.Min(availableOutputTextWidth + buttonHorzOffset, idealTextSize.Width - buttonHorzOffset + buttonTextInterval), requiredContentHeight);
-				TabPreliminaryResult.Size = new Size(Header.Bounds.Width + buttonsMinSize.Width, Math.Max(buttonsMinSize.Height, minimalHeaderHeight));
+				TabPreliminaryResult.Size = new Size(Header.Bounds.Width, Math.Max(buttonsMinSize.Height, minimalHeaderHeight));
 			} else {
 				// A fixed height sets the header height directly and the text gets whatever
 				// content height remains.
