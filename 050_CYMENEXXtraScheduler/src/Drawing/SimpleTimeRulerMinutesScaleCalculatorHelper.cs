@@ -58,7 +58,7 @@ namespace CYMENEX.XtraScheduler.Drawing {
 			maxWidth = Math.Max(maxWidth, CalcMaxDateStringWidth(appearance, new DateTime(1, 1, 1, 0, 59, 0), formatInfo));
 			maxWidth = Math.Max(maxWidth, CalcMaxDateStringWidth(appearance, new DateTime(1, 1, 1, 12, 59, 0), formatInfo));
 
-			return maxWidth + Painter.HourCellPadding?.Width ?? 0;
+			return maxWidth + (Painter.HourCellPadding?.Width ?? 0);
 		}
 
 		#endregion
