@@ -50,13 +50,12 @@ namespace CYMENEX.XtraScheduler.Drawing {
 					cutContentRect = RectUtils.CutFromTop(availableBounds, requiredHeight);
 					break;
 				case ViewInfoItemAlignment.Right:
-					// Only Right moves the item off the area's top-left corner, placing its right
-					// edge on the area's right edge.
+					// Right places the item's right edge on the area's right edge.
 					itemLocation = new Point(availableBounds.Right - contentWidth, availableBounds.Y);
 					cutContentRect = RectUtils.CutFromRight(availableBounds, requiredWidth);
 					break;
 				case ViewInfoItemAlignment.Bottom:
-					itemLocation = availableBounds.Location;
+					itemLocation = new Point(availableBounds.X, availableBounds.Bottom - contentHeight);
 					cutContentRect = RectUtils.CutFromBottom(availableBounds, requiredHeight);
 					break;
 				case ViewInfoItemAlignment.Left:
