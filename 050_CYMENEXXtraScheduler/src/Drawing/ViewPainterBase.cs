@@ -54,11 +54,10 @@ namespace CYMENEX.XtraScheduler.Drawing {
             int width = bitmapSize.Width;
             int height = bitmapSize.Height;
 
-            // Only exactly int.MaxValue or int.MinValue becomes 1. Zero and other non-positive
-            // sizes reach the Bitmap constructor unchanged, and it throws ArgumentException for
-            // them.
-            width = width == int.MaxValue ? 1 : (width == int.MinValue ? 1 : width);
-            height = height == int.MaxValue ? 1 : (height == int.MinValue ? 1 : height);
+            // int.MaxValue and any non-positive size become 1, so the Bitmap constructor always
+            // receives a usable size.
+            width = width == int.MaxValue ? 1 : (width <= 0 ? 1 : width);
+            height = height == int.MaxValue ? 1 : (height <= 0 ? 1 : height);
 
             Bitmap bitmap = new Bitmap(width, height, PixelFormat.Format32bppArgb);
             using (Graphics gr = Graphics.FromImage(bitmap))
