@@ -66,9 +66,9 @@ namespace CYMENEX.XtraScheduler.Drawing {
 				weekBounds = RectUtils.CutFromRight(bounds, columnWidth);
 			else
 				weekBounds = RectUtils.CutFromLeft(bounds, columnWidth);
-			// The week header area is a square of columnWidth taken from the top of the remaining
-			// area on the side opposite the month column.
-			weekBounds = RectUtils.GetTopSideRect(weekBounds, columnWidth);
+			// The week header area is a strip of the measured week header height taken from the top
+			// of the remaining area on the side opposite the month column.
+			weekBounds = RectUtils.GetTopSideRect(weekBounds, weekHeaderHeight);
 			// The week header height can change once captions are fitted, so the month column is
 			// cut again from the final height and laid out a second time.
 			weekHeaderHeight = CalculateWeekHeadersBounds(weekBounds, false);
