@@ -21,7 +21,7 @@ namespace CYMENEX.XtraScheduler.Drawing {
 				Exceptions.ThrowArgumentException("lookAndFeel", lookAndFeel);
 			this.lookAndFeel = lookAndFeel;
 		}
-		public YearViewPainterSkin(bool isRightToLeft) : base(isRightToLeft) {
+		public YearViewPainterSkin(bool isRightToLeft) : this(isRightToLeft, UserLookAndFeel.Default) {
 		}
 		/// <summary>
 		/// The today-highlight border is drawn by the single-month painter's cell painter, so it
