@@ -73,7 +73,7 @@ namespace CYMENEX.XtraScheduler.Internal {
             dateColumn.FieldName = DateFieldName;
             // The date column becomes a group column further down, so it is shown as group rows
             // rather than a cell.
-            dateColumn.VisibleIndex = 0;
+            dateColumn.VisibleIndex = DateColumnVisibleIndex;
             GridColumn resourceColumn = new GridColumn() { Caption = ResourceColumnCaption, FieldName = ResourceFieldName, VisibleIndex = 2 };
             resourceColumn.OptionsColumn.FixedWidth = true;
 
