@@ -21,6 +21,7 @@ namespace CYMENEX.XtraScheduler.Internal {
 		readonly AppointmentContentLayoutCalculator contentCalculator;
 		internal int calculatedViewInfosCount = 0;
 		int intermediateViewInfosToCalculateCount = 0;
+		int finalStepClaimed = 0;
 		readonly int appointmentViewInfoHeight = 0;
 		protected abstract AppointmentViewInfoCollection CalculateFinalLayoutForCellInfo(AppointmentLayoutInfoCollection intermediateViewInfos, SchedulerViewCellContainer cellContainer);
 		internal abstract MoreButtonCollection CreateMoreButtons(AppointmentViewInfoCollection appointmentViewInfos, AppointmentLayoutInfoCollection intermediateViewInfos, SchedulerViewCellContainer cellContainer);
@@ -79,6 +80,7 @@ namespace CYMENEX.XtraScheduler.Internal {
 				// The counter is reset after BeforeFinalLayoutCalculation, so an override cannot
 				// leave it at a stale value.
 				calculatedViewInfosCount = 0;
+				finalStepClaimed = 0;
 				if (ViewInfo.UseAsyncMode != SchedulerAsyncMode.SingleThread) {
 					// Only fully asynchronous mode lets the last worker call
 					// AfterFinalLayoutCalculation. In synchronous multi-thread mode it runs here,
@@ -145,7 +147,7 @@ namespace CYMENEX.XtraScheduler.Internal {
 						CalculateLayoutCore(intermediateViewInfos, cellContainer);
 						// Only the worker that sees the final count applies selection, and the
 						// whole pass is skipped if it was cancelled.
-						if (calculatedViewInfosCount == intermediateViewInfosToCalculateCount && !ViewInfo.CancellationToken.IsCancellationRequested) {
+						if (calculatedViewInfosCount == intermediateViewInfosToCalculateCount && !ViewInfo.CancellationToken.IsCancellationRequested && Interlocked.CompareExchange(ref finalStepClaimed, 1, 0) == 0) {
 							containers.ForEach(x => ViewInfo.ApplySelection(x));
 							if (callAfterFinalLayoutCalculation)
 								AfterFinalLayoutCalculation();
