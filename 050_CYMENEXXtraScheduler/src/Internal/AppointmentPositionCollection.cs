@@ -151,7 +151,7 @@ namespace CYMENEX.XtraScheduler.Internal
 				busyPositionCollection[index - 1].End = busyPosition.End;
 			else
 				busyPositionCollection.Insert(index, busyPosition);
-			busyPositionCollection.MaxPosition = busyPosition.End;
+			busyPositionCollection.MaxPosition = Math.Max(busyPositionCollection.MaxPosition, busyPosition.End);
 			if(busyPosition.End > MaxPosition)
 				maxPosition = busyPosition.End;
 		}
