@@ -303,7 +303,7 @@ namespace CYMENEX.XtraScheduler.Internal
                 {
                     // When the all-day area is hidden, long appointments are kept in the time
                     // cells instead of being dropped.
-                    if(!view.ShowAllDayArea || !apt.LongerThanADay)
+                    if(!IsAllDayAreaAvailable || !apt.LongerThanADay)
                     {
                         result.Add(apt);
                     }
