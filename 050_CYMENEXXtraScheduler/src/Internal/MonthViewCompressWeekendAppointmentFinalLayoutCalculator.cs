@@ -70,10 +70,10 @@ namespace CYMENEX.XtraScheduler.Internal {
 				}
 				AppointmentViewInfo appViewInfo = CreateAppointmentViewInfo(truncatedLayoutInfo, cellContainerLayoutInfo);
 				result.Add(appViewInfo);
-				// The original layoutInfo is stored, so the hide pass sees the full span, not the
-				// shortened one.
+				// The shortened layoutInfo is stored, so the hide pass sees the span that is
+				// actually shown.
 				if((truncatedLayoutInfo.Position > cellMaxAppointmentIndexForShowMoreButton || appointmentCanBeOverlappedByShowMoreButton) && mayHideByMoreButtonAppointments != null)
-					mayHideByMoreButtonAppointments.Add(new AppointmentViewInfoLayoutInfoPair(appViewInfo, layoutInfo));
+					mayHideByMoreButtonAppointments.Add(new AppointmentViewInfoLayoutInfoPair(appViewInfo, truncatedLayoutInfo));
 			}
 			if(ViewInfo.CancellationToken.IsCancellationRequested) {
 				result.ForEach(x => x.Dispose());
