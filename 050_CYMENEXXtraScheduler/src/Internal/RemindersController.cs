@@ -131,10 +131,10 @@ namespace CYMENEX.XtraScheduler.Internal {
 			if(appointment.Type == AppointmentType.Occurrence || appointment.Type == AppointmentType.DeletedOccurrence)
 				return;
 			foreach(Reminder reminder in appointment.Reminders) {
-				// One cancelled reminder stops the rest of this appointment's reminders and the
-				// triggered-list cleanup below.
+				// A cancelled reminder is skipped; the rest of this appointment's reminders and the
+				// triggered-list cleanup below still run.
 				if(!RiseFilterReminder(reminder))
-					return;
+					continue;
 				Reminders.Add(reminder);
 			}
 			// DeletedOccurrence has already returned above, so only ChangedOccurrence reaches this
@@ -215,9 +215,10 @@ namespace CYMENEX.XtraScheduler.Internal {
 		}
 		bool RiseFilterReminder(Reminder reminder) {
 			ReminderCancelEventArgs eventArgs = new ReminderCancelEventArgs(reminder);
-			// Raised without a null check, so a FilterReminder handler must be attached before
-			// appointments are added.
-			FilterReminder(this, eventArgs);
+			// Raised only when a FilterReminder handler is attached; otherwise the reminder is
+			// kept.
+			if(FilterReminder != null)
+				FilterReminder(this, eventArgs);
 			return !eventArgs.Cancel;
 		}
 		void ITimerTickHandler.OnTimerTick(object sender, EventArgs e) {
