@@ -101,6 +101,7 @@ namespace CYMENEX.XtraScheduler.Native {
 			SkinElement value;
 			if (!brushTable.TryGetValue(skinElementName, out value)) {
 				value = SchedulerSkinManager.GetOrLoadSkinValue(lookAndFeel, skinElementName, skin => skin[skinElementName]);
+				value = SkinElementColorer.PaintElementWithColorMatrix(value, new System.Drawing.Imaging.ColorMatrix());
 				Image backImage = value.Info.GetActualImage();
 				// The skin image is cloned so that drawing does not alter it. With no image, a
 				// bitmap the size of the bounds is created.
