@@ -22,8 +22,8 @@ namespace CYMENEX.XtraScheduler.Native {
 			if (count == 0)
 				return Rectangle.Empty;
 			Rectangle firstRectBounds = activeCells[0].Bounds;
-			// Covers exactly the first active cell.
-			return Rectangle.FromLTRB(firstRectBounds.Left, firstRectBounds.Top, firstRectBounds.Right, firstRectBounds.Bottom);
+			// Covers the first active cell and everything to the left of it.
+			return Rectangle.FromLTRB(int.MinValue / 2, firstRectBounds.Top, firstRectBounds.Right, firstRectBounds.Bottom);
 		}
 		protected override Rectangle AdjustHotZoneBounds(Rectangle bounds, Point mousePosition) {
 			// Locks scrolling while the pointer is at or left of the zone's right edge, and
