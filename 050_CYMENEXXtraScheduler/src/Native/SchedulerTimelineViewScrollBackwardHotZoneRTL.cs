@@ -19,6 +19,8 @@ namespace CYMENEX.XtraScheduler.Native {
             return Rectangle.FromLTRB(-536870912, lastCellBounds.Top, lastCellBounds.Right, lastCellBounds.Bottom);
         }
         public override void PerformAutoScroll() {
+            if (!CanScroll)
+                return;
             // In the mirrored timeline, the backward zone scrolls time forward.
             MouseHandler.ScrollForward(new PortableMouseEventArgs(PortableMouseButtons.None, 0, 0, 0, 0));
         }
