@@ -49,9 +49,9 @@ namespace CYMENEX.XtraScheduler {
 			set {
 				if (SelectedResource == value)
 					return;
-				// Only a member of Resources can be selected; other values are ignored and raise
-				// no event.
-				if (!Resources.Contains(value))
+				// Only a member of Resources can be selected, or null once Resources is empty;
+				// other values are ignored and raise no event.
+				if (!Resources.Contains(value) && (value != null || Resources.Count > 0))
 					return;
 				active = value;				
 				RaisePropertyChanged("SelectedResource");
