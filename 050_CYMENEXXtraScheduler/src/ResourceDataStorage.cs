@@ -666,12 +666,14 @@ namespace CYMENEX.XtraScheduler {
 				SourceObjectManager.CollectionChangedLocker.Lock((sourceObject) => { SourceObjectManager.RemoveFromSource(sourceObject); }, res.RowHandle, NotifyCollectionChangedAction.Remove);				
 		}
 		/// <summary>
-		/// After a reset, every current item is processed again as new. Items that were already
-		/// subscribed get their handlers attached again.
+		/// After a reset, every current item is processed again as new. Handlers are detached
+		/// first, so each item is subscribed once.
 		/// </summary>
 		void ProcessReset() {
-			foreach (ResourceItem res in Items) 
+			foreach (ResourceItem res in Items) {
+				UnsubscribeEvents(res);
 				ProcessNewItem(res);
+			}
 		}
 		#endregion
 		#region Subscibe/Unsubscribe
