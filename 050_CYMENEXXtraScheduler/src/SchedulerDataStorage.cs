@@ -1447,6 +1447,7 @@ namespace CYMENEX.XtraScheduler {
         protected internal virtual bool RaiseFetchAppointments(TimeInterval interval) {
             if (enterCount == 0) {
                 enterCount++;
+                try {
                 if (FetchAppointments != null) {
                     // Handlers run under changeResourceNotificationLocker. Resources inserted or
                     // changed by a handler still raise ResourcesInserted/ResourcesChanged, but
@@ -1457,7 +1458,10 @@ namespace CYMENEX.XtraScheduler {
                         FetchAppointments(this, new FetchAppointmentsEventArgs(ti));
                     }), interval);
                 }
-                enterCount--;
+                }
+                finally {
+                    enterCount--;
+                }
                 return true;
             }
             return false;
