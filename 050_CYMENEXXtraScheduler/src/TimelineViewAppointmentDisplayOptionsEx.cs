@@ -175,6 +175,10 @@ namespace CYMENEX.XtraScheduler
 			this.AppointmentInterspacing = -1;
 			this.AppointmentMinHeight = 0;
 			this.AppointmentMaxHeight = 0;
+			this.AllowHtmlText = false;
+			this.StretchAppointments = false;
+			this.StretchAppointmentsMode = StretchAppointmentsMode.GrowOnly;
+			this.ShowAppointmentStatusVertically = true;
 		}
 		/// <summary>
 		/// BeginUpdate/EndUpdate group the property changes of the copy, and the finally block runs
@@ -187,13 +191,17 @@ namespace CYMENEX.XtraScheduler
 			{
 				base.Assign(options);
 				// A source of another options type copies only the base settings. AllowHtmlText,
-				// stretching and status orientation are not copied here.
+				// stretching and status orientation are copied only from a source of this type.
 				TimelineViewAppointmentDisplayOptionsEx from = options as TimelineViewAppointmentDisplayOptionsEx;
 				if (from != null)
 				{
 					this.AutoAdjustForeColor = from.AutoAdjustForeColor;
 					this.AppointmentMinHeight = from.AppointmentMinHeight;
 					this.AppointmentMaxHeight = from.AppointmentMaxHeight;
+					this.AllowHtmlText = from.AllowHtmlText;
+					this.StretchAppointments = from.StretchAppointments;
+					this.StretchAppointmentsMode = from.StretchAppointmentsMode;
+					this.ShowAppointmentStatusVertically = from.ShowAppointmentStatusVertically;
 				}
 			}
 			finally
