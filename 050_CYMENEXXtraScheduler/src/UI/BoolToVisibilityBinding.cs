@@ -12,11 +12,11 @@ namespace CYMENEX.XtraScheduler.UI {
             Binding result = new Binding(boolToVisibilityBinding.PropertyName, boolToVisibilityBinding.DataSource, boolToVisibilityBinding.DataMember);
             if (boolToVisibilityBinding.Invert) {
                 result.Format += ConvertWithInvert;
-                result.Parse += ConvertWithInvert;
+                result.Parse += ParseVisibilityWithInvert;
             }
             else {
                 result.Format += Convert;
-                result.Parse += Convert;
+                result.Parse += ParseVisibility;
             }
             return result;
         }
@@ -30,6 +30,16 @@ namespace CYMENEX.XtraScheduler.UI {
         private static void ConvertWithInvert(object sender, ConvertEventArgs e) {
             // Inverted, so true gives Never and false gives Always.
             e.Value = BoolToVisibilityConverter.Convert(!(bool) (e.Value));
+        }
+
+        private static void ParseVisibility(object sender, ConvertEventArgs e) {
+            // Maps the control's visibility back to a bool; Always gives true.
+            e.Value = (BarItemVisibility) (e.Value) == BarItemVisibility.Always;
+        }
+
+        private static void ParseVisibilityWithInvert(object sender, ConvertEventArgs e) {
+            // Inverted, so Always gives false and any other visibility gives true.
+            e.Value = (BarItemVisibility) (e.Value) != BarItemVisibility.Always;
         }
 
         public BoolToVisibilityBinding(string propertyName, object dataSource, string dataMember, bool invert) {
