@@ -58,10 +58,12 @@ namespace CYMENEX.XtraScheduler.Internal {
         /// </summary>
         public void Clear() {
             if (cache != null)
-                cache.Clear();
+                lock (cache)
+                    cache.Clear();
         }
         public void RemoveOccurrences(object recurrenceInfoId) {
-            Cache.Remove(recurrenceInfoId);
+            lock (Cache)
+                Cache.Remove(recurrenceInfoId);
         }
         void RemoveOccurrenceCore(Appointment occurrence, object recurrenceInfoId, int occurrenceIndex) {
             if (recurrenceInfoId == null)
