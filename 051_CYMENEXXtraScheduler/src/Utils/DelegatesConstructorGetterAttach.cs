@@ -54,9 +54,8 @@ namespace CYMENEX.XtraScheduler.Utils {
 			if(ctor == null)
 				throw new ArgumentException();
 			ParameterExpression p = Expression.Parameter(typeof(object), "p");
-			// The object parameter is cast to the runtime type of the argument given when
-			// compiling.
-			Expression conversion = Expression.Convert(p, arg.GetType());
+			// The object parameter is cast to the parameter type of the matched constructor.
+			Expression conversion = Expression.Convert(p, ctor.GetParameters()[0].ParameterType);
 			var newExpr = Expression.New(ctor, conversion);
 			return Expression.Lambda<Func<object, object>>(newExpr, p).Compile();
 		}
