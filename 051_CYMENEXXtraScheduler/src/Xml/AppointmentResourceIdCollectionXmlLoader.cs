@@ -27,8 +27,9 @@ namespace CYMENEX.XtraScheduler.Xml {
 		}
 		#region AddObjectToCollection
 		protected override void AddObjectToCollection(Object obj) {
-			// Ids are added as loaded, including null from an unresolved type.
-			resourceIds.Add(obj);
+			// Ids are added as loaded, skipping null from an unresolved type.
+			if (obj != null)
+				resourceIds.Add(obj);
 		}
 		#endregion
 		#region ClearCollectionObjects
