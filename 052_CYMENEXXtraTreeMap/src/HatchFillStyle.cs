@@ -28,13 +28,13 @@ namespace CYMENEX.XtraTreeMap {
 		Editor("CYMENEX.XtraTreeMap.Design.HatchStyleTypeEditor,CYMENEX.XtraTreeMap.Design, Culture=neutral", "System.Drawing.Design.UITypeEditor, System.Drawing, Version=4.0.0.0, Culture=neutral"),
 		]
 		public HatchStyle HatchStyle {
-			get { return hatchStyle; }
+			get { return (HatchStyle)hatchStyle; }
 			set {
 				// Skips the change notification when the value is unchanged, so repeated sets do
 				// not trigger redraws.
 				if(value == HatchStyle)
 					return;
-				hatchStyle = value;
+				hatchStyle = (DXHatchStyle)value;
 				RaisePropertyChanged("HatchStyle");
 			}
 		}
@@ -83,7 +83,7 @@ namespace CYMENEX.XtraTreeMap {
 			if(style == null)
 				return;
 			color2 = style.Color2;
-			hatchStyle = style.HatchStyle;
+			hatchStyle = style.hatchStyle;
 		}
 		protected internal override void Render(IRenderer renderer, Rectangle bounds, Color color) {
 			renderer.FillRectangle(bounds, ActualHatchStyle, color, color2);
