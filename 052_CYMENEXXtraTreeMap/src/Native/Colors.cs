@@ -316,9 +316,9 @@ namespace CYMENEX.XtraTreeMap.Native {
         }
 
         protected override Color GetItemColorCore(IHierarchicalItem item, IItemGroupInfo group) {
-            // When VaryColorInGroup is true the palette index comes from the group; otherwise it
-            // comes from the item's position.
-            int index = VaryColorInGroup ? group.GroupIndex : group.ItemIndex;
+            // When VaryColorInGroup is true the palette index comes from the item's position;
+            // otherwise it comes from the group.
+            int index = VaryColorInGroup ? group.ItemIndex : group.GroupIndex;
             // A value provider's value is cut to an int and used directly as the palette index.
             return ValueProvider == null ? ActualPalette.GetColor(index) : ActualPalette.GetColor((int)ValueProvider.GetValue(item, index));
         }
@@ -408,8 +408,10 @@ namespace CYMENEX.XtraTreeMap.Native {
         }
 
         protected override Color GetItemColorCore(IHierarchicalItem item, IItemGroupInfo group) {
-            // Colour lookup uses the raw RangeStops, while the legend uses the sorted copy.
-            return ColorizerCalculator.GetItemColor(ValueProvider != null ? ValueProvider.GetValue(item, group.ItemIndex) : item.Value, RangeStops, ActualPalette);
+            // Colour lookup uses the same sorted stops as the legend.
+            DoubleCollection stops = new DoubleCollection();
+            stops.AddRange(SortedRangeStops);
+            return ColorizerCalculator.GetItemColor(ValueProvider != null ? ValueProvider.GetValue(item, group.ItemIndex) : item.Value, stops, ActualPalette);
         }
         protected override PatternDataProvider CreateDataProvider(PatternConstants patternConstant) {
             return new ValueRangeLegendItemDataProvider(patternConstant);
