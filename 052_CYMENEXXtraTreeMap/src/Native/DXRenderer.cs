@@ -114,7 +114,7 @@ namespace CYMENEX.XtraTreeMap.Native {
             InitTextImageGraphics(context);
             // The angle is folded into 0..360. Angles between 90 and 270 are turned by a further
             // 180 so the text is never upside down: 120 becomes 300.
-            angle = Math.Abs(angle % 360);
+            angle = (angle % 360 + 360) % 360;
             if (angle > 90.0f && angle < 270.0f)
                 angle += 180.0f;
             // Each line is added separately and shifted down by the font height before the whole
