@@ -34,7 +34,7 @@ namespace CYMENEX.XtraTreeMap.Native {
         protected void ChangeAdapterOwner(IOwnedElement ownedElement, HierarchicalElement owner) {
             if (ownedElement != null)
                 ownedElement.Owner = owner;
-            else
+            else if (Items != null)
                 SetOwnerForItems(owner);
         }
     }
