@@ -111,6 +111,7 @@ namespace CYMENEX.XtraTreeMap.Native {
         public void Assign(FlatDataAdapterBehavior<T> behavior) {
             // Each setter that changes a value reloads the data, and so does each change to the
             // group list, so Assign can reload several times. DataSource is not copied.
+            this.ColorDataMember = behavior.ColorDataMember;
             this.DataMember = behavior.DataMember;
             this.ValueDataMember = behavior.ValueDataMember;
             this.LabelDataMember = behavior.LabelDataMember;
