@@ -19,8 +19,8 @@ namespace CYMENEX.XtraTreeMap.Native {
         }
         readonly List<GroupInfo> groupInfos = new List<GroupInfo>();
         /// <summary>
-        /// Per-depth lists of group values; index is the nesting level, used to place unordered
-        /// path values by depth.
+        /// Per-depth lists of group values; index is the nesting level, used to drop path values
+        /// that belong to no group.
         /// </summary>
         readonly List<List<object>> groupValues = new List<List<object>>();
         public GroupInfoManager(ISupportSelectionContainer container) {
@@ -78,18 +78,27 @@ namespace CYMENEX.XtraTreeMap.Native {
             return null; 
         }
         /// <summary>
-        /// Orders the path values by depth and drops values found at no level. Two values at the
-        /// same level make SortedList.Add throw.
+        /// Orders the path values along a chain of groups from the root that uses them all and
+        /// drops values found at no level. When no such chain exists the values are returned as
+        /// they are, so the lookup fails.
         /// </summary>
         IEnumerable VerifyAndSortByGroupLevel(IList<object> groupValues) {
-            SortedList<int, object> levelsByValues = new SortedList<int, object>();
-            foreach (object groupValue in groupValues) {
-                int level = GetGroupLevel(groupValue);
-                if (level >= 0) {
-                    levelsByValues.Add(level, groupValue);
+            List<object> remaining = groupValues.Where(v => GetGroupLevel(v) >= 0).ToList();
+            return OrderByGroups(groupInfos, remaining) ?? remaining;
+        }
+        List<object> OrderByGroups(IEnumerable<GroupInfo> infos, List<object> remaining) {
+            if (remaining.Count == 0)
+                return new List<object>();
+            foreach (GroupInfo info in infos.Where(g => remaining.Contains(g.GroupValue))) {
+                List<object> rest = new List<object>(remaining);
+                rest.Remove(info.GroupValue);
+                List<object> ordered = OrderByGroups(info.ChildGroups, rest);
+                if (ordered != null) {
+                    ordered.Insert(0, info.GroupValue);
+                    return ordered;
                 }
             }
-            return levelsByValues.Values;
+            return null;
         }
         int GetGroupLevel(object groupValue) {
             for (int i = 0; i < groupValues.Count; i++) {
