@@ -414,8 +414,8 @@ namespace CYMENEX.XtraTreeMap.Native {
             clientSize = size;
         }
         /// <summary>
-        /// Only these settings are copied from the source; titles are not copied, while legends
-        /// are.
+        /// Only these settings are copied from the source; titles and legends are copied as
+        /// well.
         /// </summary>
         protected override void AssignCore(HierarchicalElement obj) {
             base.AssignCore(obj);
@@ -429,6 +429,7 @@ namespace CYMENEX.XtraTreeMap.Native {
                 LeafTextPattern = source.LeafTextPattern;
                 this.backColor = source.backColor;
                 this.padding = source.padding;
+                this.Titles.Assign(source.Titles);
                 this.Legends.Assign(source.Legends);
             }
         }
