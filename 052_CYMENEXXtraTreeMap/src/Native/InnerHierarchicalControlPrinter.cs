@@ -150,8 +150,8 @@ namespace CYMENEX.XtraTreeMap.Native
             if (DeviceIndependentPixel.HasValue)
                 this.graphics.DeviceIndependentPixel = DeviceIndependentPixel.Value;
             Size bounds = CalculatePrintBounds(TreeMap.ClientSize, treeMap.PrintOptions.SizeMode);
-            // The area is skipped only when both sides are zero.
-            if (bounds.Width == 0 && bounds.Height == 0)
+            // The area is skipped when either side is zero.
+            if (bounds.Width == 0 || bounds.Height == 0)
                 return;
             // Metafile output keeps the drawing as vectors, and every other format rasterizes it
             // at the computed print size.
