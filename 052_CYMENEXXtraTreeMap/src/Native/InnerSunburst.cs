@@ -234,11 +234,12 @@ namespace CYMENEX.XtraTreeMap.Native {
             if (sunburst != null) {
                 AssignDataAdapter(sunburst);
                 AssignColorizer(sunburst);
-                // The highlightMode set below does not rebuild the interaction controller, unlike
+                // The interaction controller is rebuilt after highlightMode is set below, as in
                 // the HighlightMode setter.
                 this.startAngle = sunburst.startAngle;
                 this.sweepDirection = sunburst.sweepDirection;
                 this.highlightMode = sunburst.highlightMode;
+                UpdateInteractionController();
                 this.holeRadiusPercent = sunburst.holeRadiusPercent;
                 SelectionMode = sunburst.SelectionMode;
                 label.Assign(sunburst.label);
