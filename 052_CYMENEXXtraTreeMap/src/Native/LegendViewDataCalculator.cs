@@ -8,7 +8,7 @@ namespace CYMENEX.XtraTreeMap.Native {
 		public static Tuple<List<ViewDataBase>, Rectangle> CalculateViewData(Dictionary<LegendBase, IList<ILegendItem>> legendsData, IAppearanceProvider appearanceProvider, Rectangle bounds) {
 			List<ViewDataBase> legendViewDataList = new List<ViewDataBase>();
 			// With no legends the bounds are returned unchanged.
-			if(legendsData?.Count < 1) return new Tuple<List<ViewDataBase>, Rectangle>(legendViewDataList, bounds);
+			if(legendsData == null || legendsData.Count < 1) return new Tuple<List<ViewDataBase>, Rectangle>(legendViewDataList, bounds);
 			Rectangle newBounds = CalculateLegendsViewData(legendsData, legendViewDataList, appearanceProvider, bounds);
 			return new Tuple<List<ViewDataBase>, Rectangle>(legendViewDataList, newBounds);
 		}
