@@ -66,8 +66,8 @@ namespace CYMENEX.XtraTreeMap.Native {
             return colorizer is HierarchicalElement ? ((HierarchicalElement)colorizer).ShouldSerialize() : true;
         }
         public void ResetColorizer() {
-            // The field is set directly, so no handler is moved and no update is raised.
-            colorizer = defaultColorizer;
+            // The property is used, so the handler is moved and an update is raised.
+            Colorizer = defaultColorizer;
         }
     }
 }
