@@ -145,9 +145,9 @@ namespace CYMENEX.XtraTreeMap.Native
             item?.ApplyStyle(appearance.DefaultStyleProvider.DefaultStyle, appearance.ItemStyle);
             itemSunburst.SetStyle(appearance.ItemStyle);
 
-            // The cast runs after the null-conditional above, so a view item whose Item is not a
-            // SunburstItem fails here.
-            InnerSunburst owner = (InnerSunburst)item.Owner;
+            // A view item whose Item is not a SunburstItem has no owner here, so the leaf text
+            // pattern is used.
+            InnerSunburst owner = (InnerSunburst)item?.Owner;
             ILabelFormatter formatter = owner?.LabelFormatter;
             if (formatter == null)
                 itemSunburst.UpdateLabel(GetPatternParser(appearance.LeafTextPattern));
