@@ -80,9 +80,9 @@ namespace CYMENEX.XtraTreeMap.Native {
             return colorizer != defaultColorizer || defaultColorizer.Palette != null;
         }
         public void ResetColorizer() {
-            // The field is set directly, so the ColorizerChanged handler is not moved and no
+            // Assigned through the property, so the ColorizerChanged handler is moved and an
             // appearance update is raised.
-            colorizer = defaultColorizer;
+            Colorizer = defaultColorizer;
         }
 
 
