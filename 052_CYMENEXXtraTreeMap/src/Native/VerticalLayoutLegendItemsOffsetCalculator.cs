@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 
@@ -15,8 +16,8 @@ namespace CYMENEX.XtraTreeMap.Native
 			return size.Width;
 		}
 		/// <summary>
-		/// Each group is a column. Items stack downward, and the next column starts after the first
-		/// item's width, its RightIndent and HorizontalIndent.
+		/// Each group is a column. Items stack downward, and the next column starts after the widest
+		/// item's width with its RightIndent, plus HorizontalIndent.
 		/// </summary>
 		protected override void CalculateOffsets()
 		{
@@ -24,14 +25,16 @@ namespace CYMENEX.XtraTreeMap.Native
 			for (int i = 0; i < ItemGroups.Count; i++)
 			{
 				int top = 0;
+				int columnWidth = 0;
 				for (int j = 0; j < ItemGroups[i].Count; j++)
 				{
 					LegendItemViewData itemData = ItemGroups[i][j];
 					itemData.Arrange(new Rectangle(new Point(left, top), itemData.Size));
 					top += itemData.Size.Height + Legend.VerticalIndent;
+					columnWidth = Math.Max(columnWidth, itemData.Size.Width + itemData.RightIndent);
 				}
-				// Reads item 0, so every group must hold at least one item.
-				left += ItemGroups[i][0].Size.Width + ItemGroups[i][0].RightIndent + Legend.HorizontalIndent;
+				// Advances by the widest item of the column.
+				left += columnWidth + Legend.HorizontalIndent;
 			}
 		}
 	}
