@@ -68,6 +68,7 @@ namespace CYMENEX.XtraTreeMap.Native
                 item.SelectionChanged -= OnSelectionChanged;
             }
             viewDataCollection.Clear();
+            selectedNodeCount = 0;
         }
         public IEnumerator<TreeMapItemViewData> GetEnumerator()
         {
