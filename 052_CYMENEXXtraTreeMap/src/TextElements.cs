@@ -161,8 +161,8 @@ namespace CYMENEX.XtraTreeMap
         }
 
         /// <summary>
-        /// IsOverlay is not copied here, so a copied title keeps its own overlay setting. Dock and
-        /// Indent are written straight to fields, so no change notifications are raised.
+        /// IsOverlay, Dock and Indent are written straight to fields, so no change notifications
+        /// are raised.
         /// </summary>
         internal void Assign(Title title)
         {
@@ -170,6 +170,7 @@ namespace CYMENEX.XtraTreeMap
 
             this.dock = title.Dock;
             this.indent = title.Indent;
+            this.isOverlay = title.IsOverlay;
             this.TextColor = title.TextColor;
         }
 
@@ -254,17 +255,19 @@ namespace CYMENEX.XtraTreeMap
     {
         /// <summary>
         /// Replaces the contents with new Title copies, so later edits to either collection do not
-        /// affect the other. Working on InnerList directly skips OnInsert, so the copies are not
-        /// subscribed for change notifications.
+        /// affect the other. Old items are unsubscribed and the copies are subscribed for change
+        /// notifications.
         /// </summary>
         internal void Assign(TitleCollection collection)
         {
             Guard.ArgumentNotNull(collection, "collection");
+            OnClear();
             InnerList.Clear();
             for (int i = 0; i < collection.Count; i++)
             {
                 Title item = new Title();
                 item.Assign(collection[i]);
+                OnInsert(InnerList.Count, item);
                 InnerList.Add(item);
             }
         }
