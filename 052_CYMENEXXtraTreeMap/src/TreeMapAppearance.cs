@@ -55,9 +55,13 @@ namespace CYMENEX.XtraTreeMap {
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
         public TreeMapItemLeafStyle SelectedLeafStyle { get { return selectedLeafStyle; } }
         /// <summary>
-        /// Used only by CreateObjectForClone; the styles stay null here until Assign fills them in.
+        /// Used only by CreateObjectForClone; the styles are created without an owner and Assign fills them in.
         /// </summary>
         TreeMapAppearance() {
+            leafStyle = ElementHelper.CreateTreeMapElement<TreeMapItemLeafStyle>(null);
+            groupStyle = ElementHelper.CreateTreeMapElement<TreeMapItemGroupStyle>(null);
+            highlightedLeafStyle = ElementHelper.CreateTreeMapElement<TreeMapItemLeafStyle>(null);
+            selectedLeafStyle = ElementHelper.CreateTreeMapElement<TreeMapItemLeafStyle>(null);
         }
 
         internal TreeMapAppearance(HierarchicalElement owner) : base(owner) {
@@ -85,8 +89,7 @@ namespace CYMENEX.XtraTreeMap {
             TreeMapAppearance appearance = obj as TreeMapAppearance;
             if(appearance == null)
                 return;
-            // Copies style by style into the existing instances; this throws if this instance came
-            // from the parameterless constructor, since its styles are null.
+            // Copies style by style into the existing instances.
             leafStyle.Assign(appearance.leafStyle);
             groupStyle.Assign(appearance.groupStyle);
             highlightedLeafStyle.Assign(appearance.highlightedLeafStyle);
