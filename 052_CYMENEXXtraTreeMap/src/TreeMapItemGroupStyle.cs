@@ -263,9 +263,9 @@ namespace CYMENEX.XtraTreeMap {
             this.SubGroupTextColor = groupStyle.SubGroupTextColor;
             this.HeaderPadding = groupStyle.HeaderPadding;
             this.SubGroupHeaderPadding = groupStyle.SubGroupHeaderPadding;
-            // Sets the field and bypasses the property, so a different subgroup border colour
-            // raises no StyleChanged at this step.
-            this.subGroupBorderColor = groupStyle.SubGroupBorderColor;
+            // Sets the property, so a different subgroup border colour
+            // raises StyleChanged at this step.
+            this.SubGroupBorderColor = groupStyle.SubGroupBorderColor;
             this.subGroupFontController.Assign(groupStyle.subGroupFontController);
         }
         /// <summary>
