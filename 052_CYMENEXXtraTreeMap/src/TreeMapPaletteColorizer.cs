@@ -23,9 +23,9 @@ namespace CYMENEX.XtraTreeMap {
 		[Description("Gets or sets a value indicating whether or not tree map items should be colorized by groups.")]
 		[XtraSerializableProperty]
 		public bool ColorizeGroups {
-			// ColorizeGroups maps straight onto the behavior's VaryColorInGroup flag.
-			get { return PaletteColorizerBehavior.VaryColorInGroup; }
-			set { PaletteColorizerBehavior.VaryColorInGroup = value; }
+			// ColorizeGroups is the inverse of the behavior's VaryColorInGroup flag.
+			get { return !PaletteColorizerBehavior.VaryColorInGroup; }
+			set { PaletteColorizerBehavior.VaryColorInGroup = !value; }
 		}
 		bool ShouldSerializeColorizeGroups() {
 			return PaletteColorizerBehavior.ShouldSerializeVaryColorInGroup();
@@ -38,8 +38,8 @@ namespace CYMENEX.XtraTreeMap {
 			return PaletteColorizerBehavior.ShouldSerialize();
 		}
 		protected override ColorizerBehavior CreateColorizerBehavior() {
-			// The behavior starts with VaryColorInGroup false; ColorizeGroups sets it afterwards.
-			return new PaletteColorizerBehavior(this, false);
+			// The behavior starts with VaryColorInGroup true, so ColorizeGroups starts false.
+			return new PaletteColorizerBehavior(this, true);
 		}
 		protected override TreeMapElement CreateColorizer() {
 			return new TreeMapPaletteColorizer();
