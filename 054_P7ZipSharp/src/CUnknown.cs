@@ -30,6 +30,7 @@ public abstract class CUnknown : DisposableObject, IUnknown
         if (--_refCount != 0)
             return _refCount;
 
+        Dispose();
         return 0;
     }
 }
