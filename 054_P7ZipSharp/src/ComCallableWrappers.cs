@@ -660,7 +660,7 @@ namespace P7ZipSharp
     /// <summary>
     /// Routes extraction prompts and per-item reports from the library to the managed handler.
     /// </summary>
-    public class IFolderArchiveExtractCallback_Callback : IUnknown_Callback
+    public class IFolderArchiveExtractCallback_Callback : IProgress_Callback
     {
         private IFolderArchiveExtractCallback_AskOverwrite _askOverwriteCallback;
         private IFolderArchiveExtractCallback_PrepareOperation _prepareOperationCallback;
@@ -670,10 +670,10 @@ namespace P7ZipSharp
         private IFolderArchiveExtractCallback Cb => (IFolderArchiveExtractCallback) Callback;
 
         /// <summary>
-        /// Four slots in native order: overwrite prompt, operation start, error message, operation
-        /// result.
+        /// Six slots in native order: two inherited progress methods, then overwrite prompt,
+        /// operation start, error message, operation result.
         /// </summary>
-        public IFolderArchiveExtractCallback_Callback(IFolderArchiveExtractCallback callback) : this(callback, 4)
+        public IFolderArchiveExtractCallback_Callback(IFolderArchiveExtractCallback callback) : this(callback, 6)
         {
         }
 
@@ -681,13 +681,15 @@ namespace P7ZipSharp
         {
             int offset = 3 + _dtorOffset;
             _askOverwriteCallback = AskOverwrite;
-            Marshal.WriteIntPtr(IntPtr.Add(VtblPtr, offset * IntPtr.Size), Marshal.GetFunctionPointerForDelegate(_askOverwriteCallback));
+            // Slots offset and offset + 1 hold the two progress methods filled by the
+            // IProgress_Callback base; these four follow them.
+            Marshal.WriteIntPtr(IntPtr.Add(VtblPtr, (offset + 2) * IntPtr.Size), Marshal.GetFunctionPointerForDelegate(_askOverwriteCallback));
             _prepareOperationCallback = PrepareOperation;
-            Marshal.WriteIntPtr(IntPtr.Add(VtblPtr, (offset + 1) * IntPtr.Size), Marshal.GetFunctionPointerForDelegate(_prepareOperationCallback));
+            Marshal.WriteIntPtr(IntPtr.Add(VtblPtr, (offset + 3) * IntPtr.Size), Marshal.GetFunctionPointerForDelegate(_prepareOperationCallback));
             _messageErrorCallback = MessageError;
-            Marshal.WriteIntPtr(IntPtr.Add(VtblPtr, (offset + 2) * IntPtr.Size), Marshal.GetFunctionPointerForDelegate(_messageErrorCallback));
+            Marshal.WriteIntPtr(IntPtr.Add(VtblPtr, (offset + 4) * IntPtr.Size), Marshal.GetFunctionPointerForDelegate(_messageErrorCallback));
             _setOperationResultCallback = SetOperationResult;
-            Marshal.WriteIntPtr(IntPtr.Add(VtblPtr, (offset + 3) * IntPtr.Size), Marshal.GetFunctionPointerForDelegate(_setOperationResultCallback));
+            Marshal.WriteIntPtr(IntPtr.Add(VtblPtr, (offset + 5) * IntPtr.Size), Marshal.GetFunctionPointerForDelegate(_setOperationResultCallback));
         }
 
         /// <summary>
