@@ -37,7 +37,7 @@ public static class DelegateCreator
         // Puts the calling convention on the delegate so function pointers made from it use that
         // convention.
         var attribute = new CustomAttributeBuilder(typeof(UnmanagedFunctionPointerAttribute).GetConstructor([typeof(CallingConvention)])!, [callingConvention]);
-        method2.SetCustomAttribute(attribute);
+        delegateType.SetCustomAttribute(attribute);
         return delegateType.CreateType();
     }
     
