@@ -7,7 +7,8 @@ namespace P7ZipSharp
     /// </summary>
     public delegate HRESULT IArchiveUpdateCallbackFile_ReportOperation(
         IntPtr archiveUpdateCallbackFile,
-        IntPtr outArchive,
-        out uint type
+        uint indexType,
+        uint index,
+        uint notifyOp
         );
 }
