@@ -143,7 +143,7 @@ public class CFileBase : DisposableObject
                 flags |= OpenFlags.O_CREAT | OpenFlags.O_EXCL;
                 break;
             case MyWindows.CREATE_ALWAYS:
-                flags |= OpenFlags.O_CREAT;
+                flags |= OpenFlags.O_CREAT | OpenFlags.O_TRUNC;
                 break;
             case MyWindows.OPEN_ALWAYS:
                 flags |= OpenFlags.O_CREAT;
