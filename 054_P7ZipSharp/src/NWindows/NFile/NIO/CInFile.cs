@@ -71,7 +71,7 @@ public bool Read(nint buffer, uint bytesToRead, out uint bytesRead)
         if (readSize > bytesToRead)
             readSize = (int)bytesToRead;
 
-        Marshal.Copy(_buffer, 0, buffer, readSize);
+        Marshal.Copy(_buffer, _offset, buffer, readSize);
         bytesRead = (uint)readSize;
         _offset += readSize;
         return true;
