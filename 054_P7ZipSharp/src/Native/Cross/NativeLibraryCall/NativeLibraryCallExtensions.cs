@@ -104,7 +104,7 @@ namespace P7ZipSharp.Native.Cross.NativeLibraryCall
            object tmpRes;
            bool res = CallNonGenericFunc(nativeLibraryCall, CallingConvention.Cdecl, procName, libraryName,
                 new[] { typeof(T1) }, new object[] { arg1 }, typeof (TResult), out tmpRes);
-           result = (TResult)tmpRes;
+           result = res ? (TResult)tmpRes : default(TResult);
            return res;
        }
 
@@ -113,7 +113,7 @@ namespace P7ZipSharp.Native.Cross.NativeLibraryCall
            object tmpRes;
            bool res = CallNonGenericFunc(nativeLibraryCall, CallingConvention.Cdecl, procName, libraryName,
                new[] { typeof (T1), typeof (T2) }, new object[] { arg1, arg2 }, typeof (TResult), out tmpRes);
-           result = (TResult)tmpRes;
+           result = res ? (TResult)tmpRes : default(TResult);
            return res;
        }
 
@@ -124,7 +124,7 @@ namespace P7ZipSharp.Native.Cross.NativeLibraryCall
            bool res = CallNonGenericFunc(nativeLibraryCall, CallingConvention.Cdecl, procName, libraryName,
                new[] { typeof(T1), typeof(T2), typeof(T3) }, new object[] { arg1, arg2, arg3 },
                typeof(TResult), out tmpRes);
-           result = (TResult)tmpRes;
+           result = res ? (TResult)tmpRes : default(TResult);
            return res;
        }
 
