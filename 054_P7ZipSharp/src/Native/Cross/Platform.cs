@@ -31,7 +31,7 @@ namespace P7ZipSharp.Native.Cross
             {
                 // UnixInfo and MacOSXInfo do not override Is64BitOS, so on those platforms this is
                 // always the empty string.
-                if (Info.Is64BitOS == null) return string.Empty;
+                if (Info == null || Info.Is64BitOS == null) return string.Empty;
                 return Info.Is64BitOS.Value ? "x64" : "x86";
             }
         }
