@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Runtime.InteropServices;
 using Mono.Unix.Native;
@@ -195,12 +196,24 @@ namespace SevenZip
             try
             {
                 long result;
-                // One write of count bytes, retried only when interrupted by a signal.
-                do
+                long written = 0;
+                // Writes repeat until count bytes are written; a call interrupted by a signal is retried,
+                // any other error ends the loop.
+                while (written < count)
                 {
-                    result = Syscall.write(_file._fd, nativeBuffer, (ulong)count);
+                    do
+                    {
+                        result = Syscall.write(_file._fd, IntPtr.Add(nativeBuffer, (int)written), (ulong)(count - written));
+                    }
+                    while (result < 0 && Stdlib.GetLastError() == Errno.EINTR);
+
+                    if (result <= 0)
+                    {
+                        break;
+                    }
+
+                    written += result;
                 }
-                while (result < 0 && Stdlib.GetLastError() == Errno.EINTR);
             }
             finally
             {
