@@ -110,7 +110,7 @@ public static class Wildcard
     public static void SplitPathToParts_2(string path, out string dirPrefix, out string name)
     {
         var pos = path.LastIndexOf(MyString.CHAR_PATH_SEPARATOR);
-        dirPrefix = path.Substring(0, pos);
+        dirPrefix = path.Substring(0, pos + 1);
         name = path.Substring(pos + 1);
     }
 
@@ -137,14 +137,15 @@ public static class Wildcard
     public static void SplitPathToParts_Smart(string path, out string dirPrefix, out string name)
     {
         var sepIndex = MyString.IsPathSepar(path.Last())
-            ? path.LastIndexOf(path.Remove(path.Length - 1))
-            : path.LastIndexOf(path);
+            ? path.Remove(path.Length - 1).LastIndexOf(MyString.CHAR_PATH_SEPARATOR)
+            : path.LastIndexOf(MyString.CHAR_PATH_SEPARATOR);
 
         dirPrefix = path.Substring(0, sepIndex + 1);
         name = path.Substring(sepIndex + 1);
     }
 
-    public static string ExtractFileNameFromPath(string path) => path.TrimEnd(MyString.CHAR_PATH_SEPARATOR);
+    public static string ExtractFileNameFromPath(string path) => path.TrimEnd(MyString.CHAR_PATH_SEPARATOR)
+        .Substring(path.TrimEnd(MyString.CHAR_PATH_SEPARATOR).LastIndexOf(MyString.CHAR_PATH_SEPARATOR) + 1);
 
     public static bool IsDriveColonName(string s)
     {
