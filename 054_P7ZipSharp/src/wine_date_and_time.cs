@@ -66,8 +66,8 @@ public static class wine_date_and_time
     public static void RtlSystemTimeToLocalTime(ref LARGE_INTEGER SystemTime, out LARGE_INTEGER LocalTime)
     {
         var Bias = TIME_GetBias();
-        // Subtracts the bias. A positive offset therefore moves the result earlier.
-        LocalTime.QuadPart = SystemTime.QuadPart - Bias * (long)TICKSPERSEC;
+        // Adds the bias. A positive offset therefore moves the result later.
+        LocalTime.QuadPart = SystemTime.QuadPart + Bias * (long)TICKSPERSEC;
     }
 
     public static int FileTimeToLocalFileTime(in FILETIME utcft, out FILETIME localft)
