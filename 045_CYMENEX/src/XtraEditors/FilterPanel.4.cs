@@ -171,7 +171,7 @@ namespace CYMENEX.XtraEditors {
             object IServiceProvider.GetService(Type serviceType) {
                 if(serviceType == typeof(IFilterPanelDefaultAppearanceProvider))
                     return this.appearanceProvider;
-                return serviceProvider.GetService(serviceType);
+                return serviceProvider == null ? null : serviceProvider.GetService(serviceType);
             }
             #endregion
             #region ICriteriaVisitor<FilterElementInfoArgs>
