@@ -108,11 +108,17 @@ namespace CYMENEX.XtraEditors
                         function.Operands.Count == 3;
                 }
 
+                private CriteriaOperator Source
+                {
+                    get { return isInvertedCore ? new UnaryOperator(UnaryOperatorType.Not, original) : original; }
+                }
+
                 public sealed override void Accept(ICriteriaVisitor visitor)
                 {
-                    // Plain visitors walk the original expression, so evaluation and serialisation
-                    // see exactly what the wrapper replaced.
-                    original.Accept(visitor);
+                    // Plain visitors walk the original expression, negated when the range is
+                    // inverted, so evaluation and serialisation see exactly what the wrapper
+                    // replaced.
+                    Source.Accept(visitor);
                 }
 
                 public sealed override T Accept<T>(ICriteriaVisitor<T> visitor)
@@ -124,12 +130,13 @@ namespace CYMENEX.XtraEditors
                     {
                         return customVisitor.Visit((IRangeOperator)this);
                     }
-                    return original.Accept(visitor);
+                    return Source.Accept(visitor);
                 }
 
                 protected sealed override CriteriaOperator CloneCommon()
                 {
-                    return new Operator(property, from, to, original, isRangeFunction);
+                    Operator clone = new Operator(property, from, to, original, isRangeFunction);
+                    return isInvertedCore ? clone.Invert() : clone;
                 }
 
                 public sealed override bool Equals(object obj)
@@ -154,7 +161,8 @@ namespace CYMENEX.XtraEditors
                         (Equals(isRangeFunction, range.isRangeFunction) &&
                         Equals(property, range.property) &&
                         Equals(from, range.from) &&
-                        Equals(to, range.to));
+                        Equals(to, range.to) &&
+                        Equals(isInvertedCore, range.isInvertedCore));
                 }
 
                 public override int GetHashCode()
