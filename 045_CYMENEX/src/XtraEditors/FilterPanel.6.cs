@@ -296,9 +296,8 @@ namespace CYMENEX.XtraEditors {
 
 					if(!useSpecific)
 						return group;
-					// A single bound with no partner is not a range, so the group is kept when
-					// other operands remain.
-					if(range is BinaryOperator && reduced.Count > 0)
+					// A single bound with no partner is not a range, so the group is kept.
+					if(range is BinaryOperator)
 						return group;
 
 					// All operands were absorbed; Originate returns null if range never became an
