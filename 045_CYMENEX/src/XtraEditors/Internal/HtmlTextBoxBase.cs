@@ -292,7 +292,7 @@ namespace CYMENEX.XtraEditors.Internal {
 					}
 				}
 				public override bool GetRightToLeft() {
-					return properties.OwnerEdit.IsRightToLeft();
+					return properties.OwnerEdit?.IsRightToLeft() ?? false;
 				}
 			}
 			#endregion HtmlTextBoxContext
@@ -445,21 +445,21 @@ namespace CYMENEX.XtraEditors.Internal {
 					leadingIconElement.ClassName = leadingIconClassNameOriginal + " leading-icon-" + sizeString;
 			}
 			/// <summary>
-			/// The parts and editValue arguments are not used; visibility comes from the element
-			/// fields and current property values.
+			/// The editValue argument is not used; visibility is set on the given parts and comes
+			/// from the current property values.
 			/// </summary>
 			protected virtual void CalcPartsVisibility(Dictionary<object, DxHtmlElement> parts, object editValue) {
-				if(headerElement != null) headerElement.Hidden = !IsHeaderVisible();
-				if(leadingIconElement != null) leadingIconElement.Hidden = !IsLeadingIconVisible();
-				if(footerElement != null) footerElement.Hidden = !IsFooterVisible();
+				if(parts.TryGetValue(header, out var headerPart) && headerPart != null) headerPart.Hidden = !IsHeaderVisible();
+				if(parts.TryGetValue(leadingIcon, out var leadingIconPart) && leadingIconPart != null) leadingIconPart.Hidden = !IsLeadingIconVisible();
+				if(parts.TryGetValue(footer, out var footerPart) && footerPart != null) footerPart.Hidden = !IsFooterVisible();
 			}
 			/// <summary>
 			/// Only the leading icon has bounds reported here; any other key yields
 			/// Rectangle.Empty.
 			/// </summary>
 			protected virtual Rectangle CalcPartBounds(Dictionary<object, DxHtmlElement> parts, object partKey) {
-				if(object.Equals(partKey, leadingIcon) && leadingIconElement != null)
-					return leadingIconElement.AbsoluteBounds;
+				if(object.Equals(partKey, leadingIcon) && parts.TryGetValue(leadingIcon, out var leadingIconPart) && leadingIconPart != null)
+					return leadingIconPart.AbsoluteBounds;
 				return Rectangle.Empty;
 			}
 			#region Html
