@@ -283,12 +283,14 @@ namespace CYMENEX.XtraScheduler {
 			}
 		}
 		/// <summary>
-		/// After a reset each status is handled like a new one, which also re-subscribes its
-		/// handler.
+		/// After a reset each status is handled like a new one; its handler is detached first, so
+		/// it is subscribed once.
 		/// </summary>
 		void ProcessReset() {
-			foreach (AppointmentStatus status in Items)
+			foreach (AppointmentStatus status in Items) {
+				UnsubscribeEvents(status);
 				ProcessNewItem(status);
+			}
 		}
 		void SubscribeEvents(AppointmentStatus status) {
 			status.PropertyChanged += new PropertyChangedEventHandler(OnStatusPropertyChanged);
