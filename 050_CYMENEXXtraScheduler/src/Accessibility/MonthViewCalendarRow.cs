@@ -17,7 +17,7 @@ namespace CYMENEX.XtraScheduler.Accessibility {
 	  // The bounds run from the first weekday header's top-left corner to the furthest right and
 	  // bottom edges of the week cells.
 	  var cells = MonthView?.ViewInfo?.CellContainers.OfType<MonthSingleWeekViewInfo>().ToArray();
-				if(cells == null)
+				if(cells == null || cells.Length == 0)
 					return Rectangle.Empty;
 		int toX = cells.Max(n => n.Bounds.Right);
 		int toY = cells.Max(n => n.Bounds.Bottom);
