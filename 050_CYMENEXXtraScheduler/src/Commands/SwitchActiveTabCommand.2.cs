@@ -38,7 +38,7 @@ namespace CYMENEX.XtraScheduler.Commands {
 				return;
 			SchedulerControl schedulerControl = (SchedulerControl)Control?.Owner;
 			var tabState = state as TabCommandUIState;
-			if (schedulerControl == null || state == null)
+			if (schedulerControl == null || tabState == null)
 				return;
 			// The category and selection changes are batched in one update. The finally block
 			// ensures the accessibility notice and EndUpdate run even if setting the resource
