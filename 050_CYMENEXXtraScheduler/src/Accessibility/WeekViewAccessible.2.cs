@@ -219,7 +219,7 @@ namespace CYMENEX.XtraScheduler.Accessibility {
             TimeInterval interval = GetMyInterval();
             Resource res = GetMyResource();
             // Only extends a selection on the same resource that does not already cover this day.
-            if (Scheduler?.Selection != null && interval != null && !Scheduler.Selection.Interval.Contains(interval) && Scheduler.Selection.Resource == res) {
+            if (Scheduler?.Selection != null && interval != null && !Scheduler.Selection.Interval.Contains(interval) && object.Equals(Scheduler.Selection.Resource?.Id, res.Id)) {
                 TimeInterval newSelection = Scheduler.Selection.Interval.Merge(interval);
                 SetControlSelection(newSelection);
             }
@@ -229,7 +229,7 @@ namespace CYMENEX.XtraScheduler.Accessibility {
             Resource res = GetMyResource();
             // Removing a day can split the selection in two; only the longest remaining part is
             // kept.
-            if (Scheduler?.Selection != null && interval != null && Scheduler.Selection.Interval.Contains(interval) && Scheduler.Selection.Resource == res) {
+            if (Scheduler?.Selection != null && interval != null && Scheduler.Selection.Interval.Contains(interval) && object.Equals(Scheduler.Selection.Resource?.Id, res.Id)) {
                 TimeIntervalCollection intervals = Scheduler.Selection.Interval.Subtract(interval);
                 // Nothing changes when the removal leaves no interval.
                 if (intervals.Count > 0) {
