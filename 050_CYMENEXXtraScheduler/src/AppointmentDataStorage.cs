@@ -1097,6 +1097,7 @@ namespace CYMENEX.XtraScheduler
 			Tree.ClearAll();
 			foreach (AppointmentItem item in Items)
 			{
+				UnsubscribeEvents(item);
 				ProcessNewItem(item);
 			}
 			Storage.OnAppointmentsLoaded();
