@@ -425,8 +425,8 @@ namespace CYMENEX.XtraScheduler {
                     ProcessNewItem((AppointmentDependencyItem)eTyped.NewItem);
                     break;
                 case ListChangedType.Reset:
-                    // After a reset every current item is processed as new, which also subscribes
-                    // to its events again.
+                    // After a reset every current item is processed again as new; its handlers
+                    // are detached first, so it is subscribed once.
                     ProcessReset();
                     break;
             }
@@ -459,8 +459,10 @@ namespace CYMENEX.XtraScheduler {
                 SourceObjectManager.CollectionChangedLocker.Lock(o => { SourceObjectManager.RemoveFromSource(o); }, dependency.RowHandle, NotifyCollectionChangedAction.Remove);
         }
         void ProcessReset() {
-            foreach (AppointmentDependencyItem dependency in Items)
+            foreach (AppointmentDependencyItem dependency in Items) {
+                UnsubscribeEvents(dependency);
                 ProcessNewItem(dependency);
+            }
         }
         void SubscribeEvents(AppointmentDependencyItem dependency) {
             dependency.StateChanging += OnAppointmentDependencyStateChanging;
