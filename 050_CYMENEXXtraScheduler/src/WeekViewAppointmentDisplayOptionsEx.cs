@@ -64,11 +64,18 @@ namespace CYMENEX.XtraScheduler {
 		protected internal override AppointmentTimeDisplayType DefaultTimeDisplayType { get { return AppointmentTimeDisplayType.Custom; } }
 		/// <summary>
 		/// base.Reset may restore the base's own interspacing, so the -1 default is set again
-		/// afterwards.
+		/// afterwards, and AllowHtmlText goes back to its false default.
 		/// </summary>
 		public override void Reset() {
 			base.Reset();
 			this.AppointmentInterspacing = DefaultAppointmentInterspacing;
+			this.AllowHtmlText = false;
+		}
+		public override void Assign(BaseOptions options) {
+			base.Assign(options);
+			WeekViewAppointmentDisplayOptionsEx from = options as WeekViewAppointmentDisplayOptionsEx;
+			if(from != null)
+				this.AllowHtmlText = from.AllowHtmlText;
 		}
 	}
 }
