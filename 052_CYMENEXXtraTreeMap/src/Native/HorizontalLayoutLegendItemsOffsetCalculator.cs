@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 
@@ -16,7 +17,7 @@ namespace CYMENEX.XtraTreeMap.Native
 		}
 		/// <summary>
 		/// Each group is a row. Items advance rightward by width, RightIndent and HorizontalIndent,
-		/// and the next row starts below the first item's height.
+		/// and the next row starts below the tallest item's height.
 		/// </summary>
 		protected override void CalculateOffsets()
 		{
@@ -24,14 +25,16 @@ namespace CYMENEX.XtraTreeMap.Native
 			for (int i = 0; i < ItemGroups.Count; i++)
 			{
 				int left = 0;
+				int rowHeight = 0;
 				for (int j = 0; j < ItemGroups[i].Count; j++)
 				{
 					LegendItemViewData itemData = ItemGroups[i][j];
 					itemData.Arrange(new Rectangle(new Point(left, top), itemData.Size));
 					left += itemData.Size.Width + itemData.RightIndent + Legend.HorizontalIndent;
+					rowHeight = Math.Max(rowHeight, itemData.Size.Height);
 				}
-				// Reads item 0 only, so every group must be non-empty.
-				top += ItemGroups[i][0].Size.Height + Legend.VerticalIndent;
+				// Advances by the tallest item of the row.
+				top += rowHeight + Legend.VerticalIndent;
 			}
 		}
 	}
