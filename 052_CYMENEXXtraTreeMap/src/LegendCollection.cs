@@ -21,12 +21,14 @@ namespace CYMENEX.XtraTreeMap
 			// A null collection throws; an empty collection just clears this one.
 			if(collection == null)
 				throw new ArgumentException(null, "collection");
+			OnClear();
 			InnerList.Clear();
 			for(int i = 0; i < collection.Count; i++) {
 				// Each legend is cloned through its own factory and then assigned, so this
 				// collection never shares legend instances with the source.
 				LegendBase v = collection[i].CreateObjectForClone();
 				v.Assign(collection[i]);
+				OnInsert(InnerList.Count, v);
 				InnerList.Add(v);
 			}
 		}
