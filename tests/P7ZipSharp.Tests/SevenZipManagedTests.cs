@@ -1,5 +1,6 @@
 using System.Runtime.InteropServices;
 using P7ZipSharp;
+using P7ZipSharp.NWindows.NFile.NIO;
 using SevenZip;
 using Xunit;
 
@@ -58,5 +59,20 @@ public class SevenZipManagedTests
 
         Assert.Equal(new[] { "Write 0", "Copy 1", "Write 2" }, table.Select(d => $"{d.Action} {d.SourceIndex}"));
         Assert.Equal(new Dictionary<int, int> { [0] = 0, [2] = 2 }, writes);
+    }
+
+    [Fact]
+    public void CreateAlwaysReplacesTheWholeOldContent()
+    {
+        var path = Path.GetTempFileName();
+        File.WriteAllText(path, "old contents");
+        var file = new COutFile();
+        var data = Marshal.StringToHGlobalAnsi("new");
+        Assert.True(file.Create(path, true));
+        Assert.True(file.Write(data, 3, out _));
+        file.Close();
+        Marshal.FreeHGlobal(data);
+        Assert.Equal("new", File.ReadAllText(path));
+        File.Delete(path);
     }
 }
