@@ -144,8 +144,11 @@ public static class Wildcard
         name = path.Substring(sepIndex + 1);
     }
 
-    public static string ExtractFileNameFromPath(string path) => path.TrimEnd(MyString.CHAR_PATH_SEPARATOR)
-        .Substring(path.TrimEnd(MyString.CHAR_PATH_SEPARATOR).LastIndexOf(MyString.CHAR_PATH_SEPARATOR) + 1);
+    public static string ExtractFileNameFromPath(string path)
+    {
+        var trimmed = path.TrimEnd(MyString.CHAR_PATH_SEPARATOR);
+        return trimmed.Substring(MyString.ReverseFind_PathSepar(trimmed) + 1);
+    }
 
     public static bool IsDriveColonName(string s)
     {

@@ -300,8 +300,8 @@ namespace CYMENEX.XtraEditors {
 					if(range is BinaryOperator)
 						return group;
 
-					// All operands were absorbed; Originate returns null if range never became an
-					// Operator.
+					// All operands were absorbed into a completed range; Originate makes the group its
+					// original.
 					if(reduced.Count == 0)
 						return Operator.Originate(range, group);
 					if(!range.ReferenceEqualsNull())

@@ -13,10 +13,10 @@ namespace CYMENEX.XtraScheduler.Drawing {
         /// </summary>
         public override void CalcPreliminaryLayout(GraphicsCache cache) {
             CalculatePreliminaryContentWidth(PreliminaryResult);
-            // Calls that lock the same template client are serialized while it measures through
-            // the wrapped cache.
             if (Header.HtmlElement == null)
                 return;
+            // Calls that lock the same template client are serialized while it measures through
+            // the wrapped cache.
             lock (Header.HtmlElement.Client) {
                 ResourceHeader resourceHeader = Header as ResourceHeader;
                 SchedulerHeaderPainter schedulerHeaderPainter = PreliminaryResult?.Painter;

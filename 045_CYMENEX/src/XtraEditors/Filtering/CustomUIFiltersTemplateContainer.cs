@@ -841,8 +841,7 @@ namespace CYMENEX.XtraEditors.Filtering
                     return;
                 if (!TryGetIntegerEditValue(lookup2, valueType, out editorValues[4]))
                     return;
-                if (viewModel != null)
-                    viewModel.SetResult(editorValues, viewModel.Parameter.Children);
+                viewModel.SetResult(editorValues, viewModel.Parameter.Children);
                 return;
             }
             if (IsFloatOrDoubleValueType(valueType))

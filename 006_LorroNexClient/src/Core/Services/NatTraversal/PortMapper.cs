@@ -761,7 +761,7 @@ public class PortMapper : IPortMapper, IDisposable
             request[1] = opCode; // OpCode
             request[2] = 0;
             request[3] = 0;
-            var internalPort = _mappings.TryGetValue($"{externalPort}/{protocol}", out var mapping) ? mapping.InternalPort : 0;
+            var internalPort = GetMapping(externalPort, protocol)?.InternalPort ?? 0;
             request[4] = (byte)(internalPort >> 8); // Internal Port
             request[5] = (byte)(internalPort);
             request[6] = (byte)(externalPort >> 8);

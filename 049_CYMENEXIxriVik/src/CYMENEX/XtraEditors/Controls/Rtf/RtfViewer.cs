@@ -95,10 +95,8 @@ namespace CYMENEX.XtraEditors.Controls.Rtf
 		public void Clear()
 		{
 			this.IsReady = false;
-			if (this.printer != null)
-				this.printer.Dispose();
-			if (this.importer != null)
-				this.importer.Dispose();
+			this.printer.Dispose();
+			this.importer.Dispose();
 			// Importer and printer are recreated after Reinitialize so they are built on the reset
 			// model.
 			this.DocumentModel.Reinitialize();
