@@ -1,76 +1,97 @@
+using System;
 using System.Drawing;
-using CYMENEX.Utils;
-using CYMENEX.Utils.Drawing;
+using System.Windows;
+using CYMENEX.XtraDiagram;
 using CYMENEX.XtraDiagram.Base;
 using CYMENEX.XtraDiagram.ViewInfo;
-using CYMENEX.XtraDiagram;
-using CYMENEX.Diagram.Core;
-using CYMENEX.Diagram.Core.Native;
 using CYMENEX.DataAccess.Native.DataFederation.QueryBuilder;
-using CYMENEX.DataAccess.UI.Native.DataFederation;
 using CYMENEX.DataAccess.UI.Native.Sql.QueryBuilder;
+using CYMENEX.Utils;
+using Point = System.Windows.Point;
+using Size = System.Windows.Size;
 
 namespace CYMENEX.DataAccess.UI.Native.DataFederation {
-	/// <summary>
-	/// Draws a table box: background and check box first, then the header and the source name
-	/// stacked and centred vertically.
-	/// </summary>
-	internal sealed class TableDiagramItemView : TableDiagramItemViewBase, IDiagramItemView {
-		/// <summary>
-		/// Gap in pixels between the header line and the source name line.
-		/// </summary>
-		const int TextHeightSeparator = 3;
-		new TableDiagramItem Item { get { return (TableDiagramItem)base.Item; } }
-		public TableDiagramItemView(TableDiagramItem item, SelectionItemData node, DiagramAppearanceObject appearance)
-			: base(item, node, appearance) {
-		}
-		void IDiagramItemView.Draw(GraphicsCache cache, DiagramItemDrawArgs args) {
-			var rect = DrawBackgroundAndCheckBox(cache);
-			// A zero width from DrawBackgroundAndCheckBox leaves no room for text, so drawing
-			// stops there.
-			if(rect.Width == 0) return;
-			int headerHeight = Item.HeaderHeight;
-			int sourceNameHeight = Item.SourceNameHeight;
-			int totalTextHeight = headerHeight + TextHeightSeparator + sourceNameHeight;
-			// Centres both lines. Height 40, header 16 and source 13 give a total of 32 and an
-			// offset of (40 - 32) / 2 = 4. A total above the height gives a negative offset.
-			int headerY = (rect.Height - totalTextHeight) / 2;
-			rect.Y += headerY;
-			rect.Height = headerHeight;
-			DrawHeaderText(cache, rect);
-			rect.Y += headerHeight + TextHeightSeparator;
-			rect.Height = sourceNameHeight;
-			// Text direction follows the root diagram control.
-			bool rightToLeft = ((System.Windows.Forms.Control)((IDiagramItem)Item).GetRootDiagram()).RightToLeft == System.Windows.Forms.RightToLeft.Yes;
-			// Blends a fixed grey with the item fore colour for the source name. A null name draws
-			// as empty text.
-			using(var brush = new SolidBrush(DXColor.Blend(System.Drawing.Color.FromArgb(255, 120, 120, 120), ItemAppearance.ForeColor)))
-				ImageHelper.DrawText(cache, Item.Font, brush, rect, rightToLeft, Item.SourceName ?? string.Empty);
-		}
-	}
-    abstract class TableColumnBaseDiagramItem : TableColumnDiagramItemBase {
-		public new SelectionItemData Node { get { return (SelectionItemData)base.Node; } }
-        protected TableColumnBaseDiagramItem(TableDiagramItem parent, SelectionItemData node) : base(parent, node) {
+    /// <summary>
+    /// Diagram box for one table of the query; its position and size are kept in sync with the
+    /// SelectionItemData node it wraps.
+    /// </summary>
+    internal sealed class TableDiagramItem : TableDiagramItemBase {
+        internal const int TextSpacing = 3;
+        internal Font Font { get; private set; } = new Font("Tahoma", 8.25f);
+
+        internal int HeaderHeight { get { return ImageHelper.MeasureText(Header, ((AppearanceObject)Appearance).GetFont()).Height; } }
+        internal int SourceNameHeight { get { return ImageHelper.MeasureText(SourceName, Font).Height; } }
+
+        public new SelectionItemData Node { get { return (SelectionItemData)base.Node; } }
+        public string SourceName { get; private set; }
+
+        public TableDiagramItem(SelectionItemData node, string displayName) : base(node, displayName) {
+            ItemsCanMove = false;
+            // SourceName stays null when the data source is not a DataComponentBase.
+            SourceName = (node.Source.DataSource as DataComponentBase)?.Name;
+            // The node stores unscaled coordinates, so they are scaled for display here;
+            // SetPosition and SetItemSize scale back the other way before writing to the node.
+            Position = new Utils.PointFloat(ImageHelper.CalculateScaledSize(Node.Position.X, false), ImageHelper.CalculateScaledSize(Node.Position.Y, false));
+            Size = ImageHelper.CalculateScaledSize(Node.Size, false);
+            UpdatePadding();
         }
-		protected override IDiagramItemView CreateView(DiagramControlViewInfo viewInfo, DiagramAppearanceObject appearance) {
-			return new TableColumnDiagramItemView(Node, appearance, this);
-		}
+
+        public override bool? CanEdit { get { return true; } set { base.CanEdit = value; } }
+
+        protected override int CalculateActualContentHeight() {
+            // The content must fit both the header and source-name lines, spaced by TextSpacing,
+            // and the check box; the taller of the two wins.
+            return Math.Max(HeaderHeight + TextSpacing + SourceNameHeight, ImageHelper.GetCheckBoxSize(LookAndFeel, Checked).Height);
+        }
+        protected override IDiagramItemView CreateView(DiagramControlViewInfo viewInfo, DiagramAppearanceObject appearance) {
+            return new TableDiagramItemView(this, Node, appearance);
+        }
+        protected override void Dispose(bool disposing) {
+            if (disposing) {
+                // This item owns the font it created, so it is disposed here.
+                Font?.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        protected override void SetPosition(Point value) {
+            base.SetPosition(value);
+            // The base class can set position before Node is available, so the write-back to the
+            // model is skipped while Node is null.
+            if(Node == null) return;
+            Node.Position = new PointFloat(ImageHelper.CalculateScaledSize((float)value.X, true), ImageHelper.CalculateScaledSize((float)value.Y, true));
+        }
+        protected override void SetItemSize(Size value) {
+            base.SetItemSize(value);
+            if (Node == null) return;
+            Node.Size = new SizeF(ImageHelper.CalculateScaledSize((float)value.Width, true), ImageHelper.CalculateScaledSize((float)value.Height, true));
+        }
     }
-    class TableAllColumnsDiagramItem : TableColumnBaseDiagramItem {
-		public TableAllColumnsDiagramItem(TableDiagramItem parent, SelectionItemData node) : base(parent, node) {
-		}
-		/// <summary>
-		/// Shows the localized all-columns caption instead of the node name.
-		/// </summary>
-		public override string FullText {
-			get {
-				return CYMENEX.DataAccess.Localization.DataAccessLocalizer.GetString(CYMENEX.DataAccess.Localization.DataAccessStringId.AllColumnsNodeName);
-			}
-		}
+    internal sealed class TableColumnDiagramItem : TableColumnBaseDiagramItem {
+        string columnName;
+        string columnDisplayName;
+        public TableColumnDiagramItem(TableDiagramItem parent, SelectionItemData node, string columnName, string columnDisplayName) : base(parent, node) {
+            this.ColumnName = columnName;
+            this.ColumnDisplayName = columnDisplayName;
+        }
+        public string ColumnName {
+            get { return columnName; }
+            set {
+                columnName = value;
+                OnPropertiesChanged();
+            }
+        }
+        public string ColumnDisplayName {
+            get { return columnDisplayName; }
+            set {
+                columnDisplayName = value;
+                OnPropertiesChanged();
+            }
+        }
+
+        /// <summary>
+        /// Shows the display name rather than the raw column name.
+        /// </summary>
+        public override string FullText { get { return ColumnDisplayName; } }
     }
-	internal sealed class TableColumnDiagramItemView : TableColumnDiagramItemViewBase {
-		public TableColumnDiagramItemView(CYMENEX.DataAccess.Native.Sql.QueryBuilder.SelectionItemDataBase node, DiagramAppearanceObject appearance, TableColumnDiagramItemBase item) 
-			: base(node, appearance, item) {
-		}
-	}
 }
