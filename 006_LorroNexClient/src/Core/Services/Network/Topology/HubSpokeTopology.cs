@@ -1,1 +1,0 @@
-namespace LorroNex.Client.Core.Services.Network.Topology;
