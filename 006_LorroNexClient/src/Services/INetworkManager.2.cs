@@ -83,7 +83,7 @@ public interface INetworkManager
     /// </summary>
     Task<string?> GetCurrentInterfaceNameAsync();
 
-    // ========== INetworkManager.cs 中的成员 ==========
+    // ========== INetworkManager.Older.cs 中的成员 ==========
 
     Task<List<LorroNex.Client.Models.WireGuardPeer>> GetPeersAsync();
 
