@@ -246,7 +246,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
     /// </summary>
     private async Task<bool> SyncConfigFromServerAsync()
     {
-        // S2 single-flight: heartbeat (DERP fast path) and the 60s fallback loop can call
+        // single-flight: heartbeat (DERP fast path) and the 60s fallback loop can call
         // this concurrently. If a sync is already in flight, skip this request — the
         // in-flight one will deliver the newer netmap, and a stale/no-change answer must
         // never race ahead of a fresh one.
@@ -322,7 +322,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
             {
                 foreach (var peer in response.Peers)
                 {
-                    // S6: 把服务端权威在线判定带给 EffectiveStatus：失连但服务端仍视为在线的
+                    // 把服务端权威在线判定带给 EffectiveStatus：失连但服务端仍视为在线的
                     // 节点要保留“重连中”而非直接被判为离线。
                     _peerConnectionManager.MarkServerPeerStatus(peer.NodeId, Convert.ToInt32(peer.Status) == 5);
 
@@ -492,7 +492,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
     }
 
     /// <summary>
-    /// 把逻辑隧道接口名解析为真实可用的 OS 接口名（R2）。
+    /// 把逻辑隧道接口名解析为真实可用的 OS 接口名。
     /// 解析结果与逻辑名相同且该接口不存在时记一条告警。
     /// </summary>
     private async Task<string> ResolveRoutableInterfaceNameAsync(string logicalName)

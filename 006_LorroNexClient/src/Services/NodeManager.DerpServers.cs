@@ -490,7 +490,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
                 Log.Warning(ex, "Failed to inject DERP client into ExitNodeService, fast recovery will be disabled");
             }
 
-            // 创建并设置智能服务器选择器 (P1-5)
+            // 创建并设置智能服务器选择器
             if (derpServers.Count > 1)
             {
                 _derpServerSelector = new Core.Services.NatTraversal.DerpServerSelector();
@@ -566,7 +566,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
         {
             _transportInterfaceName = config.Network?.InterfaceName ?? "lorronex";
 
-            // 注入并启动 TCP 传输服务 (P2: Disguise-1)
+            // 注入并启动 TCP 传输服务
             if (_tcpTransportService != null)
             {
                 // 设置 TCP 报文发送处理器
@@ -598,7 +598,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
                 }
             }
 
-            // 注入并启动 WebSocket 传输服务 (P2: Disguise-2)
+            // 注入并启动 WebSocket 传输服务
             if (_webSocketTransportService != null)
             {
                 // 设置 WebSocket 报文发送处理器

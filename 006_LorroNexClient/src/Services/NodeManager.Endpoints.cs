@@ -450,7 +450,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
                 return false;
             }
 
-            // P1-Fix: Filter out addresses within virtual network range
+            // Filter out addresses within virtual network range
             // These should not be used as peer endpoints - they break P2P connectivity
             if (IPAddress.TryParse(ip, out var parsedIp))
             {
@@ -465,7 +465,6 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
 
                 var bytes = parsedIp.GetAddressBytes();
 
-                // P0-Fix P2P-VIRTUAL-IPV6-FILTER-001:
                 // Filter out IPv6 ULA (fc00::/7) and link-local (fe80::/10)
                 // These are virtual network internal addresses that should NEVER be used as real peer endpoints
                 // Using them causes P2P connections to fail because they are local routes on the same device

@@ -200,7 +200,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
     /// </summary>
     private async Task HandleNetworkChangeAsync(NetworkChangedEventArgs e)
     {
-        // v0.18.8 coalescing: 同一突发内的多个网络变化 event 只让最新那个落地执行，
+        // coalescing: 同一突发内的多个网络变化 event 只让最新那个落地执行，
         // 序号竞争检查 + 全局锁串行化。
         var mySeq = Interlocked.Increment(ref _networkChangeSeq);
         // If the lock is not gained within 15s, the event is dropped, whether or not it is the
@@ -235,7 +235,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
 
     private async Task HandleNetworkChangeCoreAsync(NetworkChangedEventArgs e)
     {
-        // Invalidate netmap cache (v0.18.8): 网络切换后本地网关/ChainProxy 地址
+        // Invalidate netmap cache: 网络切换后本地网关/ChainProxy 地址
         // 可能变化，UDP 也可能隔一会儿再通，cache 在这里失效最稳。
         InvalidateNetmapCache("network change");
 
@@ -245,7 +245,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
         // Immediately wake the background reconnect loop so it stops waiting and re-evaluates.
         WakeBackgroundReconnectLoop();
 
-        // 24.4 阶段 J3：无论网络是否真的有 IP 切换，都强制刷新 MagicDNS 上游解析。
+        // 无论网络是否真的有 IP 切换，都强制刷新 MagicDNS 上游解析。
         // 允许厂商在相同源/目的地址下改变 DNS 策略，权威 UDP DNS 栈的本地行为不变。
         _magicDnsService?.RefreshUpstreamDnsAsync($"network-change:{e.ChangeType}");
 
@@ -254,17 +254,17 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
         var identity = await _keyManager.GenerateOrLoadKeysAsync();
         var nodePublicKey = identity.PublicKey;
 
-        // M2: 如果正在连接中（IP 地址变化会破坏 TCP 握手），
+        // 如果正在连接中（IP 地址变化会破坏 TCP 握手），
         // 通知 JS 侧 heartbeat 服务跳过本次心跳，避免重复 connect 竞态。
         NotifyHeartbeatStaleIfNeeded();
 
-        // 24.4 阶段 D2：探测状态机可能在"切网前"积累了秒级退避(如 LinkChangeState:229s)，
+        // 探测状态机可能在"切网前"积累了秒级退避(如 LinkChangeState:229s)，
         // 意味着探针在切网后要等数百秒才会首次发送候选包 → 自愈等同于失效。
         // 在网络切换后强制重置双侧探测状态，让下一轮 allocation→探测立即重新规划 punch，
-        // 这是 P1 内"P2P 自愈"最关键的一环（只重置探测状态机，不重置握手与保活）。
+        // 这是"P2P 自愈"最关键的一环（只重置探测状态机，不重置握手与保活）。
         ResetDirectPathProbeStates();
 
-        // v0.18.9: 先让 PeerConnectionManager 把所有对端降级到 Relay
+        // 先让 PeerConnectionManager 把所有对端降级到 Relay
         // 并清掉探测状态，之后 DERP Connect 回来的新 RX 事件会被当成
         // "从 Relay 恢复"，原有升级触发条件才会触发。否则 Direct 对端
         // 会因 DERP 只做 Drain 不做 Reset 的修复被永久卡死。
@@ -669,14 +669,14 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
             return;
         }
 
-        // Phase 4.9: orchestrator 初始化（首次探测、ClientNat topology 注册、
+        // orchestrator 初始化（首次探测、ClientNat topology 注册、
         // STUN controller 启动）需要拉 STUN binding，串行阻塞会把主序列卡
         // 5–10s。configService.AutoConnectAsync 不依赖 orchestrator 的结果；
         // 调用方应当用 ConfigureAwait(false) 包裹，让主序列不要等。
         await _orchestrator.InitializeAsync();
 
         // Subscribe to transport mode changes to update peer health check transport selection
-        // (assignment removed by Phase 4.6 decoupling; explicit -= for idempotency)
+        // (assignment removed by decoupling; explicit -= for idempotency)
         _orchestrator.TransportModeChanged -= OnTransportModeChanged;
         // Paired with the -= above, so a repeat call does not subscribe twice; removing a handler
         // that is not attached does nothing. Handlers are attached only after InitializeAsync
@@ -761,7 +761,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
     #endregion
 
     /// <summary>
-    /// 端口预测探测器（24.4 阶段 D1）：在配置启用端口预测时为本客户端生成
+    /// 端口预测探测器：在配置启用端口预测时为本客户端生成
     /// 生日悖论预测端口集合，供 endpoint 上报补充。结果按 TTL 缓存、互斥构建，
     /// 失败时返回空数组（上报不附带预测候选）；不影响主连接流程。
     /// </summary>

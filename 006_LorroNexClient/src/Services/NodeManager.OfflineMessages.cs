@@ -23,7 +23,7 @@ namespace LorroNex.Client.Services;
 public partial class NodeManager : INodeManager, IAsyncDisposable
 {
     /// <summary>
-    /// 远端状态变更处理（协议 P-rev1 SE2）。
+    /// 远端状态变更处理。
     /// <para>fromServerStreaming：true=B 流(WatchNodeEvents / Sync watcher)，
     /// false=C 流(OfflineMessagePoller dispatch，ApplyNodeStateChangeFromOfflineMessageAsync)。
     /// 日志 Source 字段区分 B / C 便于双流独立观测。</para>
@@ -33,12 +33,12 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
         if (evt == null)
             return;
 
-        // peers-changed 特殊通道（ADD-DlAv peer-diff C5）：evt.Status fallback 不适用。
+        // peers-changed 特殊通道：evt.Status fallback 不适用。
         // v=2 客户端检测 Reason == "peers-changed" 时跳过 status 解析；
         // 维持当前 Status 不变；只触发 TriggerImmediatePeerSync。
         if (string.Equals(evt.Reason, "peers-changed", StringComparison.OrdinalIgnoreCase))
         {
-            // C5': 应用 server 增量推送，秒级收敛
+            // 应用 server 增量推送，秒级收敛
             if (evt.ChangedPeer != null && !string.IsNullOrEmpty(evt.ChangeType))
             {
                 // The delta is applied only when both the peer and the change type are present;
@@ -75,7 +75,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
             config.Network.VirtualIpv6 = string.IsNullOrEmpty(evt.VirtualIpv6) ? null : evt.VirtualIpv6;
         }
 
-        // P0-1: 当 VirtualIp 变化时，刷新接口的 IPv4 地址（否则持续用旧地址）
+        // 当 VirtualIp 变化时，刷新接口的 IPv4 地址（否则持续用旧地址）
         if (!string.IsNullOrEmpty(config.Network?.VirtualIp)
             && config.Network.VirtualIp != previousVirtualIp
             && _networkManager != null)
@@ -103,7 +103,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
             }
         }
 
-        // T2-rev3 §5: Enabled=false 置顶判断（先于 status 分支）—
+        // Enabled=false 置顶判断（先于 status 分支）—
         // Enabled=false → 立即进入 EnterDisabledWaitingMode。
         if (!evt.Enabled)
         {
@@ -326,7 +326,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
                                 Log.Warning(ex, "Failed to process offline message {MessageId} (Type={Type})", msg.Id, msg.Type);
                             }
 
-                            // P1 修复：仅消息被客户端真实处理成功时才发送 ack。
+                            // 仅消息被客户端真实处理成功时才发送 ack。
                             // 处理失败时不 ack，让消息留在服务端等待下次重试，
                             // 避免"误以为重复处理"；服务端按幂等(消息Id)预期容忍重发。
                             if (processed)
@@ -489,7 +489,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
                 break;
 
             case "nodestatechanged":
-                // P-rev1 SE2: 路径 C（C 流）节点状态变更 —— 设计 §4.3-P
+                // 路径 C（C 流）节点状态变更
                 Log.Information("Processing node state change from offline messages (path C)");
                 await ApplyNodeStateChangeFromOfflineMessageAsync(message.Payload);
                 break;
@@ -593,7 +593,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
     /// </summary>
     private async Task ReportUpdateStatusAsync(string messageId, bool success, string? errorMessage = null)
     {
-        // P1 修复：向服务端确认离线消息已处理（处理成功状态累积到客户端无效，
+        // 向服务端确认离线消息已处理（处理成功状态累积到客户端无效，
         // 必须通过 ack 通道上报，否则服务端 poller 按周期盲重发同一条消息，
         // 导致同一条 diagnosticCommand / forceUpdate 被反复处理、误以为重复）。
         //
@@ -606,7 +606,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
                 Log.Warning("Update failed: {Error}, status will be reported on next heartbeat", errorMessage);
             }
 
-            // P1 修复：向服务端确认消息已处理，避免 poller 按周期盲重发。
+            // 向服务端确认消息已处理，避免 poller 按周期盲重发。
             // 注意：自我更新路径下此调用可能不会到达（进程会退出）。
             // 失败时服务端按幂等(消息Id)预期容忍重发，不阻塞后续流程。
             if (_coordinationClient != null && !string.IsNullOrEmpty(_configService.Config.Control.NodeToken))

@@ -69,7 +69,7 @@ networkCode = string.IsNullOrEmpty(networkCode) ? null : networkCode.Trim();
                                 // Clear a possible residual public/private key (to prevent accidental push before the identity is regenerated)
                                 preCfg.Node.PrivateKey = string.Empty;
                                 preCfg.Node.ServerNodeId = string.Empty;
-                                // Clear out the old client_key so that we can re-generate when registering and push a new identity with no approval.
+                                // Clear out the old client_key so that we can re-generate when registering and push a new identity with no approval.
                                                                 preCfg.Control ??= new Models.Config.ControlPlaneConfig();
                                 // With ClientKey emptied, PreviousClientKey in the request below
                                 // goes out as an empty string for a node without an id.
@@ -108,7 +108,7 @@ networkCode = string.IsNullOrEmpty(networkCode) ? null : networkCode.Trim();
                                         await ReplaceCoordinationClientAsync(initialClient);
 
                     // Send a registration request
-                    // v2.0: NetworkId/NetworkCode may be null at the same time; the server routes from user_profiles.current_network_id 单源决议;
+                    // NetworkId/NetworkCode may be null at the same time; the server routes from user_profiles.current_network_id 单源决议;
                     // Normalized (already done before the method enters): empty string equals null to avoid being interpreted as "must carry value" by the server.
                     var registerRequest = new RegisterNodeRequest
                     {
@@ -333,7 +333,7 @@ networkCode = string.IsNullOrEmpty(networkCode) ? null : networkCode.Trim();
                         Log.Information("Node registered successfully. Virtual IP: {VirtualIp}, Network CIDR: {NetworkCidr}",
                             response.VirtualIp, response.NetworkCidr);
 
-                        // v1.4.97 (Stability 2-2): The registration was successful and all pending backoffs were cleared.
+                        // The registration was successful and all pending backoffs were cleared.
                                                 _pendingApprovalRegisteredUtc = DateTime.MinValue;
 
                         initialCfg.Control.ServerUrl = controlServerUrl;
@@ -362,7 +362,7 @@ networkCode = string.IsNullOrEmpty(networkCode) ? null : networkCode.Trim();
                                 response.VirtualIpv6, response.NetworkCidrV6);
                         }
 
-                        // v1.6.35: the registration virtual address was previously only written to configuration and wg set address has not been applied until restart - now immediately os Apply to avoid confusion during preflight
+                        // the registration virtual address was previously only written to configuration and wg set address has not been applied until restart - now immediately os Apply to avoid confusion during preflight
                                                 // AbortIfNoVirtualAddress empty address aborted due to misjudgment.
                                                 await EnsureVirtualAddressesAppliedAsync("register");
 
@@ -419,7 +419,7 @@ networkCode = string.IsNullOrEmpty(networkCode) ? null : networkCode.Trim();
                         // applied and the relay list was rebuilt.
                         await _configService.SaveConfigAsync(initialCfg);
 
-                        // Synchronize NodeToken to gRPC client (PR3-T4 critical fix:
+                        // Synchronize NodeToken to gRPC client (critical fix:
                                                 // /coordination.v1.NodeCoordination/GetConfig There is node-token interception, the old version of registerAsync did not run out of SetNodeToken and then
                                                 // All subsequent GetConfig There will be a "non-node connection" error).
                                                 if (_coordinationClient != null && !string.IsNullOrEmpty(response.NodeToken))

@@ -26,7 +26,7 @@ namespace LorroNex.Client.Services;
 /// </summary>
 public partial class NodeManager : INodeManager, IAsyncDisposable
 {
-    #region ⑪ 注册 (SCHEMA_INDEX §2 注册)
+    #region 注册
 
     /// <summary>
     /// Throws away the node identity and everything bound to it, then registers from scratch. The
@@ -91,7 +91,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
     }
     #endregion
 
-    #region ⑪ 生命周期 (SCHEMA_INDEX §3 Lifecycle)
+    #region 生命周期
 
     /// <summary>启动节点。
     /// 1. 检查 NodeToken 是否存在（缺失则尝试自动重新注册）
@@ -721,7 +721,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
                         // 上报上一次使用的ClientKey
                         PreviousClientKey = config.Control.ClientKey ?? string.Empty,
 
-                        // 子网路由配置 (SCHEMA_INDEX §7.5)
+                        // 子网路由配置
                         IsSubnetRouter = CollectSubnetRouterConfig(config, out var subnetCidrs) && subnetCidrs.Count > 0,
                         ManagesSubnetRoutes = config.Network.SubnetRouter.Managed,
                     };
