@@ -324,7 +324,7 @@ public partial class NodeManager : INodeManager, IAsyncDisposable
                 {
                     // 把服务端权威在线判定带给 EffectiveStatus：失连但服务端仍视为在线的
                     // 节点要保留“重连中”而非直接被判为离线。
-                    _peerConnectionManager.MarkServerPeerStatus(peer.NodeId, Convert.ToInt32(peer.Status) == 5);
+                    _peerConnectionManager.MarkServerPeerStatus(peer.NodeId, peer.Status == LorroNex.Coordination.V1.NodeStatus.Online);
 
                     // Update in PeerConnectionManager
                     await _peerConnectionManager.UpdatePeerAsync(peer);
