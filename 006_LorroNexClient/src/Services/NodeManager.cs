@@ -492,14 +492,14 @@ namespace LorroNex.Client.Services
                         }
                         else
                         {
-                            var status2 = NodeRegistrationStatusMapper.ToProto(status);
+                            var protoStatus = NodeRegistrationStatusMapper.ToProto(status);
                             // The status is restored without SetStatus, so no event is raised and
                             // nothing is written back during construction.
-                            _status = (NodeStatus)status2;
+                            _status = (NodeStatus)protoStatus;
                             _lastPersistedStatus = stored;
                             Log.Information(
                                 "[NodeManager.ctor] restored registration state from config: {Canonical} (proto={Proto})",
-                                stored, status2);
+                                stored, protoStatus);
                         }
                     }
                 }
