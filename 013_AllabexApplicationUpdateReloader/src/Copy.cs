@@ -957,8 +957,8 @@ namespace Allabex.ApplicationUpdate.Reloader
                 {
                     var item = LVersion[ii - 1];
                     var itemnext = LVersion[ii];
-                    int iteminit = Convert.ToInt32(item.Major);
-                    int itemnextint = Convert.ToInt32(itemnext.Major);
+                    int iteminit = item.Major;
+                    int itemnextint = itemnext.Major;
                    
                     if (operlist.Contains(itemnext.Major)) //Проверка на экстренную версию
                     {
