@@ -159,8 +159,7 @@ namespace CacheManager.Tarantool
             {
                 if (!Volatile.Read(ref _boxInitialized))
                 {
-                    var box = await Box.Connect(_clientOptions).ConfigureAwait(false);
-                    _box = box;
+                    _box = await Box.Connect(_clientOptions).ConfigureAwait(false);
                     Volatile.Write(ref _boxInitialized, true);
                 }
             }
@@ -349,9 +348,8 @@ namespace CacheManager.Tarantool
             // counted separately, with its own truncate-and-retry on failure.
             foreach (var space in schema.Spaces.Where(s => !s.IsSystem))
             {
-                var localCount = 0 + await DoTrySpaceFunc(
+                result += await DoTrySpaceFunc(
                     async s => (int)await s.Count<string>(null, Iterator.All).ConfigureAwait(false), space).ConfigureAwait(false);
-                result += localCount;
             }
             return result;
         }
