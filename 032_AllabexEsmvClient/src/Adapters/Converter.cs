@@ -1,4 +1,5 @@
 using Allabex.EOD.Core.Service.Messages;
+using Allabex.Esmv.Client.Configuration;
 using System.Linq;
 using System.Xml;
 using HeaderInfo = Allabex.EOD.Core.Service.Messages.HeaderInfo;
@@ -172,8 +173,8 @@ namespace Allabex.Esmv.Client.Adapters
     static getMessagesRequest CreateGetMessagesRequest(string queueName, string targetId, string senderId, string documentType, int count = 1)
     {
       // Clamps count to the range 1..1000, so 0 becomes 1 and 5000 becomes 1000.
-      count = Math.Min(count, 1000);
-      count = Math.Max(count, 1);
+      count = Math.Min(count, EsmvConfiguration.MAX_PACK_SIZE);
+      count = Math.Max(count, EsmvConfiguration.MIN_PACK_SIZE);
 
       var parameters = new List<string>();
       var parametersNames = new List<ItemsChoiceType>();

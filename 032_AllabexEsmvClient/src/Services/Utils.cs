@@ -1,5 +1,6 @@
 using Allabex.EOD.Core.Service.Messages;
 using Allabex.Esmv.Client.Adapters;
+using Allabex.Esmv.Client.Configuration;
 using System;
 using System.Text;
 
@@ -41,7 +42,7 @@ namespace Allabex.Esmv.Client.Services
         /// The base is at least 30 seconds and the result at most 1800. For example, base 60 with 7
         /// errors gives 60 * 10 = 600; with 11 or more errors the result is always 1800.
         /// </summary>
-        public static int ResolveInterval(int errorCount, int initialInterval = 30)
+        public static int ResolveInterval(int errorCount, int initialInterval = EsmvConfiguration.MIN_INTERVAL_SEC)
         {
             int multiplier = errorCount switch
             {
@@ -53,7 +54,7 @@ namespace Allabex.Esmv.Client.Services
                 >= 11 => 60
             };
 
-            return Math.Min(Math.Max(initialInterval, 30) * multiplier, 1800);
+            return Math.Min(Math.Max(initialInterval, EsmvConfiguration.MIN_INTERVAL_SEC) * multiplier, EsmvConfiguration.MAX_INTERVAL_SEC);
         }
 
         public static bool IsReceipt(this transferDocumentRequestType request)
