@@ -142,8 +142,7 @@ namespace Allabex.Esmv.Client.Clients
         // Flushes so every byte is in the memory stream before it is read back.
         writer.Flush();
         byte[] messageBytes = memoryStream.ToArray();
-        var messageText = Encoding.UTF8.GetString(messageBytes);
-        return messageText;
+        return Encoding.UTF8.GetString(messageBytes);
       }
     }
 

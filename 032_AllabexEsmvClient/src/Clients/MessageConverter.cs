@@ -111,8 +111,7 @@ namespace Allabex.Esmv.Client.Clients
           // previous one.
           using (XmlDictionaryReader reader = faultMessage.GetReaderAtDetailContents())
           {
-            var fault = serializer.Deserialize(reader);
-            return (TFault?)fault;
+            return (TFault?)serializer.Deserialize(reader);
           }
         }
         catch (InvalidOperationException ex) when (IsRootMismatch(ex))
