@@ -14,11 +14,11 @@ namespace Allabex.Esmv.Client.HealthChecks
 
         private const int m_errorLimit = 3;
 
-        public void Degrade(int concurrentErrors = 0)
+        public void Degrade(int consecutiveErrors = 0)
         {
             // Unhealthy only when more than 3 consecutive errors are reported; a call with no
             // count always means Degraded.
-            HealthStatus severity = concurrentErrors > m_errorLimit ? HealthStatus.Unhealthy : HealthStatus.Degraded;
+            HealthStatus severity = consecutiveErrors > m_errorLimit ? HealthStatus.Unhealthy : HealthStatus.Degraded;
             // Lower HealthStatus values are more severe, so this only ever makes the status worse.
             if (severity < HealthStatus) 
                 HealthStatus = severity;

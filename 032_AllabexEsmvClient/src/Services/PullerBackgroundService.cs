@@ -77,9 +77,9 @@ namespace Allabex.Esmv.Client.Services
 
                     // Each puller gets its own instance from the factory, because a Puller keeps
                     // state for one configuration.
-                    Puller localizedPuller = m_pullerFactory.Invoke();
-                    localizedPuller.Initialize(resolvedConfiguration, m_configuration);
-                    tasks.Add(Task.Run(async () => await localizedPuller.StartAsync(stoppingToken), stoppingToken));
+                    Puller puller = m_pullerFactory.Invoke();
+                    puller.Initialize(resolvedConfiguration, m_configuration);
+                    tasks.Add(Task.Run(async () => await puller.StartAsync(stoppingToken), stoppingToken));
                 }
 
                 await Task.WhenAll(tasks);
@@ -108,9 +108,9 @@ namespace Allabex.Esmv.Client.Services
         /// Works on a copy so the bound options are not changed. Only three shapes are allowed,
         /// each needing SystemId: nothing else; SenderIds with DocumentType; or Queue alone.
         /// </summary>
-        private static PullerConfiguration? ValidateAndResolve(PullerConfiguration messagesResponse, EsmvConfiguration esmvConfiguration, out string reason)
+        private static PullerConfiguration? ValidateAndResolve(PullerConfiguration pullerConfiguration, EsmvConfiguration esmvConfiguration, out string reason)
         {
-            PullerConfiguration copy = Copy(messagesResponse);
+            PullerConfiguration copy = Copy(pullerConfiguration);
 
             // valid fill package size
             if (copy.PackSize == 0) 
@@ -121,7 +121,7 @@ namespace Allabex.Esmv.Client.Services
                 copy.Interval = esmvConfiguration.Interval;
 
             bool containsSystemId = !string.IsNullOrEmpty(esmvConfiguration.SystemId);
-            bool containsSenderIds = messagesResponse.SenderIds != null && messagesResponse.SenderIds.Any(s => !string.IsNullOrEmpty(s));
+            bool containsSenderIds = pullerConfiguration.SenderIds != null && pullerConfiguration.SenderIds.Any(s => !string.IsNullOrEmpty(s));
             bool containsDocumentType = !string.IsNullOrEmpty(copy.DocumentType);
             bool containsQueue = !string.IsNullOrEmpty(copy.Queue);
 
@@ -136,7 +136,7 @@ namespace Allabex.Esmv.Client.Services
             if (containsSystemId && !containsSenderIds && !containsDocumentType && containsQueue)
                 return copy;
 
-            reason = $"Не корректная конфигурация настроек pull'ера {messagesResponse.Name}";
+            reason = $"Не корректная конфигурация настроек pull'ера {pullerConfiguration.Name}";
             return null;
         }
 
