@@ -460,24 +460,24 @@ namespace Allabex.DiagnosticTools.Win.UserGdiMonitor
             var source = new Dictionary<IntPtr, List<GdiData>>();
             if (Collector.Count > 0)
             {
-                foreach (var pair in Collector.Keys)
+                foreach (var ptr in Collector.Keys)
                 {
                     // Handles that were released without passing through a hooked release function
                     // are filtered out here, because GetObjectType returns 0 for them.
-                    if (IsValid(pair))
+                    if (IsValid(ptr))
                     {
-                        foreach (var value in Collector[pair])
+                        foreach (var value in Collector[ptr])
                         {
                             // Every recorded creation for a surviving handle is kept, so one
                             // handle can carry several stacks if its value was issued more than
                             // once.
-                            if (source.ContainsKey(pair))
+                            if (source.ContainsKey(ptr))
                             {
-                                source[pair].Add(value);
+                                source[ptr].Add(value);
                             }
                             else
                             {
-                                source.Add(pair, new List<GdiData>{ value });
+                                source.Add(ptr, new List<GdiData>{ value });
                             }
                         }
                     }
