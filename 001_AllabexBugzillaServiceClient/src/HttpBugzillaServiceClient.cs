@@ -61,8 +61,8 @@ namespace Allabex.BugzillaService.Client
         /// </summary>
         private async Task<T> ExecutePostAsync<T>(string method, object obj, CancellationToken cancellationToken = default)
         {
-            var serializedBugModel = JsonConvert.SerializeObject(obj);
-            using var httpContent = new StringContent(serializedBugModel, Encoding.UTF8, "application/json");
+            var serializedObject = JsonConvert.SerializeObject(obj);
+            using var httpContent = new StringContent(serializedObject, Encoding.UTF8, "application/json");
             using var httpRequestMessage = new HttpRequestMessage(HttpMethod.Post, BaseAddress.TrimEnd('/') + "/" + method);
             httpRequestMessage.Content = httpContent;
             using var response = await m_httpClient.SendAsync(httpRequestMessage, cancellationToken).ConfigureAwait(false);
