@@ -13,7 +13,7 @@ using LorroNex.Client.Core.Infrastructure;
 namespace LorroNex.Service.Core.Services;
 
 /// <summary>
-/// P1-3 状态推送广播器。
+/// 状态推送广播器。
 /// - 周期采样状态；
 /// - hash 变化检测：状态变更才推送（由此定时器周期频率决定，无需用户交互）；
 /// - 订阅者管理（Channel，慢订阅者用 Drop-Oldest 背压不拖累快者）。
@@ -108,8 +108,8 @@ public sealed class NodeStatusBroadcaster : BackgroundService
     {
         _logger.LogInformation("NodeStatusBroadcaster started, tick interval {Ms}ms", (int)TickInterval.TotalMilliseconds);
 
-        // P1-5 KISS:启动期先等 IConfigService 加载好配置,
-        //          后续快照刷新直接读取 IConfigService.Config 的最新值。
+        // KISS:启动期先等 IConfigService 加载好配置,
+        //     后续快照刷新直接读取 IConfigService.Config 的最新值。
         await PreloadConfigAsync(stoppingToken).ConfigureAwait(false);
 
         // 同步 tick 定时器:使用普通 Timer(非 PeriodicTimer),Tick 回调同步执行
@@ -243,7 +243,7 @@ public sealed class NodeStatusBroadcaster : BackgroundService
     /// </summary>
     private StatusEventDto BuildSnapshot()
     {
-        // P1-3/P1-4: 启动期预加载可能尚未成功,这里以 try 兜底再同步读一次,否则回退 DTO 空值。
+        // 启动期预加载可能尚未成功,这里以 try 兜底再同步读一次,否则回退 DTO 空值。
         // 不订阅 IConfigService 事件,每次直接读 IConfigService.Config 保证实时性。
         if (!_configPreloadAttempted)
         {
@@ -305,7 +305,7 @@ public sealed class NodeStatusBroadcaster : BackgroundService
         snapshot.Platform = !string.IsNullOrEmpty(cfg?.Node?.Platform) ? cfg.Node.Platform : VersionInfo.GetOsName().ToLowerInvariant();
         snapshot.ClientVersion = VersionInfo.Version;
 
-        // P1-4 统一:提供连接起始时间、错误消息
+        // 统一:提供连接起始时间、错误消息
         snapshot.ConnectedSince = nm?.IsWireguardUp == true ? nm.WireguardUpSinceUtc == DateTime.MinValue ? null : nm.WireguardUpSinceUtc : null;
         snapshot.ErrorMessage = nm?.LastErrorMessage;
 

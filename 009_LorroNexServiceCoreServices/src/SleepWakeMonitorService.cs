@@ -8,7 +8,7 @@ using Serilog;
 namespace LorroNex.Service.Core.Services;
 
 /// <summary>
-/// P1-11 睡眠 / 唤醒检测服务
+/// 睡眠 / 唤醒检测服务
 /// 检测方式：
 /// 1. 时钟跳变检测：主循环 10s 心跳，若两次检查间隔 &gt; 60s（睡眠/暂停）判定唤醒
 /// 2. Windows 电源事件（SystemEvents.PowerModeChanged &amp;&amp; Mode == Resume）：仅在 Windows 上作为补充信号

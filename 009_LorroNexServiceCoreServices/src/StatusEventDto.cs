@@ -32,7 +32,7 @@ public sealed class StatusEventDto
     public string Platform { get; set; } = string.Empty;
     public string ClientVersion { get; set; } = string.Empty;
 
-    // P1-4 统一:连接起始时间与错误消息
+    // 统一:连接起始时间与错误消息
     public string? ErrorMessage { get; set; }
     /// <summary>
     /// Null while the tunnel is down or while its start time is unknown.

@@ -29,7 +29,7 @@ public class StunClient : IStunClient, IDisposable
     private TimeSpan _cacheDuration = TimeSpan.FromMinutes(5);
     private volatile bool _disposed;
 
-    // PERF-07: Log throttling for repeated STUN failures
+    // Log throttling for repeated STUN failures
     private static readonly TimeSpan FailureWarnLogInterval = TimeSpan.FromMinutes(10);
     /// <summary>
     /// Zero means no warning has been logged yet, so the first failure after start or after a
@@ -275,7 +275,7 @@ public class StunClient : IStunClient, IDisposable
             attempt++;
         }
 
-        // PERF-07: Throttle all-retries-failed warning to once per FailureWarnLogInterval window.
+        // Throttle all-retries-failed warning to once per FailureWarnLogInterval window.
         // Prevents log flooding when STUN servers are persistently unreachable (every heartbeat tick).
         {
             // Throttle on a ten-minute window: a failure logs a warning only if the window has
