@@ -4,6 +4,8 @@ using System.Net.Sockets;
 using System.Security.Cryptography;
 using Microsoft.Extensions.Logging;
 using LorroNex.Shared.Models;
+using LorroNex.Shared.Models.Protocol;
+using LorroNex.Shared.Protocol;
 
 namespace LorroNex.Shared.Services;
 
@@ -14,7 +16,7 @@ namespace LorroNex.Shared.Services;
 public class StunClient : IStunClient, IDisposable
 {
     private readonly ILogger<StunClient>? _logger;
-    private readonly TimeSpan _defaultTimeout = TimeSpan.FromSeconds(5);
+    private readonly TimeSpan _defaultTimeout = Timeouts.Default;
     private readonly object _cacheLock = new();
     /// <summary>
     /// Reads take no lock: the result is volatile and the timestamp is read through Interlocked,
@@ -477,7 +479,7 @@ public class StunClient : IStunClient, IDisposable
         // Magic Cookie: 4 bytes (0x2112A442)
         // Transaction ID: 12 bytes
         
-        var request = new byte[20];
+        var request = new byte[StunConstants.HeaderSize];
         
         // Message Type: Binding Request
         request[0] = 0x00;
@@ -494,7 +496,7 @@ public class StunClient : IStunClient, IDisposable
         request[7] = 0x42;
         
         // Transaction ID
-        Buffer.BlockCopy(transactionId, 0, request, 8, 12);
+        Buffer.BlockCopy(transactionId, 0, request, 8, StunConstants.TransactionIdSize);
         
         return request;
     }
@@ -503,7 +505,7 @@ public class StunClient : IStunClient, IDisposable
     {
         // Each request gets 12 random bytes, and ParseStunResponse rejects any reply whose ID
         // differs.
-        var transactionId = new byte[12];
+        var transactionId = new byte[StunConstants.TransactionIdSize];
         RandomNumberGenerator.Fill(transactionId);
         return transactionId;
     }
@@ -513,7 +515,7 @@ public class StunClient : IStunClient, IDisposable
     {
         // 20 bytes is the fixed header. Anything shorter cannot hold the type, cookie and
         // transaction ID checked below.
-        if (response.Length < 20)
+        if (response.Length < StunConstants.HeaderSize)
         {
             return new StunQueryResult
             {
@@ -529,7 +531,7 @@ public class StunClient : IStunClient, IDisposable
         var messageType = (ushort)((response[0] << 8) | response[1]);
         // Only a Binding Success Response passes, so error responses end as failures with their
         // type in the message.
-        if (messageType != 0x0101)
+        if (messageType != StunConstants.MessageTypes.BindingResponse)
         {
             return new StunQueryResult
             {
@@ -544,7 +546,7 @@ public class StunClient : IStunClient, IDisposable
         // Verify Magic Cookie
         var magicCookie = (response[4] << 24) | (response[5] << 16) | 
                          (response[6] << 8) | response[7];
-        if (magicCookie != 0x2112A442)
+        if (magicCookie != StunConstants.MagicCookie)
         {
             return new StunQueryResult
             {
@@ -557,8 +559,8 @@ public class StunClient : IStunClient, IDisposable
         }
 
         // Verify Transaction ID
-        var responseTransactionId = new byte[12];
-        Buffer.BlockCopy(response, 8, responseTransactionId, 0, 12);
+        var responseTransactionId = new byte[StunConstants.TransactionIdSize];
+        Buffer.BlockCopy(response, 8, responseTransactionId, 0, StunConstants.TransactionIdSize);
         if (!responseTransactionId.SequenceEqual(transactionId))
         {
             return new StunQueryResult
@@ -600,11 +602,11 @@ public class StunClient : IStunClient, IDisposable
     {
         // Message header is 20 bytes
         var messageLength = (response[2] << 8) | response[3];
-        var offset = 20;
+        var offset = StunConstants.HeaderSize;
 
         // The walk is bounded by the declared message length and also stops when an attribute
         // header would run past the buffer.
-        while (offset < 20 + messageLength)
+        while (offset < StunConstants.HeaderSize + messageLength)
         {
             if (offset + 4 > response.Length)
             {
@@ -615,14 +617,14 @@ public class StunClient : IStunClient, IDisposable
             var attributeLength = (response[offset + 2] << 8) | response[offset + 3];
 
             // XOR-MAPPED-ADDRESS (0x0020)
-            if (attributeType == 0x0020)
+            if (attributeType == StunConstants.AttributeTypes.XorMappedAddress)
             {
                 // The first address attribute wins, whether it is XOR-MAPPED-ADDRESS or
                 // MAPPED-ADDRESS.
                 return ParseXorAddress(response, offset + 4, attributeLength, transactionId);
             }
             // MAPPED-ADDRESS (0x0001)
-            else if (attributeType == 0x0001)
+            else if (attributeType == StunConstants.AttributeTypes.MappedAddress)
             {
                 return ParseAddress(response, offset + 4, attributeLength);
             }
@@ -649,7 +651,7 @@ public class StunClient : IStunClient, IDisposable
         // decodes to 0xD431, which is 54321.
         var port = ((response[offset + 2] << 8) | response[offset + 3]) ^ 0x2112;
 
-        if (family == 0x01) // IPv4
+        if (family == StunConstants.AddressFamily.IPv4) // IPv4
         {
             if (length < 8)
             {
@@ -671,7 +673,7 @@ public class StunClient : IStunClient, IDisposable
 
             return new IPEndPoint(address, port);
         }
-        else if (family == 0x02) // IPv6
+        else if (family == StunConstants.AddressFamily.IPv6) // IPv6
         {
             if (length < 20)
             {
@@ -682,7 +684,7 @@ public class StunClient : IStunClient, IDisposable
             Buffer.BlockCopy(response, offset + 4, xorAddress, 0, 16);
 
             // For IPv6, XOR with magic cookie + transaction ID
-            var magicCookieBytes = BitConverter.GetBytes(0x2112A442u);
+            var magicCookieBytes = BitConverter.GetBytes(StunConstants.MagicCookie);
             if (BitConverter.IsLittleEndian)
             {
                 Array.Reverse(magicCookieBytes);
@@ -717,7 +719,7 @@ public class StunClient : IStunClient, IDisposable
         // MAPPED-ADDRESS carries the port and address in plain form, with no XOR.
         var port = (response[offset + 2] << 8) | response[offset + 3];
 
-        if (family == 0x01) // IPv4
+        if (family == StunConstants.AddressFamily.IPv4) // IPv4
         {
             if (length < 8)
             {
@@ -728,7 +730,7 @@ public class StunClient : IStunClient, IDisposable
             Buffer.BlockCopy(response, offset + 4, address, 0, 4);
             return new IPEndPoint(new IPAddress(address), port);
         }
-        else if (family == 0x02) // IPv6
+        else if (family == StunConstants.AddressFamily.IPv6) // IPv6
         {
             if (length < 20)
             {
