@@ -31,8 +31,8 @@ public sealed class GuiHeartbeatTracker : IGuiHeartbeatTracker
     /// <summary>Record "GUI is alive right now."</summary>
     public void Touch()
     {
-        var nowMs = DateTime.UtcNow.Ticks;
-        Interlocked.Exchange(ref _lastTouchTicks, nowMs);
+        var nowTicks = DateTime.UtcNow.Ticks;
+        Interlocked.Exchange(ref _lastTouchTicks, nowTicks);
         Serilog.Log.Debug("GuiHeartbeatTracker: heartbeat recorded at {Utc:O}", DateTime.UtcNow);
     }
 

@@ -19,7 +19,7 @@ public class MacOsKeyStoreService : LinuxKeyStoreService
         try
         {
             // 尝试使用 ioreg 获取 IOPlatformUUID（macOS 硬件标识，不含序列号）
-            var psI = new ProcessStartInfo
+            var psi = new ProcessStartInfo
             {
                 FileName = "/usr/bin/ioreg",
                 Arguments = "-rd1 -c IOPlatformExpertDevice",
@@ -28,7 +28,7 @@ public class MacOsKeyStoreService : LinuxKeyStoreService
                 CreateNoWindow = true
             };
 
-            using var process = Process.Start(psI);
+            using var process = Process.Start(psi);
             if (process == null)
             {
                 return Environment.MachineName;
