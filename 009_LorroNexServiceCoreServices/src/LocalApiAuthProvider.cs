@@ -270,8 +270,7 @@ public class LocalApiAuthProvider
             {
                 var sysProfile = Path.Combine(sysRoot, "System32", "config", "systemprofile", "AppData", "Roaming");
                 yield return Path.Combine(sysProfile, "LorroNex", "local-api.token");
-                var sysProfileHidden = Path.Combine(sysRoot, "System32", "config", "systemprofile", ".lorronex", "local-api.token");
-                yield return sysProfileHidden;
+                yield return Path.Combine(sysRoot, "System32", "config", "systemprofile", ".lorronex", "local-api.token");
             }
         }
     }

@@ -1,6 +1,5 @@
 using Microsoft.Extensions.Hosting;
 using Serilog;
-using LorroNex.Client.Models.Config;
 using LorroNex.Client.Services;
 
 namespace LorroNex.Service.Core.Services;
@@ -28,9 +27,8 @@ public class LocalApiBackgroundService : BackgroundService
 
         try
         {
-            // Falls back to 52399 when the config, its Api section or the port is null. A Config
-            // that is not a ClientConfig throws and is logged below.
-            var port = ((ClientConfig)_configService.Config)?.Api?.LocalApiPort ?? 52399;
+            // Falls back to 52399 when the config, its Api section or the port is null.
+            var port = _configService.Config?.Api?.LocalApiPort ?? 52399;
             Log.Information("Starting local API service on port {Port}", port);
             await _localApiService.StartAsync(port, stoppingToken);
         }

@@ -76,9 +76,7 @@ public class LorroNexLocalApiService : ILorroNexLocalApiService, IAsyncDisposabl
 
         _bindAddresses = ResolveBindAddresses(configuredBind);
 
-        int actualPort = await TryStartWithPortFallbackAsync(port, cancellationToken);
-
-        _port = actualPort;
+        _port = await TryStartWithPortFallbackAsync(port, cancellationToken);
     }
 
     /// <summary>
@@ -312,10 +310,9 @@ public class LorroNexLocalApiService : ILorroNexLocalApiService, IAsyncDisposabl
             // shared configurator sets, so non-loopback exposure actually takes effect.
             builder.WebHost.ConfigureKestrel(options =>
             {
-                int kestrelPort = port;
                 foreach (var address in _bindAddresses)
                 {
-                    var endpoint = new System.Net.IPEndPoint(address, kestrelPort);
+                    var endpoint = new System.Net.IPEndPoint(address, port);
                     options.Listen(endpoint, listenOptions =>
                     {
                         listenOptions.Protocols = HttpProtocols.Http1;
