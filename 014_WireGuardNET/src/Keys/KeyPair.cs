@@ -66,7 +66,7 @@ public class KeyPair : IDisposable
     }
 
     /// <summary>
-    /// Zero out private key material on disposal (FR-005).
+    /// Zero out private key material on disposal.
     /// </summary>
     public void Dispose()
     {

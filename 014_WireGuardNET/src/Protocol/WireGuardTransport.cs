@@ -151,7 +151,7 @@ public class WireGuardTransport : IDisposable
     }
 
     /// <summary>
-    /// Zero out cryptographic material on disposal (FR-005).
+    /// Zero out cryptographic material on disposal.
     /// </summary>
     public void Dispose()
     {

@@ -449,7 +449,7 @@ public class NoiseHandshakeState : IDisposable
     }
 
     /// <summary>
-    /// Zero out cryptographic material on disposal (FR-005).
+    /// Zero out cryptographic material on disposal.
     /// </summary>
     public void Dispose()
     {

@@ -221,7 +221,7 @@ public class NoiseSymmetricState : IDisposable
     }
 
     /// <summary>
-    /// Zero out cryptographic material on disposal (FR-005).
+    /// Zero out cryptographic material on disposal.
     /// </summary>
     public void Dispose()
     {
