@@ -29,7 +29,7 @@ namespace Allabex.RemoveOld
 			// Help exits the process with code 0 during parsing, so later options are not applied.
 			optionSet.Add("h|?|help", v => ShowHelp());
 			optionSet.Add("d=|dir=", v => argPath = v);
-			optionSet.Add<int>("t=|time=", v => argMinutes = (int)v);
+			optionSet.Add<int>("t=|time=", v => argMinutes = v);
 			optionSet.Add("e|empty", v => m_removeEmptyDir = true);
 			optionSet.Add("i|ignore", v => m_ignoreErrors = true);
 			optionSet.Add("n|nologo", v => m_noLogo = true);
