@@ -158,8 +158,8 @@ namespace Allabex.RemoveOld
 			{
                 // Only files are counted, so a folder still holding subfolders passes this check
                 // and falls to the IOException from Delete below.
-                bool emptyFolders = System.IO.Directory.GetFiles(path).Length == 0;
-                if (emptyFolders)
+                bool hasNoFiles = System.IO.Directory.GetFiles(path).Length == 0;
+                if (hasNoFiles)
                 {
                     string name = System.IO.Path.GetFileName(path);
                     bool res = m_excludeDirs.Any(n => string.Compare(n, name, StringComparison.OrdinalIgnoreCase) == 0);
