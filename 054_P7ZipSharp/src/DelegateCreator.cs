@@ -32,8 +32,8 @@ public static class DelegateCreator
         // same signature never share a type.
         var delegateType = AssemblyGen.DefineDelegateType("Delegate");
         delegateType.DefineConstructor(CtorAttributes, CallingConventions.Standard, _DelegateCtorSignature).SetImplementationFlags(ImplAttributes);
-        var method2 = delegateType.DefineMethod("Invoke", InvokeAttributes, returnType, parameterTypes);
-        method2.SetImplementationFlags(ImplAttributes);
+        var invokeMethod = delegateType.DefineMethod("Invoke", InvokeAttributes, returnType, parameterTypes);
+        invokeMethod.SetImplementationFlags(ImplAttributes);
         // Puts the calling convention on the delegate so function pointers made from it use that
         // convention.
         var attribute = new CustomAttributeBuilder(typeof(UnmanagedFunctionPointerAttribute).GetConstructor([typeof(CallingConvention)])!, [callingConvention]);

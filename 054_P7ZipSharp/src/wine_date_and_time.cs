@@ -164,23 +164,23 @@ public static class wine_date_and_time
 
     public static void GetSystemTimeAsFileTime(out FILETIME time)
     {
-        LARGE_INTEGER res2;
+        LARGE_INTEGER ticks;
 
-        res2 = default;
+        ticks = default;
         Syscall.gettimeofday(out var tv, out var tz);
 
         // Converts seconds since 1970 to ticks since 1601. Multiplying microseconds by 10 then
         // gives 100-nanosecond units.
-        res2.QuadPart = tv.tv_sec * (long)TICKSPERSEC + (long)TICKS_1601_TO_1970;
+        ticks.QuadPart = tv.tv_sec * (long)TICKSPERSEC + (long)TICKS_1601_TO_1970;
 
         /* convert microseconds to 100 nanosecond ticks */
 
-        res2.QuadPart += tv.tv_usec * 10;
+        ticks.QuadPart += tv.tv_usec * 10;
 
         time = new FILETIME
         {
-            dwLowDateTime = (uint)res2.QuadPart,
-            dwHighDateTime = (uint)(res2.QuadPart >> 32)
+            dwLowDateTime = (uint)ticks.QuadPart,
+            dwHighDateTime = (uint)(ticks.QuadPart >> 32)
         };
     }
 
@@ -203,7 +203,7 @@ public static class wine_date_and_time
             return (uint)(t.tv_sec * 1000 + t.tv_usec / 1000);
 
         // Falls back to whole-second resolution when gettimeofday fails.
-        Syscall.time(out var t2);
-        return (uint)t2 * 1000;
+        Syscall.time(out var seconds);
+        return (uint)seconds * 1000;
     }
 }
