@@ -3778,8 +3778,7 @@ public class WireGuardDevice : IDisposable
 
     public List<string> GetAllPeerEndpointIps()
     {
-        var list = GetPeerEndpointIps();
-        return list;
+        return GetPeerEndpointIps();
     }
 
     public void NotifyPeerEndpointChanged(byte[] peerPublicKey, IPEndPoint newEndpoint)

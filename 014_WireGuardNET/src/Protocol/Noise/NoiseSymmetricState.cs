@@ -166,8 +166,7 @@ public class NoiseSymmetricState : IDisposable
         // HKDF over an empty input. The first output goes initiator-to-responder and the second
         // responder-to-initiator; NoiseHandshakeState.Split assigns them.
         var (temp1, temp2, _) = HKDF(_ck, Array.Empty<byte>(), 2);
-        var (hash, chainingKey, sendingKey, receivingKey) = (_h, _ck, temp1, temp2);
-        return (hash, chainingKey, sendingKey, receivingKey);
+        return (_h, _ck, temp1, temp2);
     }
 
     /// <summary>
