@@ -392,8 +392,7 @@ public static class FileDir
     
     public static bool GetOnlyDirPrefix(string path, out string resDirPrefix)
     {
-        bool ok = GetFullPathAndSplit(path, out resDirPrefix, out var tmp);
-        return ok;
+        return GetFullPathAndSplit(path, out resDirPrefix, out _);
     }
 
     public static bool MyGetTempPath(ref string path)
