@@ -67,7 +67,7 @@ public static class wine_date_and_time
     {
         var Bias = TIME_GetBias();
         // Adds the bias. A positive offset therefore moves the result later.
-        LocalTime.QuadPart = SystemTime.QuadPart + Bias * (long)TICKSPERSEC;
+        LocalTime.QuadPart = SystemTime.QuadPart + Bias * TICKSPERSEC;
     }
 
     public static int FileTimeToLocalFileTime(in FILETIME utcft, out FILETIME localft)
@@ -171,7 +171,7 @@ public static class wine_date_and_time
 
         // Converts seconds since 1970 to ticks since 1601. Multiplying microseconds by 10 then
         // gives 100-nanosecond units.
-        ticks.QuadPart = tv.tv_sec * (long)TICKSPERSEC + (long)TICKS_1601_TO_1970;
+        ticks.QuadPart = tv.tv_sec * TICKSPERSEC + (long)TICKS_1601_TO_1970;
 
         /* convert microseconds to 100 nanosecond ticks */
 

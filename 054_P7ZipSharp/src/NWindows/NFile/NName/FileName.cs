@@ -116,7 +116,7 @@ namespace P7ZipSharp.NWindows.NFile.NName {
             path = string.Empty;
 
             StringBuilder pathSB = new StringBuilder(1024);
-            if (Syscall.getcwd(pathSB, (ulong)(1023 - 2)) != IntPtr.Zero) {
+            if (Syscall.getcwd(pathSB, 1023 - 2) != IntPtr.Zero) {
                 // With the "c:" prefix, GetFullPath treats the result as a drive path and keeps
                 // "c:/" as its root. For example, working directory "/home/u" and input "x" give
                 // "c:/home/u/x".
