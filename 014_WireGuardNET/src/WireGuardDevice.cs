@@ -2324,11 +2324,11 @@ public class WireGuardDevice : IDisposable
         // The block applies only to message type 1. Responses, cookie replies and data from a
         // blocked endpoint are still dispatched normally. The MAC1 check passes ValidateMac1 the
         // offset length - 32, which is 116 for the required 148-byte initiation.
-        if (messageType == 1 && _udpAuthFailures.TryGetValue(remoteEndPoint, out var failures) && failures.IsBlocked)
+        if (messageType == WireGuardConstants.TYPE_INITIATION && _udpAuthFailures.TryGetValue(remoteEndPoint, out var failures) && failures.IsBlocked)
         {
             // From a blocked endpoint, only accept initiations of the expected size
             // that carry a valid MAC1.
-            var hasCookieMac = packet.Length == 148
+            var hasCookieMac = packet.Length == WireGuardConstants.HANDSHAKE_INITIATION_LEN
                 && WireGuardHandshake.ValidateMac1(_keyPair.PublicKey, packet, packet.Length - 32);
             if (!hasCookieMac)
                 return;
@@ -2336,16 +2336,16 @@ public class WireGuardDevice : IDisposable
 
         switch (messageType)
         {
-            case 1:
+            case WireGuardConstants.TYPE_INITIATION:
                 await ProcessInitiationAsync(packet, remoteEndPoint).ConfigureAwait(false);
                 break;
-            case 2:
+            case WireGuardConstants.TYPE_RESPONSE:
                 await ProcessResponseAsync(packet, remoteEndPoint).ConfigureAwait(false);
                 break;
-            case 4:
+            case WireGuardConstants.TYPE_DATA:
                 await ProcessDataAsync(packet, remoteEndPoint).ConfigureAwait(false);
                 break;
-            case 3: // cookie reply
+            case WireGuardConstants.TYPE_COOKIE: // cookie reply
                 await ProcessCookieAsync(packet, remoteEndPoint).ConfigureAwait(false);
                 break;
         }
@@ -2632,7 +2632,7 @@ public class WireGuardDevice : IDisposable
             Log("ERR", $"ProcessInitiationAsync error: {ex.GetType().Name}: {ex.Message}");
             if (!IsDerpEndpoint(remoteEndPoint))
             {
-                var hasCookieMac = packet.Length == 148
+                var hasCookieMac = packet.Length == WireGuardConstants.HANDSHAKE_INITIATION_LEN
                     && WireGuardHandshake.ValidateMac1(_keyPair.PublicKey, packet, packet.Length - 32);
                 // A failure is recorded only for a UDP initiation that is 148 bytes long and
                 // passes MAC1. Relay arrivals never count. Initiations for unknown peers never
@@ -2840,7 +2840,7 @@ public class WireGuardDevice : IDisposable
     {
         // The packet needs 16 bytes: the type word, the receiver index at offset 4 and the counter
         // at offset 8. derpSourcePeerKey is non-null exactly for relay arrivals.
-        if (packet.Length < 16) return;
+        if (packet.Length < WireGuardConstants.DATA_PACKET_MIN_LEN) return;
 
         var receiverIndex = BitConverter.ToUInt32(packet, 4);
         var transportViaDerpOriginal = derpSourcePeerKey != null;
@@ -3658,16 +3658,16 @@ public class WireGuardDevice : IDisposable
 
             switch (messageType)
             {
-                case 1:
+                case WireGuardConstants.TYPE_INITIATION:
                     await ProcessInitiationAsync(packet, remoteEndPoint);
                     break;
-                case 2:
+                case WireGuardConstants.TYPE_RESPONSE:
                     await ProcessResponseAsync(packet, remoteEndPoint);
                     break;
-                case 4:
+                case WireGuardConstants.TYPE_DATA:
                     await ProcessDataAsync(packet, remoteEndPoint, peerPublicKey);
                     break;
-                case 3:
+                case WireGuardConstants.TYPE_COOKIE:
                     await ProcessCookieAsync(packet, remoteEndPoint);
                     break;
             }

@@ -128,7 +128,7 @@ public class CookieProtector : IDisposable
             // Layout: type 3 at 0, the initiation's sender index at 4, a 24-byte nonce at 8, and
             // the encrypted cookie at 32 (16 bytes plus a 16-byte tag). That totals 64 bytes,
             // which ProcessCookieReply requires.
-            var reply = new byte[64];
+            var reply = new byte[WireGuardConstants.COOKIE_REPLY_LEN];
             BitConverter.GetBytes((uint)3).CopyTo(reply, 0);
             // BitConverter throws if the initiation is shorter than 8 bytes.
             var initiationSenderIndex = BitConverter.ToUInt32(initiationPacket, 4);
@@ -159,10 +159,10 @@ public class CookieProtector : IDisposable
     {
         var currentMac2Key = _mac2Key;
         if (currentMac2Key == null) return;
-        if (packet.Length != 64) return;
+        if (packet.Length != WireGuardConstants.COOKIE_REPLY_LEN) return;
         // Only the low byte is compared; the upper three bytes of the type field are ignored.
         var type = BitConverter.ToUInt32(packet, 0) & 0xFF;
-        if (type != 3) return;
+        if (type != WireGuardConstants.TYPE_COOKIE) return;
 
         var nonce = packet.Skip(8).Take(24).ToArray();
         var encryptedCookie = packet.Skip(32).Take(32).ToArray();

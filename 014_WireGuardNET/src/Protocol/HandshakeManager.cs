@@ -205,7 +205,7 @@ public class HandshakeManager : IDisposable
             var timeSinceStart = now - pending.StartTime;
 
             // Check for timeout (90 seconds total)
-            if (timeSinceStart > TimeSpan.FromSeconds(90))
+            if (timeSinceStart > TimeSpan.FromSeconds(WireGuardConstants.REKEY_ATTEMPT_TIME))
             {
                 if (timedOut == null)
                     timedOut = new List<byte[]>();

@@ -18,7 +18,7 @@ public class KeyRotationManager
     
     private static readonly ByteArrayComparer _comparer = new();
     private static readonly TimeSpan RekeyAfterTime = TimeSpan.FromMinutes(3);
-    private static readonly TimeSpan RekeyAttemptTime = TimeSpan.FromSeconds(90);
+    private static readonly TimeSpan RekeyAttemptTime = TimeSpan.FromSeconds(WireGuardConstants.REKEY_ATTEMPT_TIME);
     private static readonly TimeSpan RejectAfterTime = TimeSpan.FromMinutes(10);
     private static readonly TimeSpan CheckInterval = TimeSpan.FromSeconds(5);
 

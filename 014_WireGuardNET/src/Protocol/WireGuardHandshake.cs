@@ -136,17 +136,17 @@ public class WireGuardHandshake : IDisposable
         ReadInitiation(byte[] message, IEnumerable<byte[]>? knownPeerPublicKeys)
     {
         // 148 = header (8: type + sender index) + Noise payload (108) + MAC1 (16) + MAC2 (16).
-        if (message.Length != 148)
+        if (message.Length != WireGuardConstants.HANDSHAKE_INITIATION_LEN)
             throw new ArgumentException($"Invalid initiation message length: {message.Length}, expected 148");
 
         // Only the low byte is compared, so the three bytes after it are not checked.
         var msgType = BitConverter.ToUInt32(message, 0) & 0xFF;
-        if (msgType != 1)
+        if (msgType != WireGuardConstants.TYPE_INITIATION)
             throw new ArgumentException($"Invalid message type: {msgType}");
 
         var senderIndex = BitConverter.ToUInt32(message, 4);
-        var noiseMsg = new byte[108];
-        System.Buffer.BlockCopy(message, 8, noiseMsg, 0, 108);
+        var noiseMsg = new byte[WireGuardConstants.INITIATION_NOISE_PAYLOAD_LEN];
+        System.Buffer.BlockCopy(message, WireGuardConstants.INITIATION_HEADER_LEN, noiseMsg, 0, WireGuardConstants.INITIATION_NOISE_PAYLOAD_LEN);
 
         DebugLog($"ReadInitiation: senderIndex={senderIndex}, myPubKey={Convert.ToBase64String(_publicKey)}");
         DebugLog($"ReadInitiation: noiseMsg ephemeral={BitConverter.ToString(noiseMsg, 0, 16)}...");
@@ -255,19 +255,19 @@ public class WireGuardHandshake : IDisposable
     {
         // 92 = type, sender and receiver indices (12) + Noise payload (48, bytes 12..59) + MAC1
         // (16) + MAC2 (16).
-        if (message.Length != 92)
+        if (message.Length != WireGuardConstants.HANDSHAKE_RESPONSE_LEN)
             throw new ArgumentException($"Invalid response message length: {message.Length}, expected 92");
 
         var msgType = BitConverter.ToUInt32(message, 0) & 0xFF;
-        if (msgType != 2)
+        if (msgType != WireGuardConstants.TYPE_RESPONSE)
             throw new ArgumentException($"Invalid message type: {msgType}");
 
         // Offset 4 is the responder's own index, which becomes our remote index. Offset 8 echoes
         // the index we sent.
         var senderIndex = BitConverter.ToUInt32(message, 4);
 
-        var responseNoiseMsg = new byte[48];
-        System.Buffer.BlockCopy(message, 12, responseNoiseMsg, 0, 48);
+        var responseNoiseMsg = new byte[WireGuardConstants.RESPONSE_NOISE_PAYLOAD_LEN];
+        System.Buffer.BlockCopy(message, WireGuardConstants.RESPONSE_HEADER_LEN, responseNoiseMsg, 0, WireGuardConstants.RESPONSE_NOISE_PAYLOAD_LEN);
 
         state.ReadMessage(responseNoiseMsg, 0);
 

@@ -94,14 +94,14 @@ public class WireGuardTransport : IDisposable
 
         // Anything shorter has no complete header to read. A packet of exactly 16 bytes passes
         // this check with an empty payload.
-        if (encryptedPacket.Length < 16)
+        if (encryptedPacket.Length < WireGuardConstants.DATA_PACKET_MIN_LEN)
             throw new ArgumentException("Packet too short", nameof(encryptedPacket));
 
         // Extract transport header using little-endian to match WireGuard protocol and EncryptPacket
         var messageType = BitConverter.ToUInt32(encryptedPacket, 0) & 0xFF;
         // Only the low byte of the first word is treated as the type. The mask ignores the upper
         // three bytes.
-        if (messageType != 4)
+        if (messageType != WireGuardConstants.TYPE_DATA)
             throw new ArgumentException($"Not a data packet: type={messageType}", nameof(encryptedPacket));
 
         receiverIndex = BitConverter.ToUInt32(encryptedPacket, 4);
