@@ -145,7 +145,7 @@ public static class FileDir
         
         if (fd != IntPtr.Zero)
         {
-            var buf = new StringBuilder(1024);
+            var buf = new StringBuilder(Config.MAX_PATHNAME_LEN);
             var c = Stdlib.fgets(buf, buf.Capacity, fd);
             Stdlib.fclose(fd);
             

@@ -16,7 +16,7 @@ public class CFileBase : DisposableObject
     /// The one byte beyond readlink's 1024 leaves room for the terminating zero written after the
     /// link text.
     /// </summary>
-    protected readonly byte[] _buffer = new byte[1024+1];
+    protected readonly byte[] _buffer = new byte[Config.MAX_PATHNAME_LEN+1];
 
     public int _fd;
     protected string _unix_filename;

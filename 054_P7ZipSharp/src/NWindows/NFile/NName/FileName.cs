@@ -115,7 +115,7 @@ namespace P7ZipSharp.NWindows.NFile.NName {
         public static bool GetCurDir(out string path) {
             path = string.Empty;
 
-            StringBuilder pathSB = new StringBuilder(1024);
+            StringBuilder pathSB = new StringBuilder(Config.MAX_PATHNAME_LEN);
             if (Syscall.getcwd(pathSB, 1023 - 2) != IntPtr.Zero) {
                 // With the "c:" prefix, GetFullPath treats the result as a drive path and keeps
                 // "c:/" as its root. For example, working directory "/home/u" and input "x" give
