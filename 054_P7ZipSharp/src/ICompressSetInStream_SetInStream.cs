@@ -7,7 +7,7 @@ namespace P7ZipSharp
     /// Its shape matches SetInStream: this pointer plus a stream.
     /// </summary>
     [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
-    public delegate HRESULT ICompressSetInStream_GetSubStreamSize(
+    public delegate HRESULT ICompressSetInStream_SetInStream(
         IntPtr compressSetInStream,
         IntPtr inStream
         );

@@ -7,7 +7,7 @@ namespace P7ZipSharp
     /// Passed by reference because the native side takes a pointer.
     /// </summary>
     [UnmanagedFunctionPointer(CallingConvention.Cdecl)]
-    public delegate HRESULT ICompressSetOutStreamSize_SetOutStream(
+    public delegate HRESULT ICompressSetOutStreamSize_SetOutStreamSize(
         IntPtr compressSetOutStreamSize,
         ref ulong outSize
     );
