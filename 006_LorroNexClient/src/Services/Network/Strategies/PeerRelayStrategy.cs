@@ -15,8 +15,6 @@ namespace LorroNex.Client.Services.Network.Strategies;
 
 /// <summary>
 /// Connection strategy for establishing peer-to-peer connections via relay nodes.
-///
-/// @trace TR-UDP-001-FR-001
 /// </summary>
 public class PeerRelayStrategy : IConnectionStrategy
 {
@@ -29,7 +27,6 @@ public class PeerRelayStrategy : IConnectionStrategy
     // Timeout for individual relay attempt (prevents one bad relay from blocking all candidates)
     private static readonly TimeSpan RelayConnectionTimeout = TimeSpan.FromSeconds(15);
 
-    // @trace TR-NAT-001-CR-002
     // Per-relay inner timeout - bounds each relay attempt so a hung candidate yields to the next
     private static readonly TimeSpan PerRelayAttemptTimeout = TimeSpan.FromSeconds(5);
 
@@ -63,7 +60,6 @@ public class PeerRelayStrategy : IConnectionStrategy
             return ConnectionResult.FailureResult("Peer connection manager not available");
         }
 
-        // @trace TR-NAT-001-CR-002
         // Wrap the entire relay attempt loop in a total budget so a slow relay list doesn't block other strategies
         using var totalCts = CancellationTokenSource.CreateLinkedTokenSource(cancellationToken);
         totalCts.CancelAfter(RelayConnectionTimeout);
@@ -146,7 +142,6 @@ public class PeerRelayStrategy : IConnectionStrategy
                 }
                 catch (OperationCanceledException)
                 {
-                    // @trace TR-NAT-001-CR-002
                     // Per-relay timeout — continue to next candidate
                     Log.Debug(
                         "[Peer-Relay] Relay attempt timed out via {RelayNodeId} for {NodeId}",
