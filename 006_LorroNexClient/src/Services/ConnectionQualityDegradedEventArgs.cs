@@ -3,7 +3,7 @@ using System;
 namespace LorroNex.Client.Services;
 
 /// <summary>
-/// V4: 连接质量降级事件参数
+/// 连接质量降级事件参数
 /// </summary>
 public class ConnectionQualityDegradedEventArgs : EventArgs
 {

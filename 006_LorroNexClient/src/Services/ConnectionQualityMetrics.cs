@@ -18,7 +18,7 @@ public class ConnectionQualityMetrics
     public DateTime LastMeasuredAt { get; set; } = DateTime.UtcNow;
 
     /// <summary>
-    /// V4: 协议族标签（如 IPv4 / IPv6）
+    /// 协议族标签（如 IPv4 / IPv6）
     /// </summary>
     public string? AddressFamily { get; set; }
 
@@ -88,17 +88,17 @@ public class ConnectionQualityMetrics
     public int QualityScore => CalculateQualityScore();
 
     /// <summary>
-    /// EWMA-smoothed RTT in milliseconds (V3.6)
+    /// EWMA-smoothed RTT in milliseconds
     /// </summary>
     public double EwmaRttMs { get; set; }
 
     /// <summary>
-    /// EWMA-smoothed Jitter in milliseconds (V3.6)
+    /// EWMA-smoothed Jitter in milliseconds
     /// </summary>
     public double EwmaJitterMs { get; set; }
 
     /// <summary>
-    /// EWMA-smoothed packet loss rate (V3.6)
+    /// EWMA-smoothed packet loss rate
     /// </summary>
     public double EwmaPacketLoss { get; set; }
 
