@@ -2490,7 +2490,7 @@ public class PeerConnectionManager : IPeerConnectionManager, IDisposable
 
                     Log.Debug("[HealthCheck] Peer {NodeId} is healthy (latency: {Latency}ms)", nodeId, latency);
                     state.LastConnectedAt = DateTime.UtcNow;
-                    state.LastLatencyMs = (int)latency;
+                    state.LastLatencyMs = latency;
 
                     // Update connection quality metrics with latest RTT
                     _qualityMonitor?.RecordRtt(nodeId, TimeSpan.FromMilliseconds(latency));
@@ -2517,7 +2517,7 @@ public class PeerConnectionManager : IPeerConnectionManager, IDisposable
 
                         Log.Debug("[HealthCheck] Peer {NodeId} is healthy via IPv6 (latency: {Latency}ms)", nodeId, v6Latency);
                         state.LastConnectedAt = DateTime.UtcNow;
-                        state.LastLatencyMs = (int)v6Latency;
+                        state.LastLatencyMs = v6Latency;
 
                         // Record IPv6 connection result to path selector
                         if (_orchestrator != null)
@@ -2526,7 +2526,7 @@ public class PeerConnectionManager : IPeerConnectionManager, IDisposable
                                 nodeId, 
                                 AddressFamily.InterNetworkV6, 
                                 success: true, 
-                                latency: (int)v6Latency,
+                                latency: v6Latency,
                                 packetLossRate: 0);
                         }
 
@@ -2534,7 +2534,7 @@ public class PeerConnectionManager : IPeerConnectionManager, IDisposable
                         _qualityMonitor?.RecordRtt(nodeId, TimeSpan.FromMilliseconds(v6Latency));
 
                         // IPv6 path has no ping-loss signal here, so no verification record
-                        await EvaluateAndRecordTransportQualityAsync(nodeId, (int)v6Latency);
+                        await EvaluateAndRecordTransportQualityAsync(nodeId, v6Latency);
                         return;
                     }
                 }

@@ -1462,7 +1462,7 @@ namespace LorroNex.Client.Core.Services.Network
 
             // ConfigOptions=8 = direct query mode (not NAT).
             // All matching DNS queries go directly to the configured nameservers.
-            ruleKey.SetValue("ConfigOptions", (int)8, RegistryValueKind.DWord);
+            ruleKey.SetValue("ConfigOptions", 8, RegistryValueKind.DWord);
 
             ruleKey.SetValue("Comment", "LorroNex split DNS (written directly, no PowerShell)");
         }
