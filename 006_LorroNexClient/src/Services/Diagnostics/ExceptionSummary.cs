@@ -47,11 +47,11 @@ public static class ExceptionSummary
         var chain = Flatten(ex).ToList();
         // 取展开顺序中的最后一个异常作为根因。
         var last = chain[chain.Count - 1];
-        var profound = FirstNonEmpty(last.Message, ex.Message, FindAggregateMessages(ex));
+        var message = FirstNonEmpty(last.Message, ex.Message, FindAggregateMessages(ex));
         var typeName = ShortTypeName(last);
-        var summary = string.IsNullOrWhiteSpace(profound)
+        var summary = string.IsNullOrWhiteSpace(message)
             ? $"[{typeName}]"
-            : $"{profound.Trim()} [{typeName}]";
+            : $"{message.Trim()} [{typeName}]";
 
         // Cuts to maxLength - 1 characters plus "…", so the result is exactly maxLength long;
         // maxLength must be at least 1.
