@@ -3124,7 +3124,7 @@ public class DerpClient : IDerpClient, IAsyncDisposable, IDisposable
             length = message.Payload?.Length ?? 0;
         }
 
-        var data = new byte[4 + length]; // 4-byte header + payload
+        var data = new byte[DerpHeaderLength + length]; // 4-byte header + payload
 
         // Frame header: [type(1)] + [flags(1)] + [length(2)]
         data[0] = (byte)message.Type;
@@ -3134,7 +3134,7 @@ public class DerpClient : IDerpClient, IAsyncDisposable, IDisposable
         data[2] = (byte)(length >> 8);    // Length MSB
         data[3] = (byte)(length & 0xFF);  // Length LSB
 
-        var offset = 4;
+        var offset = DerpHeaderLength;
 
         if (senderKeyBytes != null && message.Type == DerpMessageType.NodeInfo)
         {
@@ -3238,7 +3238,7 @@ public class DerpClient : IDerpClient, IAsyncDisposable, IDisposable
     {
         try
         {
-            if (data.Length < 4)
+            if (data.Length < DerpHeaderLength)
             {
                 Log.Warning("DERP frame too short: {Length} bytes", data.Length);
                 return null;
@@ -3248,17 +3248,17 @@ public class DerpClient : IDerpClient, IAsyncDisposable, IDisposable
             // Uses the same big-endian length as the framer.
             var length = (data[2] << 8) | data[3];
 
-            if (data.Length < 4 + length)
+            if (data.Length < DerpHeaderLength + length)
             {
                 Log.Warning("DERP frame incomplete: expected {Expected} bytes, got {Actual}",
-                    4 + length, data.Length);
+                    DerpHeaderLength + length, data.Length);
                 return null;
             }
 
             var payload = new byte[length];
             if (length > 0)
             {
-                Buffer.BlockCopy(data, 4, payload, 0, length);
+                Buffer.BlockCopy(data, DerpHeaderLength, payload, 0, length);
             }
 
             var message = new DerpMessage

@@ -1107,7 +1107,7 @@ public class UserspaceForwarder : IDisposable
         public void ResendSynAck()
         {
             var synAck = UserspaceForwarder.BuildTcpSynAck(_dstIp, _srcIp, _dstPort, _srcPort,
-                _synAckSeqNum, _peerSeqNumNext, 65535, _forwarder.AllocateIpId(),
+                _synAckSeqNum, _peerSeqNumNext, RawWindowSize, _forwarder.AllocateIpId(),
                 _peerHasWindowScale, OurWindowScale);
             _forwarder.SendPacketToPeer(_peerPublicKey, synAck);
         }
@@ -1259,7 +1259,7 @@ public class UserspaceForwarder : IDisposable
                     {
                         var dataPacket = UserspaceForwarder.BuildTcpData(
                             _dstIp, _srcIp, _dstPort, _srcPort,
-                            _ourSeqNum, _peerSeqNumNext, 65535,
+                            _ourSeqNum, _peerSeqNumNext, RawWindowSize,
                             payload, _forwarder.AllocateIpId());
                         _forwarder.SendPacketToPeer(_peerPublicKey, dataPacket);
                         _ourSeqNum += (uint)payload.Length;
@@ -1283,7 +1283,7 @@ public class UserspaceForwarder : IDisposable
                     {
                         var fin = UserspaceForwarder.BuildTcpFin(
                             _dstIp, _srcIp, _dstPort, _srcPort,
-                            _ourSeqNum, _peerSeqNumNext, 65535,
+                            _ourSeqNum, _peerSeqNumNext, RawWindowSize,
                             _forwarder.AllocateIpId());
                         _forwarder.SendPacketToPeer(_peerPublicKey, fin);
                         _ourSeqNum++;
@@ -1335,7 +1335,7 @@ public class UserspaceForwarder : IDisposable
                 {
                     var retransmitAck = UserspaceForwarder.BuildTcpAck(
                         _dstIp, _srcIp, _dstPort, _srcPort,
-                        _ourSeqNum, _peerSeqNumNext, 65535,
+                        _ourSeqNum, _peerSeqNumNext, RawWindowSize,
                         _forwarder.AllocateIpId());
                     _forwarder.SendPacketToPeer(_peerPublicKey, retransmitAck);
                     return;
@@ -1348,7 +1348,7 @@ public class UserspaceForwarder : IDisposable
                 {
                     var oooAck = UserspaceForwarder.BuildTcpAck(
                         _dstIp, _srcIp, _dstPort, _srcPort,
-                        _ourSeqNum, _peerSeqNumNext, 65535,
+                        _ourSeqNum, _peerSeqNumNext, RawWindowSize,
                         _forwarder.AllocateIpId());
                     _forwarder.SendPacketToPeer(_peerPublicKey, oooAck);
                     return;
@@ -1359,7 +1359,7 @@ public class UserspaceForwarder : IDisposable
                 // Send ACK first with advanced sequence number
                 var ackPacket = UserspaceForwarder.BuildTcpAck(
                     _dstIp, _srcIp, _dstPort, _srcPort,
-                    _ourSeqNum, _peerSeqNumNext, 65535,
+                    _ourSeqNum, _peerSeqNumNext, RawWindowSize,
                     _forwarder.AllocateIpId());
                 _forwarder.SendPacketToPeer(_peerPublicKey, ackPacket);
 
@@ -1439,7 +1439,7 @@ public class UserspaceForwarder : IDisposable
             // ACK the FIN
             var finAck = UserspaceForwarder.BuildTcpAck(
                 _dstIp, _srcIp, _dstPort, _srcPort,
-                _ourSeqNum, _peerSeqNumNext, 65535,
+                _ourSeqNum, _peerSeqNumNext, RawWindowSize,
                 _forwarder.AllocateIpId());
             _forwarder.SendPacketToPeer(_peerPublicKey, finAck);
 

@@ -31,7 +31,7 @@ public sealed class ClientLogPushSink : ILogEventSink
             }
             // When full, the oldest line is dropped and counted in DroppedLines, so the newest
             // lines are the ones kept.
-            if (_queue.Count >= 5000)
+            if (_queue.Count >= MaxQueueLines)
             {
                 _queue.TryDequeue(out string _);
                 System.Threading.Interlocked.Increment(ref _droppedLines);

@@ -32,9 +32,9 @@ public sealed class LinuxSyslogSink : ILogEventSink, IDisposable
             if (_refCount++ == 0)
             {
                 // openlog keeps this pointer rather than copying the string, so it is held in a
-                // static field. 9 is LogPid | LogNdelay (1 | 8); 24 is FacilityDaemon.
+                // static field.
                 _identPtr = System.Runtime.InteropServices.Marshal.StringToHGlobalAnsi("lorronex");
-                openlog(_identPtr, 9, 24);
+                openlog(_identPtr, LogPid | LogNdelay, FacilityDaemon);
             }
         }
     }

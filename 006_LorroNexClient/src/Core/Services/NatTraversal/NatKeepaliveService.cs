@@ -249,7 +249,7 @@ public class NatKeepaliveService : INatKeepaliveService, IDisposable
 
             // The event fires only on exactly the third consecutive failure without a switch.
             // Later failures log at Debug only.
-            if (session.ConsecutiveFailures == 3)
+            if (session.ConsecutiveFailures == MaxConsecutiveFailures)
             {
                 _logger.Warning("NAT keepalive for {PeerId} has failed {Failures} times consecutively (family: {Family})",
                     session.PeerId, session.ConsecutiveFailures, endpoint.AddressFamily);
