@@ -6,7 +6,7 @@ namespace LorroNex.Client.Core.Services.NatTraversal;
 public class StunServerInfo
 {
     public string Host { get; set; } = string.Empty;
-    public int Port { get; set; } = 3478;
+    public int Port { get; set; } = StunUrl.DefaultPort;
     /// <summary>Where the entry came from (config, derp, manual).</summary>
     public string Source { get; set; } = "config";
     public bool IsReachable { get; set; }
