@@ -72,8 +72,7 @@ public sealed class RetryWithBackoff
 
             try
             {
-                var result = await action(attempt).ConfigureAwait(false);
-                return result;
+                return await action(attempt).ConfigureAwait(false);
             }
             catch (OperationCanceledException)
             {

@@ -105,8 +105,7 @@ public class AdaptiveTransport : IAdaptiveTransport
     /// </summary>
     public TransportMode RecommendMode(TransportQuality quality, NatType localNat, NatType remoteNat)
     {
-        var newMode = DetermineRecommendedMode(quality, localNat, remoteNat);
-        return newMode;
+        return DetermineRecommendedMode(quality, localNat, remoteNat);
     }
 
     /// <summary>
