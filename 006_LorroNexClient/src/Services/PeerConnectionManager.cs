@@ -784,7 +784,7 @@ public class PeerConnectionManager : IPeerConnectionManager, IDisposable
         }
         
         // Mark server peer status (status value 5 is treated as online)
-        MarkServerPeerStatus(peer.NodeId, Convert.ToInt32(peer.Status) == 5);
+        MarkServerPeerStatus(peer.NodeId, peer.Status == NodeStatus.Online);
 
         DateTime? lastAttempt = null;
         ConnectionMode mode = ConnectionMode.Unknown;
