@@ -186,7 +186,7 @@ public interface ILocalApiService
     Task<NetcheckResult> GetNetcheckAsync(bool probe = true, CancellationToken cancellationToken = default);
 
     // ================================================================
-    // P0: 版本与更新检测
+    // 版本与更新检测
     // ================================================================
 
     /// <summary>获取当前客户端版本信息
@@ -198,7 +198,7 @@ public interface ILocalApiService
     Task<UpdateCheckInfo> CheckUpdateAsync(CancellationToken cancellationToken = default);
 
     // ================================================================
-    // P1: 服务器连接信息
+    // 服务器连接信息
     // ================================================================
 
     /// <summary>获取当前服务器连接信息
@@ -206,7 +206,7 @@ public interface ILocalApiService
     Task<ServerConnectionInfo> GetServerConnectionInfoAsync(CancellationToken cancellationToken = default);
 
     // ================================================================
-    // P1: 服务器连接测试
+    // 服务器连接测试
     // ================================================================
 
     /// <summary>测试服务器连接
@@ -214,7 +214,7 @@ public interface ILocalApiService
     Task<bool> PingAsync(CancellationToken cancellationToken = default);
 
     // ================================================================
-    // P2 Phase 2B: GUI 心跳
+    // GUI 心跳
     // ================================================================
 
     /// <summary>发送 GUI 心跳
@@ -222,7 +222,7 @@ public interface ILocalApiService
     Task SendGuiHeartbeatAsync(CancellationToken cancellationToken = default);
 
     // ================================================================
-    // P2 Phase 2A: 连接状态事件流订阅
+    // 连接状态事件流订阅
     // ================================================================
 
     /// <summary>API 始终可用（服务进程内嵌 Pipe Server）</summary>
