@@ -229,7 +229,7 @@ public interface ILocalApiService
     bool IsApiAvailable { get; }
 
     /// <summary>当前端口</summary>
-    int CurrentPort => 52399;
+    int CurrentPort => LocalApiService.DefaultPort;
 
     /// <summary>订阅连接状态变更事件流
     /// <para>建立命名管道长连接并持续接收服务端推送的状态事件</para>
