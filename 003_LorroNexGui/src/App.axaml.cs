@@ -263,11 +263,11 @@ public class App : Application
         _hostedServices.Clear();
 
         // 托盘已在外层预先隐藏 —— 这里只兜底
-        var trayIcon2 = Interlocked.Exchange(ref _trayIcon, null);
+        var trayIcon = Interlocked.Exchange(ref _trayIcon, null);
         // This is null unless OnExit's Exchange did not run.
-        if (trayIcon2 != null)
+        if (trayIcon != null)
         {
-            try { trayIcon2.Dispose(); } catch { /* Dispose 可重入 / 平台未实现 → 吞掉 */ }
+            try { trayIcon.Dispose(); } catch { /* Dispose 可重入 / 平台未实现 → 吞掉 */ }
         }
 
         // ViewModel
