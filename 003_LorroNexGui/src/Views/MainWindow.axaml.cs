@@ -117,7 +117,7 @@ public partial class MainWindow : Window
             var source = e.Source as Control;
             if (source != null)
             {
-                var parent = source as Control;
+                Control? parent = source;
                 // The walk goes up the ancestors up to the window itself. Any interactive control
                 // on that path means the press belongs to the control, and no drag starts.
                 while (parent != null && parent != this)
