@@ -26,13 +26,13 @@ namespace CYMENEX.SyvoRia.Model {
 		/// Each setter changes only its own bit; the cast after ~ keeps the mask inside the
 		/// byte-sized enum.
 		/// </summary>
-		public bool IsLocalConnection { get => (flags & OlapPropertiesFlags.IsLocalConnection) > 0; set { if (value) flags |= OlapPropertiesFlags.IsLocalConnection; else flags &= (OlapPropertiesFlags)~OlapPropertiesFlags.IsLocalConnection; } }
-		public bool NoRefreshCube { get => (flags & OlapPropertiesFlags.NoRefreshCube) > 0; set { if (value) flags |= OlapPropertiesFlags.NoRefreshCube; else flags &= (OlapPropertiesFlags)~OlapPropertiesFlags.NoRefreshCube; } }
-		public bool UseOlapBackgroundColor { get => (flags & OlapPropertiesFlags.UseOlapBackgroundColor) > 0; set { if (value) flags |= OlapPropertiesFlags.UseOlapBackgroundColor; else flags &= (OlapPropertiesFlags)~OlapPropertiesFlags.UseOlapBackgroundColor; } }
-		public bool UseOlapFontFaceColor { get => (flags & OlapPropertiesFlags.UseOlapFontFaceColor) > 0; set { if (value) flags |= OlapPropertiesFlags.UseOlapFontFaceColor; else flags &= (OlapPropertiesFlags)~OlapPropertiesFlags.UseOlapFontFaceColor; } }
-		public bool UseOlapFontFamily { get => (flags & OlapPropertiesFlags.UseOlapFontFamily) > 0; set { if (value) flags |= OlapPropertiesFlags.UseOlapFontFamily; else flags &= (OlapPropertiesFlags)~OlapPropertiesFlags.UseOlapFontFamily; } }
-		public bool UseOlapFormatString { get => (flags & OlapPropertiesFlags.UseOlapFormatString) > 0; set { if (value) flags |= OlapPropertiesFlags.UseOlapFormatString; else flags &= (OlapPropertiesFlags)~OlapPropertiesFlags.UseOlapFormatString; } }
-		public bool UseOfficeLCID { get => (flags & OlapPropertiesFlags.UseOfficeLCID) > 0; set { if (value) flags |= OlapPropertiesFlags.UseOfficeLCID; else flags &= (OlapPropertiesFlags)~OlapPropertiesFlags.UseOfficeLCID; } }
+		public bool IsLocalConnection { get => (flags & OlapPropertiesFlags.IsLocalConnection) > 0; set { if (value) flags |= OlapPropertiesFlags.IsLocalConnection; else flags &= ~OlapPropertiesFlags.IsLocalConnection; } }
+		public bool NoRefreshCube { get => (flags & OlapPropertiesFlags.NoRefreshCube) > 0; set { if (value) flags |= OlapPropertiesFlags.NoRefreshCube; else flags &= ~OlapPropertiesFlags.NoRefreshCube; } }
+		public bool UseOlapBackgroundColor { get => (flags & OlapPropertiesFlags.UseOlapBackgroundColor) > 0; set { if (value) flags |= OlapPropertiesFlags.UseOlapBackgroundColor; else flags &= ~OlapPropertiesFlags.UseOlapBackgroundColor; } }
+		public bool UseOlapFontFaceColor { get => (flags & OlapPropertiesFlags.UseOlapFontFaceColor) > 0; set { if (value) flags |= OlapPropertiesFlags.UseOlapFontFaceColor; else flags &= ~OlapPropertiesFlags.UseOlapFontFaceColor; } }
+		public bool UseOlapFontFamily { get => (flags & OlapPropertiesFlags.UseOlapFontFamily) > 0; set { if (value) flags |= OlapPropertiesFlags.UseOlapFontFamily; else flags &= ~OlapPropertiesFlags.UseOlapFontFamily; } }
+		public bool UseOlapFormatString { get => (flags & OlapPropertiesFlags.UseOlapFormatString) > 0; set { if (value) flags |= OlapPropertiesFlags.UseOlapFormatString; else flags &= ~OlapPropertiesFlags.UseOlapFormatString; } }
+		public bool UseOfficeLCID { get => (flags & OlapPropertiesFlags.UseOfficeLCID) > 0; set { if (value) flags |= OlapPropertiesFlags.UseOfficeLCID; else flags &= ~OlapPropertiesFlags.UseOfficeLCID; } }
 
 		public int DrillthroughRows { get; set; }
 		public string LocalConnection { get; set; }

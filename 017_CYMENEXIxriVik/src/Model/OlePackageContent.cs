@@ -94,7 +94,7 @@ namespace CYMENEX.IxriVik.Model {
 			if (objectContentsLength < 0 || objectContentsLength > dataLength - index)
 				return false;
 			Data = new byte[objectContentsLength];
-			Array.Copy(rawData, index, Data, 0, (int)objectContentsLength);
+			Array.Copy(rawData, index, Data, 0, objectContentsLength);
 			return true;
 		}
 		public void Write(Stream stream) {

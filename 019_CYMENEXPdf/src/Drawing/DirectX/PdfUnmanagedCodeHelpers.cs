@@ -17,7 +17,7 @@ public static class PdfUnmanagedCodeHelpers
         var handle = GCHandle.Alloc(o, GCHandleType.Pinned);
         try
         {
-            pinnedObjectPointerAction((IntPtr)handle.AddrOfPinnedObject());
+            pinnedObjectPointerAction(handle.AddrOfPinnedObject());
         }
         finally
         {

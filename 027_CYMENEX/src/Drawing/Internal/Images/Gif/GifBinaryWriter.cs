@@ -111,7 +111,7 @@ namespace CYMENEX.Drawing.Internal.Images.Gif
 
             // 2 bytes of delay time, left empty
             writer.Write((ushort)0x0000);
-            writer.Write((byte)transparentColorIndex);
+            writer.Write(transparentColorIndex);
 
             // required block terminator that follows immediately following data sub-block
             WriteBlockTerminator();
