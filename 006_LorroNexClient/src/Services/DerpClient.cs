@@ -1646,16 +1646,16 @@ public class DerpClient : IDerpClient, IAsyncDisposable, IDisposable
         var now = DateTime.UtcNow;
 
         // Prefer healthy servers
-        var heathyServers = _derpServers.Where(s => s.IsHealthy).ToList();
+        var healthyServers = _derpServers.Where(s => s.IsHealthy).ToList();
 
         // If no healthy server, retry with all servers
-        if (heathyServers.Count == 0)
+        if (healthyServers.Count == 0)
         {
             Log.Warning("No healthy DERP servers found, falling back to all available servers ({Count} total)", _derpServers.Count);
-            heathyServers = _derpServers.ToList();
+            healthyServers = _derpServers.ToList();
         }
 
-        if (heathyServers.Count == 0)
+        if (healthyServers.Count == 0)
         {
             return null;
         }
@@ -1663,14 +1663,14 @@ public class DerpClient : IDerpClient, IAsyncDisposable, IDisposable
         // With a single healthy server, or a single server in the fallback list, the cooldown
         // filter and the latency probe are both skipped. A lone server is therefore retried even
         // while it is cooling down.
-        if (heathyServers.Count == 1)
+        if (healthyServers.Count == 1)
         {
-            return heathyServers[0];
+            return healthyServers[0];
         }
 
         // Filter out servers in failure cooldown. If that leaves nothing, clear the cooldown
         // stamps and retry the full list so the client can still recover.
-        var availableServers = heathyServers.Where(s => !_failedServers.TryGetValue(s.Id, out var failedAt) ||
+        var availableServers = healthyServers.Where(s => !_failedServers.TryGetValue(s.Id, out var failedAt) ||
                                                         (now - failedAt) > FailedServerCooldown).ToList();
         // A stamp keeps its server out until it is more than FailedServerCooldown in the past. A
         // plain DateTime.UtcNow stamp therefore gives 30 s, and a future stamp from
@@ -1680,7 +1680,7 @@ public class DerpClient : IDerpClient, IAsyncDisposable, IDisposable
         {
             Log.Warning("All DERP servers are in cooldown, clearing failed server list");
             _failedServers.Clear();
-            availableServers = heathyServers;
+            availableServers = healthyServers;
         }
 
         if (availableServers.Count == 1)
