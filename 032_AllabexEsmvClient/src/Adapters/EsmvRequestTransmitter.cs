@@ -101,8 +101,8 @@ namespace Allabex.Esmv.Client.Adapters
             }
 
             // A unique increasing id keys the per-call concurrent data on the shared crypto service.
-            var threadId = Interlocked.Increment(ref s_lastConcurrentId);
-            cryptoService.SetConcurrentId(threadId);
+            var concurrentId = Interlocked.Increment(ref s_lastConcurrentId);
+            cryptoService.SetConcurrentId(concurrentId);
             var sb = new StringBuilder();
             try
             {
@@ -116,9 +116,9 @@ namespace Allabex.Esmv.Client.Adapters
             }
             finally
             {
-                // This runs even if signing throws, so the concurrent data keyed by threadId is
+                // This runs even if signing throws, so the concurrent data keyed by concurrentId is
                 // always released.
-                cryptoService.FreeConcurrentData(threadId);
+                cryptoService.FreeConcurrentData(concurrentId);
             }
 
             return sb.ToString();

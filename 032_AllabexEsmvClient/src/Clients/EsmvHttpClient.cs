@@ -164,8 +164,7 @@ namespace Allabex.Esmv.Client.Clients
       cryptoService.SetConcurrentId(concurrentId);
       try
       {
-        string? stringToValidate = cryptoService.SignText(requestContent);
-        return stringToValidate;
+        return cryptoService.SignText(requestContent);
       }
       finally
       {
