@@ -30,4 +30,16 @@ public sealed class CoreServicesTests
             Assert.NotEmpty(provider.GetServices(serviceType).Where(s => s != null));
         }
     }
+
+    [SkippableFact]
+    [System.Runtime.Versioning.UnsupportedOSPlatform("windows")]
+    public void FileKeyStorageKeepsItsKeyDirectoryOwnerOnly()
+    {
+        Skip.If(OperatingSystem.IsWindows(), "Unix file modes only");
+        _env.NewDataDirectory();
+        using var storage = new FileSecureKeyStorage();
+
+        Assert.Equal(UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute,
+            File.GetUnixFileMode(ClientPaths.ResolveKeyDirectory()));
+    }
 }

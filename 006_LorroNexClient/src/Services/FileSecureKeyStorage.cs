@@ -23,6 +23,19 @@ public class FileSecureKeyStorage : ISecureKeyStorage, IDisposable
     {
         _basePath = ClientPaths.ResolveKeyDirectory();
         Directory.CreateDirectory(_basePath);
+        // Owner-only (0700) on Unix, so no other user reaches a key file, not even between its
+        // write and its own 0600 mode. A failure here is only logged, as in ProtectFile.
+        if (!OperatingSystem.IsWindows())
+        {
+            try
+            {
+                File.SetUnixFileMode(_basePath, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
+            }
+            catch (Exception ex)
+            {
+                Log.Warning(ex, "Failed to set directory protection for {Path}", _basePath);
+            }
+        }
 
         // The master key is loaded or created eagerly, so one that cannot be unwrapped fails
         // construction.

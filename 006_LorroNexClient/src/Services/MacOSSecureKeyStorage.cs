@@ -34,8 +34,10 @@ public class MacOSSecureKeyStorage : ISecureKeyStorage
             _basePath = Path.Combine(userBase, "Keys");
         }
         
-        // Creating the directory here means later file writes need no existence check.
+        // Creating the directory here means later file writes need no existence check. Octal 700
+        // keeps it owner-only; a chmod failure is only logged.
         Directory.CreateDirectory(_basePath);
+        SetFilePermissions(_basePath, Convert.ToInt32("700", 8));
     }
     
     public async Task StorePrivateKeyAsync(string nodeId, byte[] key, CancellationToken cancellationToken = default)
