@@ -1113,7 +1113,7 @@ namespace Allabex.ApplicationUpdate.Reloader
                     {
                         pipeClient.Connect();
 
-                        var serializer = new BinaryFormatter();
+                        var serializer = new BinaryFormatter { Binder = new ReloaderParamsBinder() };
 
                         reloaderParams = (ReloaderParams)serializer.Deserialize(pipeClient);
                     }
@@ -1122,7 +1122,7 @@ namespace Allabex.ApplicationUpdate.Reloader
                 {
                     using (PipeStream pipeClient = new AnonymousPipeClientStream(PipeDirection.In, args[0]))
                     {
-                        var serializer = new BinaryFormatter();
+                        var serializer = new BinaryFormatter { Binder = new ReloaderParamsBinder() };
                         reloaderParams = (ReloaderParams)serializer.Deserialize(pipeClient);
                     }
                 }

@@ -2,10 +2,13 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.IO.Pipes;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Threading.Tasks;
 using Allabex.ApplicationUpdate.Core;
 using Allabex.ApplicationUpdate.Logger;
+using Allabex.WCF.Common;
+using Allabex.WCF.UpdateService.Common;
 using Xunit;
 
 namespace Allabex.ApplicationUpdate.Reloader.Tests
@@ -86,6 +89,30 @@ namespace Allabex.ApplicationUpdate.Reloader.Tests
             Assert.Equal(Copy.BackOffGood, backOff);
             Assert.Equal("old a.dll", Text("a.dll"));
             Assert.Equal("old b.dll", Text("b.dll"));
+        }
+
+        [Fact]
+        public void InputParamsAdmitOnlyTheirOwnTypes()
+        {
+            var formatter = new BinaryFormatter { Binder = new ReloaderParamsBinder() };
+            var uri = new Uri("http://updates.local/app/");
+            using (var stream = new MemoryStream())
+            {
+                new BinaryFormatter().Serialize(stream, new ReloaderParams
+                {
+                    UpdateSourceType = UpdateSourceType.RootDir,
+                    UpdateServer = new UpdateServerInfo { Address = new ServiceAddress { Uri = uri }, Timeout = 30 }
+                });
+                stream.Position = 0;
+                var read = (ReloaderParams)formatter.Deserialize(stream);
+                Assert.Equal(UpdateSourceType.RootDir, read.UpdateSourceType);
+                Assert.Equal(uri, read.UpdateServer.Address.Uri);
+
+                stream.SetLength(0);
+                new BinaryFormatter().Serialize(stream, new Version(1, 1));
+                stream.Position = 0;
+                Assert.Throws<SerializationException>(() => formatter.Deserialize(stream));
+            }
         }
 
         public void Dispose()

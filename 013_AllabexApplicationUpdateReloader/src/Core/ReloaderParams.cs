@@ -1,7 +1,9 @@
 // The parameters the main application hands the reloader (BinaryFormatter over the named or
-// anonymous pipe, see Copy.LoadInputParams).
+// anonymous pipe, see Copy.LoadInputParams; only the types below are read back, see ReloaderParamsBinder).
 using System;
 using System.IO;
+using System.Linq;
+using System.Runtime.Serialization;
 using Microsoft.Win32;
 using Allabex.WCF.Common;
 using Allabex.WCF.UpdateService.Common;
@@ -67,5 +69,20 @@ namespace Allabex.ApplicationUpdate.Core
         public ServiceAddress Address { get; set; }
         /// <summary>Таймаут обращения к серверу обновлений, с.</summary>
         public int Timeout { get; set; }
+    }
+
+    /// <summary>
+    /// Допускает при чтении входных параметров только типы, из которых состоит ReloaderParams.
+    /// </summary>
+    public sealed class ReloaderParamsBinder : SerializationBinder
+    {
+        private static readonly Type[] s_types =
+            { typeof(ReloaderParams), typeof(AppInfo), typeof(UpdateServerInfo), typeof(ServiceAddress), typeof(UpdateSourceType), typeof(Uri) };
+
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            return s_types.FirstOrDefault(t => t.FullName == typeName)
+                ?? throw new SerializationException($"Недопустимый тип во входных параметрах: {typeName}");
+        }
     }
 }
