@@ -115,8 +115,8 @@ namespace NorviVias.XtraEditors.ExpressionEditor {
                     // since ValidateExpressionFields checks against field names. It returns null
                     // when the text is valid and an empty string on any exception; no error
                     // message is passed on.
-                    string fExpr = UnboundExpressionConvertHelper.ConvertToFields(context, e);
                     try {
+                        string fExpr = UnboundExpressionConvertHelper.ConvertToFields(context, e);
                         UnboundExpressionConvertHelper.ValidateExpressionFields(context, fExpr);
                         return null;
                     }
