@@ -1,11 +1,15 @@
 using System.Net;
 using System.Text;
+using Avalonia;
 using Avalonia.Controls;
+using Avalonia.Layout;
+using Avalonia.Media;
 using Avalonia.Headless.XUnit;
 using Avalonia.Threading;
 using Avalonia.VisualTree;
 using LorroNex.Gui.Core.Extensions;
 using LorroNex.Gui.Core.Services;
+using LorroNex.Gui.Controls;
 using LorroNex.Gui.Core.ViewModels;
 using LorroNex.Gui.Views;
 using LorroNex.Gui.Views.Pages;
@@ -119,5 +123,31 @@ public class MainWindowTests
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", null);
             try { Directory.Delete(root, recursive: true); } catch (IOException) { }
         }
+    }
+
+    /// <summary>
+    /// A chart placed away from its parent's corner (as on the pages) paints its background over
+    /// its own area: Render draws in the chart's coordinates, so the fill starts at 0,0.
+    /// </summary>
+    [AvaloniaFact]
+    public void TrafficChartAtAnOffsetFillsItsOwnArea()
+    {
+        var chart = new TrafficChart
+        {
+            Width = 200, Height = 100, Margin = new Thickness(30, 20, 0, 0),
+            HorizontalAlignment = HorizontalAlignment.Left, VerticalAlignment = VerticalAlignment.Top,
+        };
+        var window = new Window { Width = 400, Height = 300, Content = chart };
+        window.Show();
+        Dispatcher.UIThread.RunJobs();
+        Assert.Equal(new Point(30, 20), chart.Bounds.Position);
+
+        var drawing = new DrawingGroup();
+        using (var context = drawing.Open())
+            chart.Render(context);
+
+        var fill = Assert.IsType<GeometryDrawing>(drawing.Children[0]);
+        Assert.Equal(new Rect(0, 0, 200, 100), fill.Geometry!.Bounds);
+        window.Close();
     }
 }

@@ -215,7 +215,7 @@ public class TrafficChart : Control
         IBrush placeholderBrush = dark ? DarkPlaceholderBrush : LightPlaceholderBrush;
 
         // Background fill, no border line; the grid is five horizontal lines.
-        context.FillRectangle(background, bounds, 0f);
+        context.FillRectangle(background, new Rect(bounds.Size), 0f);
 
         for (int i = 0; i < 5; i++)
         {
