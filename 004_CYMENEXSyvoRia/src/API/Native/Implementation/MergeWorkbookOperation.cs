@@ -128,11 +128,11 @@ internal class MergeWorkbookOperation
             if (existingSheetNameSet.Contains(sourceName))
             {
                 newName = GetValidSheetName(existingSheetNames, charNumberForSheetNumber, sourceName);
-                // The chosen name is recorded so a later clash cannot pick the same number.
-                existingSheetNames.Add(newName);
-                existingSheetNameSet.Add(newName);
             }
-            // Names without a clash map to themselves.
+            // Names without a clash map to themselves. Every kept name is recorded so a later
+            // clash cannot pick the same name.
+            existingSheetNames.Add(newName);
+            existingSheetNameSet.Add(newName);
             sourceNameToNewName.Add(sourceName, newName);
         }
         return new SheetNamesInfo { SourceTargetNameTranslationTable = sourceNameToNewName };
