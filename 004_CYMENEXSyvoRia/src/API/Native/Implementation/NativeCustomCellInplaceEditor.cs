@@ -50,7 +50,7 @@ namespace CYMENEX.SyvoRia.API.Native.Implementation {
 				// popped in finally, even if building the value throws.
 				dataContext.PushCulture(CultureInfo.InvariantCulture);
 				try {
-					return new ValueObject(newFormatFormula, "=" + modelEditorInfo.FormulaData.FormulaBody);
+					return new ValueObject(newFormatFormula, "=" + expression.BuildExpressionString(dataContext));
 				}
 				finally {
 					dataContext.PopCulture();
