@@ -215,8 +215,9 @@ namespace CYMENEX.SyvoRia.API.Native.Implementation
                 // Evaluated on every call, so the result reflects the current workbook state
                 // rather than a cached range.
                 VariantValue value = expression.Evaluate(this.NativeWorkbook.ModelWorkbook.DataContext);
+                // The range is bound to the wrapper of the sheet it lies on, looked up by name.
                 if (value.IsCellRange)
-                    return new NativeRange(value.CellRangeValue, Worksheet);
+                    return new NativeRange(value.CellRangeValue, (NativeWorksheet)this.NativeWorkbook.Worksheets[value.CellRangeValue.Worksheet.Name]);
             }
             return null;
         }
