@@ -7,7 +7,7 @@ namespace CYMENEX.Spreadsheet
     #region RowsChangedEventArgs
     [ComVisible(true)]
     [SuppressMessage("Microsoft.Interoperability", "CA1409")]
-    public class RowsChangedEventArgs : ColumnsChangedEventArgs {
+    public class RowsChangedEventArgs : RowsColumnsChangedEventArgsBase {
         public RowsChangedEventArgs(string sheetName, int startIndex, int count)
             : base(sheetName, startIndex, count) {
         }
