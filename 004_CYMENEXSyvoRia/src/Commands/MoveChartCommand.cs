@@ -40,8 +40,8 @@ namespace CYMENEX.SyvoRia.Commands {
 						return;
 					viewModel.Chart = chart;
 					viewModel.NewChartsheetName = GetNewChartsheetName(chart);
-					viewModel.SelectedSheetName = viewModel.Place == ChartPlaceType.NewSheet ? viewModel.GetFirstWorksheetName() : chart.DrawingObject.Sheet.Name;
 					viewModel.Place = GetChartPlace(chart);
+					viewModel.SelectedSheetName = viewModel.Place == ChartPlaceType.NewSheet ? viewModel.GetFirstWorksheetName() : chart.DrawingObject.Sheet.Name;
 					Control.ShowMoveChartForm(viewModel);
 				}
 				else {
