@@ -55,7 +55,7 @@ namespace CYMENEX.SyvoRia.DocumentFormats.Xlsb {
 			}
 		}
 		/// <summary>
-		/// Writing maps Row to 2 and Column to 3, while reading maps 2 to Column and 3 to Row.
+		/// Row is written as 2 and Column as 3; reading maps them back the same way.
 		/// </summary>
 		public void SetFormatType(ConditionalFormatType format) {
 			switch(format) {
@@ -84,9 +84,9 @@ namespace CYMENEX.SyvoRia.DocumentFormats.Xlsb {
 				case 1:
 					return (int)ConditionalFormatType.All;
 				case 2:
-					return (int)ConditionalFormatType.Column;
-				case 3:
 					return (int)ConditionalFormatType.Row;
+				case 3:
+					return (int)ConditionalFormatType.Column;
 				default:
 					return -1;
 			}
