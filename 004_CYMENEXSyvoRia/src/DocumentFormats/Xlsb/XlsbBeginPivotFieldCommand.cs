@@ -175,15 +175,15 @@ namespace CYMENEX.SyvoRia.DocumentFormats.Xlsb {
             return subtotal;
         }
         /// <summary>
-        /// Bit 12 turns sorting on and bit 13 then picks descending. Without bit 12, bit 13 is
+        /// Bit 12 turns sorting on and bit 13 then picks ascending. Without bit 12, bit 13 is
         /// ignored.
         /// </summary>
         PivotTableSortTypeField GetSortType() {
             if(!Flags2.GetBoolValue(12))
                 return PivotTableSortTypeField.Manual;
             if(Flags2.GetBoolValue(13))
-                return PivotTableSortTypeField.Descending;
-            return PivotTableSortTypeField.Ascending;
+                return PivotTableSortTypeField.Ascending;
+            return PivotTableSortTypeField.Descending;
         }
         /// <summary>
         /// Runs after the child records, so EndInit sees the items and sort data before the field

@@ -273,10 +273,10 @@ namespace CYMENEX.SyvoRia.Export.Xlsb {
             container.SetBoolValue(8, field.SubtotalTop);
             container.SetBoolValue(9, field.ServerField);
             container.SetBoolValue(11, field.InsertPageBreak);
-            // A sort is flagged whenever the sort type is not manual, and descending gets its own
-            // bit. Ascending is therefore auto-sort on with bit 13 clear.
+            // A sort is flagged whenever the sort type is not manual, and ascending gets its own
+            // bit. Descending is therefore auto-sort on with bit 13 clear.
             container.SetBoolValue(12, field.SortType != PivotTableSortTypeField.Manual);
-            container.SetBoolValue(13, field.SortType == PivotTableSortTypeField.Descending);
+            container.SetBoolValue(13, field.SortType == PivotTableSortTypeField.Ascending);
             container.SetBoolValue(14, field.AutoShow);
             container.SetBoolValue(15, field.TopAutoShow);
             container.SetBoolValue(16, field.HideNewItems);
