@@ -31,15 +31,15 @@ namespace CYMENEX.SyvoRia.DocumentFormats.Xlsb {
 			ColPageCount = reader.ReadInt32();
 		}
 		/// <summary>
-		/// The file stores absolute row and column numbers, but the model keeps offsets from the
-		/// range's top-left cell. A first data row of 7 with a top row of 4 becomes 3.
+		/// The file stores the header row, data row and data column as offsets from the range's
+		/// top-left cell, the same way the model keeps them.
 		/// </summary>
 		public override XlsbCommandReturnCode Execute(XlsbContentBuilder contentBuilder) {
 			PivotTableLocation location = contentBuilder.CurrentPivotTable.Location;
 			location.SetRangeCore(Range.ToCellRange(contentBuilder.CurrentWorksheet));
-			location.SetFirstHeaderRowCore(FirstHeaderRow - Range.TopRow);
-			location.SetFirstDataRowCore(FirstDataRow - Range.TopRow);
-			location.SetFirstDataColumnCore(FirstDataCol - Range.LeftColumn);
+			location.SetFirstHeaderRowCore(FirstHeaderRow);
+			location.SetFirstDataRowCore(FirstDataRow);
+			location.SetFirstDataColumnCore(FirstDataCol);
 			location.SetRowPageCountCore(RowPageCount);
 			location.SetColumnPageCountCore(ColPageCount);
 			return XlsbCommandReturnCode.None;

@@ -164,13 +164,11 @@ namespace CYMENEX.SyvoRia.Export.Xlsb {
             XlsbBeginSXLocationCommand command = new XlsbBeginSXLocationCommand();
             PivotTableLocation location = pivotTable.Location;
             command.Range = new UncheckedRfx(location.Range);
-            // The location record stores absolute sheet positions. The model's header row, data
-            // row and data column offsets are relative to the top-left of the range, so that
-            // corner is added. For example, a range starting at row 5 with FirstDataRow 2 writes
-            // 7.
-            command.FirstHeaderRow = location.FirstHeaderRow + location.Range.TopRowIndex;
-            command.FirstDataRow = location.FirstDataRow + location.Range.TopRowIndex;
-            command.FirstDataCol = location.FirstDataColumn + location.Range.LeftColumnIndex;
+            // The location record stores the header row, data row and data column as offsets
+            // from the top-left of the range, the same as the model.
+            command.FirstHeaderRow = location.FirstHeaderRow;
+            command.FirstDataRow = location.FirstDataRow;
+            command.FirstDataCol = location.FirstDataColumn;
             command.RowPageCount = location.RowPageCount;
             command.ColPageCount = location.ColumnPageCount;
             BeginCommand(command);
