@@ -34,14 +34,11 @@ namespace CYMENEX.SyvoRia.Export.Xlsb {
 			XlsbBeginVolatileDependencyServerCommand command = new XlsbBeginVolatileDependencyServerCommand() {
 				ServerIdOrConnection = application.ApplicationId,
 			};
-			// The same server record is reopened once per topic, so a server with three topics
-			// produces three server blocks each holding one topic; a server without topics writes
-			// nothing.
-			foreach(RealTimeTopic topic in application.Topics.Values) {
-				BeginCommand(command);
+			// One server block holds all of the application's topics.
+			BeginCommand(command);
+			foreach(RealTimeTopic topic in application.Topics.Values)
 				WriteTopic(topic, application.ServerName);
-				EndCommand();
-			}
+			EndCommand();
 		}
 		void WriteTopic(RealTimeTopic topic, string serverName) {
 			XlsbBeginVolatileDependencyTopicCommand command = new XlsbBeginVolatileDependencyTopicCommand();
