@@ -12,13 +12,13 @@ using CYMENEX.SyvoRia.Import.Control;
 namespace CYMENEX.SyvoRia.DocumentFormats.Xlsb {
 	#region XlsbBeginActiveXCommand
 	/// <summary>
-	/// Container of control link records, closed by the record type registered with XlsbEndCommand.
+	/// Container of control link records, closed by the end record 645 registered with XlsbEndCommand.
 	/// </summary>
 	public class XlsbBeginActiveXCommand : XlsbBeginCommand {
 		protected override XlsbCommandFactory CreateFactory() {
 			XlsbCommandFactory factory = new XlsbCommandFactory();
 			factory.AddCommandInfo(new XlsCommandInfo((int)FutureRecordType.Activex, typeof(XlsbActiveXCommand)));
-			factory.AddCommandInfo(new XlsCommandInfo((int)FutureRecordType.BeginSXActivex, typeof(XlsbEndCommand)));
+			factory.AddCommandInfo(new XlsCommandInfo(645, typeof(XlsbEndCommand)));
 			return factory;
 		}
 		public override IXlsbCommand GetInstance() {
