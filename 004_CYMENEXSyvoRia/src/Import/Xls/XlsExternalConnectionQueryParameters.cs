@@ -124,7 +124,7 @@ namespace CYMENEX.SyvoRia.Import.Xls {
 					}
 					break;
 				case ConnectionParameterType.Cell:
-					break;
+					return new ConnectionParameterFormula();
 			}
 			return null;
 		}
