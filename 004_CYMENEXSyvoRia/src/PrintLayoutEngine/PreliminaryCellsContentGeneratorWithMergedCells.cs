@@ -43,9 +43,9 @@ namespace CYMENEX.SyvoRia.PrintLayoutEngine {
 					// Unlike the base class, rows that are not on the page grid are skipped
 					// entirely instead of snapped to the nearest row.
 					Init(rowIndex, Page.GridRows.TryCalculateIndex(rowIndex));
-					if (GridRowIndex < 0)
-						continue;
 				}
+				if (GridRowIndex < 0)
+					continue;
 				int column = enumerator.ColumnIndex;
 				CellRange cellRange = MergedCellTree.Search(column, rowIndex);
 				if (cellRange == null) {

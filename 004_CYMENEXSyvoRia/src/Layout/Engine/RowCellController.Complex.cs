@@ -31,11 +31,11 @@ namespace CYMENEX.SyvoRia.Layout.Engine
 					ApplyComplexCellsClip(mergedCellBoxes);
 					FinishRow(layoutCalculator);
 					Init(currentRowIndex, Page.GridRows.TryCalculateIndex(currentRowIndex));
-					// Rows with no grid row on this page get a negative index, and their cells are
-					// skipped.
-					if (GridRowIndex < 0)
-						continue;
 				}
+				// Rows with no grid row on this page get a negative index, and all their cells are
+				// skipped.
+				if (GridRowIndex < 0)
+					continue;
 				int currentColumnIndex = formats.ColumnIndex;
 				FormatProvider format = formats.Current;
 				// Cells inside a merged range get no single box here, because the merged boxes
