@@ -103,14 +103,14 @@ namespace CYMENEX.SyvoRia.Layout.Engine {
 			return ColumnWidthCalculationUtils.CalculateColumnWidthInPixels(sheet, columnIndex);
 		}
 		#endregion
-		protected virtual int CalculateDefaultColumnWidthCore(Worksheet sheet, float maxDigitWidth) {
+		protected virtual float CalculateDefaultColumnWidthCore(Worksheet sheet, float maxDigitWidth) {
 			DocumentLayoutUnitConverter unitConverter = sheet.Workbook.LayoutUnitConverter;
 			float gap = unitConverter.PixelsToLayoutUnitsF(5f, unitConverter.ScreenDpiX);
 			int baseWidth = sheet.Properties.FormatProperties.BaseColumnWidth;
-			// Adds a 5-pixel gap to the base width, expressed in digits, truncated to 1/256 steps
-			// and then to whole characters by integer division. For example base 8, digit width 7
-			// and gap 5 give (int)(61 / 7 * 256) = 2230, and 2230 / 256 = 8.
-			return (int)((baseWidth * maxDigitWidth + gap) / maxDigitWidth * 256) / 256;
+			// Adds a 5-pixel gap to the base width, expressed in digits and truncated to 1/256
+			// steps. For example base 8, digit width 7 and gap 5 give (int)(61 / 7 * 256) = 2230,
+			// and 2230 / 256 = 8.71.
+			return (int)((baseWidth * maxDigitWidth + gap) / maxDigitWidth * 256) / 256f;
 		}
 		private float CalculateDefaultColumnWidthInCharsCore_Old(Worksheet sheet, float maxDigitWidth) {
 			DocumentLayoutUnitConverter unitConverter = sheet.Workbook.LayoutUnitConverter;
