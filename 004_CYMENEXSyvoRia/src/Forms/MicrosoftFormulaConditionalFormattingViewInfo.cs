@@ -30,11 +30,11 @@ namespace CYMENEX.SyvoRia.Forms {
             return value.StartsWith("=") ? value.Substring(1, value.Length - 1) : value;
         }
         /// <summary>
-        /// Formats are compared by reference, not by content. Two views with equal-looking but
-        /// separately created formats are unequal.
+        /// Formats are compared by content, so two views made separately from the same rule are
+        /// equal.
         /// </summary>
         protected bool FormatEquals(MergedDifferentialFormat otherFormat) {
-            return Object.ReferenceEquals(format, otherFormat);
+            return Object.Equals(format, otherFormat);
         }
         protected abstract string GetCaption();
     }
@@ -310,7 +310,7 @@ namespace CYMENEX.SyvoRia.Forms {
         }
 
         /// <summary>
-        /// Equal only when the time period matches and both views hold the same format instance.
+        /// Equal only when the time period and the format match.
         /// </summary>
         public override bool Equals(IConditionalFormattingViewInfo other) {
             TimePeriodFormulaConditionalFormattingViewInfo otherTimePeriodCFViewInfo = other as TimePeriodFormulaConditionalFormattingViewInfo;
