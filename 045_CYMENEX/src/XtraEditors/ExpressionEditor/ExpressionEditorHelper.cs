@@ -95,8 +95,8 @@ namespace CYMENEX.XtraEditors.ExpressionEditor {
                 // A valid expression yields null. A validation exception yields an empty string
                 // instead.
                 bool result = ExpressionEditorUIHelper.RunExpressionEditor(ref expressionString, view, expressionEditorContext, (e) => {
-                    string eeStr = UnboundExpressionConvertHelper.ConvertToFields(context, e);
                     try {
+                        string eeStr = UnboundExpressionConvertHelper.ConvertToFields(context, e);
                         UnboundExpressionConvertHelper.ValidateExpressionFields(context, eeStr);
                         return null;
                     }
