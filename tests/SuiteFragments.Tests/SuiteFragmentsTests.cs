@@ -2,6 +2,8 @@ using System.Drawing;
 using CYMENEX.Charts.Native;
 using CYMENEX.Drawing.Internal.Images.Gif;
 using CYMENEX.IxriVik.Model;
+using CYMENEX.SyvoRia.TileLayout;
+using CYMENEX.SyvoRia.TileLayout.View;
 using CYMENEX.SyvoRia.Utils;
 using Xunit;
 
@@ -102,5 +104,30 @@ public class SuiteFragmentsTests
         Assert.Equal("label.txt", content.DisplayName);
         Assert.Equal(new byte[] { 1, 2, 3 }, content.Data);
         Assert.False(OlePackageContent.TryParse("Package", packed.ToArray().Take(20).ToArray(), out _));
+    }
+
+    [Fact]
+    public void ScrollMaximumIsTheLastIndexWhereverTheViewIsScrolled()
+    {
+        // 20 rows of 10 units in a 50-unit view: the last row's scroll index is 19, at the top and scrolled.
+        foreach (int top in new[] { 0, 3 })
+        {
+            var items = new GridItems(1);
+            items.TileOffsets.Add(0);
+            CalculateGridItems fill = (first, last, grid) =>
+            {
+                if (grid[0] != null)
+                    return;
+                grid[0] = new TileGridItems(32);
+                for (int i = 0; i < 32; i++)
+                    grid[0][i] = new GridItem(i, 10);
+            };
+            var view = new ViewDimension(items, fill) { LastFrozenModelIndex = -1, MaxIndex = 31, FirstVisibleUnfrozenModelIndex = top, LastVisibleUnfrozenModelIndex = 31 };
+            view.Calculate(50, false);
+            var scroll = new ScrollDimension(20);
+            scroll.Calculate(view, 0, 19, 32);
+            Assert.Equal(top, scroll.ScrollIndex);
+            Assert.Equal(19, scroll.MaxScrollIndex);
+        }
     }
 }

@@ -305,10 +305,9 @@ namespace CYMENEX.SyvoRia.TileLayout.View
 					maxUnfrozen = dimension.GetNearGridPositionSafe(printRangeLastModelIndex);
 				MaxScrollIndex += gridItems.GetCount(lastUnfrozen, maxUnfrozen, tileSize) - 1;
 			}
-			// This drops the one-item overlap that GetCount counts twice, at both lastUnfrozen and
-			// the first visible item.
-			if (ScrollIndex > 0)
-				MaxScrollIndex--;
+			// Up to here MaxScrollIndex counts the items, so one is taken off to make it the last
+			// item's scroll index, as a scroll bar maximum is, wherever the view is scrolled.
+			MaxScrollIndex--;
 		}
 	}
 	public struct LayoutPageBreak
