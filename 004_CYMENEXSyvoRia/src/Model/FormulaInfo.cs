@@ -192,12 +192,12 @@ namespace CYMENEX.SyvoRia.Model
 			throw new InvalidOperationException("Merging is not supported for this class");
 		}
 		/// <summary>
-		/// Appended at the end with CalculateAlways forced on and Dirty cleared.
+		/// Appended at the end with CalculateAlways forced on and Dirty set.
 		/// </summary>
 		void ICalculationWaiter.AddToTheEndAndMarkUp(CellsChain where) {
 			where.Add(this);
 			CalculateAlways = true;
-			ClearMarkUpForRecalculationFlagCalcChain();
+			MarkUpForRecalculationCalcChain();
 		}
 		/// <summary>
 		/// A null or empty list is replaced by the given instance. If the first entry cannot merge,
