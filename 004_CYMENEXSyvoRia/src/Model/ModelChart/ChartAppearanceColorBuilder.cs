@@ -15,8 +15,11 @@ namespace CYMENEX.SyvoRia.Model.ModelChart {
         }
         public void Visit(DrawingSolidFill fill) {
             DrawingColor color = PrepareDrawingColor(fill.Color);
-            if (darkenColor)
+            if (darkenColor) {
+                // The shade goes on a copy, so the fill's or the style's own color is not darkened.
+                color = color.CloneTo(color.DocumentModel);
                 color.Transforms.AddCore(new ShadeColorTransform(60500));
+            }
             ResultColor = color.FinalColor;
         }
         public void Visit(DrawingPatternFill fill) {
