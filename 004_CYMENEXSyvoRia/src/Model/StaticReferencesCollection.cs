@@ -110,11 +110,11 @@ namespace CYMENEX.SyvoRia.Model {
             return false;
         }
         public bool UnregisterReferences(ICell cell, List<CellRange> ranges) {
-            // result becomes false as soon as any range is actually unregistered, so true means
-            // nothing was removed.
+            // result becomes false as soon as any range is not found, so true means every range
+            // was unregistered, as with the single-range method.
             bool result = true;
             foreach (CellRange range in ranges)
-                if (UnregisterReference(cell, range))
+                if (!UnregisterReference(cell, range))
                     result = false;
             return result;
         }
