@@ -39,8 +39,8 @@ namespace CYMENEX.SyvoRia.PrintLayoutEngine {
             return new PreliminaryPageSetGrid(grid);
         }
         /// <summary>
-        /// Extends an existing column grid to the right until it reaches the given width or a
-        /// manual column break. Returns the index of the last grid item.
+        /// Extends an existing column grid to the right until it reaches the given width, a manual
+        /// column break or the sheet's last column. Returns the index of the last grid item.
         /// </summary>
         public static short EnsureColumnGridExists(Worksheet sheet, PageGrid grid, int width, IColumnWidthCalculationService service, DocumentLayoutCache cache) {
             // The grid already covers the width, so nothing is added.
@@ -50,9 +50,9 @@ namespace CYMENEX.SyvoRia.PrintLayoutEngine {
             int startModelIndex = grid.Last.ModelIndex;
             int near = grid.Last.Far;
             int lastIndex = grid.Count - 1;
-            // This loop has no upper column bound and ends only at a break or once the width is
-            // reached. Hidden columns with zero width add no progress toward that.
-            while (true) {
+            // This loop ends at a break, once the width is reached, or at the sheet's last column.
+            // Hidden columns with zero width add no progress toward the width.
+            while (startModelIndex < sheet.MaxColumnCount - 1) {
                 startModelIndex++;
                 int extent = service.CalculateColumnWidth(sheet, startModelIndex, cache.MaxDigitWidth, cache.MaxDigitWidthInPixels);
                 if (extent > 0) {
