@@ -62,10 +62,11 @@ public class NatKeepaliveService : INatKeepaliveService, IDisposable
             _udpClientV6.Client.SendTimeout = 2000;
             _udpClientV6.Client.DualMode = true; // Enable dual-mode for IPv4/IPv6 dual-stack
         }
-        catch (NotSupportedException)
+        catch (Exception ex) when (ex is NotSupportedException or SocketException)
         {
-            // Dispose the partly configured socket before dropping it. IPv6 endpoints then go
-            // through the fallback path in SendKeepaliveAsync.
+            // A host without IPv6 fails in the constructor, one without dual-mode in the setter.
+            // Dispose the partly configured socket before dropping it; IPv4 keepalives still run,
+            // and IPv6 endpoints go through the fallback path in SendKeepaliveAsync.
             _udpClientV6?.Dispose();
             _udpClientV6 = null;
             _logger.Warning("IPv6 dual-mode socket not supported, IPv6 keepalive disabled");
