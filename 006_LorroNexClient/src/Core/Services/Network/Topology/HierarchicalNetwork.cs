@@ -155,17 +155,17 @@ public class HierarchicalNetwork : NetworkComponentBase
         // If no existing SuperNode, elect new one
         if (elected == null)
         {
-            // Orders by most connections, then lowest average latency. OrderBy is stable, so full
-            // ties keep candidate order.
+            // Orders candidates with a live connection first, then by their own connection quality
+            // (latency and loss). OrderBy is stable, so full ties keep candidate order.
             var electionResults = candidateList
                 .Select(c => new
                 {
                     NodeId = c,
                     State = _stateMachine.GetState(c),
-                    Stats = _stateMachine.GetStatistics()
+                    Quality = _stateMachine.GetQuality(c)
                 })
-                .OrderByDescending(c => c.Stats.ConnectedCount)
-                .ThenBy(c => c.Stats.AverageLatency);
+                .OrderByDescending(c => c.State is ConnectionState.Connected or ConnectionState.Degraded)
+                .ThenBy(c => c.Quality);
 
             var winner = electionResults.First();
 
@@ -187,8 +187,8 @@ public class HierarchicalNetwork : NetworkComponentBase
             // Re-electing the same node replaces its record and empties its managed list.
             _superNodes[winner.NodeId] = superNode;
 
-            _logger.Information("Elected new SuperNode: {NodeId} in region {RegionId} (Connections: {Connections}, Avg Latency: {Latency:F1}ms)",
-                winner.NodeId, regionId, winner.Stats.ConnectedCount, winner.Stats.AverageLatency);
+            _logger.Information("Elected new SuperNode: {NodeId} in region {RegionId} (State: {State}, Quality: {Quality})",
+                winner.NodeId, regionId, winner.State, winner.Quality);
 
             SuperNodeElected?.Invoke(this, new SuperNodeElectedEventArgs(winner.NodeId, regionId, false));
             return winner.NodeId;
