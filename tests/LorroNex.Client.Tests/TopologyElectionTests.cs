@@ -29,4 +29,13 @@ public sealed class TopologyElectionTests
         links.Dispose();
         Assert.Equal("c", elected);
     }
+
+    [Fact]
+    public void HubElectionPicksTheCandidateWithTheBestLink()
+    {
+        var links = Links();
+        var elected = new HubSpokeTopology(links).ElectHub(new[] { "a", "b", "c" });
+        links.Dispose();
+        Assert.Equal("c", elected);
+    }
 }

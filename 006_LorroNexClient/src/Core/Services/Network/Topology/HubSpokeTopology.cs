@@ -225,7 +225,7 @@ public class HubSpokeTopology : NetworkComponentBase, INetworkTopology
 
     /// <summary>
     /// Elect a new Hub from the given candidates.
-    /// Election criteria: connection count, latency.
+    /// Election criteria: a live connection to the candidate, then its connection quality (latency, loss).
     /// </summary>
     public string ElectHub(IEnumerable<string> candidates)
     {
@@ -247,21 +247,21 @@ public class HubSpokeTopology : NetworkComponentBase, INetworkTopology
             return existingHub;
         }
 
-        // Select based on connection metrics
+        // Select based on each candidate's own connection state and quality
         var scored = candidateList.Select(id => new
         {
             NodeId = id,
             State = _stateMachine.GetState(id),
-            Metrics = _stateMachine.GetStatistics()
+            Quality = _stateMachine.GetQuality(id)
         })
-        .OrderByDescending(c => c.Metrics.ConnectedCount)  // More connections = better
-        .ThenBy(c => c.Metrics.AverageLatency);            // Lower latency = better
+        .OrderByDescending(c => c.State is ConnectionState.Connected or ConnectionState.Degraded) // Live link = better
+        .ThenBy(c => c.Quality);                                                                   // Lower latency/loss = better
 
         // OrderBy is stable, so candidates with equal metrics keep their input order and the
         // earliest one wins.
         var elected = scored.First();
-        _logger.Information("Elected new HUB: {HubId} (Connections: {Connections}, Avg Latency: {Latency:F1}ms)",
-            elected.NodeId, elected.Metrics.ConnectedCount, elected.Metrics.AverageLatency);
+        _logger.Information("Elected new HUB: {HubId} (State: {State}, Quality: {Quality})",
+            elected.NodeId, elected.State, elected.Quality);
 
         // The role is set before the event, so handlers calling GetNodeRole already see Hub. The
         // local role fields are not changed here.
