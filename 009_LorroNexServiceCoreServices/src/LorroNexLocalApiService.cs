@@ -228,7 +228,7 @@ public class LorroNexLocalApiService : ILorroNexLocalApiService, IAsyncDisposabl
             {
                 if (await TryStartOnPortAsync(port, cancellationToken))
                 {
-                    return port;
+                    return _port;
                 }
             }
             else
