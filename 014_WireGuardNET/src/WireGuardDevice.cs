@@ -3371,7 +3371,10 @@ public class WireGuardDevice : IDisposable
 
     private Task ProcessCookieAsync(byte[] packet, IPEndPoint remoteEndPoint)
     {
-        _cookieProtector.ProcessCookieReply(packet, remoteEndPoint);
+        // The reply echoes at offset 4 the sender index of our message, which names the peer
+        // whose key decrypts it.
+        if (packet.Length == WireGuardConstants.COOKIE_REPLY_LEN && _indexToPeer.TryGetValue(BitConverter.ToUInt32(packet, 4), out var info))
+            _cookieProtector.ProcessCookieReply(packet, remoteEndPoint, info.PeerPublicKey);
         return Task.CompletedTask;
     }
 

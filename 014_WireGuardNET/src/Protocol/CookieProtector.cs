@@ -31,9 +31,10 @@ public class CookieProtector : IDisposable
 
     public void Initialize(byte[] publicKey)
     {
-        // The mac1 key hashes "mac1----" plus the public key, and the key that encrypts cookie
-        // replies hashes "cookie--" plus it. Until this runs, ValidateMac1 returns false and
-        // ComputeMacs and CreateCookieReply throw.
+        // The mac1 key hashes "mac1----" plus the local public key and checks received messages,
+        // and the key that encrypts our cookie replies hashes "cookie--" plus it. What we send to
+        // a peer, and its cookie replies, use the same hashes of the peer's key. Until this runs,
+        // ValidateMac1 returns false and ComputeMacs and CreateCookieReply throw.
         _mac1Key = Blake2s.Hash(Combine(Mac1Label, publicKey));
         _mac2Key = Blake2s.Hash(Combine(CookieLabel, publicKey));
     }
@@ -80,10 +81,11 @@ public class CookieProtector : IDisposable
         return ConstantTimeEquals(computedMac2, receivedMac2);
     }
 
-    public (byte[] Mac1, byte[] Mac2) ComputeMacs(byte[] messageWithoutMacs, IPEndPoint? endpoint)
+    public (byte[] Mac1, byte[] Mac2) ComputeMacs(byte[] messageWithoutMacs, byte[] peerPublicKey, IPEndPoint? endpoint)
     {
-        var currentMac1Key = _mac1Key;
-        if (currentMac1Key == null) throw new InvalidOperationException("CookieProtector not initialized");
+        // Keyed with the receiving peer's key, which its ValidateMac1 holds as its own.
+        var currentMac1Key = Blake2s.Hash(Combine(Mac1Label, peerPublicKey));
+        if (_mac1Key == null) throw new InvalidOperationException("CookieProtector not initialized");
         var mac1 = Blake2s.Hash128(messageWithoutMacs, currentMac1Key);
 
         if (endpoint != null)
@@ -155,10 +157,11 @@ public class CookieProtector : IDisposable
         }
     }
 
-    public void ProcessCookieReply(byte[] packet, IPEndPoint endpoint)
+    public void ProcessCookieReply(byte[] packet, IPEndPoint endpoint, byte[] peerPublicKey)
     {
-        var currentMac2Key = _mac2Key;
-        if (currentMac2Key == null) return;
+        // The peer encrypts its cookie under "cookie--" plus its own public key.
+        var currentMac2Key = Blake2s.Hash(Combine(CookieLabel, peerPublicKey));
+        if (_mac2Key == null) return;
         if (packet.Length != WireGuardConstants.COOKIE_REPLY_LEN) return;
         // Only the low byte is compared; the upper three bytes of the type field are ignored.
         var type = BitConverter.ToUInt32(packet, 0) & 0xFF;
