@@ -1,4 +1,5 @@
 using System.Net;
+using System.Security.Cryptography;
 using WireGuard.NET.Keys;
 using WireGuard.NET.Protocol;
 
@@ -26,5 +27,29 @@ public class ProtocolTests
         a.ProcessCookieReply(b.CreateCookieReply(initiation, endpointA), endpointB, keyB.PublicKey);
         (mac1, mac2) = a.ComputeMacs(message, keyB.PublicKey, endpointB);
         Assert.True(b.ValidateMac2(message.Concat(mac1).Concat(mac2).ToArray()));
+    }
+
+    [Fact]
+    public void PeerDoesNotUseATransportResetOnAnotherThread()
+    {
+        using var peer = new WireGuardPeer(RandomNumberGenerator.GetBytes(32));
+        var until = DateTime.UtcNow.AddSeconds(1);
+        var resets = Task.Run(() =>
+        {
+            while (DateTime.UtcNow < until)
+            {
+                peer.ResetTransport();
+                peer.SetTransport(RandomNumberGenerator.GetBytes(32), RandomNumberGenerator.GetBytes(32));
+            }
+        });
+        ObjectDisposedException? usedAfterDisposal = null;
+        while (!resets.IsCompleted && usedAfterDisposal == null)
+        {
+            try { peer.EncryptPacket(new byte[64], 1); }
+            catch (ObjectDisposedException ex) { usedAfterDisposal = ex; }
+            catch (InvalidOperationException) { } // between a reset and the next SetTransport
+        }
+        resets.Wait();
+        Assert.Null(usedAfterDisposal);
     }
 }

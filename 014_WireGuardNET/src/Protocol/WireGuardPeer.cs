@@ -287,15 +287,15 @@ public class WireGuardPeer : IDisposable
         WireGuardTransport transport;
         lock (_lock)
         {
-            // The transport is read under the lock but used outside it. Whatever was current at
-            // this moment encrypts the packet.
+            // The transport is read and used under the lock, so ResetTransport or Dispose cannot
+            // zero its keys while it encrypts the packet.
             transport = _transport ?? throw new InvalidOperationException("Transport not initialized");
-        }
 
-        // Counts the plaintext length, before encryption.
-        Interlocked.Add(ref _txBytes, (ulong)plaintextPacket.Length);
-        LastTxTime = DateTime.UtcNow;
-        return transport.EncryptPacket(plaintextPacket, localIndex);
+            // Counts the plaintext length, before encryption.
+            Interlocked.Add(ref _txBytes, (ulong)plaintextPacket.Length);
+            LastTxTime = DateTime.UtcNow;
+            return transport.EncryptPacket(plaintextPacket, localIndex);
+        }
     }
 
     /// <summary>
@@ -307,13 +307,13 @@ public class WireGuardPeer : IDisposable
         lock (_lock)
         {
             transport = _transport ?? throw new InvalidOperationException("Transport not initialized");
-        }
 
-        // Counts the encrypted length before decryption, so packets that fail to decrypt are
-        // counted too.
-        Interlocked.Add(ref _rxBytes, (ulong)encryptedPacket.Length);
-        LastRxTime = DateTime.UtcNow;
-        return transport.DecryptPacket(encryptedPacket, out remoteIndex);
+            // Counts the encrypted length before decryption, so packets that fail to decrypt are
+            // counted too.
+            Interlocked.Add(ref _rxBytes, (ulong)encryptedPacket.Length);
+            LastRxTime = DateTime.UtcNow;
+            return transport.DecryptPacket(encryptedPacket, out remoteIndex);
+        }
     }
 
     /// <summary>
@@ -323,32 +323,31 @@ public class WireGuardPeer : IDisposable
     public byte[]? TryDecryptWithPreviousTransport(byte[] encryptedPacket, out uint remoteIndex)
     {
         remoteIndex = 0;
-        // Snapshot retired transports under lock, then decrypt without holding the lock
-        // (concurrent retirements from SetTransport could otherwise cause reentrancy issues).
+        // Snapshot retired transports and decrypt under the lock, so SetTransport, ResetTransport
+        // or Dispose cannot zero a transport's keys while it decrypts.
         List<(WireGuardTransport transport, DateTime expiry)> retiredSnapshot;
         lock (_lock)
         {
             PruneRetiredTransports();
             if (_retiredTransports.Count == 0) return null;
-            // Copied so decryption below can run without the lock. The newest retired transport is
-            // tried first.
+            // The newest retired transport is tried first.
             retiredSnapshot = new List<(WireGuardTransport, DateTime)>(_retiredTransports);
-        }
-        foreach (var (t, _) in retiredSnapshot)
-        {
-            try
+            foreach (var (t, _) in retiredSnapshot)
             {
-                // Any exception moves on to the next transport. If all fail, the method returns
-                // null with remoteIndex 0. On success the plaintext length is counted.
-                var plain = t.DecryptPacket(encryptedPacket, out remoteIndex);
-                Interlocked.Add(ref _rxBytes, (ulong)plain.Length);
-                LastRxTime = DateTime.UtcNow;
-                return plain;
-            }
-            catch
-            {
-                // Try next retired transport.
-                continue;
+                try
+                {
+                    // Any exception moves on to the next transport. If all fail, the method returns
+                    // null with remoteIndex 0. On success the plaintext length is counted.
+                    var plain = t.DecryptPacket(encryptedPacket, out remoteIndex);
+                    Interlocked.Add(ref _rxBytes, (ulong)plain.Length);
+                    LastRxTime = DateTime.UtcNow;
+                    return plain;
+                }
+                catch
+                {
+                    // Try next retired transport.
+                    continue;
+                }
             }
         }
         remoteIndex = 0;
