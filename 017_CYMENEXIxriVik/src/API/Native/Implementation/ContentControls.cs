@@ -135,7 +135,7 @@ namespace CYMENEX.IxriVik.API.Native.Implementation {
         }
         public override ContentControlType ControlType {
             get {
-                return ContentControlType.PlainText;
+                return ContentControlType.Picture;
             }
         }
     }
