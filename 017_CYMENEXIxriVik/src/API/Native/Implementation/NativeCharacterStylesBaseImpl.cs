@@ -147,14 +147,12 @@ namespace CYMENEX.IxriVik.API.Native.Implementation {
 		public override void ModifyInputPosition(InputPosition pos, CharacterPropertiesBase value) {
 		}
 		public override void ModifyTextRun(TextRunBase run, RunIndex runIndex, CharacterPropertiesBase value) {
-			// The flag is overwritten for each run. After a write it reflects only the last run
-			// that was processed.
-			HasModified = false;
-			// The final run in the piece table is skipped and leaves the flag false.
+			// The final run in the piece table is skipped and leaves the flag as it was.
 			if (runIndex >= new RunIndex(run.Paragraph.PieceTable.Runs.Count - 1))
 				return;
 			CopyCharacterPropertiesHelper helper = new CopyCharacterPropertiesHelper();
-			HasModified = helper.Copy(run.CharacterProperties, value);
+			// Collected over all runs, so the flag is set once any run changed.
+			HasModified |= helper.Copy(run.CharacterProperties, value);
 		}
 	}
 }
