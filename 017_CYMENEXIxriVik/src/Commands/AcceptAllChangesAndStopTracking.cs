@@ -18,7 +18,8 @@ using CYMENEX.Services;
 namespace CYMENEX.IxriVik.Commands {
 	#region AcceptAllChangesAndStopTracking
 	/// <summary>
-	/// Accepts the revisions of visible authors, then turns change tracking off.
+	/// Accepts every tracked revision, whatever the author filter shows, then turns change
+	/// tracking off.
 	/// </summary>
 	public class AcceptAllChangesAndStopTracking : RichEditMenuItemSimpleCommand {
 		public AcceptAllChangesAndStopTracking(IRichEditControl control)
@@ -47,9 +48,7 @@ namespace CYMENEX.IxriVik.Commands {
 				int count = revisions.Count;
 				for (int i = 0; i < count; i++) {
 					IRevisionInfo info = revisions[i];
-					// Revisions by hidden authors are left in place.
-					if (DocumentModel.AnnotationOptions.IsAuthorVisible(info.Author))
-						info.AcceptChanges();
+					info.AcceptChanges();
 				}
 				// Inside the try, after the loop: if an accept throws, tracking stays on, and the
 				// switch is part of the same update batch.

@@ -18,7 +18,8 @@ using CYMENEX.Services;
 namespace CYMENEX.IxriVik.Commands {
 	#region RejectAllChangesAndStopTracking
 	/// <summary>
-	/// Rejects the revisions of visible authors, then turns change tracking off.
+	/// Rejects every tracked revision, whatever the author filter shows, then turns change
+	/// tracking off.
 	/// </summary>
 	public class RejectAllChangesAndStopTracking : RichEditMenuItemSimpleCommand {
 		public RejectAllChangesAndStopTracking(IRichEditControl control)
@@ -47,9 +48,7 @@ namespace CYMENEX.IxriVik.Commands {
 				int count = revisions.Count;
 				for (int i = 0; i < count; i++) {
 					IRevisionInfo info = revisions[i];
-					// Revisions by hidden authors are left in place.
-					if (DocumentModel.AnnotationOptions.IsAuthorVisible(info.Author))
-						info.RejectChanges();
+					info.RejectChanges();
 				}
 				// Inside the try, after the loop: if a reject throws, tracking stays on, and the
 				// switch is part of the same update batch.
