@@ -121,12 +121,13 @@ namespace CYMENEX.IxriVik.Export.OpenXml {
 			ExportParagraphRunRevisionCore(paragraphRun);
 		}
 		protected virtual void ExportParagraphRunRevisionCore(ParagraphRun paragraphRun) {
-			DeleteRevision deleteRevision = paragraphRun.InnerRevisions.DeleteRevision;
-			if(deleteRevision != null)
-				WriteParagraphDeleteRevision(deleteRevision);
+			// The schema wants the insert mark before the delete mark.
 			InsertRevision insertRevision = paragraphRun.InnerRevisions.InsertRevision;
 			if(insertRevision != null)
 				WriteParagraphInsertRevision(insertRevision);
+			DeleteRevision deleteRevision = paragraphRun.InnerRevisions.DeleteRevision;
+			if(deleteRevision != null)
+				WriteParagraphDeleteRevision(deleteRevision);
 			ExportRunRevision(paragraphRun);
 		}
 
