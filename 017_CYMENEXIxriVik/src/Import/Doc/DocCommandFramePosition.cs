@@ -16,7 +16,7 @@ namespace CYMENEX.IxriVik.Import.Doc {
 		public HorizontalAnchorTypes HorizontalAnchor { get; set; }
 		public virtual short Opcode { get { return opcode; } }
 		public VerticalAnchorTypes VerticalAnchor { get; set; }
-		public ChangeActionTypes ChangeAction { get { return ChangeActionTypes.Table; } }
+		public ChangeActionTypes ChangeAction { get { return ChangeActionTypes.Table | ChangeActionTypes.Frame; } }
 		#endregion
 		#region IDocCommand Members
 		public void Read(byte[] sprm) {
