@@ -23,10 +23,11 @@ namespace CYMENEX.IxriVik.Import.Doc {
 			this.currentBorder = BorderDescriptor97.FromByteArray(data, 0);
 		}
 		/// <summary>
-		/// Writes the descriptor alone, with no opcode or size. DocCommandParagraphBorder.Write
-		/// adds both.
+		/// Writes the opcode, then the descriptor with no size byte: the opcode marks a fixed
+		/// 4-byte operand.
 		/// </summary>
 		public void Write(BinaryWriter writer) {
+			writer.Write(this.Opcode);
 			this.currentBorder.Write(writer);
 		}
 		/// <summary>
