@@ -13,7 +13,7 @@ namespace CYMENEX.IxriVik.Import.Doc {
 		public void Read(byte[] sprm) {
 			Value = BitConverter.ToInt32(sprm, 0);
 		}
-		public void Write(BinaryWriter writer) {
+		public virtual void Write(BinaryWriter writer) {
 			writer.Write(DocCommandHelper.CreateSinglePropertyModifier(Opcode, BitConverter.GetBytes(Value)));
 		}
 		#endregion
