@@ -84,7 +84,7 @@ public class CookieProtector : IDisposable
     public (byte[] Mac1, byte[] Mac2) ComputeMacs(byte[] messageWithoutMacs, byte[] peerPublicKey, IPEndPoint? endpoint)
     {
         // Keyed with the receiving peer's key, which its ValidateMac1 holds as its own.
-        var currentMac1Key = Blake2s.Hash(Combine(Mac1Label, peerPublicKey));
+        var currentMac1Key = WireGuardHandshake.ComputeMac1Key(peerPublicKey);
         if (_mac1Key == null) throw new InvalidOperationException("CookieProtector not initialized");
         var mac1 = Blake2s.Hash128(messageWithoutMacs, currentMac1Key);
 
