@@ -350,14 +350,13 @@ namespace Allabex.Smeta.WinViews
             model.Outcome.Data.Tables["ACCORDANCE"].AcceptChanges();
 
             // Status is written to checked OPERATION rows only when no mode was set and X_STATUS
-            // is given; an empty status returns before the step is completed.
+            // is given; an empty status writes nothing.
             if (Utils.IsNullOrEmpty(cmode))
             {
                 var status = macro.TryGetStringArgument("X_STATUS");
-                if (Utils.IsNullOrEmpty(status))
-                    return;
-                foreach (var row in model.Outcome.Data.Tables["OPERATION"].Select("CHECKED = 1"))
-                    row["STATUS"] = status;
+                if (!Utils.IsNullOrEmpty(status))
+                    foreach (var row in model.Outcome.Data.Tables["OPERATION"].Select("CHECKED = 1"))
+                        row["STATUS"] = status;
             }
             
             // The document is marked unchanged so these post-save edits do not ask for another
