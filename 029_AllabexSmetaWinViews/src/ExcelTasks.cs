@@ -586,7 +586,7 @@ namespace Allabex.Smeta.WinViews
                     newRow["INN"] = GetValue(wb.Worksheets[0].GetCell(GetAddress(wb, "B1")));
                     // From here on, cell addresses are built in R1C1 form, so the reference mode
                     // is switched after B1 has been read through GetAddress.
-                    wb.CellReferenceMode = CellReferenceMode.A1;
+                    wb.CellReferenceMode = CellReferenceMode.R1C1;
                     head.Rows.Add(newRow);
                     data.Tables.Add(head);
 
