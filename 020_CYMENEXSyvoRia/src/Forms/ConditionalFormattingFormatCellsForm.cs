@@ -113,10 +113,10 @@ namespace CYMENEX.SyvoRia.Forms
             this.UpdateProperties();
             this.viewModel.CurrentTabPageIndex = this.tabControl.SelectedTabPageIndex;
 
-            // Page index 0 is treated as the number page: each time it is shown, the first number
-            // category is selected again, so a category chosen there earlier is not kept after
-            // switching away and back.
-            if (this.viewModel.CurrentTabPageIndex == 0)
+            // Page index 0 is treated as the number page: when it is shown with no category
+            // selected, the first number category is selected, so a category chosen there earlier
+            // is kept after switching away and back.
+            if (this.viewModel.CurrentTabPageIndex == 0 && this.lBoxNumberCategory.SelectedIndex < 0)
             {
                 this.lBoxNumberCategory.SelectedIndex = 0;
             }
