@@ -95,10 +95,10 @@ namespace CYMENEX.XtraPdfViewer.Controls {
 			if(layer == null) return;
 			switch(layer.State) {
 				case PdfLayerState.Off:
-					e.NodeImageIndex = 1;
+					e.NodeImageIndex = 0;
 					break;
 				case PdfLayerState.On:
-					e.NodeImageIndex = 0;
+					e.NodeImageIndex = 1;
 					break;
 				case PdfLayerState.Locked:
 					e.NodeImageIndex = 2;
