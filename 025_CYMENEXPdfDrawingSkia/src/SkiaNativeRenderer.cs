@@ -319,11 +319,11 @@ namespace CYMENEX.Pdf.Drawing.Skia
             {
                 using (ArrayMarshaler arrayMarshaler = new ArrayMarshaler(bitmapData))
                 {
-                    // The pixel pointer is only pinned inside this block, and drawing happens
-                    // after it is released.
+                    // The pixel pointer is only pinned inside this block, so drawing happens
+                    // before it is released.
                     sKBitmap.SetPixels(arrayMarshaler.Pointer);
+                    drawAction.Invoke(sKBitmap);
                 }
-                drawAction.Invoke(sKBitmap);
             }
         }
     }
