@@ -1,12 +1,13 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using System.Text;
 
 namespace CYMENEX.Dialogs.Core.Base.ComInterfaces.Undocumented
 {
     /// <summary>
-    /// Member order defines the vtable layout and must not change. Strings are marshaled with the
-    /// default, not as writable buffers.
+    /// Member order defines the vtable layout and must not change. Output strings are passed as
+    /// writable buffers.
     /// </summary>
     [ComImport,
      InterfaceType(ComInterfaceType.InterfaceIsIUnknown),
@@ -17,17 +18,17 @@ namespace CYMENEX.Dialogs.Core.Base.ComInterfaces.Undocumented
         int /* HRESULT */ ParseFromOutsideSource(string pcszUrlIn, int /* DWORD */ dwParseFlags);
 
         /// <summary>
-        /// pszUrlOut is a managed string, so text written by the callee does not come back to the
-        /// caller. cchUrlOutSize gives the buffer length in characters.
+        /// pszUrlOut receives the text written by the callee. cchUrlOutSize gives the buffer length
+        /// in characters.
         /// </summary>
         [MethodImpl(MethodImplOptions.PreserveSig)]
-        int /* HRESULT */ GetUrl(string pszUrlOut, int /* DWORD */ cchUrlOutSize);
+        int /* HRESULT */ GetUrl([MarshalAs(UnmanagedType.LPWStr)] StringBuilder pszUrlOut, int /* DWORD */ cchUrlOutSize);
 
         [MethodImpl(MethodImplOptions.PreserveSig)]
         int /* HRESULT */ SetUrl(string pcszUrlIn, int /* DWORD */ dwGenType);
 
         [MethodImpl(MethodImplOptions.PreserveSig)]
-        int /* HRESULT */ GetDisplayName(string pszUrlOut, int /* DWORD */ cchUrlOutSize);
+        int /* HRESULT */ GetDisplayName([MarshalAs(UnmanagedType.LPWStr)] StringBuilder pszUrlOut, int /* DWORD */ cchUrlOutSize);
 
         [MethodImpl(MethodImplOptions.PreserveSig)]
         int /* HRESULT */ GetPidl(out IntPtr pidl);
