@@ -75,13 +75,14 @@ namespace CYMENEX.Skins {
             DpiProvider.Default.ForcedDpiScaleFactor = dpiScaleFactor;
         }
         void IDisposable.Dispose() {
+            if(this == emptyPerMonitorDpiContext) return;
             DpiProvider.Default.ForcedDpiScaleFactor = savedDpiScaleFactor;
         }
         static PerMonitorDpiContext emptyPerMonitorDpiContext;
         static PerMonitorDpiContext EmptyPerMonitorDpiContext {
             get {
                 if(emptyPerMonitorDpiContext == null)
-                    emptyPerMonitorDpiContext = new PerMonitorDpiContext(null);
+                    emptyPerMonitorDpiContext = new PerMonitorDpiContext(DpiProvider.Default.ForcedDpiScaleFactor);
                 return emptyPerMonitorDpiContext;
             }
         }
@@ -91,8 +92,8 @@ namespace CYMENEX.Skins {
         [System.ComponentModel.Browsable(false), System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
         public static PerMonitorDpiContext Create(float? forcedScaleFactor, bool forceChangeScaleFactor = false) {
             // When the process is not per-monitor aware and no change is forced, the shared
-            // context is returned. It sets the forced value to null on creation and restores the
-            // saved value on dispose.
+            // context is returned. It leaves the forced value as it is on creation and on
+            // dispose.
             if(!CYMENEX.Utils.DPI.DpiAwarenessHelper.Default.IsPerMonitor() && !forceChangeScaleFactor)
                 return EmptyPerMonitorDpiContext;
             return new PerMonitorDpiContext(forcedScaleFactor);
