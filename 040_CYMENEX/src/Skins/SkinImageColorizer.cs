@@ -231,19 +231,19 @@ namespace CYMENEX.Skins
             return Default.ConvertColorByHueCore(color, maskColor);
         }
         /// <summary>
-        /// Default, Color and Hue all go through the hue path; any other mode not listed falls back
-        /// to recolouring by colour.
+        /// Default and Hue go through the hue path; Color and any other mode not listed recolour
+        /// by colour.
         /// </summary>
         protected virtual Color ConvertColorCore(Color color, Color maskColor, SkinColorizationMode colorizationMode)
         {
             switch (colorizationMode)
             {
                 case SkinColorizationMode.Default:
-                case SkinColorizationMode.Color:
                 case SkinColorizationMode.Hue:
                     return ConvertColorByHue(color, maskColor);
                 case SkinColorizationMode.SmartBlending:
                     return ColorsSmartBlending(color, maskColor);
+                case SkinColorizationMode.Color:
                 default:
                     return ConvertColorByColor(color, maskColor);
             }
