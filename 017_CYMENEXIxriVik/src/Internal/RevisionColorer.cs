@@ -179,12 +179,10 @@ namespace CYMENEX.IxriVik.Internal {
 			// Colours are keyed by comment name, so comments with the same name share one colour.
 			string commentName = comment.Name;
 			Color result;
-			if (!CommentColors.TryGetValue(commentName, out result)) {
-				lock (syncObj) {
-					// Checked again under the lock. Another thread may have added the name after
-					// the first lookup, and Dictionary.Add would throw on the duplicate key.
-					if (CommentColors.TryGetValue(commentName, out result))
-						return result;
+			// The lookup is made under the lock too, so it never reads the dictionary while
+			// another thread adds to it.
+			lock (syncObj) {
+				if (!CommentColors.TryGetValue(commentName, out result)) {
 					result = GetColor();
 					CommentColors.Add(commentName, result);
 				}
