@@ -27,9 +27,9 @@ namespace CYMENEX.IxriVik.Model.History {
         }
         protected override void UndoCore() {
             // The notification is raised last, with the index the object was removed from.
-            insertedMathObject.Parent = null;
             this.PieceTable.MathObjectList.RemoveAt(insertedMathObjectIndex);
             RemoveParentFromAllChildren(insertedMathObject);
+            insertedMathObject.Parent = null;
             DocumentModelStructureChangedNotifier.NotifyMathObjectRemoved(this.PieceTable, this.PieceTable, insertedMathObjectIndex);
         }
     }
