@@ -51,10 +51,10 @@ namespace CYMENEX.IxriVik.Mouse {
 			e.Effect = ContinueDrag(new DXDrawing.Point(e.X, e.Y), e.AllowedEffect, e.Data);
 		}
 		public override void OnDragLeave() {
-			// Leaving marks the target external again and ends this state at once.
+			// Leaving marks the target external again. The state stays until the drag ends, so a
+			// drag that comes back can still be dropped here.
 			dragToExternalTarget = true;
 			base.OnDragLeave();
-			MouseHandler.SwitchToDefaultState();
 		}
 		public override void OnQueryContinueDrag(PortableQueryContinueDragEventArgs e) {
 			base.OnQueryContinueDrag(e);
