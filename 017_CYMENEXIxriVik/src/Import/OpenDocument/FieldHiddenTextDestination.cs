@@ -11,9 +11,9 @@ namespace CYMENEX.IxriVik.Import.OpenDocument {
 			: base(importer) {
 		}
 		public override void ProcessElementOpen(XmlReader reader) {
-			// Hidden becomes false only when is-hidden reads "true" in any letter case; any other
-			// value sets it true.
-			this.Hidden = ImportHelper.GetTextStringAttribute(reader, "is-hidden").ToLower(CultureInfo.InvariantCulture) != "true";
+			// Hidden becomes true only when is-hidden reads "true" in any letter case; any other
+			// value sets it false.
+			this.Hidden = ImportHelper.GetTextStringAttribute(reader, "is-hidden").ToLower(CultureInfo.InvariantCulture) == "true";
 			base.ProcessElementOpen(reader);
 		}
 	}
