@@ -17,15 +17,15 @@ namespace CYMENEX.IxriVik.Import.OpenXml {
 			if (Importer.GetOnOffValue(reader, "noChangeAspect", false))
 				graphicalObjectFrameLocking.NoChangeAspect = true;
 			if (Importer.GetOnOffValue(reader, "noDrilldown", false))
-				graphicalObjectFrameLocking.NoChangeAspect = true;
+				graphicalObjectFrameLocking.NoDrillDown = true;
 			if (Importer.GetOnOffValue(reader, "noGrp", false))
-				graphicalObjectFrameLocking.NoChangeAspect = true;
+				graphicalObjectFrameLocking.NoGroup = true;
 			if (Importer.GetOnOffValue(reader, "noMove", false))
-				graphicalObjectFrameLocking.NoChangeAspect = true;
+				graphicalObjectFrameLocking.NoMove = true;
 			if (Importer.GetOnOffValue(reader, "noResize", false))
-				graphicalObjectFrameLocking.NoChangeAspect = true;
+				graphicalObjectFrameLocking.NoResize = true;
 			if (Importer.GetOnOffValue(reader, "noSelect", false))
-				graphicalObjectFrameLocking.NoChangeAspect = true;
+				graphicalObjectFrameLocking.NoSelect = true;
 		}
 	}
 	/// <summary>
