@@ -125,11 +125,12 @@ namespace CYMENEX.IxriVik.Export.Rtf {
 			if (gradientStopCollection.Count < 3)
 				return;
 			// The leading 8 is followed by the stop count; three stops give
-			// "8;3;(c,p);(c,p);(c,p)" with each color as an integer and each position unchanged.
+			// "8;3;(c,p);(c,p);(c,p)" with each color as an integer and each position in 16.16
+			// fixed point.
 			StringBuilder sb = new StringBuilder($"8;{gradientStopCollection.Count}");
 			for (int i = 0; i < gradientStopCollection.Count; i++) {
 				DrawingGradientStop gradientStop = gradientStopCollection[i];
-				sb.Append($";({this.RtfBuilder.GetIntColorValue(gradientStop.Color.FinalColor)},{gradientStop.Position})");
+				sb.Append($";({this.RtfBuilder.GetIntColorValue(gradientStop.Color.FinalColor)},{Utils.MathUtils.MulDivRoundChecked(gradientStop.Position, denominator, 100000)})");
 			}
 			RtfBuilder.WriteShapeProperty(RtfDrawingKeywords.FillShadeColors, sb.ToString());
 		}

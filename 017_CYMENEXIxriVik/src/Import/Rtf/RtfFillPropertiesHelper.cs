@@ -95,8 +95,8 @@ namespace CYMENEX.IxriVik.Import.Rtf {
 				for (int i = 0; i < pairs.Count; ++i) {
 					DrawingGradientStop stop = new DrawingGradientStop(PieceTable.DocumentModel);
 					System.Drawing.Color color = DrawingEffectsImportHelper.GetColorProperty(pairs[i].Item1);
-					// The position is taken as stored, with no rescaling to the 0..100000 range.
-					stop.Position = pairs[i].Item2;
+					// The position is 16.16 fixed point, rescaled to the 0..100000 range.
+					stop.Position = MathUtils.MulDivRoundChecked(pairs[i].Item2, 100000, denominator);
 					stop.Color.AssignInfo(new DrawingColorModelInfo() { Rgb = color });
 					gradientFill.AddGradientStop(stop);
 				}
