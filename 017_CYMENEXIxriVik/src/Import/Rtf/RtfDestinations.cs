@@ -177,11 +177,11 @@ namespace CYMENEX.IxriVik.Import.Rtf {
 		readonly string space = " ";
 		public TableContentFieldDestination(RtfImporter importer, bool omitPageNumber, bool createField)
 			: base(importer) {
+			this.omitPageNumber = omitPageNumber;
 			// With createField false (as for clones), no field is inserted and "tc " is not
 			// written again.
 			if (!createField)
 				return;
-			this.omitPageNumber = omitPageNumber;
 			EnsureFieldInserted(Importer.Fields.Peek());
 			InsertTextCore(fieldName);
 		}
