@@ -135,10 +135,9 @@ namespace CYMENEX.IxriVik.Model {
                 int gray = 255 * (1000 - multiplier) / 1000;
                 return DXColor.FromArgb(gray, gray, gray);
             }
-            // This overload returns the fill at full density (1000) and the pattern colour below
-            // it, which is the reverse of the pattern-based overload. Both callers depend on their
-            // own rule, so changes here must not be copied to the other overload.
-            if (multiplier == 1000)
+            // As in the pattern overload, only full density (1000) lets the pattern colour cover a
+            // non-empty fill; the pattern colour is used below it only when there is no fill.
+            if (multiplier != 1000 && !DXColor.IsTransparentOrEmpty(fill))
                 return fill;
             else
                 return patternColor;
