@@ -9,9 +9,9 @@ namespace CYMENEX.IxriVik.Model {
 			return InsertRevision != null || DeleteRevision != null || PropertiesChangeRevision != null || SplitRevision != null || MergeRevision != null;
 		}
 		public bool HasVisibleRevisions() {
-			// The first revision that exists decides, in the order Insert, Delete, Split, Merge,
-			// PropertiesChange; false when none is set.
-			return InsertRevision?.IsVisible ?? DeleteRevision?.IsVisible ?? SplitRevision?.IsVisible ?? MergeRevision?.IsVisible ?? PropertiesChangeRevision?.IsVisible ?? false;
+			// True when any of Insert, Delete, Split, Merge or PropertiesChange exists and is
+			// visible; false when none is set.
+			return InsertRevision?.IsVisible == true || DeleteRevision?.IsVisible == true || SplitRevision?.IsVisible == true || MergeRevision?.IsVisible == true || PropertiesChangeRevision?.IsVisible == true;
 		}
 		/// <summary>
 		/// Copies references, so both cells share the same revision instances afterwards.

@@ -13,9 +13,9 @@ namespace CYMENEX.IxriVik.Model {
 			return InsertRevision != null || DeleteRevision != null || PropertiesChangeRevision != null;
 		}
 		public bool HasVisibleRevisions() {
-			// The first revision that exists decides, in the order Insert, Delete,
-			// PropertiesChange; false when none is set.
-			return InsertRevision?.IsVisible ?? DeleteRevision?.IsVisible ?? PropertiesChangeRevision?.IsVisible ?? false;
+			// True when any of Insert, Delete or PropertiesChange exists and is visible; false
+			// when none is set.
+			return InsertRevision?.IsVisible == true || DeleteRevision?.IsVisible == true || PropertiesChangeRevision?.IsVisible == true;
 		}
 		/// <summary>
 		/// Copies references, so both rows share the same revision instances.
