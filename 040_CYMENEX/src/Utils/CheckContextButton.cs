@@ -563,11 +563,10 @@ namespace CYMENEX.Utils
             {
                 if (AllowUseMiddleValue == value) return;
                 bool oldValue = allowUseMiddleValue;
-                // Runs while the flag is still false, so a Middle write made by RefreshMiddleCore
-                // is dropped and Middle keeps its value.
-                if (value && !IsMiddleValidCore(Middle)) RefreshMiddleCore();
                 allowUseMiddleValue = value;
                 OnItemChanged("AllowUseMiddleValue", oldValue, allowUseMiddleValue);
+                // Runs once the flag is set, so the Middle setter accepts the recomputed value.
+                if (value && !IsMiddleValidCore(Middle)) RefreshMiddleCore();
             }
         }
         protected virtual bool IsMiddleValidCore(int value)
@@ -585,7 +584,7 @@ namespace CYMENEX.Utils
                 return;
             }
             // Needs AllowUseMiddleValue to be true, because the Middle setter ignores writes while
-            // it is false; AllowUseMiddleValue calls this before setting its flag. Example:
+            // it is false; AllowUseMiddleValue calls this after setting its flag. Example:
             // Minimum 0, Maximum 500 gives a middle of 250.
             Middle = (Maximum + Minimum) / 2;
         }
