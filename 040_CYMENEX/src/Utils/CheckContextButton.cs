@@ -394,8 +394,8 @@ namespace CYMENEX.Utils
             ShowZoomButtons = trackButton.ShowZoomButtons;
             TrackWidth = trackButton.TrackWidth;
             SmallChange = trackButton.SmallChange;
-            Middle = trackButton.Middle;
             AllowUseMiddleValue = trackButton.AllowUseMiddleValue;
+            Middle = trackButton.Middle;
         }
         protected internal override ContextItemViewInfo CreateViewInfo(ContextItemCollectionViewInfo collectionViewInfo)
         {
@@ -537,9 +537,8 @@ namespace CYMENEX.Utils
             }
             set
             {
-                // While AllowUseMiddleValue is false every assignment is ignored, including one
-                // made while copying properties, so AssignProperties sets Middle before
-                // AllowUseMiddleValue and the copied Middle is lost when the flag is off.
+                // While AllowUseMiddleValue is false every assignment is ignored, so
+                // AssignProperties copies AllowUseMiddleValue first and then Middle.
                 if (Middle == value || !AllowUseMiddleValue) return;
                 // Invalid values are dropped silently, not clamped; the field keeps its previous
                 // value.
