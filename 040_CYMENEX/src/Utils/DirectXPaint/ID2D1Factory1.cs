@@ -49,7 +49,7 @@ namespace CYMENEX.Utils.DirectXPaint
         /// Same-named overloads here occupy distinct slots, so the order of the two
         /// CreatePathGeometry entries matters.
         /// </summary>
-        void CreatePathGeometry([Out] IntPtr pathGeometry);
+        void CreatePathGeometry([Out] out IntPtr pathGeometry);
         void CreateDrawingStateBlock([In] IntPtr drawingStateDescription, [In] IDWriteRenderingParams textRenderingParams, [Out] out IntPtr drawingStateBlock);
         void CreateGdiMetafile([In] IntPtr metafileStream, [Out] out IntPtr metafile);
         void RegisterEffectFromStream([In] ref Guid classId, [In] IntPtr propertyXml, [In] IntPtr bindings, uint bindingsCount, [In] IntPtr effectFactory);
