@@ -38,7 +38,7 @@ namespace CYMENEX.Utils.DirectXPaint
         /// </summary>
         void CreateDevice([In] IDXGIDevice dxgiDevice, [Out] out ID2D1Device device);
         void CreateStrokeStyle([In] IntPtr strokeStyleProperties, [In, MarshalAs(UnmanagedType.LPArray)] float[] dashes, uint dashesCount, [Out] out IntPtr strokeStyle);
-        void CreatePathGeometry([Out] IntPtr pathGeometry);
+        void CreatePathGeometry([Out] out IntPtr pathGeometry);
         void CreateDrawingStateBlock([In] IntPtr drawingStateDescription, [In] IDWriteRenderingParams textRenderingParams, [Out] out IntPtr drawingStateBlock);
         void CreateGdiMetafile([In] IntPtr metafileStream, [Out] out IntPtr metafile);
         void RegisterEffectFromStream([In] ref Guid classId, [In] IntPtr propertyXml, [In] IntPtr bindings, uint bindingsCount, [In] IntPtr effectFactory);
