@@ -191,12 +191,10 @@ namespace CYMENEX.Utils.Drawing {
 			else
 				if(sf.Alignment == System.Drawing.StringAlignment.Near) formatFlags |= System.Windows.Forms.TextFormatFlags.Left;
 			else formatFlags |= System.Windows.Forms.TextFormatFlags.Right;
-			// The vertical mapping is kept exactly as written: Near maps to Bottom and Far to Top,
-			// so changing it changes where text lands on glass.
-			if(sf.LineAlignment == System.Drawing.StringAlignment.Near) formatFlags |= System.Windows.Forms.TextFormatFlags.Bottom;
+			if(sf.LineAlignment == System.Drawing.StringAlignment.Near) formatFlags |= System.Windows.Forms.TextFormatFlags.Top;
 			else
 				if(sf.LineAlignment == System.Drawing.StringAlignment.Center) formatFlags |= System.Windows.Forms.TextFormatFlags.VerticalCenter;
-			else formatFlags |= System.Windows.Forms.TextFormatFlags.Top;
+			else formatFlags |= System.Windows.Forms.TextFormatFlags.Bottom;
 			// HotkeyPrefix.Show adds no flag.
 			if(sf.HotkeyPrefix == System.Drawing.Text.HotkeyPrefix.Hide) formatFlags |= System.Windows.Forms.TextFormatFlags.HidePrefix;
 			else
