@@ -494,7 +494,7 @@ namespace CYMENEX.Utils {
 		/// </summary>
 		public bool InternalPreFilterMessage(int Msg, Control wnd, IntPtr HWnd, IntPtr WParam, IntPtr LParam) {
 			if(window.Visible && ContentControlContainsMouse()) {
-				// Clicks are forwarded only when CloseOnClick is not True.
+				// Clicks are forwarded unless CloseOnClick is False.
 				if(Msg == WM_LBUTTONUP && ShouldProcessMouseClick())
 					ToolTipHelper.ProcessMouseClick(window.Controller);
 				if(Msg == WM_MOUSEMOVE) {
@@ -512,7 +512,7 @@ namespace CYMENEX.Utils {
 			return content.Bounds.Contains(pt);
 		}
 		bool ShouldProcessMouseClick() {
-			return window.CloseOnClick != DefaultBoolean.True;
+			return window.CloseOnClick != DefaultBoolean.False;
 		}
 		public void Dispose() {
 			if(!isDisposing) {
