@@ -1260,7 +1260,8 @@ namespace CYMENEX.Utils.MVVM
 
             /// <summary>
             /// The order matters. A direct assignment wins, then ToString for string sources, then
-            /// Convert.ChangeType. A null result means no back conversion.
+            /// the enum member named by a string value, then Convert.ChangeType. A null result
+            /// means no back conversion.
             /// </summary>
             private static Func<object, object> GetDefaultBackConverter(Type sourceType)
             {
@@ -1270,11 +1271,11 @@ namespace CYMENEX.Utils.MVVM
                 if (sourceType == typeof(string))
                     return val => val != null ? val.ToString() : null;
 
+                if (sourceType.IsEnum && valueType == typeof(string))
+                    return val => Enum.Parse(sourceType, Enum.GetNames(sourceType).FirstOrDefault(s => s == (string)val));
+
                 if (typeof(IConvertible).IsAssignableFrom(sourceType))
                     return val => Convert.ChangeType(val, sourceType);
-
-                if (sourceType.IsEnum && valueType == typeof(string))
-                    return val => Enum.GetNames(sourceType).FirstOrDefault(s => s == (string)val);
 
                 return null;
             }
