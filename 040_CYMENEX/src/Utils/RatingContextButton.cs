@@ -80,13 +80,13 @@ namespace CYMENEX.Utils {
 			base.AssignProperties(item);
 			RatingContextButton rb = item as RatingContextButton;
 			if(rb == null) return;
-			// CheckedGlyph and FillPrecision are copied before Rating and ItemCount, and Rating is
+			// CheckedGlyph, FillPrecision and ItemCount are copied before Rating, and Rating is
 			// adjusted at the time it is set, so the copied rating is clamped and rounded against
-			// this item's settings at that moment.
+			// the copied settings.
 			this.CheckedGlyph = rb.CheckedGlyph;
-			this.Rating = rb.Rating;
 			this.FillPrecision = rb.FillPrecision;
 			this.ItemCount = rb.ItemCount;
+			this.Rating = rb.Rating;
 		}
 
 		/// <summary>
