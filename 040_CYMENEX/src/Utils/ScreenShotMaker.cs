@@ -74,18 +74,20 @@ namespace CYMENEX.Utils
       Bitmap destImage = new Bitmap((int)srcGraphics.VisibleClipBounds.Width, (int)srcGraphics.VisibleClipBounds.Height);
       using (Graphics dstGraphics = Graphics.FromImage(destImage))
       {
-        // Both device contexts must be released before the Graphics objects are used again.
+        // The clip origin is read first: both device contexts must be released before the
+        // Graphics objects are used again.
+        RectangleF clipBounds = srcGraphics.VisibleClipBounds;
         IntPtr srcHDC = srcGraphics.GetHdc();
         IntPtr dstHDC = dstGraphics.GetHdc();
 
         NativeMethods.BitBlt(dstHDC, 
-          (int)srcGraphics.VisibleClipBounds.X, 
-          (int)srcGraphics.VisibleClipBounds.Height, 
+          0, 
+          0, 
           destImage.Width, 
           destImage.Height, 
           srcHDC,
-          0, 
-          0, 
+          (int)clipBounds.X, 
+          (int)clipBounds.Y, 
           NativeMethods.TernaryRasterOperations.SRCCOPY);
         
         srcGraphics.ReleaseHdc(srcHDC);
