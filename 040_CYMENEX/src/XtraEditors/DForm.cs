@@ -34,11 +34,11 @@ namespace CYMENEX.XtraEditors {
 		}
 		internal WindowCornerMode? CurrentWindowCornerMode { get { return currentWindowCornerMode; } }
 		/// <summary>
-		/// Does nothing when rounding is not allowed, so this form's own corner value is never
-		/// mixed with the global setting.
+		/// When rounding is not allowed, only the square-corner preference is sent on creation, so
+		/// this form's own corner value is never mixed with the global setting.
 		/// </summary>
 		void ProcessRoundedWindowCorners(Message m) {
-			if(!GetAllowRoundedWindowCorners())
+			if(!GetAllowRoundedWindowCorners() && m.Msg != (int)WindowsMessages.WM_CREATE)
 				return;
 			if(m.Msg == (int)WindowsMessages.WM_CREATE) {
 				SetWindowCornerMode(m.HWnd);
