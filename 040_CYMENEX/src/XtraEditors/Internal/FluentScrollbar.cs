@@ -272,8 +272,8 @@ namespace CYMENEX.XtraEditors.Internal {
             get { return value; }
             set {
                 if(this.value != value) {
-                    RaiseValueChanged(EventArgs.Empty);
                     this.value = value;
+                    RaiseValueChanged(EventArgs.Empty);
                 }
             }
         }
