@@ -52,13 +52,13 @@ namespace CYMENEX.XtraDialogs.Adapters {
             Surface = new WinPreviewSurface(Control);
         }
         string GetEmptyString() {
-            // Only Loading and NoFileSelected produce text, so every other state draws an empty
-            // string.
+            // Only NoPreviewAvailable and FileNotSelected produce text, so PreviewAvailable draws an
+            // empty string.
             switch(SurfaceWin.State) {
-                case PreviewState.Loading:
-                    return DialogsLocalizer.GetString(DialogsStringId.PreviewNotAvailable);
-                case PreviewState.NoFileSelected:
-                    return DialogsLocalizer.GetString(DialogsStringId.PreviewNotAvailableLongFileName);
+                case PreviewState.NoPreviewAvailable:
+                    return DialogsLocalizer.GetString(DialogsStringId.NoPreviewAvailableText);
+                case PreviewState.FileNotSelected:
+                    return DialogsLocalizer.GetString(DialogsStringId.FileNotSelectedText);
                 default:
                     return string.Empty;
             }
