@@ -27,8 +27,8 @@ namespace CYMENEX.XtraEditors.Drawing {
 			// option. It is disposed after drawing, so it affects only this paint.
 			if(vi.UseForeColorIfNecessary && EditorsSkins.GetSkin(vi.LookAndFeel).Properties.GetBoolean(EditorsSkins.OptUseForeColorInFocusedRow, false))
 				customColorizer = SkinElementCustomColorizer.CreateSkinElementColorizer(vi.PaintAppearance.ForeColor, true, ContrastColorMode.ContrastHSB, true);
-			ObjectPainter.DrawObject(info.Cache, vi.TrackPainter, vi.TrackInfo);
 			DrawSkinInplaceBackground(info);
+			ObjectPainter.DrawObject(info.Cache, vi.TrackPainter, vi.TrackInfo);
 			if(customColorizer != null) customColorizer.Dispose();
 		}
 		/// <summary>
