@@ -128,8 +128,8 @@ namespace CYMENEX.XtraEditors.Controls {
 		protected internal override void UpdateSkinNavigationButton(CalendarNavigationButtonViewInfo vi) {
 			base.UpdateSkinNavigationButton(vi);
 			if (vi.Kind == CalendarNavigationButtonPredefines.Left || vi.Kind == CalendarNavigationButtonPredefines.Right) {
-				// Both arrows use the header's left-arrow element; other button kinds get no skin.
-				vi.SkinElement = ((ClassicNewCalendarHeaderViewInfo)Header).GetLeftArrowElement();
+				// Each arrow uses the header's element of its own side; other button kinds get no skin.
+				vi.SkinElement = vi.Kind == CalendarNavigationButtonPredefines.Left ? ((ClassicNewCalendarHeaderViewInfo)Header).GetLeftArrowElement() : ((ClassicNewCalendarHeaderViewInfo)Header).GetRightArrowElement();
 				vi.BackgroundElement = null;
 			}
 			else {
