@@ -61,7 +61,7 @@ namespace CYMENEX.Accessibility {
 			return states;
 		}
 		protected override object GetPatternProvider(AutomationPattern pattern) {
-			if(pattern == AutomationPattern.Range)
+			if(pattern == AutomationPattern.RangeValue)
 				return this;
 			return base.GetPatternProvider(pattern);
 		}
