@@ -104,8 +104,11 @@ namespace CYMENEX.Accessibility
 		/// </summary>
 		double IScrollProvider.HorizontalScrollPercent { get { if(HScrollAccessible == null) return 0.0d; else return HScrollAccessible.ScrollPercent; } }
 		double IScrollProvider.VerticalScrollPercent { get { if(VScrollAccessible == null) return 0.0d; else return VScrollAccessible.ScrollPercent; } }
-		double IScrollProvider.HorizontalViewSize { get { return GetOwnerControl().Width; } }
-		double IScrollProvider.VerticalViewSize { get { return GetOwnerControl().Height; } }
+		/// <summary>
+		/// The visible page as a percent of the scroll range; 100 when the grid has no scroll bar on that axis.
+		/// </summary>
+		double IScrollProvider.HorizontalViewSize { get { var s = Grid?.HScroll; if(s == null) return 100.0d; else return Math.Min(100.0d, 100.0d * s.LargeChange / (s.Maximum - s.Minimum + 1)); } }
+		double IScrollProvider.VerticalViewSize { get { var s = Grid?.VScroll; if(s == null) return 100.0d; else return Math.Min(100.0d, 100.0d * s.LargeChange / (s.Maximum - s.Minimum + 1)); } }
 		bool IScrollProvider.HorizontallyScrollable { get { return Grid?.HScroll != null; } }
 		bool IScrollProvider.VerticallyScrollable { get { return Grid?.VScroll != null; } }
 		#endregion
