@@ -152,9 +152,9 @@ namespace CYMENEX.XtraEditors {
                 if(left == null)
                     return null;
                 bool isEmpty = false;
-                // This starts as true when the left operand is unchanged. Unless every item is
-                // also unchanged and none is removed, a new InOperator is built.
-                bool isChanged = object.ReferenceEquals(left, @in.LeftOperand);
+                // This starts as true when the left operand changed. Unless it and every item are
+                // unchanged and none is removed, a new InOperator is built.
+                bool isChanged = !object.ReferenceEquals(left, @in.LeftOperand);
                 List<CriteriaOperator> newItems = new List<CriteriaOperator>(@in.Operands.Count);
                 foreach(CriteriaOperator item in @in.Operands) {
                     CriteriaOperator res = item.Accept(this);
