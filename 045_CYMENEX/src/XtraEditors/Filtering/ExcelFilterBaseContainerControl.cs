@@ -26,8 +26,8 @@ namespace CYMENEX.XtraEditors.Filtering {
         CustomUIFiltersContainerEdit customFiltersForColumn;
         FilterUIEditorContainerEdit filterEditForColumn;
         /// <summary>
-        /// The result only picks the starting tab. A false return, or a false valuesFilter, opens
-        /// the custom filters page.
+        /// The result only picks the starting tab. Only a true return with a false valuesFilter
+        /// opens the custom filters page.
         /// </summary>
         protected abstract bool ApplyColumnFilter(out bool valuesFilter);
 
@@ -96,7 +96,7 @@ namespace CYMENEX.XtraEditors.Filtering {
             bool valuesFilter;
             // This only ever selects pageFilters. Otherwise the current selection stays, which is
             // pageValues after InitializeComponent.
-            if(!ApplyColumnFilter(out valuesFilter) || !valuesFilter)
+            if(ApplyColumnFilter(out valuesFilter) && !valuesFilter)
                 filtersTabPane.SelectedTabPage = pageFilters;
         }
 
