@@ -16,8 +16,8 @@ namespace CYMENEX.XtraEditors {
 				RangeControl.Client.ValidateRange(nri);
 			StartMin = startMin;
 			StartMax = startMax;
-			EndMin = endMin;
-			EndMax = endMax;
+			EndMin = nri.Range.Minimum;
+			EndMax = nri.Range.Maximum;
 			Min = new SplineAnimationHelper();
 			Min.Init((float)StartMin, (float)EndMin, 1);
 			Max = new SplineAnimationHelper();
