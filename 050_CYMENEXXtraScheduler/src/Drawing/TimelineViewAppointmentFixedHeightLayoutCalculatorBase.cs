@@ -48,10 +48,12 @@ namespace CYMENEX.XtraScheduler.Drawing {
 		}
 		protected override void CopyCalculatedAppointmentViewInfosToCellContainer(AppointmentViewInfoCollection appointmentViewInfos, IVisuallyContinuousCellsInfo cellsInfo) {
 			// Locked so that readers on other threads never see the collection cleared but not yet
-			// refilled.
+			// refilled. IsCalculated is set inside the lock, so it never reads true over the old
+			// contents.
 			lock (cellsInfo.ScrollContainer.AppointmentViewInfos) {
 				cellsInfo.ScrollContainer.AppointmentViewInfos.Clear();
 				cellsInfo.ScrollContainer.AppointmentViewInfos.AddRange(appointmentViewInfos);
+				cellsInfo.ScrollContainer.IsCalculated = true;
 			}
 		}
 		protected override void AfterFinalLayoutCalculation(VisuallyContinuousCellsInfoCollection cellsInfos, AppointmentsLayoutResult layoutResult) {
